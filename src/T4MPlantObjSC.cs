@@ -1,0 +1,5 @@
+/// <summary>
+/// Empty marker component with no fields or behaviour of its own.
+/// </summary>
+public class T4MPlantObjSC : UnityEngine.MonoBehaviour {
+}
