@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using UniCore;
 using SoltaDor;
-using LuaInterface;
 using UniCore.IO;
 using UniCore.Extend;
 

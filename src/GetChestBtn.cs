@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using SoltaDor;
-using SoltaDor.GameLog;
+using static SoltaDor.GameLog;
 
 /// <summary>
 /// Hold-to-repeat draw. One draw fires on press, repeats start after delayTime, and then one fires

@@ -1,5 +1,4 @@
 using System;
-using callback;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;

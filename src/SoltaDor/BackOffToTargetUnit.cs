@@ -1,7 +1,5 @@
 using NodeCanvas.Framework;
 using ParadoxNotion.Design;
-using GameUtils;
-using GameUtils.GameLog;
 
 namespace SoltaDor
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.Reflection;
-using UI;
 using UnityEngine;
 using UnityEngine.UI;
 

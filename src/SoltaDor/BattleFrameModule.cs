@@ -27,14 +27,14 @@ namespace SoltaDor
             base.Init();
             Instance = this;
 
-            MsgHandler.Reg((int)MsgID.MsgIDNotifyAction, OnNotifyAction);
+            MsgHandler.Reg(msg.MsgDef.SCNotifyAction, OnNotifyAction);
         }
 
         public override void DeInit()
         {
             base.DeInit();
 
-            MsgHandler.UnReg((int)MsgID.MsgIDNotifyAction, OnNotifyAction);
+            MsgHandler.UnReg(msg.MsgDef.SCNotifyAction, OnNotifyAction);
         }
 
         /// <summary>

@@ -1,7 +1,5 @@
-using Framework;
 using UnityEngine;
 using UnityEngine.UI;
-using Hotfix;
 namespace SoltaDor
 {
     public class BattlefieldPlayerItem : UIListItem

@@ -2,10 +2,8 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Framework;
 using DG.Tweening;
 using msg;
-using Client.Resolution;
 
 namespace SoltaDor
 {

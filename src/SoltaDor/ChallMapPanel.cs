@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using PureMVC.Patterns;
 using UnityEngine.EventSystems;
 using msg;
 

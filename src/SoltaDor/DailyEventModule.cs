@@ -1,4 +1,3 @@
-using EMMO;
 using msg;
 using UniCore;
 using UnityEngine;

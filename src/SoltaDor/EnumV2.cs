@@ -537,7 +537,8 @@ namespace SoltaDor
         FindRoad = 1514,
         FreshChallBox = 1515,
         PlayFunctionUnlock = 1516,
-        LeaveRandomRep = 1517
+        LeaveRandomRep = 1517,
+        Interaction, BackMainTownClick, GotoNextRepClick, ShowFun, FreshDaily, ShowAffair
     }
 
     public enum MarkStyleType

@@ -176,8 +176,8 @@ namespace SoltaDor
         {
             if (Singleton<GuideManager>.Instance.isInGuide)
             {
-                Singleton<GuideManager>.Instance.PlayNext(GuideMgr.WindowType.EquipChangeProbPanel, 11);
-                Singleton<GuideManager>.Instance.PlayNext(GuideMgr.WindowType.EquipChangeProbPanel, 7);
+                Singleton<GuideManager>.Instance.PlayNext(GuideManager.WindowType.EquipChangeProbPanel, 11);
+                Singleton<GuideManager>.Instance.PlayNext(GuideManager.WindowType.EquipChangeProbPanel, 7);
                 Singleton<GuideManager>.Instance.HideGuide();
             }
 

@@ -1,4 +1,3 @@
-using EMQ_Framework;
 using msg;
 using System;
 using System.Collections.Generic;

@@ -15,8 +15,8 @@ namespace SoltaDor
             base.Init();
             Instance = this;
             Enable = true;
-            MsgHandler.Reg(EventTypeEnum.SCInitEquip.Bind(), OnSCInitEquip);
-            MsgHandler.Reg(EventTypeEnum.SCEquipUpdate.Bind(), OnSCEquipUpdate);
+            MsgHandler.Reg(msg.MsgDef.SCEquipInfo, OnSCInitEquip);
+            MsgHandler.Reg(msg.MsgDef.SCEquipUpdate, OnSCEquipUpdate);
         }
 
         /// <summary>
@@ -30,8 +30,8 @@ namespace SoltaDor
         public override void DeInit()
         {
             base.DeInit();
-            MsgHandler.UnReg(EventTypeEnum.SCInitEquip.Bind(), OnSCInitEquip);
-            MsgHandler.UnReg(EventTypeEnum.SCEquipUpdate.Bind(), OnSCEquipUpdate);
+            MsgHandler.UnReg(msg.MsgDef.SCEquipInfo, OnSCInitEquip);
+            MsgHandler.UnReg(msg.MsgDef.SCEquipUpdate, OnSCEquipUpdate);
         }
 
         /// <summary>

@@ -198,7 +198,7 @@ namespace SoltaDor
             req.costItemId = m_addItem.itemId;
 
             ConnectAPI.QueuePacket(req);
-            MsgHandler.Reg((int)msg.MsgID.eMsgSCEquipIntensifyRet, OnSCEquipIntensify);
+            MsgHandler.Reg(msg.MsgDef.SCEquipIntensify, OnSCEquipIntensify);
             PopupManager.ShowWait();
         }
 
@@ -209,7 +209,7 @@ namespace SoltaDor
             m_addItem = null;
 
             // Unregistered on reply so the handler runs once per request.
-            MsgHandler.UnReg((int)msg.MsgID.eMsgSCEquipIntensifyRet, OnSCEquipIntensify);
+            MsgHandler.UnReg(msg.MsgDef.SCEquipIntensify, OnSCEquipIntensify);
             PopupManager.ShowWait(false);
 
             var resp = data as msg.SCEquipIntensify;

@@ -195,7 +195,7 @@ namespace SoltaDor
             m_panel.layTrans.SetActive(false);
             MainTownModule.Instance.PauseShowFightVal();
 
-            MsgHandler.Reg((int)msg.MsgID.eMsgSCEquipTransferRet, OnSCEquipTransfer);
+            MsgHandler.Reg(msg.MsgDef.SCEquipTransfer, OnSCEquipTransfer);
 
             var req = new msg.CSEquipTransfer();
             req.itemId1 = leftItem.itemId;
@@ -214,7 +214,7 @@ namespace SoltaDor
         private void OnSCEquipTransfer(System.Object data)
         {
             // Unregistered on reply so the handler runs once per request.
-            MsgHandler.UnReg((int)msg.MsgID.eMsgSCEquipTransferRet, OnSCEquipTransfer);
+            MsgHandler.UnReg(msg.MsgDef.SCEquipTransfer, OnSCEquipTransfer);
 
             var resp = data as msg.SCEquipTransfer;
             if (resp.ret)

@@ -1,7 +1,5 @@
 using DG.Tweening;
 using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
-using HedgehogTeam.EasyTouch;
 using msg;
 using UniCore;
 using UnityEngine;

@@ -20,5 +20,13 @@ namespace SoltaDor
         public static Logger Fight = new Logger("Fight");
 
         public static Logger AI = new Logger("AI");
+
+        public static Logger Sytabex = new Logger("Sytabex");
+
+        public static Logger LandaVel = new Logger("LandaVel");
+
+        public static Logger ElviVo = new Logger("ElviVo");
+
+        public static Logger Galrato = new Logger("Galrato");
     }
 }

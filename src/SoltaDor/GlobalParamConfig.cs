@@ -164,6 +164,9 @@ namespace SoltaDor
         public static int loginShowPlayerHorseSn;
         public static int loginShowPlayerCloakSn;
         public static string WeaponSceneName;
+        public static float startMoveRecallDelay;
+        // Same limit as CreateTeamCtrl's team name check.
+        public const int TEAM_NAME_LIMIT = 16;
 
         /// <summary>
         /// InitCoinModel only appends and nothing clears this list, so a second Init adds a second
@@ -378,6 +381,7 @@ namespace SoltaDor
             loginShowPlayerHorseSn = GetIntParam("loginShowPlayerHorseSn");
 
             loginShowPlayerCloakSn = GetIntParam("loginShowPlayerCloakSn");
+            startMoveRecallDelay = GetFloatParam("startMoveRecallDelay", 0.5f);
 
             // Same message as FreshHorseEquip reads. The '|'-separated text becomes one name per
             // entry.

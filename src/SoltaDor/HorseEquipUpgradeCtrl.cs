@@ -24,7 +24,7 @@ namespace SoltaDor
             // Registered in Init and removed in DeInit. The two must stay paired, or a stale
             // handler keeps getting called.
             Messenger.AddListener(EventName.OnHorseEquipUpgradeSelected, OnEquipSelectedChange);
-            MsgHandler.Reg(msg.MessageID.MsgIdSchorseEquipAddLv, OnSCHorseEquipAddLv);
+            MsgHandler.Reg(msg.MsgDef.SCHorseEquipAddLv, OnSCHorseEquipAddLv);
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace SoltaDor
             base.DeInit();
 
             Messenger.RemoveListener(EventName.OnHorseEquipUpgradeSelected, OnEquipSelectedChange);
-            MsgHandler.UnReg(msg.MessageID.MsgIdSchorseEquipAddLv, OnSCHorseEquipAddLv);
+            MsgHandler.UnReg(msg.MsgDef.SCHorseEquipAddLv, OnSCHorseEquipAddLv);
         }
 
         public void OnCloseClick()

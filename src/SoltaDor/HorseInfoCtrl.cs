@@ -27,8 +27,8 @@ namespace SoltaDor
             base.Init();
             m_panel = Panel as HorseInfoPanel;
 
-            MsgHandler.Reg((int)msg.MsgCode.SchorseActivate, OnSCHorseActivate);
-            MsgHandler.Reg((int)msg.MsgCode.SchorseRide, OnSCHorseRide);
+            MsgHandler.Reg(msg.MsgDef.SCHorseActivate, OnSCHorseActivate);
+            MsgHandler.Reg(msg.MsgDef.SCHorseRide, OnSCHorseRide);
             Messenger<int>.AddListener((uint)MSG.HORSE_UPGRADED, OnHorseInfoChange);
             Messenger<ShowEntity>.AddListener((uint)MSG.HORSE_SHOW_UPDATED, OnChangeShowHorse);
             Messenger.AddListener((uint)MSG.HORSE_RIDE_SUCCEED, ShowHorseScoreAni);
@@ -39,8 +39,8 @@ namespace SoltaDor
             base.DeInit();
 
             // Removes exactly what Init registered, so a closed screen receives no horse messages.
-            MsgHandler.UnReg((int)msg.MsgCode.SchorseActivate, OnSCHorseActivate);
-            MsgHandler.UnReg((int)msg.MsgCode.SchorseRide, OnSCHorseRide);
+            MsgHandler.UnReg(msg.MsgDef.SCHorseActivate, OnSCHorseActivate);
+            MsgHandler.UnReg(msg.MsgDef.SCHorseRide, OnSCHorseRide);
             Messenger<int>.RemoveListener((uint)MSG.HORSE_UPGRADED, OnHorseInfoChange);
             Messenger<ShowEntity>.RemoveListener((uint)MSG.HORSE_SHOW_UPDATED, OnChangeShowHorse);
             Messenger.RemoveListener((uint)MSG.HORSE_RIDE_SUCCEED, ShowHorseScoreAni);

@@ -62,9 +62,9 @@ namespace SoltaDor
         {
             base.Init();
             Instance = this;
-            MsgHandler.Reg((int)msg.MsgID.MSG_SC_HORSE_INFO, OnSCHorseInfo);
-            MsgHandler.Reg((int)msg.MsgID.MSG_SC_HORSE_RIDE, OnSCHorseRide);
-            MsgHandler.Reg((int)msg.MsgID.MSG_SC_HORSE_LIVOR_UNLOCK, OnSCHorseUnlock);
+            MsgHandler.Reg(msg.MsgDef.SCHorseInfo, OnSCHorseInfo);
+            MsgHandler.Reg(msg.MsgDef.SCHorseRide, OnSCHorseRide);
+            MsgHandler.Reg(msg.MsgDef.SCHorseUnlock, OnSCHorseUnlock);
 
             var arr = ConfHorse.array;
             for (int i = 0; i < arr.Count; i++)
@@ -103,9 +103,9 @@ namespace SoltaDor
         public override void DeInit()
         {
             base.DeInit();
-            MsgHandler.UnReg((int)msg.MsgID.MSG_SC_HORSE_INFO, OnSCHorseInfo);
-            MsgHandler.UnReg((int)msg.MsgID.MSG_SC_HORSE_RIDE, OnSCHorseRide);
-            MsgHandler.UnReg((int)msg.MsgID.MSG_SC_HORSE_LIVOR_UNLOCK, OnSCHorseUnlock);
+            MsgHandler.UnReg(msg.MsgDef.SCHorseInfo, OnSCHorseInfo);
+            MsgHandler.UnReg(msg.MsgDef.SCHorseRide, OnSCHorseRide);
+            MsgHandler.UnReg(msg.MsgDef.SCHorseUnlock, OnSCHorseUnlock);
         }
 
         private void OnSCHorseUnlock(object data)
@@ -117,7 +117,7 @@ namespace SoltaDor
         private void OnSCHorseRide(object data)
         {
             msg.SCHorseRide ack = data as msg.SCHorseRide;
-            if(ack.sysMsg == (int)msg.ErrorCode.OK)
+            if(ack.sysMsg == (int)msg.EErrorCode.EC_OK)
             {
                 // Read before curHorse changes, so the first confirmed ride after a reset
                 // broadcasts nothing. A horseSn of 0 or less keeps curHorse but can still

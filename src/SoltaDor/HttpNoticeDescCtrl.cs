@@ -70,10 +70,10 @@ namespace SoltaDor
             // Only zh-CN and en-US are handled; any other locale leaves item2 empty.
             switch (item)
             {
-                case UniCore.Locale.ZH_CN:
+                case UniCore.Locale.zhCN:
                     item2 = Turn(ScrollBarModel.Instance.HttpNotices.zhCN);
                     break;
-                case UniCore.Locale.EN_US:
+                case UniCore.Locale.enUS:
                     item2 = Turn(ScrollBarModel.Instance.HttpNotices.enUS);
                     break;
             }

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using Network;
 
 namespace SoltaDor
 {

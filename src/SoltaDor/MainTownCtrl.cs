@@ -48,10 +48,10 @@ namespace SoltaDor {
             m_panel.m_labTotalNotice.gameObject.SetActive(false);
 
             Messenger.AddListener(EventName.PropInfoChange, OnPropInfoChange);
-            Messenger<bool>.AddListener(MainTownEvent.Interaction, OnInteractionClick);
-            Messenger.AddListener(MainTownEvent.BackMainTownClick, OnBackMainTownClick);
-            Messenger.AddListener(MainTownEvent.GotoNextRepClick, OnGotoNextRepClick);
-            Messenger.AddListener(MainTownEvent.LeaveRandomRep, OnLeaveRandomRep);
+            Messenger<bool>.AddListener((int)MainTownEvent.Interaction, OnInteractionClick);
+            Messenger.AddListener((int)MainTownEvent.BackMainTownClick, OnBackMainTownClick);
+            Messenger.AddListener((int)MainTownEvent.GotoNextRepClick, OnGotoNextRepClick);
+            Messenger.AddListener((int)MainTownEvent.LeaveRandomRep, OnLeaveRandomRep);
 
             Messenger.AddListener(EventName.BagChange, OnBagChange);
             Messenger.AddListener(EventName.SetBranchNpc, SetBranchNpc);
@@ -60,7 +60,7 @@ namespace SoltaDor {
             Messenger.AddListener(EventName.SelectGotoNextRep, OnSelectGotoNextRep);
             Messenger.AddListener(EventName.PlayerExpChange, OnPlayerExpChange);
 
-            Messenger.AddListener(MainTownEvent.ShowFun, ShowFun);
+            Messenger.AddListener((int)MainTownEvent.ShowFun, ShowFun);
 
             Messenger.AddListener(EventName.StoryOver, OnPlayStoryOver);
             Messenger.AddListener(EventName.MoneyChange, OnMoneyChange);
@@ -70,8 +70,8 @@ namespace SoltaDor {
             Messenger.AddListener(EventName.WeaponsChange, OnWeaponsChange);
             Messenger.AddListener(EventName.MedalInfoChange, OnMedalInfoChange);
             Messenger.AddListener(EventName.ModRedChange, OnModRedChange);
-            Messenger.AddListener(MainTownEvent.FreshDaily, SetDailyInfo);
-            Messenger.AddListener(MainTownEvent.ShowAffair, SetDailyInfo);
+            Messenger.AddListener((int)MainTownEvent.FreshDaily, SetDailyInfo);
+            Messenger.AddListener((int)MainTownEvent.ShowAffair, SetDailyInfo);
 
             Messenger.AddListener(EventName.CurDeployChange, OnDeployChange);
             Messenger.AddListener(ChallengeEvent.FreshChallBox, FreshChallBoxInfo);
@@ -87,10 +87,10 @@ namespace SoltaDor {
         public override void DeInit() {
             base.DeInit();
             Messenger.RemoveListener(EventName.PropInfoChange, OnPropInfoChange);
-            Messenger<bool>.RemoveListener(MainTownEvent.Interaction, OnInteractionClick);
-            Messenger.RemoveListener(MainTownEvent.BackMainTownClick, OnBackMainTownClick);
-            Messenger.RemoveListener(MainTownEvent.GotoNextRepClick, OnGotoNextRepClick);
-            Messenger.RemoveListener(MainTownEvent.LeaveRandomRep, OnLeaveRandomRep);
+            Messenger<bool>.RemoveListener((int)MainTownEvent.Interaction, OnInteractionClick);
+            Messenger.RemoveListener((int)MainTownEvent.BackMainTownClick, OnBackMainTownClick);
+            Messenger.RemoveListener((int)MainTownEvent.GotoNextRepClick, OnGotoNextRepClick);
+            Messenger.RemoveListener((int)MainTownEvent.LeaveRandomRep, OnLeaveRandomRep);
 
             Messenger.RemoveListener(EventName.BagChange, OnBagChange);
             Messenger.RemoveListener(EventName.SetBranchNpc, SetBranchNpc);
@@ -99,7 +99,7 @@ namespace SoltaDor {
             Messenger.RemoveListener(EventName.SelectGotoNextRep, OnSelectGotoNextRep);
             Messenger.RemoveListener(EventName.PlayerExpChange, OnPlayerExpChange);
 
-            Messenger.RemoveListener(MainTownEvent.ShowFun, ShowFun);
+            Messenger.RemoveListener((int)MainTownEvent.ShowFun, ShowFun);
 
             Messenger.RemoveListener(EventName.StoryOver, OnPlayStoryOver);
             Messenger.RemoveListener(EventName.MoneyChange, OnMoneyChange);
@@ -110,8 +110,8 @@ namespace SoltaDor {
             Messenger.RemoveListener(EventName.MedalInfoChange, OnMedalInfoChange);
             Messenger.RemoveListener(EventName.ModRedChange, OnModRedChange);
 
-            Messenger.RemoveListener(MainTownEvent.FreshDaily, SetDailyInfo);
-            Messenger.RemoveListener(MainTownEvent.ShowAffair, SetDailyInfo);
+            Messenger.RemoveListener((int)MainTownEvent.FreshDaily, SetDailyInfo);
+            Messenger.RemoveListener((int)MainTownEvent.ShowAffair, SetDailyInfo);
 
             Messenger.RemoveListener(EventName.CurDeployChange, OnDeployChange);
             Messenger.RemoveListener(ChallengeEvent.FreshChallBox, FreshChallBoxInfo);

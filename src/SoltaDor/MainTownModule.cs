@@ -56,8 +56,8 @@ namespace SoltaDor
 
             // Each registration here has a matching UnReg/RemoveListener in DeInit with the same
             // handler.
-            MsgHandler.Reg(CSPacket.CMD_SC_INIT_DATA,OnSCInitData);
-            MsgHandler.Reg(CSPacket.CMD_SC_PROP_INFO_CHANGE, OnSCPropInfoChange);
+            MsgHandler.Reg(msg.MsgDef.SCInitData,OnSCInitData);
+            MsgHandler.Reg(msg.MsgDef.SCPropInfoChange, OnSCPropInfoChange);
 
             // 监听动态Npc 的创建
             Messenger<int>.AddListener(CEvent.MainTown_NpcCreate, CreateDynamicNpc);
@@ -71,8 +71,8 @@ namespace SoltaDor
         {
             base.DeInit();
 
-            MsgHandler.UnReg(CSPacket.CMD_SC_INIT_DATA,OnSCInitData);
-            MsgHandler.UnReg(CSPacket.CMD_SC_PROP_INFO_CHANGE, OnSCPropInfoChange);
+            MsgHandler.UnReg(msg.MsgDef.SCInitData,OnSCInitData);
+            MsgHandler.UnReg(msg.MsgDef.SCPropInfoChange, OnSCPropInfoChange);
             Messenger<int>.RemoveListener(CEvent.MainTown_NpcCreate, CreateDynamicNpc);
             Messenger<int>.RemoveListener(CEvent.MainTown_NpcRemove, RemoveNpc);
 

@@ -2,9 +2,6 @@ using UnityEngine;
 using msg;
 using SoltaDor;
 using DG.Tweening;
-using SoltaDor.Utility;
-using SoltaDor.Debug;
-using Protocol;
 
 namespace SoltaDor
 { 

@@ -258,14 +258,14 @@ namespace SoltaDor
             Instance = this;
             DeployIdx = 1;
             // Every handler registered here must be unregistered in DeInit with the same delegate.
-            MsgHandler.Reg((uint) MSG.SC_MOD_UNLOCK, OnSCModUnlock);
-            MsgHandler.Reg((uint) MSG.SC_LEVEL_CHANGE, OnSCLevelChange);
-            MsgHandler.Reg((uint) MSG.SC_MONEY_INFO_CHANGE, OnSCMoneyInfoChange);
-            MsgHandler.Reg((uint) MSG.SC_DAILY_COST_BUY_CHANGE, OnSCDailyCostBuyChange);
-            MsgHandler.Reg((uint) MSG.SC_DAILY_ACT_BUY, OnSCDailyActBuy);
-            MsgHandler.Reg((uint) MSG.SC_MOD_RED, OnSCModRed);
-            MsgHandler.Reg((uint) MSG.SC_WEAPON_DEPLOY, OnSCWeaponDeploy);
-            MsgHandler.Reg((uint) MSG.SC_OPEN_WEAPON_DEPLOY, OnSCOpenWeaponDeploy);
+            MsgHandler.Reg(msg.MsgDef.SCModUnlock, OnSCModUnlock);
+            MsgHandler.Reg(msg.MsgDef.SCLevelChange, OnSCLevelChange);
+            MsgHandler.Reg(msg.MsgDef.SCMoneyInfoChange, OnSCMoneyInfoChange);
+            MsgHandler.Reg(msg.MsgDef.SCDailyCostBuyChange, OnSCDailyCostBuyChange);
+            MsgHandler.Reg(msg.MsgDef.SCDailyActBuy, OnSCDailyActBuy);
+            MsgHandler.Reg(msg.MsgDef.SCModRed, OnSCModRed);
+            MsgHandler.Reg(msg.MsgDef.SCWeaponDeploy, OnSCWeaponDeploy);
+            MsgHandler.Reg(msg.MsgDef.SCOpenWeaponDeploy, OnSCOpenWeaponDeploy);
         }
 
         
@@ -273,14 +273,14 @@ namespace SoltaDor
         public override void DeInit()
         {
             base.DeInit();
-            MsgHandler.UnReg((uint) MSG.SC_MOD_UNLOCK, OnSCModUnlock);
-            MsgHandler.UnReg((uint) MSG.SC_LEVEL_CHANGE, OnSCLevelChange);
-            MsgHandler.UnReg((uint) MSG.SC_MONEY_INFO_CHANGE, OnSCMoneyInfoChange);
-            MsgHandler.UnReg((uint) MSG.SC_DAILY_COST_BUY_CHANGE, OnSCDailyCostBuyChange);
-            MsgHandler.UnReg((uint) MSG.SC_DAILY_ACT_BUY, OnSCDailyActBuy);
-            MsgHandler.UnReg((uint) MSG.SC_MOD_RED, OnSCModRed);
-            MsgHandler.UnReg((uint) MSG.SC_WEAPON_DEPLOY, OnSCWeaponDeploy);
-            MsgHandler.UnReg((uint) MSG.SC_OPEN_WEAPON_DEPLOY, OnSCOpenWeaponDeploy);
+            MsgHandler.UnReg(msg.MsgDef.SCModUnlock, OnSCModUnlock);
+            MsgHandler.UnReg(msg.MsgDef.SCLevelChange, OnSCLevelChange);
+            MsgHandler.UnReg(msg.MsgDef.SCMoneyInfoChange, OnSCMoneyInfoChange);
+            MsgHandler.UnReg(msg.MsgDef.SCDailyCostBuyChange, OnSCDailyCostBuyChange);
+            MsgHandler.UnReg(msg.MsgDef.SCDailyActBuy, OnSCDailyActBuy);
+            MsgHandler.UnReg(msg.MsgDef.SCModRed, OnSCModRed);
+            MsgHandler.UnReg(msg.MsgDef.SCWeaponDeploy, OnSCWeaponDeploy);
+            MsgHandler.UnReg(msg.MsgDef.SCOpenWeaponDeploy, OnSCOpenWeaponDeploy);
         }
 
         private void OnSCOpenWeaponDeploy(object data)

@@ -1,4 +1,3 @@
-using ConfigDatas;
 using UnityEngine;
 using System.Collections.Generic;
 using System;

@@ -1,4 +1,3 @@
-using Net;
 using msg;
 
 namespace SoltaDor

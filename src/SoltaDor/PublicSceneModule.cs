@@ -1,5 +1,3 @@
-using Client;
-using ConfigUnity;
 using SoltaDor;
 using msg;
 using UnityEngine;
@@ -21,18 +19,18 @@ namespace SoltaDor
         {
             base.Init();
             PublicSceneModule.Instance = this;
-            MsgHandler.Reg((ushort)MessageID.ID_SCStageObjectAppear, OnSCStageObjectAppear);
-            MsgHandler.Reg((ushort)MessageID.ID_SCStageMove, OnSCStageMove);
-            MsgHandler.Reg((ushort)MessageID.ID_SCStageObjectDisappear, OnSCStageObjectDisappear);
+            MsgHandler.Reg(msg.MsgDef.SCStageHumanAppear, OnSCStageObjectAppear);
+            MsgHandler.Reg(msg.MsgDef.SCStageMove, OnSCStageMove);
+            MsgHandler.Reg(msg.MsgDef.SCStageHumanDisappear, OnSCStageObjectDisappear);
         }
 
         public override void DeInit()
         {
             base.DeInit();
             // These must match the Init registrations exactly, or the handlers stay registered.
-            MsgHandler.UnReg((ushort)MessageID.ID_SCStageObjectAppear, OnSCStageObjectAppear);
-            MsgHandler.UnReg((ushort)MessageID.ID_SCStageMove, OnSCStageMove);
-            MsgHandler.UnReg((ushort)MessageID.ID_SCStageObjectDisappear, OnSCStageObjectDisappear);
+            MsgHandler.UnReg(msg.MsgDef.SCStageHumanAppear, OnSCStageObjectAppear);
+            MsgHandler.UnReg(msg.MsgDef.SCStageMove, OnSCStageMove);
+            MsgHandler.UnReg(msg.MsgDef.SCStageHumanDisappear, OnSCStageObjectDisappear);
         }
 
         public override void Reset()

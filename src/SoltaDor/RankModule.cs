@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LuaInterface;
 using msg;
 namespace SoltaDor
 {
@@ -17,7 +16,7 @@ namespace SoltaDor
             RankModel.instance.ListInfo = new List<RankInfo>();
             Instance = this;
 
-            MsgHandler.Reg((ushort)MessageID.ID_SCRankCombat, OnGetRankInfo);
+            MsgHandler.Reg(msg.MsgDef.SCRankCombat, OnGetRankInfo);
 
         }
         public void OnSumCombatRank()

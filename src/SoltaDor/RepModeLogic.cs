@@ -1,6 +1,4 @@
-using SimpleJSON;
 using System.Collections.Generic;
-using Msg.ClientMessage;
 using System.Linq;
 using System;
 

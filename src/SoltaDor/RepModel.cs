@@ -30,18 +30,18 @@ namespace SoltaDor
             
             Instance = this;
             InitDropParams();
-            MsgHandler.Reg((int)CMSGID.CMSGInstEnterEnd, OnSCInstEnd);  // 副本完成
-            MsgHandler.Reg((int)CMSGID.ECMsgInstInfoEnd, OnSCInstEnterEnd);  // 副本通关之后本关的信息
-            MsgHandler.Reg((int)CMSGID.ECMsgRandomRepEnd, OnSCInstEnd);
+            MsgHandler.Reg(msg.MsgDef.SCInstEnd, OnSCInstEnd);  // 副本完成
+            MsgHandler.Reg(msg.MsgDef.SCInstEnterEnd, OnSCInstEnterEnd);  // 副本通关之后本关的信息
+            MsgHandler.Reg(msg.MsgDef.SCRandomRepEnd, OnSCInstEnd);
         }
 
         public override void DeInit()
         {
             base.DeInit();
             
-            MsgHandler.UnReg((int) CMSGID.CMSGInstEnterEnd, OnSCInstEnd);
-            MsgHandler.UnReg((int)CMSGID.ECMsgInstInfoEnd, OnSCInstEnterEnd);
-            MsgHandler.UnReg((int)CMSGID.ECMsgRandomRepEnd, OnSCInstEnd);
+            MsgHandler.UnReg(msg.MsgDef.SCInstEnd, OnSCInstEnd);
+            MsgHandler.UnReg(msg.MsgDef.SCInstEnterEnd, OnSCInstEnterEnd);
+            MsgHandler.UnReg(msg.MsgDef.SCRandomRepEnd, OnSCInstEnd);
         }
 
         private void InitDropParams()

@@ -1,11 +1,9 @@
-using cambrian.confrepzone;
 using msg;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using XLua;
-using XLuaTest;
 
 namespace SoltaDor
 {

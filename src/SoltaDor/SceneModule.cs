@@ -22,6 +22,7 @@ namespace SoltaDor
         const int MN_PLAYER_MAIN_PLAYER_ENTITY_CREATED = 1203;
         const int MN_STORY_PLAY_STORY_OVER = 1308;
 
+        const int MSG_SC_STAGE_SWITCH = 1202;
         const int MSG_SC_STAGE_ENTER_END = 1205;
         const int MSG_SC_FIGHT_START = 11008;
 
@@ -101,6 +102,7 @@ namespace SoltaDor
             Messenger<bool, int, bool>.AddListener(MN_PLAYER_REP_ZONE_TRIGGER, OnRepZoneTrigger);
             Messenger<int, int>.AddListener(MN_PLAYER_REP_ZONE_WAVE_TRIGGER, OnRepZoneWaveTrigger);
 
+            MsgHandler.Reg(MSG_SC_STAGE_SWITCH, new MessengerCallback<object>(OnSCStageSwitch));
             MsgHandler.Reg(MSG_SC_STAGE_ENTER_END, new MessengerCallback<object>(OnSCStageEnterEnd));
             MsgHandler.Reg(MSG_SC_FIGHT_START, new MessengerCallback<object>(OnSCFightStart));
         }
@@ -112,6 +114,7 @@ namespace SoltaDor
             Messenger<bool, int, bool>.RemoveListener(MN_PLAYER_REP_ZONE_TRIGGER, OnRepZoneTrigger);
             Messenger<int, int>.RemoveListener(MN_PLAYER_REP_ZONE_WAVE_TRIGGER, OnRepZoneWaveTrigger);
 
+            MsgHandler.UnReg(MSG_SC_STAGE_SWITCH, new MessengerCallback<object>(OnSCStageSwitch));
             MsgHandler.UnReg(MSG_SC_STAGE_ENTER_END, new MessengerCallback<object>(OnSCStageEnterEnd));
             MsgHandler.UnReg(MSG_SC_FIGHT_START, new MessengerCallback<object>(OnSCFightStart));
         }
@@ -1179,6 +1182,11 @@ namespace SoltaDor
                     m_repZoneInfoList.Add(repZoneInfoTemp[mapSceneInfo.name]);
                 }
             }
+        }
+
+        private void OnSCStageSwitch(object data)
+        {
+            StartLoading(data as SCStageSwitch);
         }
 
         private void OnSCStageEnterEnd(object data)

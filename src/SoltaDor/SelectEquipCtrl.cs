@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using HedgehogTeam.EasyTouch;
 using msg;
 using UniCore;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using HedgehogTeam.EasyTouch;
 using msg;
 using UniCore;
 using UnityEngine;

@@ -21,13 +21,13 @@ namespace SoltaDor
             m_panel.Layer = PanelLayer.SecWindow;
             // Registered in Init and removed in DeInit, so replies are only handled between the
             // two.
-            MsgHandler.Reg((int)MsgIdConst.SCHORSEEQUIPADVID, OnSCHorseEquipAdv);
+            MsgHandler.Reg(msg.MsgDef.SCHorseEquipAdv, OnSCHorseEquipAdv);
         }
 
         public override void DeInit()
         {
             base.DeInit();
-            MsgHandler.UnReg((int)MsgIdConst.SCHORSEEQUIPADVID, OnSCHorseEquipAdv);
+            MsgHandler.UnReg(msg.MsgDef.SCHorseEquipAdv, OnSCHorseEquipAdv);
         }
 
         public override void OnPanelShow(object data)
@@ -126,7 +126,7 @@ namespace SoltaDor
             var returnMsg = data as SCHorseEquipAdv;
             // On success the panel closes and the gear views are told to refresh. Any other code
             // shows its tip and the panel stays open.
-            if (returnMsg.sysMsg == (int) ESystemMsg.ESMO_Success)
+            if (returnMsg.sysMsg == (int) EErrorCode.EC_OK)
             {
                 ClosePanel();
                 Messenger.Broadcast(MsgIdConst.HORSEEQUIP_ALLEQUIP);

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using PEMessageConfig;
 using System.Collections;
 using System.Collections.Generic;
 using UniCore;

@@ -49,7 +49,7 @@ namespace SoltaDor
 			GameTool.SetLayerInChildrens(m_gameObject, LayerMask.NameToLayer("Player"));
 
 			if (m_animation != null) {
-				m_animation.m_updateMode = UniCore.PlayableAnimation.UpdateMode.Manual;
+				m_animation.m_updateMode = UniCore.PlayableAnimation.UpdateMode.ManualUpdate;
 			}
 
 			if (m_positionInfoTrans != null) {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Hotfix;
 namespace SoltaDor
 {
     /// <summary>

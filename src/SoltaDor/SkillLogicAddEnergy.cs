@@ -10,7 +10,7 @@ namespace SoltaDor
         private int         m_energyType;
         private int         m_value;
 
-        public override void Init(UnitSkill skill, UnitSkillHit skillHit, DataTable.ConfSkillEffect cfgSkillEffect)
+        public override void Init(UnitSkill skill, UnitSkillHit skillHit, ConfSkillEffect cfgSkillEffect)
         {
             base.Init(skill, skillHit, cfgSkillEffect);
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DataTable;
 
 namespace SoltaDor
 {
@@ -11,7 +10,7 @@ namespace SoltaDor
     {
         private List<KeyValuePair<int,int>> m_buffList = new List<KeyValuePair<int ,int>>();
 
-        public override void Init(UnitSkill skill, UnitSkillHit skillHit, DataTable.ConfSkillEffect cfgSkillEffect)
+        public override void Init(UnitSkill skill, UnitSkillHit skillHit, ConfSkillEffect cfgSkillEffect)
         {
             base.Init(skill, skillHit, cfgSkillEffect);
 

@@ -14,7 +14,7 @@ namespace SoltaDor
 
         private int     m_num;
 
-        public override void Init(UnitSkill skill, UnitSkillHit skillHit, DataTable.ConfSkillEffect cfgSkillEffect)
+        public override void Init(UnitSkill skill, UnitSkillHit skillHit, ConfSkillEffect cfgSkillEffect)
         {
             base.Init(skill, skillHit, cfgSkillEffect);
 

@@ -11,7 +11,7 @@ namespace SoltaDor
 
         private int                     m_createNum;
 
-        public override void Init(UnitSkill skill, UnitSkillHit skillHit, DataTable.ConfSkillEffect cfgSkillEffect)
+        public override void Init(UnitSkill skill, UnitSkillHit skillHit, ConfSkillEffect cfgSkillEffect)
         {
             base.Init(skill, skillHit, cfgSkillEffect);
             m_cfgBloodBall = ConfSkillBloodBall.Get(skill.CfgSkill.sn, GetIntParam(0));

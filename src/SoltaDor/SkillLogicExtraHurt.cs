@@ -9,7 +9,7 @@ namespace SoltaDor
     {
         private int                     m_hurtPct;
 
-        public override void Init(UnitSkill skill, UnitSkillHit skillHit, DataTable.ConfSkillEffect cfgSkillEffect)
+        public override void Init(UnitSkill skill, UnitSkillHit skillHit, ConfSkillEffect cfgSkillEffect)
         {
             base.Init(skill, skillHit, cfgSkillEffect);
             m_hurtPct = GetIntParam(0);

@@ -1,4 +1,3 @@
-using CSProtocol;
 using DG.Tweening;
 
 namespace SoltaDor

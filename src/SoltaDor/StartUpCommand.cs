@@ -77,9 +77,9 @@ namespace SoltaDor
 
         private static void SetFirstLanguage()
         {
-            // Defaults to ZH_CN when no language is stored; a stored name not in Locale makes
+            // Defaults to zhCN when no language is stored; a stored name not in Locale makes
             // Enum.Parse throw.
-            Locale lan = (Locale)Enum.Parse(typeof(Locale), PlayerPrefs.GetString("lan", Locale.ZH_CN.ToString()));
+            Locale lan = (Locale)Enum.Parse(typeof(Locale), PlayerPrefs.GetString("lan", Locale.zhCN.ToString()));
             Localization.SetLocale(lan);
         }
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using msg;
-using scm;
 
 namespace SoltaDor
 {

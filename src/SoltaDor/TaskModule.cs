@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SoltaDor;
 using UnityEngine;
-using TableConfig;
-using SoyEngine;
-using Module;
-using GameLog;
 using UnityEngine.UI;
 
 namespace SoltaDor
@@ -38,9 +34,9 @@ namespace SoltaDor
 			Messenger.AddListener(EventName.TaskChange,ShowTask);
 			Messenger.AddListener(EventName.UpdateMainTaskID,ShowTask);
 			Messenger.AddListener(EventName.NpcTrans,StartTranTask);
-			MsgHandler.Reg((int)msg.MsgId.eQuestSCInfo, OnSCQuestInfo);
-			MsgHandler.Reg((int)msg.MsgId.eQuestSCMappingRepSn, OnSCQuestMappingRepSn);
-			MsgHandler.Reg((int)msg.MsgId.eQuestSCPointChange, ReturnGetAward);
+			MsgHandler.Reg(msg.MsgDef.SCQuestInfo, OnSCQuestInfo);
+			MsgHandler.Reg(msg.MsgDef.SCQuestMappingRepSn, OnSCQuestMappingRepSn);
+			MsgHandler.Reg(msg.MsgDef.SCQuestPointChange, ReturnGetAward);
 		}
 		public override void DeInit()
 		{
@@ -48,9 +44,9 @@ namespace SoltaDor
 			Messenger.RemoveListener(EventName.TaskChange,ShowTask);
 			Messenger.RemoveListener(EventName.UpdateMainTaskID,ShowTask);
 			Messenger.RemoveListener(EventName.NpcTrans,StartTranTask);
-			MsgHandler.UnReg((int)msg.MsgId.eQuestSCInfo, OnSCQuestInfo);
-			MsgHandler.UnReg((int)msg.MsgId.eQuestSCMappingRepSn, OnSCQuestMappingRepSn);
-			MsgHandler.UnReg((int)msg.MsgId.eQuestSCPointChange, ReturnGetAward);
+			MsgHandler.UnReg(msg.MsgDef.SCQuestInfo, OnSCQuestInfo);
+			MsgHandler.UnReg(msg.MsgDef.SCQuestMappingRepSn, OnSCQuestMappingRepSn);
+			MsgHandler.UnReg(msg.MsgDef.SCQuestPointChange, ReturnGetAward);
 		}
 		/// <summary>
 		/// 任务信息

@@ -22,13 +22,13 @@ namespace SoltaDor
 			m_panel.Layer = PanelLayer.Top;
 			// Registered in Init and removed in DeInit, so the handler lives as long as the
 			// controller, not the panel.
-			MsgHandler.Reg((int)SCMessageId.Msg_SC_TeamMemberUpdateFinish, OnSCTeamMemberUpdateFinish);
+			MsgHandler.Reg(msg.MsgDef.SCTeamMemberUpdateFinish, OnSCTeamMemberUpdateFinish);
 		}
 
 		public override void DeInit()
 		{
 			base.DeInit();
-			MsgHandler.UnReg((int)SCMessageId.Msg_SC_TeamMemberUpdateFinish, OnSCTeamMemberUpdateFinish);
+			MsgHandler.UnReg(msg.MsgDef.SCTeamMemberUpdateFinish, OnSCTeamMemberUpdateFinish);
 		}
 
 		void OnSCTeamMemberUpdateFinish(object data)

@@ -1,5 +1,4 @@
 using UnityEngine.UI;
-using U3D.Threading.Tasks;
 using UnityEngine.EventSystems;
 using UnityEngine;
 using msg;
@@ -109,7 +108,7 @@ namespace SoltaDor
 
             // The reply handler is registered before the request goes out, and it unregisters
             // itself on the first reply.
-            MsgHandler.Reg(CMD_SC_TEAM.SC_TEAM_JOIN_VALUE, OnSCTeamJoin);
+            MsgHandler.Reg(msg.MsgDef.SCTeamJoin, OnSCTeamJoin);
 
             TeamModule.Instance.QuickJoin();
 
@@ -118,7 +117,7 @@ namespace SoltaDor
 
         void OnSCTeamJoin(object data)
         {
-            MsgHandler.UnReg(CMD_SC_TEAM.SC_TEAM_JOIN_VALUE, OnSCTeamJoin);
+            MsgHandler.UnReg(msg.MsgDef.SCTeamJoin, OnSCTeamJoin);
             var packet = data as SCTeamJoin;
 
             // A nonzero resultCode means the join failed. The JOINED_TEAM listener is dropped so a

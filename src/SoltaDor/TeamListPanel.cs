@@ -1,5 +1,4 @@
 using UnityEngine.UI;
-using U3D.Threading.Tasks;
 using UnityEngine;
 using SoltaDor;
 

@@ -1,5 +1,4 @@
 using UnityEngine.UI;
-using U3D.Threading.Tasks;
 using UnityEngine.EventSystems;
 using UnityEngine;
 using msg;
@@ -31,14 +30,14 @@ namespace SoltaDor
             m_curPro = 0;
             m_MyLoading = null;
             m_panel = Panel as TeamLoadingPanel;
-            MsgHandler.Reg(CMD_S2C.CMD_S2C_FIGHTLOADING, OnFightLoading);
+            MsgHandler.Reg(msg.MsgDef.SCFightLoading, OnFightLoading);
 		}
 		public override void DeInit()
 		{
 			base.DeInit();
 
             m_MyLoading = null;
-            MsgHandler.UnReg(CMD_S2C.CMD_S2C_FIGHTLOADING, OnFightLoading);
+            MsgHandler.UnReg(msg.MsgDef.SCFightLoading, OnFightLoading);
         }
         void OnFightLoading(object data)
         {

@@ -34,23 +34,23 @@ namespace SoltaDor
             Messenger<bool>.AddListener((int)MessengerEnum.Game_Pause_Message, OnGamePause); //游戏暂停
             Messenger<string>.AddListener((int)MessengerEnum.World_Invite, WorldInvite); //世界邀请
 
-            MsgHandler.Reg((int)msg.MessageID.MsgSCTeamApplyJoin, JoinCallBackInfo);//申请加入队伍
-            MsgHandler.Reg((int)msg.MessageID.MsgSCTeamFind, OnSCFindTeamResult);//搜索
-            MsgHandler.Reg((int)msg.MessageID.MsgSCTeamTimesChange, OnSCChangeTimes);//倍数变化
-            MsgHandler.Reg((int)msg.MessageID.MsgSCTeamKickOut, OnSCMemberKickOut);//成员踢出
-            MsgHandler.Reg((int)msg.MessageID.MsgSCTeamDismiss, CallBackBreakTeam);//解散队伍
-            MsgHandler.Reg((int)msg.MessageID.MsgSCRandomRepEnter, OnSCTeamEnterRep); //队伍进入副本
-            MsgHandler.Reg((int)msg.MessageID.MsgSCRandomRepCountdown, OnSCTeamStartEnterRep); //队伍进入副本倒计时
-            MsgHandler.Reg((int)msg.MessageID.MsgSCRandomRepChangeRoom, OnSCTeamChangeRoom); //队伍在副本移动
-            MsgHandler.Reg((int)msg.MessageID.MsgSCTeamLeave, CallBackExitTeam);//退出队伍
-            MsgHandler.Reg((int)msg.MessageID.MsgSCRandomRepSingleEnter, OnSCRandomRepSingleEnter);//单人进入副本
+            MsgHandler.Reg(msg.MsgDef.SCTeamApplyJoin, JoinCallBackInfo);//申请加入队伍
+            MsgHandler.Reg(msg.MsgDef.SCTeamFind, OnSCFindTeamResult);//搜索
+            MsgHandler.Reg(msg.MsgDef.SCTeamTimesChange, OnSCChangeTimes);//倍数变化
+            MsgHandler.Reg(msg.MsgDef.SCTeamKickOut, OnSCMemberKickOut);//成员踢出
+            MsgHandler.Reg(msg.MsgDef.SCTeamDismiss, CallBackBreakTeam);//解散队伍
+            MsgHandler.Reg(msg.MsgDef.SCRandomRepEnter, OnSCTeamEnterRep); //队伍进入副本
+            MsgHandler.Reg(msg.MsgDef.SCRandomRepCountdown, OnSCTeamStartEnterRep); //队伍进入副本倒计时
+            MsgHandler.Reg(msg.MsgDef.SCRandomRepChangeRoom, OnSCTeamChangeRoom); //队伍在副本移动
+            MsgHandler.Reg(msg.MsgDef.SCTeamLeave, CallBackExitTeam);//退出队伍
+            MsgHandler.Reg(msg.MsgDef.SCRandomRepSingleEnter, OnSCRandomRepSingleEnter);//单人进入副本
 
-            MsgHandler.Reg((int)msg.MessageID.MsgSCFightLogin, OnSCFightLogin); //战斗服务回应，联通了
-            MsgHandler.Reg((int)msg.MessageID.MsgSCFightAllLogin, OnSCFightAllLogin); //战斗服务回应，所有人联通了
-            MsgHandler.Reg((int)msg.MessageID.MsgSCEnterBattlefield, OnSCEnterBattlefield); //进入战场强制匹配回应
-            MsgHandler.Reg((int)msg.MessageID.MsgSCEnterSingleBattlefield, OnSCEnterSingleBattlefield); //单人进入战场回应
-            MsgHandler.Reg((int)msg.MessageID.MsgSCMatchedInfo, OnSCMatchedInfo); //匹配信息
-            MsgHandler.Reg((int)msg.MessageID.MsgSCFightPing, OnSCFightPing); //连通性检查
+            MsgHandler.Reg(msg.MsgDef.SCFightLogin, OnSCFightLogin); //战斗服务回应，联通了
+            MsgHandler.Reg(msg.MsgDef.SCFightAllLogin, OnSCFightAllLogin); //战斗服务回应，所有人联通了
+            MsgHandler.Reg(msg.MsgDef.SCEnterBattlefield, OnSCEnterBattlefield); //进入战场强制匹配回应
+            MsgHandler.Reg(msg.MsgDef.SCEnterSingleBattlefield, OnSCEnterSingleBattlefield); //单人进入战场回应
+            MsgHandler.Reg(msg.MsgDef.SCMatchedInfo, OnSCMatchedInfo); //匹配信息
+            MsgHandler.Reg(msg.MsgDef.SCFightPing, OnSCFightPing); //连通性检查
             // This clears any room-change data from an earlier session.
             lastRandomRepChangeRoom = null;
             Enable = true;
@@ -71,23 +71,23 @@ namespace SoltaDor
             Messenger<bool>.RemoveListener((int)MessengerEnum.Game_Pause_Message, OnGamePause); //游戏暂停
             Messenger<string>.RemoveListener((int)MessengerEnum.World_Invite, WorldInvite); //世界邀请
 
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCTeamApplyJoin, JoinCallBackInfo);//申请加入队伍
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCTeamFind, OnSCFindTeamResult);//搜索
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCTeamTimesChange, OnSCChangeTimes);//倍数变化
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCTeamKickOut, OnSCMemberKickOut);//成员踢出
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCTeamDismiss, CallBackBreakTeam);//解散队伍
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCRandomRepEnter, OnSCTeamEnterRep); //队伍进入副本
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCRandomRepCountdown, OnSCTeamStartEnterRep); //队伍进入副本倒计时
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCRandomRepChangeRoom, OnSCTeamChangeRoom); //队伍在副本移动
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCTeamLeave, CallBackExitTeam);//退出队伍
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCRandomRepSingleEnter, OnSCRandomRepSingleEnter);//单人进入副本
+            MsgHandler.UnReg(msg.MsgDef.SCTeamApplyJoin, JoinCallBackInfo);//申请加入队伍
+            MsgHandler.UnReg(msg.MsgDef.SCTeamFind, OnSCFindTeamResult);//搜索
+            MsgHandler.UnReg(msg.MsgDef.SCTeamTimesChange, OnSCChangeTimes);//倍数变化
+            MsgHandler.UnReg(msg.MsgDef.SCTeamKickOut, OnSCMemberKickOut);//成员踢出
+            MsgHandler.UnReg(msg.MsgDef.SCTeamDismiss, CallBackBreakTeam);//解散队伍
+            MsgHandler.UnReg(msg.MsgDef.SCRandomRepEnter, OnSCTeamEnterRep); //队伍进入副本
+            MsgHandler.UnReg(msg.MsgDef.SCRandomRepCountdown, OnSCTeamStartEnterRep); //队伍进入副本倒计时
+            MsgHandler.UnReg(msg.MsgDef.SCRandomRepChangeRoom, OnSCTeamChangeRoom); //队伍在副本移动
+            MsgHandler.UnReg(msg.MsgDef.SCTeamLeave, CallBackExitTeam);//退出队伍
+            MsgHandler.UnReg(msg.MsgDef.SCRandomRepSingleEnter, OnSCRandomRepSingleEnter);//单人进入副本
 
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCFightLogin, OnSCFightLogin); //战斗服务回应，联通了
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCFightAllLogin, OnSCFightAllLogin); //战斗服务回应，所有人联通了
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCEnterBattlefield, OnSCEnterBattlefield); //进入战场强制匹配回应
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCEnterSingleBattlefield, OnSCEnterSingleBattlefield); //单人进入战场回应
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCMatchedInfo, OnSCMatchedInfo); //匹配信息
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCFightPing, OnSCFightPing); //连通性检查
+            MsgHandler.UnReg(msg.MsgDef.SCFightLogin, OnSCFightLogin); //战斗服务回应，联通了
+            MsgHandler.UnReg(msg.MsgDef.SCFightAllLogin, OnSCFightAllLogin); //战斗服务回应，所有人联通了
+            MsgHandler.UnReg(msg.MsgDef.SCEnterBattlefield, OnSCEnterBattlefield); //进入战场强制匹配回应
+            MsgHandler.UnReg(msg.MsgDef.SCEnterSingleBattlefield, OnSCEnterSingleBattlefield); //单人进入战场回应
+            MsgHandler.UnReg(msg.MsgDef.SCMatchedInfo, OnSCMatchedInfo); //匹配信息
+            MsgHandler.UnReg(msg.MsgDef.SCFightPing, OnSCFightPing); //连通性检查
         }
 
         private void OnGamePause(bool arg1)
@@ -739,7 +739,7 @@ namespace SoltaDor
 
             // The create reply handler is registered only for this request. CallBackCreateTeam
             // removes it after any result, which is why Init and DeInit leave it out.
-            MsgHandler.Reg((int)msg.MessageID.MsgSCTeamCreate, CallBackCreateTeam);//创建队伍
+            MsgHandler.Reg(msg.MsgDef.SCTeamCreate, CallBackCreateTeam);//创建队伍
         }
 
         // 进入副本
@@ -972,7 +972,7 @@ namespace SoltaDor
             else
                 PopupManager.ShowTips(_netData.resultCode);
             // The handler is removed on both success and failure.
-            MsgHandler.UnReg((int)msg.MessageID.MsgSCTeamCreate, CallBackCreateTeam);//创建队伍
+            MsgHandler.UnReg(msg.MsgDef.SCTeamCreate, CallBackCreateTeam);//创建队伍
         }
 
         //滚动列表通过位置判断换页。

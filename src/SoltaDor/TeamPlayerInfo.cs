@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using TableConfig;
 using msg;
 
 namespace SoltaDor
@@ -24,14 +23,14 @@ namespace SoltaDor
 			// dropped by the null checks.
 			Messenger<long, long, int, int>.AddListener(1116, OnUnitHpChange);
 			Messenger.AddListener(2010, OnTeamHurtChange);
-			MsgHandler.Reg((int)SoltaDor.SCMessageId.Msg_SC_FightPlayerDelay, OnSCFightPlayerDelay);
+			MsgHandler.Reg(msg.MsgDef.SCFightPlayerDelay, OnSCFightPlayerDelay);
 		}
 
 		void OnDestroy()
 		{
 			Messenger<long, long, int, int>.RemoveListener(1116, OnUnitHpChange);
 			Messenger.RemoveListener(2010, OnTeamHurtChange);
-			MsgHandler.UnReg((int)SoltaDor.SCMessageId.Msg_SC_FightPlayerDelay, OnSCFightPlayerDelay);
+			MsgHandler.UnReg(msg.MsgDef.SCFightPlayerDelay, OnSCFightPlayerDelay);
 		}
 
 		void OnTeamHurtChange()

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using U3D.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using msg;

@@ -1,4 +1,3 @@
-using CSProtocol;
 
 namespace SoltaDor
 {

@@ -16,14 +16,14 @@ namespace SoltaDor
         {
             base.Init();
             Instance = this;
-            MsgHandler.Reg((int)msg.MSG.SC_QUESTPROMOTE_AUTO_RESULT, OnSCQuestPromoteAutoResult);
-            MsgHandler.Reg((int)msg.MSG.SC_QUESTPROMOTE_RESULT, OnSCQuestPromoteResult);
+            MsgHandler.Reg(msg.MsgDef.SCQuestPromoteAutoResult, OnSCQuestPromoteAutoResult);
+            MsgHandler.Reg(msg.MsgDef.SCQuestPromoteResult, OnSCQuestPromoteResult);
         }
 
         public override void DeInit()
         {
-            MsgHandler.UnReg((int)msg.MSG.SC_QUESTPROMOTE_AUTO_RESULT, OnSCQuestPromoteAutoResult);
-            MsgHandler.UnReg((int)msg.MSG.SC_QUESTPROMOTE_RESULT, OnSCQuestPromoteResult);
+            MsgHandler.UnReg(msg.MsgDef.SCQuestPromoteAutoResult, OnSCQuestPromoteAutoResult);
+            MsgHandler.UnReg(msg.MsgDef.SCQuestPromoteResult, OnSCQuestPromoteResult);
         }
         public override void Reset()
         {
@@ -99,7 +99,7 @@ namespace SoltaDor
         void OnConnected(NetErrors error)
         {
             ConnectAPI.onConnect -= OnConnected;
-            if (error == NetErrors.NONE)
+            if (error == NetErrors.NE_OK)
             {
                 // Reset so the main town treats the coming login as fresh.
                 MainTownModule.Instance.isLogined = false;
@@ -135,12 +135,12 @@ namespace SoltaDor
 
             // Registered even when the connect failed. OnSCLoginResult unregisters itself on the
             // first result.
-            MsgHandler.Reg((int)msg.MSG.SC_LOGIN_RESULT, OnSCLoginResult);
+            MsgHandler.Reg(msg.MsgDef.SCLoginResult, OnSCLoginResult);
         }
 
         void OnSCLoginResult(object data)
         {
-            MsgHandler.UnReg((int)msg.MSG.SC_LOGIN_RESULT, OnSCLoginResult);
+            MsgHandler.UnReg(msg.MsgDef.SCLoginResult, OnSCLoginResult);
 
             // Clears the exit flag that was set before the disconnect.
             MainTownModel.Instance.isExit = false;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SoltaDor.Assets;
 using msg;
-using SimpleFramework;
 
 namespace SoltaDor
 {

@@ -22,7 +22,7 @@ namespace SoltaDor
             m_panel.Layer = PanelLayer.SubWindow;
             // Every handler and listener added here is removed in DeInit with the same id and
             // delegate, so keep the two lists in step.
-            MsgHandler.Reg(msg.MsgID.eSCWeaponAdvLvMsgType, OnSCWeaponAdvLv);
+            MsgHandler.Reg(msg.MsgDef.SCWeaponAdvLv, OnSCWeaponAdvLv);
             Messenger<int>.AddListener(2102, OnWeaponsUpdate);
             Messenger.AddListener(1502, OnMoneyChange);
         }
@@ -62,7 +62,7 @@ namespace SoltaDor
         public override void DeInit()
         {
             base.DeInit();
-            MsgHandler.UnReg(msg.MsgID.eSCWeaponAdvLvMsgType, OnSCWeaponAdvLv);
+            MsgHandler.UnReg(msg.MsgDef.SCWeaponAdvLv, OnSCWeaponAdvLv);
             Messenger<int>.RemoveListener(2102, OnWeaponsUpdate);
             Messenger.RemoveListener(1502, OnMoneyChange);
         }

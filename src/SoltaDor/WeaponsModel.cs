@@ -93,18 +93,18 @@ namespace SoltaDor
             base.Init();
             Instance = this;
 
-            MsgHandler.Reg((int)msg.MsgID.MsgIDGetWeaponSC, OnSCGetWeapon);
-            MsgHandler.Reg((int)msg.MsgID.MsgIDWeaponAdvLv, OnSCWeaponAdvLv);
-            MsgHandler.Reg((int)msg.MsgID.MsgIDGetWeaponSagecraftSC, OnSCGetWeaponSagecraft);
+            MsgHandler.Reg(msg.MsgDef.SCGetWeapon, OnSCGetWeapon);
+            MsgHandler.Reg(msg.MsgDef.SCWeaponAdvLv, OnSCWeaponAdvLv);
+            MsgHandler.Reg(msg.MsgDef.SCGetWeaponSagecraft, OnSCGetWeaponSagecraft);
         }
 
         public override void DeInit()
         {
             base.DeInit();
 
-            MsgHandler.UnReg((int)msg.MsgID.MsgIDGetWeaponSC, OnSCGetWeapon);
-            MsgHandler.UnReg((int)msg.MsgID.MsgIDWeaponAdvLv, OnSCWeaponAdvLv);
-            MsgHandler.UnReg((int)msg.MsgID.MsgIDGetWeaponSagecraftSC, OnSCGetWeaponSagecraft);
+            MsgHandler.UnReg(msg.MsgDef.SCGetWeapon, OnSCGetWeapon);
+            MsgHandler.UnReg(msg.MsgDef.SCWeaponAdvLv, OnSCWeaponAdvLv);
+            MsgHandler.UnReg(msg.MsgDef.SCGetWeaponSagecraft, OnSCGetWeaponSagecraft);
         }
 
         #endregion

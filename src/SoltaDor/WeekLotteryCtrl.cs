@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using DG.Tweening.Plugins;
 using DG.Tweening.Plugins.Core;
-using DG.Tweening.Plugins.Core.PathCore;
-using DG.Tweening.Plugins.Options;
 using UniCore;
 using UnityEngine;
 using UnityEngine.UI;

@@ -79,7 +79,7 @@ namespace SoltaDor
             if (audio == null)
             {
                 audio = m_widget.gameObject.AddComponent<UniCore.AudioBase>();
-                audio.audioType = UniCore.AudioType.Effect;
+                audio.audioType = UniCore.AudioType.EFFECT;
             }
             SoundLoader.LoadSound("door_break",(ac)=> {
                 audio.audioClip = ac;

@@ -6,10 +6,8 @@ using UnityEngine.Events;
 using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
-using DG.Tweening.Plugins.Core.PathCore;
 using DG.Tweening.Plugins.Core;
 using System.Collections;
-using ICSharpCode.SharpZipLib.Zip;
 using LuaAPI = XLua.LuaDLL.Lua;
 
 namespace XLua

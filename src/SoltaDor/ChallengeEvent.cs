@@ -1,0 +1,10 @@
+namespace SoltaDor
+{
+    /// <summary>
+    /// The town's challenge box needs a refresh (MainTownEvent.FreshChallBox).
+    /// </summary>
+    public static class ChallengeEvent
+    {
+        public const int FreshChallBox = (int)MainTownEvent.FreshChallBox;
+    }
+}

@@ -1,0 +1,7 @@
+namespace msg {
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"DChallengeRep")]
+    public class DChallengeRep : Utils.msg_base {
+        public DChallengeRep() {
+        }
+    }
+}

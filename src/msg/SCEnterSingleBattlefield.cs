@@ -1,0 +1,23 @@
+namespace msg {
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"SCEnterSingleBattlefield")]
+    public class SCEnterSingleBattlefield : Utils.msg_base {
+        public SCEnterSingleBattlefield() {
+        }
+
+        private bool _isStart;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"isStart", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public bool isStart {
+            get { return _isStart; }
+            set { _isStart = value; }
+        }
+
+        private int _resultCode;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name = @"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int resultCode {
+            get { return _resultCode; }
+            set { _resultCode = value; }
+        }
+
+        public override int _msgid() { return 6606; }
+    }
+}

@@ -1,0 +1,16 @@
+namespace msg {
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"SCRandomRepSingleEnter")]
+    public class SCRandomRepSingleEnter : Utils.msg_base {
+        public SCRandomRepSingleEnter() {
+        }
+
+        private int _resultCode;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int resultCode {
+            get { return _resultCode; }
+            set { _resultCode = value; }
+        }
+
+        public override int _msgid() { return 5318; }
+    }
+}

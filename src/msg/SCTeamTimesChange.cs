@@ -1,0 +1,30 @@
+namespace msg {
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"SCTeamTimesChange")]
+    public class SCTeamTimesChange : Utils.msg_base {
+        public SCTeamTimesChange() {
+        }
+
+        private long _id;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public long id {
+            get { return _id; }
+            set { _id = value; }
+        }
+
+        private int _resultCode;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name = @"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int resultCode {
+            get { return _resultCode; }
+            set { _resultCode = value; }
+        }
+
+        private int _times;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name = @"times", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int times {
+            get { return _times; }
+            set { _times = value; }
+        }
+
+        public override int _msgid() { return 5226; }
+    }
+}

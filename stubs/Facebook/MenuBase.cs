@@ -1,0 +1,55 @@
+// Stand-in for the Facebook SDK example's MenuBase: a menu page whose immediate-mode GUI is never drawn here.
+using UnityEngine;
+
+namespace Facebook.Unity.Example
+{
+    internal abstract class MenuBase : MonoBehaviour
+    {
+        protected string Status { get; set; }
+
+        protected string LastResponse { get; set; }
+
+        protected abstract void GetGui();
+
+        protected void OnGUI()
+        {
+            GetGui();
+        }
+
+        /// <summary>Nothing is drawn, so no button is ever pressed.</summary>
+        protected bool Button(string label)
+        {
+            return false;
+        }
+
+        /// <summary>Nothing is drawn, so the text is never edited.</summary>
+        protected void LabelAndTextField(string label, ref string text)
+        {
+        }
+
+        /// <summary>Shows the result's outcome in Status and LastResponse and logs it.</summary>
+        protected void HandleResult(IResult result)
+        {
+            if (result == null)
+            {
+                LastResponse = "Null Response";
+            }
+            else if (!string.IsNullOrEmpty(result.Error))
+            {
+                Status = "Error - Check log for details";
+                LastResponse = "Error Response:\n" + result.Error;
+            }
+            else if (result.Cancelled)
+            {
+                Status = "Cancelled - Check log for details";
+                LastResponse = "Cancelled Response:\n" + result.RawResult;
+            }
+            else
+            {
+                Status = "Success - Check log for details";
+                LastResponse = "Success Response:\n" + result.RawResult;
+            }
+            Debug.Log(LastResponse);
+        }
+    }
+}

@@ -1,0 +1,179 @@
+// Stand-in for the game's account and player database: accounts, roles and player state, in memory.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace GameServer
+{
+    public class Role
+    {
+        public int Id;
+        public int AccountId;
+        public string Name;
+        public int Level = 1;
+        public int Sex;
+        public int Face;
+        public int Head;
+        public int HeadCol;
+        public int PlayerSn;
+        public int CloakSn;
+        // Player state on the game server.
+        public int StageSn;
+        public bool Online;
+    }
+
+    public class Account
+    {
+        public int Id;
+        public string Code;
+        public List<Role> Roles = new List<Role>();
+    }
+
+    /// <summary>
+    /// Every account and role; the center (HTTP threads) and the game sessions share it under one lock.
+    /// </summary>
+    public class Players
+    {
+        // An account holds at most three roles, as RoleListCtrl checks.
+        public const int MAX_ROLES = 3;
+
+        private readonly Tables m_tables;
+        private readonly Dictionary<string, Account> m_accounts = new Dictionary<string, Account>();
+        private readonly Dictionary<int, Role> m_roles = new Dictionary<int, Role>();
+        private int m_nextAccountId = 10001;
+        private int m_nextRoleId = 100001;
+
+        public Players(Tables tables)
+        {
+            m_tables = tables;
+        }
+
+        public readonly object Lock = new object();
+
+        public Account GetOrCreateAccount(string code)
+        {
+            Account account;
+            if (!m_accounts.TryGetValue(code, out account))
+            {
+                account = new Account { Id = m_nextAccountId++, Code = code };
+                m_accounts.Add(code, account);
+            }
+            return account;
+        }
+
+        public Account GetAccount(int aid)
+        {
+            foreach (Account account in m_accounts.Values)
+            {
+                if (account.Id == aid) return account;
+            }
+            return null;
+        }
+
+        public bool NameTaken(string name)
+        {
+            foreach (Role role in m_roles.Values)
+            {
+                if (role.Name == name) return true;
+            }
+            return false;
+        }
+
+        public Role CreateRole(Account account, string name, int sex, int face, int head, int headCol)
+        {
+            Role role = new Role
+            {
+                Id = m_nextRoleId++, AccountId = account.Id, Name = name, Sex = sex, Face = face, Head = head, HeadCol = headCol,
+                PlayerSn = m_tables.PlayerSnForSex(sex), CloakSn = 1, StageSn = m_tables.StartStageSn,
+            };
+            account.Roles.Add(role);
+            m_roles.Add(role.Id, role);
+            return role;
+        }
+
+        public Role GetRole(int id)
+        {
+            Role role;
+            m_roles.TryGetValue(id, out role);
+            return role;
+        }
+    }
+
+    /// <summary>
+    /// The few config fields the replies need, read from the client's config.bundle in the layout
+    /// of ConfPublicScene.Read and ConfPlayer.Read (Int32 row count first).
+    /// </summary>
+    public class Tables
+    {
+        // The first PublicScene row is where a new role starts (0 if the table is not shipped).
+        public int StartStageSn;
+        public HashSet<int> StageSns = new HashSet<int>();
+        private List<int[]> m_players = new List<int[]>();
+
+        public Tables(string configDir)
+        {
+            string path = Path.Combine(configDir, "PublicScene.bytes");
+            if (File.Exists(path))
+            {
+                using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
+                {
+                    int count = reader.ReadInt32();
+                    for (int i = 0; i < count; ++i)
+                    {
+                        int sn = reader.ReadInt32();
+                        SkipLocalized(reader);
+                        reader.ReadInt32(); reader.ReadInt32(); reader.ReadInt32(); // type, mapSn, randomRep
+                        int nNpc = reader.ReadInt16();
+                        for (int n = 0; n < nNpc; ++n) reader.ReadInt32();
+                        if (i == 0) StartStageSn = sn;
+                        StageSns.Add(sn);
+                    }
+                }
+            }
+            path = Path.Combine(configDir, "Player.bytes");
+            if (File.Exists(path))
+            {
+                // Only sn and sex, the first two fields of each row, are needed; rows are read
+                // through the rest of ConfPlayer.Read's layout.
+                using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
+                {
+                    int count = reader.ReadInt32();
+                    for (int i = 0; i < count; ++i)
+                    {
+                        int sn = reader.ReadInt32();
+                        int sex = reader.ReadInt32();
+                        m_players.Add(new int[] { sn, sex });
+                        SkipPlayerRest(reader);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The Player row of that sex; without the table, 1 as in the client's creation preview.
+        /// </summary>
+        public int PlayerSnForSex(int sex)
+        {
+            foreach (int[] row in m_players)
+            {
+                if (row[1] == sex) return row[0];
+            }
+            return 1;
+        }
+
+        private static void SkipLocalized(BinaryReader reader)
+        {
+            int n = reader.ReadInt16();
+            for (int i = 0; i < n; ++i) { reader.ReadString(); reader.ReadString(); }
+        }
+
+        private static void SkipPlayerRest(BinaryReader reader)
+        {
+            reader.ReadInt32(); reader.ReadInt32(); // modelSn, icon
+            int nName = reader.ReadInt16();
+            for (int i = 0; i < nName; ++i) reader.ReadString();
+            int nValue = reader.ReadInt16();
+            for (int i = 0; i < nValue; ++i) reader.ReadInt32();
+        }
+    }
+}

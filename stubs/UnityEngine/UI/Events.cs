@@ -1,0 +1,72 @@
+// Stand-in for UnityEngine.Events (UnityEvent, UnityAction): listeners kept in a list and called in order.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    /// <summary>Listener list shared by the UnityEvent kinds; removal matches by delegate equality.
+    /// Listeners added at run time are not copied by Instantiate.</summary>
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        [NonSerialized] private List<Delegate> m_listeners;
+
+        private List<Delegate> Listeners
+        {
+            get { return m_listeners ?? (m_listeners = new List<Delegate>()); }
+        }
+
+        protected void Add(Delegate call)
+        {
+            if (call != null)
+                Listeners.Add(call);
+        }
+
+        protected void Remove(Delegate call)
+        {
+            int i = Listeners.IndexOf(call);
+            if (i >= 0)
+                Listeners.RemoveAt(i);
+        }
+
+        public void RemoveAllListeners()
+        {
+            Listeners.Clear();
+        }
+
+        /// <summary>A copy, so listeners may add or remove listeners while the event runs.</summary>
+        protected Delegate[] Snapshot()
+        {
+            return Listeners.ToArray();
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call) { Add(call); }
+        public void RemoveListener(UnityAction call) { Remove(call); }
+
+        public void Invoke()
+        {
+            foreach (Delegate d in Snapshot())
+                ((UnityAction)d)();
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) { Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (Delegate d in Snapshot())
+                ((UnityAction<T0>)d)(arg0);
+        }
+    }
+}
