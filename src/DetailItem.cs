@@ -42,7 +42,7 @@ public class DetailItem : UIListItem
         
         m_count.text = temp.awardcount.ToString();
         ImageLoader.LoadSprite(conf.icon, m_item);
-        bool isDragon = conf != null && conf.type == (int)eItemType.Dragon;
+        bool isDragon = conf != null && conf.type == (int)EItem.HorseType;
         if (isDragon)
         {
             // The sprite name is built from quality, e.g. quality 2 gives "icon_dragon_bg002".

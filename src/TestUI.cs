@@ -45,7 +45,7 @@ public class TestUI : MonoBehaviour
             m_lastTime = Time.realtimeSinceStartup;
             m_lastFrame = Time.frameCount;
             
-            ThirdPersonCamera tpsCamera = Camera.main.GetComponent<ThirdPersonCamera>();
+            SoltaDor.GameCamera tpsCamera = Camera.main.GetComponent<SoltaDor.GameCamera>();
             if (tpsCamera != null)
             {
                 tpsCamera.targetTransform = m_player.transform;
@@ -153,7 +153,7 @@ public class TestUI : MonoBehaviour
             return;
         }
 
-        ThirdPersonCamera cameraScript = Camera.main.GetComponent<ThirdPersonCamera>();
+        SoltaDor.GameCamera cameraScript = Camera.main.GetComponent<SoltaDor.GameCamera>();
         if(cameraScript == null)
         {
             return;

@@ -1,8 +1,8 @@
 namespace SoltaDor
 {
     /// <summary>
-    /// Player state events that PlayerModel broadcasts; they are the PlayerEvent, MainTownEvent and
-    /// GuideEvents codes the town listens to.
+    /// Player state events that PlayerModel broadcasts; they are the PlayerEvent and MainTownEvent
+    /// codes the town listens to.
     /// </summary>
     public static class CityMessageType
     {
@@ -11,6 +11,6 @@ namespace SoltaDor
         public const int OnOpenNewCampDepolyList = (int)PlayerEvent.DeployChange;
         public const int OnMoneyChange = (int)MainTownEvent.MoneyChange;
         public const int OnModRedChange = (int)MainTownEvent.ModRedChange;
-        public const int OnModUnlock = (int)GuideEvents.ModUnlock;
+        public const int OnModUnlock = (int)MainTownEvent.ShowFun;
     }
 }

@@ -33,39 +33,39 @@ namespace SoltaDor
         static void ProcessPlayerAction(PlayerObject player, msg.DAction action)
         {
             int type = action.type;
-            switch ((ActionType)type)
+            switch ((PlayerActionType)type)
             {
-                case ActionType.MoveStart:
+                case PlayerActionType.MoveStart:
                     ProcessPlayerMoveStart(player, action);
                     break;
-                case ActionType.MoveEnd:
+                case PlayerActionType.MoveEnd:
                     ProcessPlayerMoveEnd(player);
                     break;
-                case ActionType.UseSkill:
+                case PlayerActionType.Skill:
                     ProcessPlayerUseSkill(player, action);
                     break;
-                case ActionType.ChangeWeapon:
+                case PlayerActionType.ChangeWeapon:
                     ProcessPlayerChangeWeapon(player, action);
                     break;
-                case ActionType.RecoverHealth:
+                case PlayerActionType.HealthRecover:
                     ProcessPlayerRecoverHealth(player, action);
                     break;
-                case ActionType.OpenWidget:
+                case PlayerActionType.OpenWidget:
                     ProcessPlayerOpenWidget(player, action);
                     break;
-                case ActionType.Relive:
+                case PlayerActionType.Relive:
                     ProcessPlayerRelive(player);
                     break;
-                case ActionType.LeaveTeam:
+                case PlayerActionType.LeaveTeam:
                     ProcessPlayerLeaveTeam(player);
                     break;
-                case ActionType.Leave:
+                case PlayerActionType.Leave:
                     ProcessPlayerLeave(player);
                     break;
-                case ActionType.Mount:
+                case PlayerActionType.Mount:
                     ProcessPlayerMount(player);
                     break;
-                case ActionType.Dismount:
+                case PlayerActionType.Dismount:
                     ProcessPlayerDismount(player);
                     break;
             }

@@ -5,9 +5,6 @@ using System.Collections.Generic;
 namespace SoltaDor
 {
     using XLua;
-    using ColorConst = ConstDefine.ColorConst;
-    using QualityConst = CDEnum.QualityConst;
-    using ColorConstText=DataModel.ColorConstText;
     using UnityEngine;
 
     #region Model

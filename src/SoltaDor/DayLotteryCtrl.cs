@@ -523,7 +523,7 @@ namespace SoltaDor
                 }
                 else
                 {
-                    if (Sanguo.Core.Singleton<PanelManager>.Instance.IsPanelOpen<TipsPanel>() == false)    //刷新界面时，不再弹此提示
+                    if (Singleton<PanelManager>.Instance.IsPanelOpen<TipsPanel>() == false)    //刷新界面时，不再弹此提示
                     {
                         PopupManager.ShowTips(SysMsgManager.GetMsg(18024));
                     }
@@ -549,7 +549,7 @@ namespace SoltaDor
             }
             if (LotteryModel.Instance.DropLessCount() <= 0 && m_isPress)
             {
-                if (Sanguo.Core.Singleton<PanelManager>.Instance.IsPanelOpen<TipsPanel>() == false)    //刷新界面时，不再弹此提示
+                if (Singleton<PanelManager>.Instance.IsPanelOpen<TipsPanel>() == false)    //刷新界面时，不再弹此提示
                 {
                     PopupManager.ShowTips(SysMsgManager.GetMsg(18024));
                 }

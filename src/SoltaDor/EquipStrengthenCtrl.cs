@@ -177,6 +177,7 @@ namespace SoltaDor
 
         public void OnAddClick()
         {
+            Singleton<PanelManager>.Instance.Open<SelectEquipPanel>(m_item);
         }
 
         /// <summary>

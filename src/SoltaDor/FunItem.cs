@@ -61,7 +61,7 @@ namespace SoltaDor
             }
             switch (m_cfgFun.sn)
             {
-                case (int)EMod.KEquip: //装备系统
+                case (int)EMod.ModEquip: //装备系统
 
                     Singleton<PanelManager>.Instance.Open<EquipMainPanel>();
                     //引导
@@ -88,7 +88,7 @@ namespace SoltaDor
                         Singleton<GuideManager>.Instance.PlayNext((int)GuideEvent.OpenMedalFun, 0);
                     }
                     break;
-                case (int)EMod.KRide:                     //骏马系统
+                case (int)EMod.ModHorse:                     //骏马系统
                     Singleton<PanelManager>.Instance.Open<HorsePanel>();
                     //引导
                     if (Singleton<GuideManager>.Instance.isInGuide)
@@ -98,7 +98,7 @@ namespace SoltaDor
                         Singleton<GuideManager>.Instance.PlayNext((int)GuideEvent.OpenCavalryLevelUp, 0);
                     }
                     break;
-                case (int)EMod.KWeapon: //兵器系统
+                case (int)EMod.ModWeapon: //兵器系统
                     Singleton<PanelManager>.Instance.Open<WeaponPanel>();
                     //引导
                     if (Singleton<GuideManager>.Instance.isInGuide)
@@ -113,7 +113,7 @@ namespace SoltaDor
                     cs.isStart = true;
                     ConnectAPI.QueuePacket(cs);
                     break;
-                case (int)EMod.KMainAttr: //人物属性
+                case (int)EMod.ModHumanProp: //人物属性
                     Singleton<PanelManager>.Instance.Open<PlayerAttrPanel>();
                     //引导
                     if (Singleton<GuideManager>.Instance.isInGuide)

@@ -1196,11 +1196,11 @@ namespace SoltaDor {
                     }
                     else if (m_interactionNpc.npcValue == (int)TransportType.Chall) {
                         var values = m_interactionNpc.npcValue2;
-                        if (values[0] == (int)msg.EMod.ModRandomRep) {
+                        if (values[0] == (int)msg.EMod.ModRandRep) {
                             TeamModel.Instance.CurRepActSn = 3;
                             TeamModule.Instance.ChoiceSingleOrTeam();
                         }
-                        else if (values[0] == (int)msg.EMod.ModChallRepInfo) {
+                        else if (values[0] == (int)msg.EMod.ModChallengeRep) {
                             PanelManager.Instance.Open<ChallMapPanel>();
                         }
                     }
@@ -1355,7 +1355,7 @@ namespace SoltaDor {
                     return false;
                 }
                 for (int i = 0; i < modInfos.Count; i++) {
-                    if (modInfos[i].sn == (int)msg.EMod.ModDayLottery) {
+                    if (modInfos[i].sn == (int)msg.EMod.ModLotteryDaily) {
                         PanelManager.Instance.Open<DayLotteryPanel>();
                         return true;
                     }
@@ -1372,7 +1372,7 @@ namespace SoltaDor {
                     return false;
                 }
                 for (int i = 0; i < modInfos.Count; i++) {
-                    if (modInfos[i].sn == (int)msg.EMod.ModWeekLottery) {
+                    if (modInfos[i].sn == (int)msg.EMod.ModLotteryWeekend) {
                         PanelManager.Instance.Open<WeekLotteryPanel>();
                         return true;
                     }

@@ -296,7 +296,7 @@ namespace SoltaDor {
         private void StartReady() {
             // A member toggles their own status: Ready becomes NotReady and the reverse.
             if (!TeamModel.Instance.isTeamLeader()) {
-                EMemberStatus status = (!this.m_panel.m_playerinfo[TeamModel.Instance.MyID].IsReady) ? EMemberStatus.Ready : EMemberStatus.NotReady;
+                EMemberStatus status = (!this.m_panel.m_playerinfo[TeamModel.Instance.MyID].IsReady) ? EMemberStatus.EMemberStatus_Ready : EMemberStatus.EMemberStatus_Stand;
                 TeamModule.Instance.MemberStatusChange(status);
             } else {
                 // To start, the leader needs every member ready and at least conf.numMin members.

@@ -33,6 +33,7 @@ namespace SoltaDor
         protected bool m_keepMoving;
 		
         private float m_moveInterval;
+        private Vector2 m_lastMoveDir;
         private Vector3 m_lastPlayerPos;
         private int m_lastWidgetId;
 

@@ -306,7 +306,7 @@ namespace SoltaDor
                         {
                             // Only enemy entries with a spawn count are turned into slots, so
                             // allies and empty spawns never drop anything or share in experience.
-                            if (confRepZonesub.friendType != (int) ECampType.ECampEnemy || confRepZonesub.count == 0)
+                            if (confRepZonesub.friendType != (int) MonsterFriendType.Enemy || confRepZonesub.count == 0)
                                 continue;
 
                             var confMonster = ConfMonster.Get(confRepZonesub.monsterSn);

@@ -5,7 +5,7 @@ namespace SoltaDor
 {
     [PrefabName("SelectSkill")]
     [PanelCtrlType(typeof(SelectSkillCtrl))]
-    public class SelectSkillPanel : BasePanel
+    public partial class SelectSkillPanel : BasePanel
     {
         public Button m_closeBtn;
         public UIList lstAllSkills;

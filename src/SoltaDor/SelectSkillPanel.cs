@@ -9,7 +9,7 @@ namespace SoltaDor
 	/// </summary>
 	[PanelCtrlType(typeof(SelectSkillCtrl))]
 	[PrefabName("SelectSkill")]
-	public class SelectSkillPanel : BasePanel
+	public partial class SelectSkillPanel : BasePanel
 	{
 		public Button m_closeBtn;
 		public UIList lstAllSkills;

@@ -104,13 +104,13 @@ namespace SoltaDor
             for (int i = m_actions.Count - 1; i >= 0; --i)
             {
                 var action = m_actions[i];
-                if (action.type == (int)ActionType.MoveStart)
+                if (action.type == (int)PlayerActionType.MoveStart)
                 {
                     action.param[0] = x;
                     action.param[1] = z;
                     isFind = true;
                 }
-                else if (action.type == (int)ActionType.MoveEnd)
+                else if (action.type == (int)PlayerActionType.MoveEnd)
                 {
                     m_actions.RemoveAt(i);
                 }
@@ -119,7 +119,7 @@ namespace SoltaDor
             if (!isFind)
             {
                 DAction action = new DAction();
-                action.type = (int)ActionType.MoveStart;
+                action.type = (int)PlayerActionType.MoveStart;
                 action.param.Add(x);
                 action.param.Add(z);
                 m_actions.Add(action);
@@ -129,21 +129,21 @@ namespace SoltaDor
         public void Relive()
         {
             DAction action = new DAction();
-            action.type = (int)ActionType.Relive;
+            action.type = (int)PlayerActionType.Relive;
             m_actions.Add(action);
         }
 
         public void LeaveTeam()
         {
             DAction action = new DAction();
-            action.type = (int)ActionType.LeaveTeam;
+            action.type = (int)PlayerActionType.LeaveTeam;
             m_actions.Add(action);
         }
 
         public void Leave()
         {
             DAction action = new DAction();
-            action.type = (int)ActionType.Leave;
+            action.type = (int)PlayerActionType.Leave;
             m_actions.Add(action);
         }
 
@@ -156,11 +156,11 @@ namespace SoltaDor
             for (int i = m_actions.Count - 1; i >= 0; --i)
             {
                 var action = m_actions[i];
-                if (action.type == (int)ActionType.MoveEnd)
+                if (action.type == (int)PlayerActionType.MoveEnd)
                 {
                     isFind = true;
                 }
-                else if (action.type == (int)ActionType.MoveStart)
+                else if (action.type == (int)PlayerActionType.MoveStart)
                 {
                     m_actions.RemoveAt(i);
                 }
@@ -169,7 +169,7 @@ namespace SoltaDor
             if (!isFind)
             {
                 DAction action = new DAction();
-                action.type = (int)ActionType.MoveEnd;
+                action.type = (int)PlayerActionType.MoveEnd;
                 m_actions.Add(action);
             }
         }
@@ -182,14 +182,14 @@ namespace SoltaDor
             for (int i = 0; i < m_actions.Count; ++i)
             {
                 var action = m_actions[i];
-                if (action.type == (int)ActionType.SkillAttack)
+                if (action.type == (int)PlayerActionType.Skill)
                 {
                     return;
                 }
             }
 
             DAction actionNew = new DAction();
-            actionNew.type = (int)ActionType.SkillAttack;
+            actionNew.type = (int)PlayerActionType.Skill;
             actionNew.param.Add(skillSn);
             actionNew.param.Add(x);
             actionNew.param.Add(z);
@@ -205,14 +205,14 @@ namespace SoltaDor
             for (int i = 0; i < m_actions.Count; ++i)
             {
                 var action = m_actions[i];
-                if (action.type == (int)ActionType.ChangeWeapon)
+                if (action.type == (int)PlayerActionType.ChangeWeapon)
                 {
                     return;
                 }
             }
 
             DAction actionNew = new DAction();
-            actionNew.type = (int)ActionType.ChangeWeapon;
+            actionNew.type = (int)PlayerActionType.ChangeWeapon;
             actionNew.param.Add(index);
             m_actions.Add(actionNew);
         }
@@ -222,12 +222,12 @@ namespace SoltaDor
         /// </summary>
         public void HealthRecover()
         {
-            if (m_actions.Exists(t => { return t.type == (int)ActionType.HealthRecover; }))
+            if (m_actions.Exists(t => { return t.type == (int)PlayerActionType.HealthRecover; }))
             {
                 return;
             }
 
-            m_actions.Add(new DAction { type = (int)ActionType.HealthRecover });
+            m_actions.Add(new DAction { type = (int)PlayerActionType.HealthRecover });
         }
 
         /// <summary>
@@ -235,13 +235,13 @@ namespace SoltaDor
         /// </summary>
         public void OpenWidget(int widgetId)
         {
-            if (m_actions.Exists(t => { return t.type == (int)ActionType.OpenWidget; }))
+            if (m_actions.Exists(t => { return t.type == (int)PlayerActionType.OpenWidget; }))
             {
                 return;
             }
 
             DAction action = new DAction();
-            action.type = (int)ActionType.OpenWidget;
+            action.type = (int)PlayerActionType.OpenWidget;
             action.param.Add(widgetId);
             m_actions.Add(action);
         }
@@ -251,12 +251,12 @@ namespace SoltaDor
         /// </summary>
         public void Mount()
         {
-            if (m_actions.Exists(t => { return t.type == (int)ActionType.Mount; }))
+            if (m_actions.Exists(t => { return t.type == (int)PlayerActionType.Mount; }))
             {
                 return;
             }
 
-            m_actions.Add(new DAction { type = (int)ActionType.Mount });
+            m_actions.Add(new DAction { type = (int)PlayerActionType.Mount });
         }
 
         /// <summary>
@@ -264,12 +264,12 @@ namespace SoltaDor
         /// </summary>
         public void Dismount()
         {
-            if (m_actions.Exists(t => { return t.type == (int)ActionType.Dismount; }))
+            if (m_actions.Exists(t => { return t.type == (int)PlayerActionType.Dismount; }))
             {
                 return;
             }
 
-            m_actions.Add(new DAction { type = (int)ActionType.Dismount });
+            m_actions.Add(new DAction { type = (int)PlayerActionType.Dismount });
         }
 
         /// <summary>

@@ -428,7 +428,7 @@ namespace SoltaDor
             // MatchedInfo must be stored before ConnectFightServer, because GenRoomKey reads
             // Instance.MatchedInfo.roomKey for battlefield fights.
             MatchedInfo = data as msg.SCMatchedInfo;
-            TeamModel.Instance.BattlefieldOpponents = MatchedInfo.memberInfo;
+            TeamModel.Instance.BattlefieldOpponents = MatchedInfo.memberInfo.ConvertAll(m => m.fightHuman);
 
             var allHumanIds = new List<Int64>();
             // 战场模式，保证信道先手顺序，队伍较小的先发送UDP, 战斗服务器会先收到数据包

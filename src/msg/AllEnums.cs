@@ -151,7 +151,13 @@ namespace msg {
 		[global::ProtoBuf.ProtoEnum(Name=@"ModRank", Value=19)]
 		ModRank = 19,
 		[global::ProtoBuf.ProtoEnum(Name=@"ModEquipShop", Value=20)]
-		ModEquipShop = 20
+		ModEquipShop = 20,
+		[global::ProtoBuf.ProtoEnum(Name=@"KTeam", Value=21)]
+		KTeam = 21,
+		[global::ProtoBuf.ProtoEnum(Name=@"KMedal", Value=22)]
+		KMedal = 22,
+		[global::ProtoBuf.ProtoEnum(Name=@"KSingleBarrier", Value=23)]
+		KSingleBarrier = 23
 	}
 	
 	[global::ProtoBuf.ProtoContract(Name=@"EModUnlock")]

@@ -17,5 +17,11 @@ namespace msg {
             get { return _sn; }
             set { _sn = value; }
         }
+
+        private readonly global::System.Collections.Generic.List<DCloakPoint> _dCloakPoint = new global::System.Collections.Generic.List<DCloakPoint>();
+        [global::ProtoBuf.ProtoMember(3, Name = @"dCloakPoint", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<DCloakPoint> dCloakPoint {
+            get { return _dCloakPoint; }
+        }
     }
 }

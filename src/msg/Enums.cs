@@ -28,15 +28,15 @@ namespace msg {
     [global::ProtoBuf.ProtoContract(Name = @"EDrawSection")]
     public enum EDrawSection {
         [global::ProtoBuf.ProtoEnum(Name = @"SectionOne")]
-        SectionOne = 1,
+        SectionOne = 0,
         [global::ProtoBuf.ProtoEnum(Name = @"SectionTwo")]
-        SectionTwo = 2,
+        SectionTwo = 1,
         [global::ProtoBuf.ProtoEnum(Name = @"SectionThree")]
-        SectionThree = 3,
+        SectionThree = 2,
         [global::ProtoBuf.ProtoEnum(Name = @"SectionFour")]
-        SectionFour = 4,
+        SectionFour = 3,
         [global::ProtoBuf.ProtoEnum(Name = @"SectionFive")]
-        SectionFive = 5
+        SectionFive = 4
     }
 
     [global::ProtoBuf.ProtoContract(Name = @"EErrorCode")]

@@ -4,6 +4,13 @@ namespace msg {
         public SCChallengeRep() {
         }
 
+        private DChallengeRep _info;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"info", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public DChallengeRep info {
+            get { return _info; }
+            set { _info = value; }
+        }
+
         public override int _msgid() { return 5404; }
     }
 }

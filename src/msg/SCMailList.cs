@@ -4,6 +4,12 @@ namespace msg {
         public SCMailList() {
         }
 
+        private readonly global::System.Collections.Generic.List<DMail> _mails = new global::System.Collections.Generic.List<DMail>();
+        [global::ProtoBuf.ProtoMember(1, Name = @"mails", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<DMail> mails {
+            get { return _mails; }
+        }
+
         public override int _msgid() { return 3102; }
     }
 }

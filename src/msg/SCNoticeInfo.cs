@@ -4,6 +4,12 @@ namespace msg {
         public SCNoticeInfo() {
         }
 
+        private readonly global::System.Collections.Generic.List<DNotice> _dNotice = new global::System.Collections.Generic.List<DNotice>();
+        [global::ProtoBuf.ProtoMember(1, Name = @"dNotice", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<DNotice> dNotice {
+            get { return _dNotice; }
+        }
+
         public override int _msgid() { return 2302; }
     }
 }

@@ -4,6 +4,13 @@ namespace msg {
         public SCNoticeMsg() {
         }
 
+        private DNotice _dNotice;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"dNotice", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public DNotice dNotice {
+            get { return _dNotice; }
+            set { _dNotice = value; }
+        }
+
         public override int _msgid() { return 2306; }
     }
 }

@@ -4,6 +4,13 @@ namespace msg {
         public SCRandomRepReconnect() {
         }
 
+        private int _curIdx;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"curIdx", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int curIdx {
+            get { return _curIdx; }
+            set { _curIdx = value; }
+        }
+
         public override int _msgid() { return 5320; }
     }
 }

@@ -4,6 +4,13 @@ namespace msg {
         public SCReadMail() {
         }
 
+        private string _id;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"id", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string id {
+            get { return _id; }
+            set { _id = value; }
+        }
+
         public override int _msgid() { return 3108; }
     }
 }

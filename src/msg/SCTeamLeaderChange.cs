@@ -4,6 +4,20 @@ namespace msg {
         public SCTeamLeaderChange() {
         }
 
+        private long _id;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public long id {
+            get { return _id; }
+            set { _id = value; }
+        }
+
+        private int _resultCode;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name = @"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int resultCode {
+            get { return _resultCode; }
+            set { _resultCode = value; }
+        }
+
         public override int _msgid() { return 5220; }
     }
 }

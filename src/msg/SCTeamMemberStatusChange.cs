@@ -4,6 +4,27 @@ namespace msg {
         public SCTeamMemberStatusChange() {
         }
 
+        private long _id;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public long id {
+            get { return _id; }
+            set { _id = value; }
+        }
+
+        private int _resultCode;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name = @"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int resultCode {
+            get { return _resultCode; }
+            set { _resultCode = value; }
+        }
+
+        private EMemberStatus _status;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"status", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public EMemberStatus status {
+            get { return _status; }
+            set { _status = value; }
+        }
+
         public override int _msgid() { return 5228; }
     }
 }

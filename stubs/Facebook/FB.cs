@@ -1,5 +1,4 @@
-// Stand-in for the Facebook Unity SDK (no Facebook service here): events are dropped, no app link
-// exists, no user is logged in and payments answer unpaid.
+// Stand-in for the Facebook Unity SDK (no Facebook service here): events dropped, no app link, no user, payments unpaid.
 using System.Collections.Generic;
 
 namespace Facebook.Unity

@@ -1,5 +1,4 @@
-// Stand-in for XLua's DelegateBridgeBase and the hand-written half of DelegateBridge (the generated
-// __Gen_Delegate_Imp methods are in src/XLua).
+// Stand-in for XLua's DelegateBridgeBase and the hand-written half of DelegateBridge (generated half: src/XLua).
 using System;
 using System.Linq;
 using System.Linq.Expressions;

@@ -1,0 +1,11 @@
+namespace SoltaDor
+{
+    /// <summary>
+    /// Values of PlatformModel.Source (which servers the client uses).
+    /// </summary>
+    public enum EmSource
+    {
+        Test = 0,   //内网
+        Net = 1,    //外网
+    }
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+namespace SoltaDor
+{
+	public class GamePauseCtrl : BaseCtrl
+	{
+		/// <summary>
+		/// The time scale saved while this panel pauses the game. Zero means nothing was saved.
+		/// </summary>
+		private float m_timeScale;
+
+		public override void Init()
+		{
+			base.Init();
+			m_timeScale = 0f;
+		}
+
+		/// <summary>
+		/// Only a solo fight stops time; a team fight runs on the server's frames and goes on.
+		/// </summary>
+		public override void OnPanelShow(object data)
+		{
+			base.OnPanelShow(data);
+			m_timeScale = 0f;
+			if (!BattleLogicModule.Instance.IsMultiplePlayerBattle() && Time.timeScale != 0f)
+			{
+				m_timeScale = Time.timeScale;
+				Time.timeScale = 0f;
+			}
+			Messenger<bool>.Broadcast((int)MessengerEnum.Game_Pause_Message, true);
+		}
+
+		public override void OnPanelHide()
+		{
+			base.OnPanelHide();
+			if (m_timeScale != 0f)
+			{
+				Time.timeScale = m_timeScale;
+			}
+			Messenger<bool>.Broadcast((int)MessengerEnum.Game_Pause_Message, false);
+		}
+
+		/// <summary>
+		/// Leaves the stage the way the town panel's back button does.
+		/// </summary>
+		public void OnLeaveClick()
+		{
+			ClosePanel();
+			Messenger.Broadcast((int)MainTownEvent.BackMainTownClick);
+		}
+	}
+}
