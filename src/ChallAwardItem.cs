@@ -3,6 +3,7 @@ using msg;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
+using SoltaDor;
 using UnityEngine.UI;
 
 public class ChallAwardItem : SoltaDor.UIListItem

@@ -9,6 +9,7 @@ public partial class CharacterMove : MonoBehaviour
     public Vector3 offset = Vector3.zero;
 
     private float lastDistance;
+    private Camera m_camera;
 
     void Start()
     {

@@ -11,6 +11,8 @@ public partial class EmissionPulse : MonoBehaviour
 
 	int _emissionId;
 
+	Material _material;
+
 	Coroutine _emissionPulsing;
 
 	void Awake()

@@ -11,6 +11,7 @@ public partial class RectMeshTest : MonoBehaviour
     public Sprite sprite;
     public int width;
     public int heght;
+    public Vector2 pivot;
 
     private MeshFilter m_meshFilter;
 

@@ -3,6 +3,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using SoltaDor;
 
 /// <summary>
 /// One team slot. m_isReady[0] is the ready or offline mark, and m_isReady[1] is the leader mark.

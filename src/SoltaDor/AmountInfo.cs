@@ -16,7 +16,7 @@ namespace SoltaDor
         public int skillHurtPct;
         public bool isGod;
 
-        public AmountInfo(AmountType type, int amount, bool show = true, bool isCrit = false)
+        public AmountInfo(AmountType type, int amount = 0, bool show = true, bool isCrit = false)
         {
             this.type = type;
             this.amount = amount;

@@ -104,7 +104,7 @@ namespace SoltaDor
             // 将客户端逻辑帧的指令记录写入日志文件
             if (battleFrame != null)
             {
-                GameUtils.GameLog.Fight.Info("FrameIdx:{0}", battleFrame.frameIndex);
+                GameLog.Fight.Info("FrameIdx:{0}", battleFrame.frameIndex);
 
                 for (int i = 0; i < battleFrame.playerDatas.Count; ++i)
                 {
@@ -117,7 +117,7 @@ namespace SoltaDor
                         {
                             param += "|" + action.param[k];
                         }
-                        GameUtils.GameLog.Fight.Info("battleID:{0},action.type:{1},param:{2}", player.battleID, action.type, param);
+                        GameLog.Fight.Info("battleID:{0},action.type:{1},param:{2}", player.battleID, action.type, param);
                     }
                 }
             }

@@ -505,7 +505,7 @@ namespace SoltaDor
                 GodhoodSn = PlayerModel.Instance.GodhoodSn,
                 TeamBundleId = teamBundleId,
             };
-            playerObj.Init(battleID, humanInfo);
+            playerObj.Init(new object[] { battleID, humanInfo });
 
             InitPlayerPositionAndForward(playerObj, birthIdx);
             playerObj.EnterStage();

@@ -1,5 +1,6 @@
 using msg;
 using UnityEngine;
+using UnityEngine.UI;
 using XLua;
 using DG.Tweening;
 namespace SoltaDor
@@ -170,7 +171,7 @@ namespace SoltaDor
                 case RepStarMode.LeftHp:
                     m_panel.m_actStr.text = SysMsgManager.GetMsg(26003);
                     // Current HP as a percent of max. For example, 450 of 1000 shows "45.0%".
-                    m_panel.m_actTxt.text = string.Format("{0:F1}%", player.Prop.m_hpCur * 100.0 / player.Prop.GetProp((int)RoleProp.HpMax));
+                    m_panel.m_actTxt.text = string.Format("{0:F1}%", player.Prop.m_hpCur * 100.0 / player.Prop.GetProp(PropKey.HpMax));
                     SetTxt();
                     break;
                 case RepStarMode.HitCount:

@@ -200,7 +200,7 @@ namespace SoltaDor
                     break;
             }
 
-            player.UseSkill(action.param[0], targetPos, targetForward, targetHit, bManual:false);
+            player.UseSkill(action.param[0], targetPos, targetForward, targetHit);
         }
 
         static void ProcessPlayerOpenWidget(PlayerObject player, msg.DAction action)

@@ -7,5 +7,6 @@ namespace SoltaDor
     {
         Test = 0,   //内网
         Net = 1,    //外网
+        Google = 2, //CBT外网, Google Play sign-in
     }
 }

@@ -846,6 +846,7 @@ namespace SoltaDor
         HorseDunt       = 15,   //神兽突进
         HorseSpecial    = 16,   //神兽特殊
         ChangeWeapon    = 17,   //切换武器技能
+        Destroy         = 18,   //怪物破坏技能
     }
 
     /// <summary>
@@ -975,6 +976,9 @@ namespace SoltaDor
     {
         MainTask = 1,
         RandomRep = 2,
+        Chall = 3,          //npcValue2: the EMod of the fight it leads to
+        SailingBoat = 4,    //npcValue2: the public scenes it sails to
+        Town = 5,           //to the towns (TransportPanel)
     }
 
     /// <summary>

@@ -77,7 +77,7 @@ namespace SoltaDor
 
             // Google Play sign-out happens only for the Google platform source, and only on a full
             // exit, not on a character switch.
-            if (PlatformModel.Instance.Source == (int)enPlatformType.GOOGLE)
+            if (PlatformModel.Instance.Source == (int)EmSource.Google)
             {
                 PlayGamesPlatform.Instance.SignOut();
             }

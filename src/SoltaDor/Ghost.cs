@@ -24,6 +24,9 @@ namespace SoltaDor
         Renderer[] m_targetRenderers;
         float m_lastCreateTime;
 
+        // Shared source material of every ghost; InitMaterial sets it once.
+        static Material s_material;
+
         private void Start()
         {
             // Renderers are captured once, so children added after Start are never ghosted.

@@ -27,7 +27,7 @@ namespace SoltaDor
             {
                 bool isUsable = base.IsButtonUsable;
 
-                if (isUsable && m_skill.CfgSkill.type == (int)SkillType.ST_Skill3)
+                if (isUsable && m_skill.CfgSkill.type == (int)SkillType.GodSkill)
                 {
                     isUsable &= m_isPowerEnough;
                 }
@@ -92,7 +92,7 @@ namespace SoltaDor
 
             if (m_skill != null && null != m_godInterruptSkillNumLb)
             {
-                bool isShow = (m_skill.CfgSkill.type == (int) SkillType.PlayerSkill_God_Interrupt);
+                bool isShow = (m_skill.CfgSkill.type == (int) SkillType.GodInterruptSkill);
 
                 m_godInterruptSkillNumLb.gameObject.SetActive(isShow);
 
@@ -108,7 +108,7 @@ namespace SoltaDor
             base.OnSkillUsed();
 
             // Assumes SetSkill has already given a skill, since m_skill is not null-checked here.
-            if (m_skill.CfgSkill.type == (int)SkillType.PlayerSkill_God_Interrupt)
+            if (m_skill.CfgSkill.type == (int)SkillType.GodInterruptSkill)
             {
                 SetGodInterruptSkillLimitNum();
             }
@@ -120,7 +120,7 @@ namespace SoltaDor
 
             // The interrupt skill shows its remaining uses instead of a cooldown, so the CD label
             // is hidden after the base refresh.
-            if (m_skill != null && m_skill.CfgSkill.type == (int)SkillType.PlayerSkill_God_Interrupt && m_cdLb != null)
+            if (m_skill != null && m_skill.CfgSkill.type == (int)SkillType.GodInterruptSkill && m_cdLb != null)
             {
                 m_cdLb.gameObject.SetActive(false);
             }

@@ -35,7 +35,7 @@ namespace SoltaDor
         /// Lists only the non-empty clip names, with skills appended last. The map takes every
         /// named action, even empty ones, but not skills.
         /// </summary>
-        public static List<string> GetAnimList(ConfHorseAnimation cfg, Dictionary<string, string> animNames)
+        public static List<string> GetAnimList(ConfHorseAnimation cfg, Dictionary<string, string> animNames = null)
         {
             List<string> list = new List<string>();
             if (!string.IsNullOrEmpty(cfg.stand))

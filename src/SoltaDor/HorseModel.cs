@@ -405,6 +405,15 @@ namespace SoltaDor
         }
 
         /// <summary>
+        /// Called when the gear choice for a horse's slot opens. The choice itself is held by
+        /// SelectHorseEquipsPanel's toggles, which its OnPanelShow resets; the model keeps no
+        /// selection, so there is nothing more to reset here.
+        /// </summary>
+        public void RsetSelectHorseEquip(int horseSn, int point)
+        {
+        }
+
+        /// <summary>
         /// Returns a new list. Items with part 0 come first, ordered by quality. The rest are
         /// ordered by quality, then by part.
         /// </summary>

@@ -186,7 +186,7 @@ namespace SoltaDor {
             // starts from the same point.
             m_panel.goFunEffect.transform.localPosition = Vector3.zero;
             m_panel.goFunEffect.transform.DOMove(target.transform.position, 0.5f, false);
-            ApplicationMgr.Get().ScheduleCallback(0.5f, false, (object obj) => 
+            UniCore.ApplicationMgr.Get().ScheduleCallback(0.5f, false, (object obj) => 
             {
                 m_panel.goFunEffect.SetActive(false);
                 if (targetFunItem != null)
@@ -789,7 +789,7 @@ namespace SoltaDor {
             if (player != null) {
                 player.AllowControl = false;
                 player.PlayActOnHorse(GlobalParamConfig.playerBackMainTownFirstAct, false, (act) => {
-                    ApplicationMgr.Get().ScheduleCallback(act.Duration, false, LeaveInst);
+                    UniCore.ApplicationMgr.Get().ScheduleCallback(act.Duration, false, LeaveInst);
                 });
                 m_panel.BackMainTownVisible = false;
                 m_panel.GotoNextRepVisible = false;
@@ -815,7 +815,7 @@ namespace SoltaDor {
                     player.AllowControl = false;
                     if (PlayerModel.Instance.BattleID == playerID) {
                         player.PlayActOnHorse(GlobalParamConfig.playerBackMainTownFirstAct, false, (act) => {
-                            ApplicationMgr.Get().ScheduleCallback(act.Duration, false, LeaveRandomRep);
+                            UniCore.ApplicationMgr.Get().ScheduleCallback(act.Duration, false, LeaveRandomRep);
                         });
                     }
                     else {
@@ -1214,7 +1214,7 @@ namespace SoltaDor {
                         PanelManager.Instance.Open<GameRankPanel>();
                     }
                     else {
-                        PanelManager.Instance.Open<ChallRankPanel>((int)RankType.Combat);
+                        PanelManager.Instance.Open<ChallRankPanel>((int)msg.ERank.RankCombat);
                     }
                     break;
                 case NpcType.Promote:

@@ -184,7 +184,7 @@ namespace SoltaDor
         {
             for (int i = 0; i < m_panel.m_allobj.childCount; i++)
             {
-                Destroy(m_panel.m_allobj.GetChild(i).gameObject);
+                Object.Destroy(m_panel.m_allobj.GetChild(i).gameObject);
             }
         }
 
@@ -194,7 +194,7 @@ namespace SoltaDor
             for (int i = 0; i < m_panel.m_allobj.childCount; i++)
             {
                 var child = m_panel.m_allobj.GetChild(i);
-                Destroy(child.gameObject);
+                Object.Destroy(child.gameObject);
             }
 
             // 7 rows by 17 columns gives 119 slots. index runs 0 to 118 row by row and advances
@@ -210,13 +210,13 @@ namespace SoltaDor
                         var child = m_panel.m_allobj.Find(index.ToString());
                         if (child != null)
                         {
-                            Destroy(child.gameObject);
+                            Object.Destroy(child.gameObject);
                         }
                         index ++;
                         continue;
                     }
 
-                    var obj = Instantiate(m_panel.m_instPoint);
+                    var obj = Object.Instantiate(m_panel.m_instPoint);
                     obj.transform.SetParent(m_panel.m_allobj);
                     obj.transform.localScale = Vector3.one;
                     var x = 0f; var y = 0f;

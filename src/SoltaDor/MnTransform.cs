@@ -38,7 +38,7 @@ namespace SoltaDor
             }
         }
 
-        public void SetForward(MnVector3 forward, bool turnRound)
+        public void SetForward(MnVector3 forward, bool turnRound = false)
         {
             // Tolerant vector equality means a direction within margin on every axis raises no
             // broadcast.

@@ -24,6 +24,14 @@ namespace SoltaDor
             m_magnitude = 0;
         }
 
+        public static MnVector3 zero
+        {
+            get
+            {
+                return default(MnVector3);
+            }
+        }
+
         public MnDouble sqrMagnitude
         {
             get

@@ -102,7 +102,7 @@ namespace SoltaDor
             {
                 agent.m_unitObj.StopMove();
                 // Faces the target only when a move was actually cut short.
-                agent.m_unitObj.transform.SetFaceTarget(m_moveTargetPos);
+                agent.m_unitObj.transform.SetFaceTarget(m_moveTargetPos, true);
             }
             EndAction(isEnd);
         }

@@ -102,7 +102,7 @@ namespace SoltaDor {
         }
 
         public override void OnSetText() {
-            SysMsgManager.SetText(this.m_totalDoubleTxt, 98U);
+            SysMsgManager.SetText(this.m_totalDoubleTxt, 98);
         }
     }
 
@@ -258,7 +258,7 @@ namespace SoltaDor {
                     // For a non-leader local player, this overrides the label set in GetMyState
                     // with message 15026 or 15027, chosen by the slot's ready state.
                     if (!dMemberInfo.isLeader && PlayerModel.Instance.humanInfo.id == dMemberInfo.fightHuman.id) {
-                        string msg = (!this.m_panel.m_playerinfo[TeamModel.Instance.MyID].IsReady) ? SysMsgManager.GetMsg(15026u) : SysMsgManager.GetMsg(15027u);
+                        string msg = (!this.m_panel.m_playerinfo[TeamModel.Instance.MyID].IsReady) ? SysMsgManager.GetMsg(15026) : SysMsgManager.GetMsg(15027);
                         this.m_panel.m_startReady.GetComponentInChildren<Text>().text = msg;
                     }
                 }
@@ -302,12 +302,12 @@ namespace SoltaDor {
                 // To start, the leader needs every member ready and at least conf.numMin members.
                 // For example, numMin 3 with 2 members shows tip 15036 and sends nothing.
                 if (!TeamModel.Instance.IsMemberAllReady()) {
-                    PopupManager.ShowTips(15506u);
+                    PopupManager.ShowTips(15506);
                     return;
                 }
                 ConfRepAct conf = ConfRepAct.Get(TeamModel.Instance.CurRepActSn);
                 if (TeamModel.Instance.MyMenberInfo.Count < conf.numMin) {
-                    string msg = SysMsgManager.GetMsg(15036u);
+                    string msg = SysMsgManager.GetMsg(15036);
                     PopupManager.ShowTips(string.Format(msg, conf.numMin, true));
                 } else {
                     // The wait overlay is shown before the packet is queued. Which packet is sent
@@ -345,10 +345,10 @@ namespace SoltaDor {
                     // The fields below refresh only when RepSn has a ConfRandomRep entry.
                     // Otherwise they keep their previous values.
                     if (TeamModel.Instance.MyTeamInfo != null && ConfRandomRep.Get(TeamModel.Instance.RepSn) != null) {
-                        this.m_panel.m_totalDouble.text = TeamModel.Instance.MyTeamInfo.ttlTimes.ToString() + SysMsgManager.GetMsg(15037u);
+                        this.m_panel.m_totalDouble.text = TeamModel.Instance.MyTeamInfo.ttlTimes.ToString() + SysMsgManager.GetMsg(15037);
                         // Total cost is ttlTimes × cosumption, for example 3 × 20 = 60. It is
                         // shown in the error colour when above money.Act.
-                        uint num = TeamModel.Instance.MyTeamInfo.ttlTimes * ConfRandomRep.Get(TeamModel.Instance.RepSn).cosumption;
+                        int num = TeamModel.Instance.MyTeamInfo.ttlTimes * ConfRandomRep.Get(TeamModel.Instance.RepSn).cosumption;
                         if (num > PlayerModel.Instance.humanInfo.money.Act) {
                             this.m_panel.m_strongCost.color = ColorConst.error;
                         } else {
@@ -370,11 +370,11 @@ namespace SoltaDor {
 
         private void GetMyState() {
             if (TeamModel.Instance.isTeamLeader()) {
-                this.m_panel.m_startReady.GetComponentInChildren<Text>().text = SysMsgManager.GetMsg(15025u);
-                this.m_panel.m_teamQuit.GetComponentInChildren<Text>().text = SysMsgManager.GetMsg(15028u);
+                this.m_panel.m_startReady.GetComponentInChildren<Text>().text = SysMsgManager.GetMsg(15025);
+                this.m_panel.m_teamQuit.GetComponentInChildren<Text>().text = SysMsgManager.GetMsg(15028);
             } else {
-                this.m_panel.m_startReady.GetComponentInChildren<Text>().text = SysMsgManager.GetMsg(15026u);
-                this.m_panel.m_teamQuit.GetComponentInChildren<Text>().text = SysMsgManager.GetMsg(15029u);
+                this.m_panel.m_startReady.GetComponentInChildren<Text>().text = SysMsgManager.GetMsg(15026);
+                this.m_panel.m_teamQuit.GetComponentInChildren<Text>().text = SysMsgManager.GetMsg(15029);
             }
         }
 
@@ -400,7 +400,7 @@ namespace SoltaDor {
             // When Act is below MyStrongCost, StartReady is passed to dialog 15010 instead of
             // running at once. Otherwise it runs directly.
             if (PlayerModel.Instance.humanInfo.money.Act < TeamModel.Instance.MyStrongCost()) {
-                PopupManager.ShowDialog(15010u, StartReady, null, new object[0]);
+                PopupManager.ShowDialog(15010, StartReady, null, new object[0]);
             } else {
                 StartReady();
             }

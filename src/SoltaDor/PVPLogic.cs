@@ -138,7 +138,7 @@ namespace SoltaDor
                 Messenger<int>.Broadcast(Protocol.E_MESSENGER_PVP_COUNT, m_PlayerCount);
                 // The count is broadcast even after the stage has ended, but the result can no
                 // longer change.
-                if (StageObject.Instance.Status != StageStatus.Progress)
+                if (StageObject.Instance.Status != StageStatus.Running)
                 {
                     return;
                 }
@@ -213,7 +213,7 @@ namespace SoltaDor
 
             // Time stops once the stage leaves Progress, so timeout can never override an earlier
             // result.
-            if (StageObject.Instance.Status != StageStatus.Progress)
+            if (StageObject.Instance.Status != StageStatus.Running)
             {
                 return;
             }

@@ -1034,7 +1034,7 @@ namespace SoltaDor
         private void FinishShapeshift()
         {
             // 变身结束时在胜利后不需要消除变身状态, 避免影响胜利后硬直
-            if(StageObject.Instance.Status != StageObject.StageStatus.Runing)
+            if(StageObject.Instance.Status != StageStatus.Running)
             {
                 return;
             }
@@ -1129,7 +1129,7 @@ namespace SoltaDor
 
             // 天启副本结束后异兽能量停止积攒
             if ((BattleLogicModule.Instance.FightType != EFight.FightRandomRep) ||
-                ((StageObject.Instance.Status == StageObject.StageStatus.Runing) && !RepModule.Instance.isRandomRepOver(RepModule.Instance.randomRepIdx)))
+                ((StageObject.Instance.Status == StageStatus.Running) && !RepModule.Instance.isRandomRepOver(RepModule.Instance.randomRepIdx)))
             {
                 m_autoRecoverAncientEnergyTime -= deltaTime;
                 if (m_autoRecoverAncientEnergyTime <= 0)

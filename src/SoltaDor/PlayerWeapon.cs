@@ -167,7 +167,7 @@ namespace SoltaDor
         }
     }
 
-    public static List<string> GetPlayerAnim(int weaponSn, int godhoodSn, Dictionary<string, string> animNames)
+    public static List<string> GetPlayerAnim(int weaponSn, int godhoodSn, Dictionary<string, string> animNames = null)
     {
         var list = new List<string>();
         var confAnim = ConfPlayerAnimation.Get(GetPlayerAnimSn(weaponSn, godhoodSn));

@@ -173,7 +173,7 @@ namespace SoltaDor
         /// 是否显示菊花
         /// </summary>
         /// <param name="visible"></param>
-        public static void ShowWait(bool visible, string tips = "")
+        public static void ShowWait(bool visible = true, string tips = "")
         {
             // tips is only used when showing; hiding closes the panel regardless.
             if (visible) {

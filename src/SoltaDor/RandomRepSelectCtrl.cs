@@ -44,7 +44,7 @@ namespace SoltaDor {
             int num = 1;
             // Walks ConfFunction type 3 entries from 1 upward until one is missing or the lock
             // images run out. The other item arrays must be at least as long as imgItemLocks.
-            for (ConfFunction confFunction = ConfFunction.Get(3U, num); confFunction != null; confFunction = ConfFunction.Get(3U, num)) {
+            for (ConfFunction confFunction = ConfFunction.Get(3, num); confFunction != null; confFunction = ConfFunction.Get(3, num)) {
                 if (num > this.m_panel.imgItemLocks.Length) {
                     break;
                 }

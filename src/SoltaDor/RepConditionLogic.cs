@@ -87,7 +87,7 @@ namespace SoltaDor
             }
 
             // 战斗已结束无需判断
-            if( StageObject.Instance.Status != StageStatus.Battle )
+            if( StageObject.Instance.Status != StageStatus.Running )
             {
                 return;
             }

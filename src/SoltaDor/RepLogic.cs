@@ -126,7 +126,7 @@ namespace SoltaDor
         {
             base.Update( deltaTime );
             // Nothing below runs once the stage has left Battle.
-            if( StageObject.Instance.Status != StageStatus.Battle )
+            if( StageObject.Instance.Status != StageStatus.Running )
             {
                 return;
             }

@@ -278,7 +278,7 @@ namespace SoltaDor
             }
 
             MonsterObject monster = new MonsterObject();
-            monster.Init(cfgMonster, m_guardModeMonsterLevel, m_cfgRepGroup.guardModeMonsterPropCorrect);
+            monster.Init(new object[] { cfgMonster, m_guardModeMonsterLevel, m_cfgRepGroup.guardModeMonsterPropCorrect });
             monster.TeamBundleId = 1;
             bornPos = StageHelper.CorrectPositionHeight(bornPos);
             monster.transform.Position = bornPos;

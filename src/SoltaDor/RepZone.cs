@@ -411,7 +411,7 @@ namespace SoltaDor
                     GameLog.Fight.Info("SpawnMonster item.birthIndex:{0};pos:{1};birthCenter:{2};birthRange:{3}", repItem.birthIndex, position, birthPosition, birthRange);
                     MonsterObject monsterObject = new MonsterObject();
 
-                    monsterObject.Init(monster, monsterLv, repItem.monsterPropCorrect);
+                    monsterObject.Init(new object[] { monster, monsterLv, repItem.monsterPropCorrect });
                     monsterObject.BirthInfo = birthInfo;
                     monsterObject.BornActIndex = repItem.bornActIndex;
                     monsterObject.Souls = i < soulDrops ? soulAvg[i] + soulRnd[i] : 0;

@@ -417,6 +417,26 @@ namespace SoltaDor
             return target;
         }
 
+        /// <summary>
+        /// Like the above, but distance comes back as the length that can be walked before an edge
+        /// of the nav mesh, and wallDirection as that edge's normal (zero when nothing is hit).
+        /// </summary>
+        public Vector3 GetNavPositionByDir(Vector3 start, Vector3 dir, ref float distance, out Vector3 wallDirection)
+        {
+            Vector3 target = start + dir * distance;
+            wallDirection = Vector3.zero;
+
+            NavMeshHit hit;
+            if (NavMesh.Raycast(start, target, out hit, NavMesh.AllAreas))
+            {
+                target = hit.position;
+                distance = hit.distance;
+                wallDirection = hit.normal;
+            }
+
+            return target;
+        }
+
         public void PlayMapBgm()
         {
             PlayBgm(m_cfgMap.music, m_cfgMap.musicVolume);

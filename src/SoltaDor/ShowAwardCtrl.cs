@@ -41,7 +41,7 @@ namespace SoltaDor
             base.OnPanelShow(data);
             m_panel.m_bg.localScale = Vector3.zero;
             m_panel.m_bg.DOScale(1, 0.2f);
-            int mainId = TaskModule.Instance.GetMainId();
+            TaskModule.Instance.GetMainId();
             SetAward(PlayerTaskModel.Instance.taskNow);
             SetTitle(PlayerTaskModel.Instance.taskNow);
             SetTxtColor(PlayerModel.Instance.TaskiD);
@@ -241,7 +241,7 @@ namespace SoltaDor
         /// </summary>
         private void OpenLvUpTip()
         {
-            Singleton<PanelManager>.Instance.Open<ResourceGetPanel>((int)ResType.ResExp);
+            Singleton<PanelManager>.Instance.Open<ResourceGetPanel>((int)msg.EMoney.Exp);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace SoltaDor
 
             // Only Range marks pick a texture from the style; other types keep whatever texture is
             // already on the material.
-            if (markType == SkillAreaMarkType.Range)
+            if (markType == SkillAreaMarkType.DragCircle)
             {
                 int markIndex = 0;
 

@@ -122,7 +122,7 @@ namespace SoltaDor
                 // Summons take the level of a monster master; any other master gives level 1.
                 level = (master as MonsterObject).GetLevel();
             }
-            monster.Init(cfgMonster, level, null);
+            monster.Init(new object[] { cfgMonster, level, null });
             monster.TeamBundleId = master.TeamBundleId;
 
             // If the pushed-out point cannot be reached, the monster spawns at the master's own

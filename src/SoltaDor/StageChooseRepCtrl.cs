@@ -60,7 +60,7 @@ namespace  SoltaDor
 				return;
 			}
 			System.Collections.Generic.List<ConfRep> list = new System.Collections.Generic.List<ConfRep>();
-			ConfRep[] array = ConfRep.array;
+			System.Collections.Generic.List<ConfRep> array = ConfRep.array;
 			foreach (ConfRep confRep in array)
 			{
 				if (confRep.name.Contains(value))
@@ -76,7 +76,7 @@ namespace  SoltaDor
 				// A non-numeric or out-of-range value throws and is ignored, so only the name
 				// matches remain.
 				num = Convert.ToInt32(value);
-				ConfRep[] array2 = ConfRep.array;
+				System.Collections.Generic.List<ConfRep> array2 = ConfRep.array;
 				foreach (ConfRep confRep2 in array2)
 				{
 					if (confRep2.sn == num)

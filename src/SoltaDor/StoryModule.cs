@@ -111,7 +111,7 @@ namespace SoltaDor
             m_repSn = repSn;
             bool isTrigger = false;
             List<ConfStory> list;
-            m_dictStoryConf.TryGetValue(StoryTriggerType.TriggerTypeBeforeEnterRep, out list);
+            m_dictStoryConf.TryGetValue(StoryConst.StoryTriggerTypeBeforeEnterRep, out list);
             if (list != null)
             {
                 for (int i = 0; i < list.Count; i++)
@@ -138,7 +138,7 @@ namespace SoltaDor
         {
             bool isTrigger = false;
             List<ConfStory> list;
-            m_dictStoryConf.TryGetValue(StoryTriggerType.TriggerTypeEndChapter, out list);
+            m_dictStoryConf.TryGetValue(StoryConst.StoryTriggerTypeEndChapter, out list);
             if (list != null)
             {
                 for (int i = 0; i < list.Count; i++)
@@ -163,7 +163,7 @@ namespace SoltaDor
         {
             bool isTrigger = false;
             List<ConfStory> list;
-            m_dictStoryConf.TryGetValue(StoryTriggerType.TriggerTypeStartChapter, out list);
+            m_dictStoryConf.TryGetValue(StoryConst.StoryTriggerTypeStartChapter, out list);
             if (list != null)
             {
                 for (int i = 0; i < list.Count; i++)
@@ -200,7 +200,7 @@ namespace SoltaDor
             m_repSn = repSn;
             bool isTrigger = false;
             List<ConfStory> list;
-            m_dictStoryConf.TryGetValue(StoryTriggerType.TriggerTypeEnterRep, out list);
+            m_dictStoryConf.TryGetValue(StoryConst.StoryTriggerTypeEnterRep, out list);
             if (list != null)
             {
                 for (int i = 0; i < list.Count; i++)
@@ -229,7 +229,7 @@ namespace SoltaDor
         {
             bool isTrigger = false;
             List<ConfStory> list;
-            m_dictStoryConf.TryGetValue(StoryTriggerType.TriggerTypeEndRep, out list);
+            m_dictStoryConf.TryGetValue(StoryConst.StoryTriggerTypeEndRep, out list);
             if (list != null)
             {
                 for (int i = 0; i < list.Count; i++)
@@ -254,7 +254,7 @@ namespace SoltaDor
         {
             bool isTrigger = false;
             List<ConfStory> list;
-            m_dictStoryConf.TryGetValue(StoryTriggerType.TriggerTypeStartZone, out list);
+            m_dictStoryConf.TryGetValue(StoryConst.StoryTriggerTypeStartZone, out list);
             if (list != null)
             {
                 for (int i = 0; i < list.Count; i++)
@@ -292,7 +292,7 @@ namespace SoltaDor
         {
             bool isTrigger = false;
             List<ConfStory> list;
-            m_dictStoryConf.TryGetValue(StoryTriggerType.TriggerTypeStopZone, out list);
+            m_dictStoryConf.TryGetValue(StoryConst.StoryTriggerTypeEndZone, out list);
             if (list != null)
             {
                 for (int i = 0; i < list.Count; i++)
@@ -332,7 +332,7 @@ namespace SoltaDor
         {
             bool isTrigger = false;
             List<ConfStory> list;
-            m_dictStoryConf.TryGetValue(StoryTriggerType.TriggerTypeStartQuest, out list);
+            m_dictStoryConf.TryGetValue(StoryConst.StoryTriggerTypeStartQuest, out list);
             if (list != null)
             {
                 for (int i = 0; i < list.Count; i++)
@@ -359,7 +359,7 @@ namespace SoltaDor
         {
             bool isTrigger = false;
             List<ConfStory> list;
-            m_dictStoryConf.TryGetValue(StoryTriggerType.TriggerTypeEndQuest, out list);
+            m_dictStoryConf.TryGetValue(StoryConst.StoryTriggerTypeEndQuest, out list);
             if (list != null)
             {
                 for (int i = 0; i < list.Count; i++)

@@ -51,7 +51,7 @@ namespace SoltaDor
         /// value rounded up at the given number of decimals and shown with exactly that many:
         /// (2.5f, 0) -> "3", (0.43f, 1) -> "0.5".
         /// </summary>
-        public static string ToCeilString(float value, int digits)
+        public static string ToCeilString(this float value, int digits)
         {
             double factor = Math.Pow(10, digits);
             // Rounding first keeps float noise (0.3f * 10 = 3.0000001) from adding a step.

@@ -84,9 +84,13 @@ namespace SoltaDor
             return item != null ? item.gameObject : null;
         }
 
-        public T GetChild<T>(int index) where T : UIListItem
+        /// <summary>
+        /// A component of row index: the row class, or any other one on the row (e.g. Transform).
+        /// </summary>
+        public T GetChild<T>(int index) where T : Component
         {
-            return GetItem(index) as T;
+            UIListItem item = GetItem(index);
+            return item != null ? item.GetComponent<T>() : null;
         }
 
         public UIListItem GetItem(int index)

@@ -8,6 +8,8 @@ namespace SoltaDor
         private Vector4 m_clipRect;
         // 是否需要启用剪裁
         private bool m_enableClipRect = true;
+        // 模型的材质实例
+        private Material[] m_mtrls;
 
         void Awake()
         {

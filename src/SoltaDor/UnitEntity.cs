@@ -344,7 +344,10 @@ namespace SoltaDor
         }
         protected SkillAreaMarkBase CreateSkillAreaMark(UnitSkill skill, SkillParam sp, int scopeType, int[] scopeParam, int[] offset)
         {
-            SkillAreaMarkBase skillMark = Singleton<MeshHelper>.Instance.CreateMark(skill, scopeType, scopeParam);
+            // Marks of units not on the local player's side take the enemy look.
+            var mainPlayer = StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID);
+            bool isEnemy = mainPlayer != null && skill.Caster.TeamBundleId != mainPlayer.TeamBundleId;
+            SkillAreaMarkBase skillMark = Singleton<MeshHelper>.Instance.CreateMark(skill, scopeType, scopeParam, isEnemy);
             if (skillMark == null)
             {
                 return null;

@@ -4,7 +4,7 @@ namespace SoltaDor
     {
         /// <summary> 查看技能的护甲克制不匹配 </summary>
         public static bool IsSkillArmorNotMatch(UnitSkill skill, UnitObject unitAtk, UnitObject unitDef,
-            bool containWeaponSkill, bool containHorseDuntSkill) {
+            bool containWeaponSkill = true, bool containHorseDuntSkill = true) {
             var skillType = (SkillType) skill.CfgSkill.type;
             // The check covers Normal and Ancient skills, Weapon and HorseDunt skills when their
             // flags are set, and every passive skill.

@@ -277,7 +277,7 @@ namespace SoltaDor
                         tarDir = tarPos - transform.Position;
                     }
                 }
-                else if (skillData.OperateType == SkillOperateType.Normal || skillData.OperateType == SkillOperateType.DragDir)
+                else if (skillData.OperateType == SkillOperateType.NearestTarget || skillData.OperateType == SkillOperateType.DragDir)
                 {
                     if (tarUnitObj.transform.Position != transform.Position)
                     {
@@ -369,7 +369,7 @@ namespace SoltaDor
             }
         }
 
-        public void CheckPassiveSkill(PassiveSkillEvent et, SkillParam sp)
+        public void CheckPassiveSkill(PassiveSkillEvent et, SkillParam sp = default(SkillParam))
         {
             foreach (KeyValuePair<int, UnitSkill> pair in m_skillDict)
             {

@@ -171,7 +171,7 @@ namespace SoltaDor
                         if (CheckUnitObjInCircle(unitObject, center, m_radius, m_innerRadius))
                             targetList.Add(unitObject);
                         break;
-                    case SkillScopeType.Fan:
+                    case SkillScopeType.Sector:
                         if (CheckUnitObjInFan(unitObject, center, dir, m_radius, m_angle, m_innerRadius))
                             targetList.Add(unitObject);
                         break;
@@ -310,7 +310,7 @@ namespace SoltaDor
                         GameLog.Caizhuen.Error("SkillHit scopeParam 参数错误.[{0}]", cfgSkillHit.sn);
                     }
                     break;
-                case (int) SkillScopeType.Fan:
+                case (int) SkillScopeType.Sector:
                     if (scopeParam.Count >= 2)
                     {
                         m_radius = scopeParam[0];

@@ -182,7 +182,7 @@ namespace SoltaDor
             }
             else
             {
-                List<float> lstStar = CommonUtils.getLstStar(weapon.starLv, confWeaponAdvance.starLimit, weapon.advanceLv);
+                List<ImageListItemData> lstStar = CommonUtils.getLstStar(weapon.starLv, confWeaponAdvance.starLimit, weapon.advanceLv);
                 m_panel.lstStars.UpdateData(lstStar);
             }
 

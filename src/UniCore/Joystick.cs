@@ -74,7 +74,7 @@ namespace UniCore
             EndMove();
         }
 
-        private void EndMove()
+        protected void EndMove()
         {
             if (!m_isDown)
             {

@@ -42,5 +42,12 @@ namespace msg {
         public global::System.Collections.Generic.List<DProduce> monsterProduces {
             get { return _monsterProduces; }
         }
+
+        private DProduce _totalExp;
+        [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name = @"totalExp", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public DProduce totalExp {
+            get { return _totalExp; }
+            set { _totalExp = value; }
+        }
     }
 }

@@ -37,5 +37,19 @@ namespace msg {
             get { return _showType; }
             set { _showType = value; }
         }
+
+        private bool _isForce;
+        [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name = @"isForce", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public bool isForce {
+            get { return _isForce; }
+            set { _isForce = value; }
+        }
+
+        private int _rollingTime;
+        [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name = @"rollingTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int rollingTime {
+            get { return _rollingTime; }
+            set { _rollingTime = value; }
+        }
     }
 }

@@ -59,5 +59,33 @@ namespace msg {
             get { return _ttlTimes; }
             set { _ttlTimes = value; }
         }
+
+        private bool _isQuickJoin;
+        [global::ProtoBuf.ProtoMember(9, IsRequired = true, Name = @"isQuickJoin", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public bool isQuickJoin {
+            get { return _isQuickJoin; }
+            set { _isQuickJoin = value; }
+        }
+
+        private string _roomKey;
+        [global::ProtoBuf.ProtoMember(10, IsRequired = false, Name = @"roomKey", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string roomKey {
+            get { return _roomKey; }
+            set { _roomKey = value; }
+        }
+
+        private int _repActSn;
+        [global::ProtoBuf.ProtoMember(11, IsRequired = true, Name = @"repActSn", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int repActSn {
+            get { return _repActSn; }
+            set { _repActSn = value; }
+        }
+
+        private int _randomRepSn;
+        [global::ProtoBuf.ProtoMember(12, IsRequired = true, Name = @"randomRepSn", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int randomRepSn {
+            get { return _randomRepSn; }
+            set { _randomRepSn = value; }
+        }
     }
 }

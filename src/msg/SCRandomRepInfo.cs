@@ -17,6 +17,25 @@ namespace msg {
             get { return _rooms; }
         }
 
+        private readonly global::System.Collections.Generic.List<int> _seed = new global::System.Collections.Generic.List<int>();
+        [global::ProtoBuf.ProtoMember(3, Name = @"seed", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public global::System.Collections.Generic.List<int> seed {
+            get { return _seed; }
+        }
+
+        private readonly global::System.Collections.Generic.List<DDropProduce> _drops = new global::System.Collections.Generic.List<DDropProduce>();
+        [global::ProtoBuf.ProtoMember(4, Name = @"drops", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<DDropProduce> drops {
+            get { return _drops; }
+        }
+
+        private int _randomRepSn;
+        [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name = @"randomRepSn", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int randomRepSn {
+            get { return _randomRepSn; }
+            set { _randomRepSn = value; }
+        }
+
         public override int _msgid() { return 5306; }
     }
 }

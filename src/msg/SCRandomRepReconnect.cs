@@ -11,6 +11,20 @@ namespace msg {
             set { _curIdx = value; }
         }
 
+        private string _connIP;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"connIP", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string connIP {
+            get { return _connIP; }
+            set { _connIP = value; }
+        }
+
+        private int _connPort;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name = @"connPort", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int connPort {
+            get { return _connPort; }
+            set { _connPort = value; }
+        }
+
         public override int _msgid() { return 5320; }
     }
 }

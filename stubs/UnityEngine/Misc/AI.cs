@@ -8,6 +8,8 @@ namespace UnityEngine.AI
     public struct NavMeshHit
     {
         public Vector3 position { get; set; }
+        public Vector3 normal { get; set; }
+        public float distance { get; set; }
     }
 
     public class NavMeshPath
@@ -40,7 +42,7 @@ namespace UnityEngine.AI
         /// <summary>Nothing blocks the line: no hit, and hit.position is the target.</summary>
         public static bool Raycast(Vector3 sourcePosition, Vector3 targetPosition, out NavMeshHit hit, int areaMask)
         {
-            hit = new NavMeshHit { position = targetPosition };
+            hit = new NavMeshHit { position = targetPosition, distance = Vector3.Distance(sourcePosition, targetPosition) };
             return false;
         }
     }

@@ -86,6 +86,7 @@ namespace UnityEngine
     public class Material : Object
     {
         private readonly Dictionary<string, object> m_Props = new Dictionary<string, object>();
+        private readonly HashSet<string> m_Keywords = new HashSet<string>();
 
         public Material() { }
 
@@ -100,6 +101,7 @@ namespace UnityEngine
             name = source.name;
             foreach (var kv in source.m_Props)
                 m_Props[kv.Key] = kv.Value;
+            m_Keywords.UnionWith(source.m_Keywords);
         }
 
         public Shader shader { get; set; }
@@ -123,6 +125,13 @@ namespace UnityEngine
         }
 
         public void SetColor(string name, Color value) { m_Props[name] = value; }
+        public void SetColor(int nameID, Color value) { SetColor(Shader.IDToName(nameID), value); }
+        public void SetVector(string name, Vector4 value) { m_Props[name] = value; }
+
+        /// <summary>Shader keywords are only kept (IsKeywordEnabled), nothing is compiled.</summary>
+        public void EnableKeyword(string keyword) { m_Keywords.Add(keyword); }
+        public void DisableKeyword(string keyword) { m_Keywords.Remove(keyword); }
+        public bool IsKeywordEnabled(string keyword) { return m_Keywords.Contains(keyword); }
         public void SetFloat(string name, float value) { m_Props[name] = value; }
         public void SetFloat(int nameID, float value) { SetFloat(Shader.IDToName(nameID), value); }
         public void SetInt(string name, int value) { m_Props[name] = value; }

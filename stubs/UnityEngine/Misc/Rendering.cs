@@ -120,6 +120,7 @@ namespace UnityEngine
         [field: SerializeField] public int cullingMask { get; set; } = -1;
         [field: SerializeField] public float depth { get; set; }
         [field: SerializeField] public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+        [field: SerializeField] public Color backgroundColor { get; set; }
         [field: SerializeField] public DepthTextureMode depthTextureMode { get; set; }
 
         /// <summary>The first enabled camera tagged "MainCamera", or null.</summary>

@@ -11,6 +11,9 @@ namespace UnityEngine.UI
 
         [SerializeField] private Vector2 m_NormalizedPosition = new Vector2(0f, 1f);
 
+        /// <summary>The object holding the scrolled rows (bound from the view).</summary>
+        public RectTransform content;
+
         public ScrollRectEvent onValueChanged = new ScrollRectEvent();
 
         /// <summary>(0,1) is the top left; raises onValueChanged only on a change.</summary>
