@@ -29,11 +29,15 @@ public static class Host
 
         GameObject uiRoot = new GameObject("UIRoot");
         uiRoot.transform.SetParent(main.transform, false);
+        // The canvases draw through the UI camera (screen space - camera).
+        GameObject uiCamera = new GameObject("UICamera");
+        uiCamera.transform.SetParent(uiRoot.transform, false);
+        Camera uiCam = uiCamera.AddComponent<Camera>();
         Transform top = null;
         foreach (string layer in Enum.GetNames(typeof(PanelLayer)))
         {
             GameObject canvas = new GameObject("Canvas" + layer);
-            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<Canvas>().worldCamera = uiCam;
             canvas.transform.SetParent(uiRoot.transform, false);
             top = canvas.transform;
         }

@@ -162,6 +162,8 @@ namespace SoltaDor
                 return;
             if (state == ChatMsgState.ChannelTeam && !TeamModel.Instance.hasTeam)
                 return;
+            // Sensitive words go out masked.
+            text = WordsFilter.Inst.ReplaceAllBadWord(text);
             if (!ChatModel.Instance.SendMessage(state.ToString(), text, false))
                 return;
             m_history.Add(new ChatShortData { msg = text, isShortcut = false });

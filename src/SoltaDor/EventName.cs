@@ -22,7 +22,8 @@ namespace SoltaDor
         public const int HorseInfoChange = (int)HorseEvents.HorseInfoChange;
         public const int HorseRide = (int)HorseEvents.HorseRideChange;
         public const int HorseTrainSuc = 52014;
-        public const int LoadShow = 52015;
+        // Raised when the quest list comes in while in town; TaskModule.ShowTask hears it as TaskChange.
+        public const int LoadShow = TaskChange;
         public const int MedalInfoChange = 52016;
         public const int ModRedChange = (int)MainTownEvent.ModRedChange;
         public const int MoneyChange = (int)MainTownEvent.MoneyChange;

@@ -41,12 +41,12 @@ namespace SoltaDor
 		}
 
 		/// <summary>
-		/// Leaves the stage the way the town panel's back button does.
+		/// Leaves the instance for the town (CSInstLeave); the town HUD is not open in a fight.
 		/// </summary>
 		public void OnLeaveClick()
 		{
 			ClosePanel();
-			Messenger.Broadcast((int)MainTownEvent.BackMainTownClick);
+			TaskModule.Instance.LoadToMainTown();
 		}
 	}
 }

@@ -116,7 +116,7 @@ namespace SoltaDor
 				{
 					int index = i;
 					ConfHorse horseConfig = ConfHorse.Get(horseSn);
-					Transform parent = m_horseSceneInfo.transform.GetChild(i);
+					Transform parent = m_horseSceneInfo != null ? m_horseSceneInfo.transform.GetChild(i) : null;
 					tmp.Init(horseConfig.uiModelSn, parent, (go) =>
 					{
 						HorseInteraction horseInteraction = go.GetComponent<HorseInteraction>();
@@ -323,7 +323,7 @@ namespace SoltaDor
 					ShowEntity horseEntity = new ShowEntity();
 					m_horseList[index] = horseEntity;
 
-					Transform parent = m_horseSceneInfo.transform.GetChild(i);
+					Transform parent = m_horseSceneInfo != null ? m_horseSceneInfo.transform.GetChild(i) : null;
 					horseEntity.Init(modelConfig.sn, parent, (go) =>
 					{
 						m_horseLoadingCount--;

@@ -2,12 +2,13 @@ namespace SoltaDor
 {
     /// <summary>
     /// Settings window events: music and sound switches (GameSet codes) and clearing the scene
-    /// (54901).
+    /// (the scene reload).
     /// </summary>
     public enum MsgError
     {
         EventPlayMusic = (int)GameSet.MusicSet,
         EventPlaySound = (int)GameSet.AudioSet,
-        EventClearScene = 54901,
+        // The logout of the settings window: the same reload that WaitCtrl and AssetManagerPanel broadcast.
+        EventClearScene = Modules.EGameModule.SceneReLoad,
     }
 }

@@ -234,6 +234,9 @@ namespace SoltaDor {
                     // multiplier button.
                     playerInfo.btnChangeDouble.gameObject.SetActive(j == TeamModel.Instance.MyID);
                     PlayerShowEntity entity = this.m_playerList[j];
+                    // The team scene's position markers are art; without them no model is shown and
+                    // the seat shows at once.
+                    if (j < this.m_playerPosList.Count) {
                     PlayerPositionInfo playerPositionInfo = this.m_playerPosList[j];
                     int num = dMemberInfo.fightHuman.horseSn;
                     // A zero horseSn is replaced by a fixed sn, so Init never receives zero.
@@ -255,6 +258,9 @@ namespace SoltaDor {
                             }
                         }, null);
                     });
+                    } else {
+                        playerInfo.HasPlayer = true;
+                    }
                     // For a non-leader local player, this overrides the label set in GetMyState
                     // with message 15026 or 15027, chosen by the slot's ready state.
                     if (!dMemberInfo.isLeader && PlayerModel.Instance.humanInfo.id == dMemberInfo.fightHuman.id) {

@@ -75,6 +75,8 @@ namespace SoltaDor
             }
             // The stand-in center service: $SOLTADOR_CENTER_URL, else CenterURL in StreamingAssets/settings.json.
             CenterURL = Environment.GetEnvironmentVariable("SOLTADOR_CENTER_URL") ?? System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.streamingAssetsPath, "settings.json"))).RootElement.GetProperty("CenterURL").GetString();
+            // The stand-in servers are the intranet (EmSource.Test): Source in settings.json.
+            Source = System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.streamingAssetsPath, "settings.json"))).RootElement.GetProperty("Source").GetInt32();
         }
     }
 }

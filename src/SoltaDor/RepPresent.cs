@@ -52,6 +52,12 @@ namespace SoltaDor
                 return;
             }
 
+            // A won instance is reported; SCInstEnd (RepModel.IsInstEnd) lets RepOverPanel list the rewards.
+            if (BattleLogicModule.Instance.FightType == EFight.FightMainInst || BattleLogicModule.Instance.FightType == EFight.FightExtInst)
+            {
+                ConnectAPI.QueuePacket(new CSInstEnd { repSn = SceneModule.Instance.CfgRep.sn });
+            }
+
             // Exit is blocked in GameplayPanel until OnStopProcessVictory.
             Messenger.Broadcast(EMessengerType.OnStartProcessVictory);
 

@@ -201,6 +201,7 @@ namespace SoltaDor
                 AddDouble = me.times;
             Messenger.Broadcast((int)MyTeam.ReFreshMyTeam);
             Messenger.Broadcast(MessengerEvent.JOINED_TEAM);
+            Messenger.Broadcast(MessengerEvent.MATCHCREATE);
         }
 
         /// <summary>

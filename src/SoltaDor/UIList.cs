@@ -146,7 +146,7 @@ namespace SoltaDor
                 return item;
             }
             GameObject templete = GetTemplete();
-            if (templete == null || m_itemType == null)
+            if (templete == null)
             {
                 GameLog.Sytabex.Error("UIList {0}: InitTemplete has not found a template", name);
                 return null;
@@ -154,7 +154,8 @@ namespace SoltaDor
             GameObject go = Instantiate(templete, templete.transform.parent, false);
             go.name = templete.name + m_items.Count;
             go.SetActive(true);
-            item = go.GetComponent(m_itemType) as UIListItem;
+            // Without InitTemplete the row class is the one the template's view carries.
+            item = (m_itemType != null ? go.GetComponent(m_itemType) : go.GetComponent<UIListItem>()) as UIListItem;
             m_items.Add(item);
             item.Init(m_initParam);
             item.RegisterEvent();

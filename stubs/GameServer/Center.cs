@@ -11,7 +11,7 @@ using System.Web;
 
 namespace GameServer
 {
-    public class Center : IDisposable
+    public partial class Center : IDisposable
     {
         // Sn, name and db id of the one game server this stand-in offers.
         public const int SERVER_SN = 1;
@@ -39,10 +39,13 @@ namespace GameServer
                 { "role/create", CreateRole },
                 { "role", GetServer },
             };
+            AddSocialHandlers();
             m_listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             m_listener.Start();
             Task.Run(Listen);
         }
+
+        partial void AddSocialHandlers();
 
         public void Dispose()
         {

@@ -14,7 +14,7 @@ namespace GameServer
     /// Frames as in src/SoltaDor/ConnectAPI.cs: Int32 length of what follows, Int32 message id,
     /// protobuf body, little-endian. Each request id has one handler in m_handlers.
     /// </summary>
-    public class Game : IDisposable
+    public partial class Game : IDisposable
     {
         private readonly TcpListener m_listener;
         private readonly Players m_players;
@@ -34,6 +34,11 @@ namespace GameServer
                 { MsgDef.CSStageEnter, On<CSStageEnter>(OnCSStageEnter) },
                 { MsgDef.CSStageSwitch, On<CSStageSwitch>(OnCSStageSwitch) },
             };
+            AddTownHandlers();
+            AddBattleHandlers();
+            AddTeamHandlers();
+            AddGearHandlers();
+            AddSocialHandlers();
             m_listener = new TcpListener(IPAddress.Loopback, port);
             m_listener.Start();
             Task.Run(Accept);
@@ -122,6 +127,14 @@ namespace GameServer
                 session.Send(result);
                 return;
             }
+            // A role holds one link: a second login kicks the first one off and closes it.
+            foreach (Session other in m_sessions.ToArray())
+            {
+                if (other == session || other.Role != role) continue;
+                other.Role = null;
+                other.Send(new SCHumanKick());
+                other.Tcp.Close();
+            }
             role.Online = true;
             session.Role = role;
 
@@ -129,10 +142,16 @@ namespace GameServer
             init.human = Human(role);
             init.stageSn = role.StageSn;
             session.Send(init);
+            SendTownInit(session);
+            SendBattleInit(session);
+            SendTeamInit(session);
+            SendGearInit(session);
+            SendSocialInit(session);
             result.resultCode = (int)EErrorCode.EC_OK;
             session.Send(result);
             SCStageSwitch stage = new SCStageSwitch();
             stage.stageSn = role.StageSn;
+            role.SwitchPending = true;
             session.Send(stage);
         }
 
@@ -146,6 +165,7 @@ namespace GameServer
         private void OnCSStageEnter(Session session, CSStageEnter request)
         {
             if (session.Role == null) return;
+            session.Role.SwitchPending = false;
             SCStageEnterEnd end = new SCStageEnterEnd();
             session.Send(end);
         }
@@ -157,25 +177,47 @@ namespace GameServer
         private void OnCSStageSwitch(Session session, CSStageSwitch req)
         {
             if (session.Role == null) return;
+            // SceneModule.StartLoading asks again for the public scene it is loading: that echo
+            // (the stage just switched to and not yet entered) gets no second reply, or they loop.
+            if (req.stageSn == session.Role.StageSn && session.Role.SwitchPending) return;
             if (m_tables.StageSns.Contains(req.stageSn))
             {
                 session.Role.StageSn = req.stageSn;
             }
             SCStageSwitch stage = new SCStageSwitch();
             stage.stageSn = session.Role.StageSn;
+            session.Role.SwitchPending = true;
             session.Send(stage);
         }
 
-        private static DHuman Human(Role role)
+        // Each area of the game (Game.<Area>.cs) registers its requests, sends its part of the
+        // login data and fills its part of DHuman.
+        partial void AddTownHandlers();
+        partial void AddBattleHandlers();
+        partial void AddTeamHandlers();
+        partial void AddGearHandlers();
+        partial void AddSocialHandlers();
+        partial void SendTownInit(Session session);
+        partial void SendBattleInit(Session session);
+        partial void SendTeamInit(Session session);
+        partial void SendGearInit(Session session);
+        partial void SendSocialInit(Session session);
+        partial void FillTownHuman(Role role, DHuman human);
+        partial void FillGearHuman(Role role, DHuman human);
+
+        private DHuman Human(Role role)
         {
             DHuman human = new DHuman();
             human.id = role.Id;
             human.name = role.Name;
             human.level = role.Level;
             human.playerSn = role.PlayerSn;
-            // A new player: no money, no props yet.
+            // A new player: no money, no props, no daily purchases yet.
             human.money = new DMoney();
             human.prop = new DProp();
+            human.dDailyCostBuy = new DDailyCostBuy();
+            FillTownHuman(role, human);
+            FillGearHuman(role, human);
             return human;
         }
     }

@@ -5,7 +5,7 @@ using System.IO;
 
 namespace GameServer
 {
-    public class Role
+    public partial class Role
     {
         public int Id;
         public int AccountId;
@@ -32,7 +32,7 @@ namespace GameServer
     /// <summary>
     /// Every account and role; the center (HTTP threads) and the game sessions share it under one lock.
     /// </summary>
-    public class Players
+    public partial class Players
     {
         // An account holds at most three roles, as RoleListCtrl checks.
         public const int MAX_ROLES = 3;
@@ -103,7 +103,7 @@ namespace GameServer
     /// The few config fields the replies need, read from the client's config.bundle in the layout
     /// of ConfPublicScene.Read and ConfPlayer.Read (Int32 row count first).
     /// </summary>
-    public class Tables
+    public partial class Tables
     {
         // The first PublicScene row is where a new role starts (0 if the table is not shipped).
         public int StartStageSn;
@@ -147,7 +147,19 @@ namespace GameServer
                     }
                 }
             }
+            LoadTownTables(configDir);
+            LoadBattleTables(configDir);
+            LoadTeamTables(configDir);
+            LoadGearTables(configDir);
+            LoadSocialTables(configDir);
         }
+
+        // Each area (Tables.<Area>.cs) reads the rows its replies need.
+        partial void LoadTownTables(string configDir);
+        partial void LoadBattleTables(string configDir);
+        partial void LoadTeamTables(string configDir);
+        partial void LoadGearTables(string configDir);
+        partial void LoadSocialTables(string configDir);
 
         /// <summary>
         /// The Player row of that sex; without the table, 1 as in the client's creation preview.

@@ -22,6 +22,7 @@ namespace GameServer
             Tables tables = new Tables(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "config.bundle"));
             Players = new Players(tables);
             m_game = new Game(gamePort, Players, tables);
+            m_game.Fight = new Fight();
             m_center = new Center(centerPort, gamePort, Players);
         }
 

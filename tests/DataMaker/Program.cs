@@ -28,7 +28,8 @@ static class DataMaker
         T("BattleFlyText", "sn:i color:s type:i text:L",
             "sn=1; color=#FFFFFF; type=1; text=暴击^Critical");
         T("Battlefield", "sn:i name:s mapSn:i type:i value:i[] reliveBuff:i[] reliveTime:i times:i sceneItems:s[]",
-            "sn=1; name=战场; mapSn=3; type=1; reliveTime=5; times=3");
+            "sn=1; name=战场; mapSn=3; type=1; value=5; reliveTime=5; times=5000",
+            "sn=4002; name=单人战场; mapSn=3; type=2; value=60000|10000; reliveTime=5; times=5000");
         T("ChallengeRepBox", "sn:i index:i limit:i name:L desc:L star:i rewards:s[] res:s model:i",
             "sn=1; index=1; limit=3; name=铜宝箱^Bronze Chest; desc=挑战奖励^Challenge reward; star=3; rewards=1;100; res=icon_box001; model=6001");
         T("ChallengeRep", "sn:i minLevel:i maxLevel:i challengeRepBoxSn:i mapSn:i[] (repLevel:i firstReward:s[])x5",
@@ -40,22 +41,56 @@ static class DataMaker
             "sn=1; type=1; fastReply=大家好！^Hello everyone!",
             "sn=2; type=1; fastReply=组队吗？^Team up?");
         T("CloakSection", "sn:i section:i name:L icon:s pointDistr:i[] horseAdvanceMax:i horseStar:i weaponSagecraft:i weaponAdv:i weaponStar:i (costItemSn:i costItemNum:i)x2",
-            "sn=1; section=1; name=初阶^Novice; icon=icon_cloak_001; costItemSn1=1; costItemNum1=100");
+            "sn=1; section=1; name=初阶^Novice; icon=icon_cloak_001; costItemSn1=2; costItemNum1=10; costItemSn2=1; costItemNum2=100; pointDistr=1|2|3; horseAdvanceMax=5; horseStar=5; weaponSagecraft=5; weaponAdv=2; weaponStar=5",
+            "sn=2; section=1; name=初阶^Novice; icon=icon_cloak_002; pointDistr=1|2|3; horseAdvanceMax=5; horseStar=5; weaponSagecraft=5; weaponAdv=2; weaponStar=5; costItemSn1=2; costItemNum1=20; costItemSn2=1; costItemNum2=200");
         T("CloakTransform", "sn:i name:L sectionMax:i cloak:s modelSn:i skillSn:i desc:L showAnim:s showAdorning:s[] (costItemSn:i costItemNum:i)x2 (propType:s propValue:i)x3",
-            "sn=1; name=见习披风^Apprentice Cloak; sectionMax=5; cloak=icon_cloak_001; modelSn=6001; skillSn=1001; desc=初始披风^The first cloak; propType1=hpMax; propValue1=100");
+            "sn=1; name=见习披风^Apprentice Cloak; sectionMax=1; cloak=icon_cloak_001; modelSn=6001; skillSn=1001; desc=初始披风^The first cloak; costItemSn1=2; costItemNum1=10; costItemSn2=1; costItemNum2=100; propType1=HpMax; propValue1=100",
+            "sn=2; name=骑士披风^Knight Cloak; sectionMax=1; cloak=icon_cloak_002; modelSn=6001; skillSn=1001; desc=第二件披风^The second cloak; costItemSn1=2; costItemNum1=20; costItemSn2=1; costItemNum2=200; propType1=Atk; propValue1=20");
         T("Dailymatter", "sn:i name:L fun:i icon:s priority:i linkType:i panelType:i linkValue:s[] contentName1:L contentName2:L desc:L (priorityType:i priorityValue:i ifShow:b ifRecommend:b)x7",
-            "sn=1; name=随机副本^Random Dungeon; fun=1; icon=icon_daily_001; priority=1; linkType=1; contentName1=每日^Daily; contentName2=组队^Team; desc=与队友挑战副本^Fight a dungeon with a team; priorityType1=1; ifShow1=1");
+            "sn=1; name=主线任务^Main Quest; fun=1; icon=icon_daily_task; priority=1; linkType=1; contentName1=任务^Quest; contentName2=进行中^In progress; desc=继续主线任务^Go on with the main quest; priorityType1=0; priorityValue1=1; ifShow1=0; ifRecommend1=0; priorityType2=1; priorityValue2=2; ifShow2=1; ifRecommend2=0; priorityType3=5; priorityValue3=3; ifShow3=1; ifRecommend3=0; priorityType4=10; priorityValue4=4; ifShow4=1; ifRecommend4=1; priorityType5=20; priorityValue5=5; ifShow5=1; ifRecommend5=1; priorityType6=50; priorityValue6=6; ifShow6=1; ifRecommend6=1; priorityType7=999999; priorityValue7=7; ifShow7=1; ifRecommend7=1",
+            "sn=2; name=主线任务^Main Quest; fun=2; icon=icon_daily_task; priority=2; linkType=1; contentName1=任务^Quest; contentName2=等级不足^Level too low; desc=提升等级继续任务^Level up to go on; priorityType1=0; priorityValue1=1; ifShow1=0; ifRecommend1=0; priorityType2=1; priorityValue2=2; ifShow2=1; ifRecommend2=0; priorityType3=5; priorityValue3=3; ifShow3=1; ifRecommend3=0; priorityType4=10; priorityValue4=4; ifShow4=1; ifRecommend4=1; priorityType5=20; priorityValue5=5; ifShow5=1; ifRecommend5=1; priorityType6=50; priorityValue6=6; ifShow6=1; ifRecommend6=1; priorityType7=999999; priorityValue7=7; ifShow7=1; ifRecommend7=1",
+            "sn=3; name=随机副本^Random Dungeon; fun=3; icon=icon_daily_001; priority=3; linkType=1; contentName1=每日^Daily; contentName2=组队^Team; desc=与队友挑战副本^Fight a dungeon with a team; priorityType1=0; priorityValue1=1; ifShow1=0; ifRecommend1=0; priorityType2=1; priorityValue2=2; ifShow2=1; ifRecommend2=0; priorityType3=5; priorityValue3=3; ifShow3=1; ifRecommend3=0; priorityType4=10; priorityValue4=4; ifShow4=1; ifRecommend4=1; priorityType5=20; priorityValue5=5; ifShow5=1; ifRecommend5=1; priorityType6=50; priorityValue6=6; ifShow6=1; ifRecommend6=1; priorityType7=999999; priorityValue7=7; ifShow7=1; ifRecommend7=1",
+            "sn=4; name=随机副本^Random Dungeon; fun=4; icon=icon_daily_001; priority=4; linkType=1; contentName1=每日^Daily; contentName2=魔晶不足^Low on crystals; desc=魔晶不足时也可挑战^Fight even when low on crystals; priorityType1=0; priorityValue1=1; ifShow1=0; ifRecommend1=0; priorityType2=1; priorityValue2=2; ifShow2=1; ifRecommend2=0; priorityType3=5; priorityValue3=3; ifShow3=1; ifRecommend3=0; priorityType4=10; priorityValue4=4; ifShow4=1; ifRecommend4=1; priorityType5=20; priorityValue5=5; ifShow5=1; ifRecommend5=1; priorityType6=50; priorityValue6=6; ifShow6=1; ifRecommend6=1; priorityType7=999999; priorityValue7=7; ifShow7=1; ifRecommend7=1",
+            "sn=5; name=挑战副本^Challenge; fun=5; icon=icon_daily_chall; priority=5; linkType=1; contentName1=宝箱^Chest; contentName2=可领取^Ready; desc=领取挑战宝箱^Claim the challenge chest; priorityType1=0; priorityValue1=1; ifShow1=0; ifRecommend1=0; priorityType2=1; priorityValue2=2; ifShow2=1; ifRecommend2=0; priorityType3=5; priorityValue3=3; ifShow3=1; ifRecommend3=0; priorityType4=10; priorityValue4=4; ifShow4=1; ifRecommend4=1; priorityType5=20; priorityValue5=5; ifShow5=1; ifRecommend5=1; priorityType6=50; priorityValue6=6; ifShow6=1; ifRecommend6=1; priorityType7=999999; priorityValue7=7; ifShow7=1; ifRecommend7=1",
+            "sn=6; name=挑战副本^Challenge; fun=6; icon=icon_daily_chall; priority=6; linkType=1; contentName1=挑战^Challenge; contentName2=未完成^Not done; desc=完成挑战副本^Finish a challenge dungeon; priorityType1=0; priorityValue1=1; ifShow1=0; ifRecommend1=0; priorityType2=1; priorityValue2=2; ifShow2=1; ifRecommend2=0; priorityType3=5; priorityValue3=3; ifShow3=1; ifRecommend3=0; priorityType4=10; priorityValue4=4; ifShow4=1; ifRecommend4=1; priorityType5=20; priorityValue5=5; ifShow5=1; ifRecommend5=1; priorityType6=50; priorityValue6=6; ifShow6=1; ifRecommend6=1; priorityType7=999999; priorityValue7=7; ifShow7=1; ifRecommend7=1",
+            "sn=7; name=每日转盘^Daily Draw; fun=7; icon=icon_daily_lottery; priority=7; linkType=1; contentName1=转盘^Draw; contentName2=免费^Free; desc=每日免费抽奖^A free draw each day; priorityType1=0; priorityValue1=1; ifShow1=0; ifRecommend1=0; priorityType2=1; priorityValue2=2; ifShow2=1; ifRecommend2=0; priorityType3=5; priorityValue3=3; ifShow3=1; ifRecommend3=0; priorityType4=10; priorityValue4=4; ifShow4=1; ifRecommend4=1; priorityType5=20; priorityValue5=5; ifShow5=1; ifRecommend5=1; priorityType6=50; priorityValue6=6; ifShow6=1; ifRecommend6=1; priorityType7=999999; priorityValue7=7; ifShow7=1; ifRecommend7=1",
+            "sn=8; name=每周转盘^Weekly Draw; fun=8; icon=icon_daily_week; priority=8; linkType=1; contentName1=情人票^Tickets; contentName2=可用^Usable; desc=使用情人票抽奖^Draw with tickets; priorityType1=0; priorityValue1=1; ifShow1=0; ifRecommend1=0; priorityType2=1; priorityValue2=2; ifShow2=1; ifRecommend2=0; priorityType3=5; priorityValue3=3; ifShow3=1; ifRecommend3=0; priorityType4=10; priorityValue4=4; ifShow4=1; ifRecommend4=1; priorityType5=20; priorityValue5=5; ifShow5=1; ifRecommend5=1; priorityType6=50; priorityValue6=6; ifShow6=1; ifRecommend6=1; priorityType7=999999; priorityValue7=7; ifShow7=1; ifRecommend7=1",
+            "sn=9; name=每周转盘^Weekly Draw; fun=9; icon=icon_daily_week; priority=9; linkType=1; contentName1=宝箱^Chests; contentName2=可开^Openable; desc=开启宝箱^Open the chests; priorityType1=0; priorityValue1=1; ifShow1=0; ifRecommend1=0; priorityType2=1; priorityValue2=2; ifShow2=1; ifRecommend2=0; priorityType3=5; priorityValue3=3; ifShow3=1; ifRecommend3=0; priorityType4=10; priorityValue4=4; ifShow4=1; ifRecommend4=1; priorityType5=20; priorityValue5=5; ifShow5=1; ifRecommend5=1; priorityType6=50; priorityValue6=6; ifShow6=1; ifRecommend6=1; priorityType7=999999; priorityValue7=7; ifShow7=1; ifRecommend7=1",
+            "sn=10; name=每周转盘^Weekly Draw; fun=10; icon=icon_daily_week; priority=10; linkType=1; contentName1=免费^Free; contentName2=可抽^Ready; desc=每周免费抽奖^A free draw each week; priorityType1=0; priorityValue1=1; ifShow1=0; ifRecommend1=0; priorityType2=1; priorityValue2=2; ifShow2=1; ifRecommend2=0; priorityType3=5; priorityValue3=3; ifShow3=1; ifRecommend3=0; priorityType4=10; priorityValue4=4; ifShow4=1; ifRecommend4=1; priorityType5=20; priorityValue5=5; ifShow5=1; ifRecommend5=1; priorityType6=50; priorityValue6=6; ifShow6=1; ifRecommend6=1; priorityType7=999999; priorityValue7=7; ifShow7=1; ifRecommend7=1",
+            "sn=11; name=传奇升级^Tier Up; fun=11; icon=icon_daily_tier; priority=11; linkType=1; contentName1=传奇^Tier; contentName2=可提升^Ready; desc=提升传奇等级^Raise the tier; priorityType1=0; priorityValue1=1; ifShow1=0; ifRecommend1=0; priorityType2=1; priorityValue2=2; ifShow2=1; ifRecommend2=0; priorityType3=5; priorityValue3=3; ifShow3=1; ifRecommend3=0; priorityType4=10; priorityValue4=4; ifShow4=1; ifRecommend4=1; priorityType5=20; priorityValue5=5; ifShow5=1; ifRecommend5=1; priorityType6=50; priorityValue6=6; ifShow6=1; ifRecommend6=1; priorityType7=999999; priorityValue7=7; ifShow7=1; ifRecommend7=1");
         T("EquipDecompose", "equipLevel:i quality:i",
             "equipLevel=1; quality=1");
         T("EquipIntensify", "sn:i costQuality:i costEquipLevel:i (intensifyType:s intensifyValue:i)x10",
-            "sn=1; costQuality=1; costEquipLevel=1; intensifyType1=atk; intensifyValue1=10");
+            "sn=1; costQuality=1; costEquipLevel=1; intensifyType1=Atk; intensifyValue1=10",
+            "sn=2; costQuality=1; costEquipLevel=1; intensifyType1=Atk; intensifyValue1=20",
+            "sn=3; costQuality=2; costEquipLevel=1; intensifyType1=Atk; intensifyValue1=30",
+            "sn=4; costQuality=1; costEquipLevel=1; intensifyType1=Atk; intensifyValue1=40",
+            "sn=5; costQuality=1; costEquipLevel=1; intensifyType1=Atk; intensifyValue1=50");
         T("EquipRandProp", "equipPart:i equipLevel:i propType:s whitePropMin:i whiteProp:i greenPropMin:i greenProp:i bluePropMin:i blueProp:i purpleProp:i goldenProp:i",
-            "equipPart=1; equipLevel=1; propType=atk; whitePropMin=1; whiteProp=5; greenPropMin=5; greenProp=10; bluePropMin=10; blueProp=15; purpleProp=20; goldenProp=30");
+            "equipPart=1; equipLevel=1; propType=Atk; whitePropMin=1; whiteProp=5; greenPropMin=5; greenProp=10; bluePropMin=10; blueProp=15; purpleProp=20; goldenProp=30");
         T("EquipRefine", "sn:i minLevel:i maxLevel:i costMoney:i costMoneyTransfer:i hpDegree:i atkDegree:i defDegree:i",
             "sn=1; minLevel=1; maxLevel=99; costMoney=100; costMoneyTransfer=200; hpDegree=10; atkDegree=10; defDegree=10");
         T("Function", "sn:i order:i name:L belongSn:i desc:L unlockDesc:L icon:s type:i eStage:i[] repType:i[] value:i positonType:i position:i nextFunction:i priority:i (openType:i openValue:i)x2",
             "sn=2; order=1; name=武器^Weapons; belongSn=0; desc=打造武器^Forge weapons; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_weapon; type=1; eStage=1; value=1; positonType=1; position=1; priority=1; openType1=1; openValue1=1",
-            "sn=4; order=1; name=坐骑^Mounts; belongSn=0; desc=培养坐骑^Train mounts; unlockDesc=5级开启^Opens at level 5; icon=icon_fun_horse; type=1; eStage=1; value=2; positonType=1; position=2; priority=2; openType1=1; openValue1=5");
+            "sn=4; order=1; name=坐骑^Mounts; belongSn=0; desc=培养坐骑^Train mounts; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_horse; type=1; eStage=1; value=2; positonType=1; position=2; priority=2; openType1=1; openValue1=1",
+            "sn=1; order=1; name=装备^Equipment; belongSn=0; desc=强化装备^Improve equipment; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_equip; type=1; eStage=1; value=1; positonType=1; position=3; priority=3; openType1=1; openValue1=1",
+            "sn=6; order=1; name=升星^Star Up; belongSn=2; desc=升星^Star Up; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
+            "sn=7; order=1; name=神铸^Sagecraft; belongSn=2; desc=神铸^Sagecraft; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
+            "sn=8; order=1; name=坐骑进阶^Horse Gear; belongSn=4; desc=坐骑进阶^Horse Gear; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
+            "sn=9; order=1; name=坐骑强化^Horse Gear Level; belongSn=4; desc=坐骑强化^Horse Gear Level; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
+            "sn=13; order=1; name=出征配置^Deploy; belongSn=12; desc=出征配置^Deploy; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
+            "sn=17; order=1; name=装备强化^Strengthen; belongSn=1; desc=装备强化^Strengthen; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
+            "sn=18; order=1; name=装备洗炼^Reroll; belongSn=1; desc=装备洗炼^Reroll; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
+            "sn=12; order=1; name=角色^Character; belongSn=0; desc=角色属性^Character attributes; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_attr; type=1; eStage=1; value=1; positonType=1; position=4; priority=4; openType1=1; openValue1=1",
+            "sn=22; order=1; name=勋章^Medals; belongSn=0; desc=点亮勋章^Light medals; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_medal; type=1; eStage=1; value=1; positonType=1; position=5; priority=5; openType1=1; openValue1=1",
+            "sn=3; order=1; name=随机地下城^Random Dungeon; belongSn=0; desc=随机房间^Random rooms; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_randrep; type=3; eStage=1; value=1; positonType=2; position=1; priority=3; openType1=1; openValue1=1",
+            "sn=19; order=0; name=排行榜^Rankings; belongSn=0; desc=战力排行^Combat rankings; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_rank; type=1; eStage=1; value=19; positonType=1; position=5; priority=5; openType1=1; openValue1=1",
+            "sn=10; order=0; name=每日抽奖^Daily Lottery; belongSn=0; desc=龙龙抽奖^Dragon draws; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_lottery; type=1; eStage=1; value=10; positonType=1; position=6; priority=6; openType1=1; openValue1=1",
+            "sn=11; order=0; name=周末抽奖^Weekend Lottery; belongSn=0; desc=周末马术^Weekend horse draws; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_lottery; type=1; eStage=1; value=11; positonType=1; position=7; priority=7; openType1=1; openValue1=1",
+            "sn=21; order=1; name=组队^Team; belongSn=0; desc=组队挑战^Team up; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_team; type=1; eStage=1|4; value=3; positonType=1; position=3; priority=3; openType1=1; openValue1=1",
+            "sn=23; order=1; name=单人讨贼^Solo Battlefield; belongSn=0; desc=单人战场^Solo battlefield; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_battlefield; type=1; eStage=1|4; value=4002; positonType=1; position=4; priority=4; openType1=1; openValue1=1",
+            "sn=15; order=1; name=挑战秘境^Challenge Realm; belongSn=0; desc=渡海挑战^Cross the sea to a challenge; unlockDesc=2级开启^Opens at level 2; icon=icon_fun_chall; type=2; eStage=1; value=15; positonType=1; position=3; priority=3; openType1=1; openValue1=2",
+            "sn=30; order=1; name=主城^Main Town; belongSn=0; desc=返回主城^Back to the main town; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_town; type=2; eStage=4; value=1; positonType=1; position=4; priority=4; openType1=1; openValue1=1");
         T("Godhood", "sn:i name:s modelSn:i godSkill:i weaponSkill1:i weaponSkill2:i weaponSkill3:i finishAct:s anims:s[] godInterruptSkill:i godInterruptSkillLimitNum:i godFinalSkill:i",
             "sn=1; name=神化; modelSn=1001; godSkill=1001; finishAct=GodFinish");
         T("Guide", "sn:i prefabName:s triggerType:i triggerValue:i[] content:La",
@@ -63,17 +98,25 @@ static class DataMaker
         T("Henchman", "henchmanSn:i delayTime:i (henchmansubTriggerType:i henchmansubTriggerParam:i[] henchmansubHenchmanList:s[])x6",
             "henchmanSn=1; delayTime=1000");
         T("Horse", "sn:i name:L desc:L desc1:L icon:s moveAct:s battleStartAct:s order:i next:i type:i age:i elementType:i position:s[] activeModelSn:i modelSn:i uiModelSn:i unlockHorseSn:i unlockScoreLv:i unlockExp:i addExp:i critNum:i[] costCoin:i horseSkill:i passiveSkill:i unlockCloakSn:i unlockCloakSection:i equipQualityLimit:i equipLevelLimit:i pointLimit:i (subPropType:s subPropValue:i)x3",
-            "sn=1; name=战马^Warhorse; desc=普通的战马^A common warhorse; desc1=速度快^Fast; icon=icon_horse_001; order=1; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockExp=100; addExp=10; costCoin=100; horseSkill=1; subPropType1=hpMax; subPropValue1=100");
+            "sn=1; name=战马^Warhorse; desc=普通的战马^A common warhorse; desc1=速度快^Fast; icon=icon_horse_001; order=1; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockExp=100; addExp=10; costCoin=100; horseSkill=1; pointLimit=1; subPropType1=HpMax; subPropValue1=100",
+            "sn=2; name=赤兔^Red Hare; desc=千里马^A famous steed; desc1=耐力强^Tough; icon=icon_horse_002; order=2; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockHorseSn=1; unlockScoreLv=1; unlockExp=100; addExp=50; costCoin=0; horseSkill=1; pointLimit=1; subPropType1=Atk; subPropValue1=30",
+            "sn=998; name=步行^On foot; type=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001");
         T("HorseAnimation", "sn:i weaponSn:i stand:s runForward:s attackStand:s attackRun:s runBack:s runLeft:s runRight:s die:s hit:s skills:s[] revive:s victory:s",
             "sn=1; weaponSn=1; stand=horse_stand; runForward=horse_run; attackStand=horse_atk_stand; attackRun=horse_atk_run; die=horse_die; hit=horse_hit");
         T("HorseBoxCritRank", "sn:i rewardItemSn:s[]",
             "sn=1; rewardItemSn=201");
         T("HorseDailyLottery", "sn:i minLevel:i maxLevel:i costItemSn:i costItemNum:i",
-            "sn=1; minLevel=1; maxLevel=99; costItemSn=2; costItemNum=10");
+            "sn=1; minLevel=1; maxLevel=99; costItemSn=2; costItemNum=10",
+            "sn=2; minLevel=1; maxLevel=99; costItemSn=2; costItemNum=20",
+            "sn=3; minLevel=1; maxLevel=99; costItemSn=2; costItemNum=30",
+            "sn=4; minLevel=1; maxLevel=99; costItemSn=2; costItemNum=40",
+            "sn=5; minLevel=1; maxLevel=99; costItemSn=2; costItemNum=50");
         T("HorseEquip", "sn:i point:i itemSn:i openType:i openValue:i[]",
-            "sn=1; point=1; itemSn=201; openType=1; openValue=1");
+            "sn=1; point=1; itemSn=201; openType=1; openValue=1",
+            "sn=2; point=1; itemSn=201; openType=1; openValue=1");
         T("HorseEquipLevelUp", "sn:i exp:i addition:i gradeParam:i",
-            "sn=1; exp=100; addition=10; gradeParam=1");
+            "sn=1; exp=100; addition=10; gradeParam=1",
+            "sn=2; exp=200; addition=20; gradeParam=2");
         T("HorseGradeLevel", "sn:i grade:i",
             "sn=1; grade=1");
         T("HorseSkill", "sn:i level:i atkProb:i atkFix:i worldAtkProb:i talentSn:i needScoreLevel:i desc:L",
@@ -87,28 +130,34 @@ static class DataMaker
         T("Item", "sn:i name:L desc:L type:i value:s[] element:i quality:i horseEquipPart:i equipPart:i order:i lvNeed:i canUse:b overlapNum:i saleType:i salePrice:i icon:s modelAsset:s devourExp:i buffList:i[] achieving:i[] (basicPropType:s basicPropValue:i)x3",
             "sn=1; name=金币^Gold; desc=通用货币^Common currency; type=1; quality=1; overlapNum=999999; icon=icon_item_gold; modelAsset=Drop_Gold",
             "sn=2; name=钻石^Diamond; desc=珍贵货币^Precious currency; type=1; quality=4; overlapNum=999999; icon=icon_item_diamond",
-            "sn=101; name=铁剑^Iron Sword; desc=新手武器^A beginner weapon; type=2; quality=1; equipPart=1; lvNeed=1; overlapNum=1; saleType=1; salePrice=10; icon=icon_equip_101; basicPropType1=atk; basicPropValue1=10",
-            "sn=201; name=马鞍^Saddle; desc=坐骑装备^Mount equipment; type=3; quality=2; horseEquipPart=1; overlapNum=1; icon=icon_horse_equip_201; basicPropType1=hpMax; basicPropValue1=50");
+            "sn=3; name=体力^Stamina; desc=挑战消耗^Spent on challenges; type=1; quality=1; overlapNum=999999; icon=icon_item_act",
+            "sn=4; name=经验^Experience; desc=角色经验^Character experience; type=1; quality=1; overlapNum=999999; icon=icon_item_exp",
+            "sn=6; name=武器经验^Weapon Experience; desc=武器经验^Weapon experience; type=1; quality=1; overlapNum=999999; icon=icon_item_wexp",
+            "sn=101; name=铁剑^Iron Sword; desc=新手武器^A beginner weapon; type=2; quality=1; equipPart=1; lvNeed=1; overlapNum=1; saleType=1; salePrice=10; icon=icon_equip_101; basicPropType1=Atk; basicPropValue1=10",
+            "sn=201; name=马鞍^Saddle; desc=坐骑装备^Mount equipment; type=6; quality=2; horseEquipPart=1; overlapNum=99; icon=icon_horse_equip_201; devourExp=60; basicPropType1=HpMax; basicPropValue1=50");
         T("LevelUp", "sn:i turn:i level:i expUpgrade:i lvHpMax:i lvAtk:i lvDef:i lvActMax:i lvActAdd:i combatHpMax:i combatAtk:i combatDef:i",
-            "sn=1; level=1; expUpgrade=100; lvHpMax=1000; lvAtk=100; lvDef=50; lvActMax=100; lvActAdd=1",
-            "sn=2; level=2; expUpgrade=200; lvHpMax=1100; lvAtk=110; lvDef=55; lvActMax=100; lvActAdd=1",
-            "sn=3; level=3; expUpgrade=400; lvHpMax=1200; lvAtk=120; lvDef=60; lvActMax=100; lvActAdd=1");
+            "sn=1; level=1; expUpgrade=100; lvHpMax=1000; lvAtk=100; lvDef=50; lvActMax=100; lvActAdd=1; combatHpMax=100; combatAtk=100; combatDef=50",
+            "sn=2; level=2; expUpgrade=200; lvHpMax=1100; lvAtk=110; lvDef=55; lvActMax=100; lvActAdd=1; combatHpMax=110; combatAtk=110; combatDef=55",
+            "sn=3; level=3; expUpgrade=400; lvHpMax=1200; lvAtk=120; lvDef=60; lvActMax=100; lvActAdd=1; combatHpMax=120; combatAtk=120; combatDef=60");
         T("Mail", "sn:i title:L text:L res:s",
             "sn=1; title=系统邮件^System Mail; text=欢迎来到游戏！^Welcome to the game!; res=icon_mail_001");
         T("Map", "sn:i name:L type:i asset:s multiScene:b music:s fightingMusic:s bossMusic:s musicVolume:f posID:i transferId:i",
             "sn=1; name=主城^Main Town; type=1; asset=MainTown; music=bgm_town; musicVolume=1; posID=1",
             "sn=2; name=幽暗森林^Dark Forest; type=2; asset=Rep_001; music=bgm_rep; fightingMusic=bgm_fight; bossMusic=bgm_boss; musicVolume=1; posID=2",
-            "sn=3; name=战场^Battlefield; type=3; asset=Battlefield_001; music=bgm_fight; musicVolume=1; posID=3");
+            "sn=3; name=战场^Battlefield; type=3; asset=Battlefield_001; music=bgm_fight; musicVolume=1; posID=3",
+            "sn=15; name=港口^Harbor; type=4; asset=Harbor; music=bgm_town; musicVolume=1; posID=1",
+            "sn=16; name=秘境营地^Dungeon Camp; type=4; asset=Camp; music=bgm_town; musicVolume=1; posID=1");
         T("MapPosition", "sn:i humanPos:s[] humanDir:s[]",
-            "sn=1; humanPos=0;0;0; humanDir=0;0;100",
-            "sn=2; humanPos=0;0;0; humanDir=0;0;100",
-            "sn=3; humanPos=0;0;0; humanDir=0;0;100");
+            "sn=1; humanPos=0|0|0; humanDir=0|0|100",
+            "sn=2; humanPos=0|0|0; humanDir=0|0|100",
+            "sn=3; humanPos=0|0|0; humanDir=0|0|100");
         T("Model", "sn:i assetName:s headIcon:s modelScale:f collisionType:i collisionParam:i[] effectScale:f rotate:i[] mass:i",
-            "sn=1001; assetName=Player_M; headIcon=icon_head_001; modelScale=1; collisionType=1; collisionParam=50; effectScale=1; mass=100",
-            "sn=1002; assetName=Player_F; headIcon=icon_head_002; modelScale=1; collisionType=1; collisionParam=50; effectScale=1; mass=100",
-            "sn=2001; assetName=Monster_Goblin; headIcon=icon_head_2001; modelScale=1; collisionType=1; collisionParam=50; effectScale=1; mass=100",
-            "sn=3001; assetName=Npc_Elder; headIcon=icon_head_3001; modelScale=1; collisionType=1; collisionParam=50; effectScale=1; mass=100",
-            "sn=4001; assetName=Horse_01; headIcon=icon_horse_001; modelScale=1; collisionType=1; collisionParam=60; effectScale=1; mass=200",
+            "sn=1001; assetName=Player_M; headIcon=icon_head_001; modelScale=1; collisionType=1; collisionParam=50|200; effectScale=1; mass=100",
+            "sn=1002; assetName=Player_F; headIcon=icon_head_002; modelScale=1; collisionType=1; collisionParam=50|200; effectScale=1; mass=100",
+            "sn=2001; assetName=Monster_Goblin; headIcon=icon_head_2001; modelScale=1; collisionType=1; collisionParam=50|200; effectScale=1; mass=100",
+            "sn=3001; assetName=Npc_Elder; headIcon=icon_head_3001; modelScale=1; collisionType=1; collisionParam=50|200; effectScale=1; mass=100",
+            "sn=3002; assetName=Npc_Dragon; headIcon=icon_head_3002; modelScale=1; collisionType=1; collisionParam=150|400; effectScale=1; mass=500",
+            "sn=4001; assetName=Horse_01; headIcon=icon_horse_001; modelScale=1; collisionType=1; collisionParam=60|200; effectScale=1; mass=200",
             "sn=5001; assetName=Weapon_Sword; modelScale=1; effectScale=1",
             "sn=6001; assetName=Chest_01; modelScale=1; effectScale=1");
         T("Monster", "sn:i name:L type:i element:i level:i propCorrect:s[] armorType:i hpbarSize:s modelSn:i moveSpeed:i skillAll:i[] skillWeight:i[] aiAsset:s aiSn:i canMove:b distWithTarget:i deathAct:s corpseRemainTime:i dropLag:i deathMove:i deathMoveSpeed:i hitAnimPauseTime:i[] delayActiveTime:i bornAct:s[] bornBuff:i[] reviveAct:s",
@@ -116,7 +165,18 @@ static class DataMaker
         T("MonsterProp", "monsterType:i monsterLevel:i propName:s[] propValue:i[]",
             "monsterType=1; monsterLevel=1; propName=hpMax|atk|def; propValue=500|30|10");
         T("Npc", "sn:i nName:L nTitle:L dialogPosition:i modelSn:i modelNameInScene:s npcType:i npcValue:i npcValue2:i[] position:s[] rotation:i[] story:i[] showName:b interactiveRange:i NpcIcon:s",
-            "sn=1; nName=长老^Elder; nTitle=村长^Village Chief; modelSn=3001; npcType=1; position=500;0;500; rotation=180; showName=1; interactiveRange=300; NpcIcon=icon_npc_001");
+            "sn=1; nName=长老^Elder; nTitle=村长^Village Chief; modelSn=3001; npcType=0; position=100;0;0; rotation=180; story=1; showName=1; interactiveRange=2; NpcIcon=icon_npc_001",
+            "sn=2; nName=船夫^Boatman; nTitle=渡口^Ferry; modelSn=3001; npcType=4; npcValue=4; npcValue2=15; position=0;0;400; rotation=180; showName=1; interactiveRange=2; NpcIcon=icon_npc_001",
+            "sn=3; nName=船夫^Boatman; nTitle=回城^To Town; modelSn=3001; npcType=4; npcValue=5; npcValue2=30; position=100;0;0; rotation=180; showName=1; interactiveRange=2; NpcIcon=icon_npc_001",
+            "sn=11; nName=史官^Chronicler; nTitle=排行榜^Rankings; modelSn=3001; npcType=5; position=-1000;0;0; rotation=180; showName=1; interactiveRange=4; NpcIcon=icon_npc_001",
+            "sn=12; nName=守关人^Warden; nTitle=挑战秘境^Challenge Realm; modelSn=3001; npcType=4; npcValue=3; npcValue2=15; position=1000;0;0; rotation=180; showName=1; interactiveRange=4; NpcIcon=icon_npc_001",
+            "sn=13; nName=驯龙师^Dragon Tamer; nTitle=每日抽奖^Daily Lottery; modelSn=3001; npcType=0; position=0;0;-1000; rotation=180; showName=1; interactiveRange=4; NpcIcon=icon_npc_001",
+            "sn=14; nName=马术师^Horse Master; nTitle=周末抽奖^Weekend Lottery; modelSn=3001; npcType=0; position=-1000;0;-1000; rotation=180; showName=1; interactiveRange=4; NpcIcon=icon_npc_001",
+            "sn=21; nName=秘境向导^Dungeon Guide; nTitle=随机地下城^Random Dungeon; modelSn=3001; npcType=4; npcValue=5; npcValue2=3|30; position=200;0;200; rotation=180; showName=1; interactiveRange=2; NpcIcon=icon_npc_001",
+            "sn=22; nName=秘境守卫^Dungeon Warden; nTitle=挑战^Challenge; modelSn=3001; npcType=4; npcValue=3; npcValue2=3; position=-200;0;-200; rotation=180; showName=1; interactiveRange=2; NpcIcon=icon_npc_001",
+            "sn=23; nName=队长^Captain; nTitle=组队^Teams; modelSn=3001; npcType=7; position=-200;0;200; rotation=180; showName=1; interactiveRange=2; NpcIcon=icon_npc_001",
+            "sn=24; nName=将军^General; nTitle=战场^Battlefield; modelSn=3001; npcType=9; position=200;0;-200; rotation=180; showName=1; interactiveRange=2; NpcIcon=icon_npc_001",
+            "sn=104; nName=巨龙^Dragon; nTitle=登录^Login; modelSn=3002; npcType=0; showName=0");
         T("Param", "sn:s value:s",
             "sn=loginSceneName; value=Login",
             "sn=createRoleSceneName; value=CreateRole",
@@ -125,6 +185,8 @@ static class DataMaker
             "sn=medalSceneName; value=Medal",
             "sn=WeaponSceneName; value=WeaponShow",
             "sn=TeamSceneName; value=Team",
+            "sn=RandomRepTimesCostGold; value=10",
+            "sn=RandomRepActCost; value=10",
             "sn=TimeDragonScene; value=TimeDragon",
             "sn=GoblinScene; value=Goblin",
             "sn=DaylotteryScene; value=DayLottery",
@@ -150,43 +212,48 @@ static class DataMaker
             "sn=weaponExpParam; value=100|200",
             "sn=holeColor; value=1;1|2;2",
             "sn=SagecraftQuality; value=1|2|3|4",
-            "sn=lotteryNpcSn; value=1",
+            "sn=lotteryNpcSn; value=13|14",
             "sn=horseBoxGradeRatio; value=100",
-            "sn=questHardInfo; value=1|2",
+            "sn=questHardInfo; value=-50|0|20|50|80|100",
             "sn=horseEquipGarde; value=1|2|3",
             "sn=horseEquipAddGarde; value=0|10|20",
-            "sn=DaylotteryTier; value=1",
+            "sn=DaylotteryTier; value=3002|3002|3002|3002|3002",
             "sn=WeekBoxModels; value=6001",
             "sn=WeekNpcModel; value=3001",
             "sn=damageCoefficient; value=1",
             "sn=hurtFloatRatio; value=0.1",
-            "sn=dailyHourReset; value=05:00",
+            "sn=dailyHourReset; value=5",
             "sn=challengeStarLimit; value=3",
             "sn=challengeRepBattleSec; value=300",
             "sn=BattleBeginActTime; value=2000",
             "sn=repFinishAct; value=MissionClear",
             "sn=monsterExpPercent; value=1;100|2;150|3;200",
             "sn=coinModel1; value=1;100;Drop_Gold",
-            "sn=coinDropBound; value=1;100",
-            "sn=itemDropBound; value=1;3",
-            "sn=extractPro; value=100");
+            "sn=coinDropBound; value=1;1;100",
+            "sn=itemDropBound; value=1;1;3",
+            "sn=extractPro; value=1;100");
         T("Player", "sn:i sex:i modelSn:i icon:i propName:s[] propValue:i[]",
             "sn=1; sex=1; modelSn=1001; icon=1; propName=hpMax|atk|def; propValue=1000|100|50",
             "sn=2; sex=2; modelSn=1002; icon=1; propName=hpMax|atk|def; propValue=1000|100|50");
         T("PlayerAnimation", "sn:i stand:s runForward:s attackStand:s attackRun:s attackIdle:s finishAttack:s die:s hit:s skills:s[] revive:s victory:s runBack:s runLeft:s runRight:s showWeapon:s hideWeapon:s",
-            "sn=1; stand=stand; runForward=run; attackStand=attack_stand; attackRun=attack_run; attackIdle=attack_idle; finishAttack=finish_attack; die=die; hit=hit; skills=skill01; revive=revive; victory=victory; runBack=run_back; runLeft=run_left; runRight=run_right; showWeapon=show_weapon; hideWeapon=hide_weapon");
+            "sn=1; stand=stand; runForward=run; attackStand=attack_stand; attackRun=attack_run; attackIdle=attack_idle; finishAttack=finish_attack; die=die; hit=hit; skills=skill01; revive=revive; victory=victory; runBack=run_back; runLeft=run_left; runRight=run_right; showWeapon=show_weapon; hideWeapon=hide_weapon",
+            "sn=99900; stand=town_stand; runForward=town_run; attackStand=town_stand; attackRun=town_run");
         T("Prop", "sn:s nName:L icon:s isShow:b desc:s",
             "sn=hpMax; nName=生命^HP; icon=icon_prop_hp; isShow=1",
             "sn=atk; nName=攻击^Attack; icon=icon_prop_atk; isShow=1",
             "sn=def; nName=防御^Defense; icon=icon_prop_def; isShow=1");
         T("PublicScene", "sn:i nName:L type:i mapSn:i randomRep:i npc:i[]",
-            "sn=1; nName=主城^Main Town; type=1; mapSn=1; npc=1");
+            "sn=1; nName=主城^Main Town; type=1; mapSn=1; npc=1|2|11|12|13|14|21",
+            "sn=15; nName=港口^Harbor; type=2; mapSn=15; npc=3",
+            "sn=2; nName=秘境营地^Dungeon Camp; type=1; mapSn=16; randomRep=1; npc=21|22|23|24");
         T("Quest", "sn:i type:i finishType:i icon:i nName:L desc:s levelLimit:i order:i npc:i followUp:i customId:i[] task:i[] reward:s[] isQuestFinish:b isToCamp:b",
-            "sn=1; type=1; finishType=1; icon=1; nName=初入森林^Into the Forest; desc=击败森林里的哥布林; levelLimit=1; order=1; npc=1; task=1; reward=1;100|101;1");
+            "sn=1; type=1; finishType=2; icon=1; nName=长老的嘱托^The Elder's Errand; desc=与长老交谈; levelLimit=1; order=1; npc=1; followUp=2; customId=1; task=1; reward=1;100|4;150; isQuestFinish=1; isToCamp=1",
+            "sn=2; type=1; finishType=1; icon=1; nName=初入森林^Into the Forest; desc=击败森林里的哥布林; levelLimit=1; order=2; npc=1; customId=1; task=1; reward=1;100|101;1; isQuestFinish=1; isToCamp=1");
         T("QuestChapter", "sn:i name:L desc:L res:s point:i[]",
-            "sn=1; name=第一章^Chapter 1; desc=旅程开始^The journey begins; res=ui_chapter_001; point=1");
+            "sn=1; name=第一章^Chapter 1; desc=旅程开始^The journey begins; res=ui_chapter_001; point=1",
+            "sn=2; name=第二章^Chapter 2; desc=勇士之路^The warrior's road; res=ui_chapter_002; point=1");
         T("QuestPoint", "sn:i name:L mapName:L icon:s position:i startId:i endId:i reward:s[] blockDesc:L unblockDesc:L",
-            "sn=1; name=幽暗森林^Dark Forest; mapName=森林^Forest; icon=icon_point_001; position=1; startId=1; endId=1; reward=1;100; blockDesc=未解锁^Locked; unblockDesc=已解锁^Unlocked");
+            "sn=1; name=幽暗森林^Dark Forest; mapName=森林^Forest; icon=icon_point_001; position=1; startId=1; endId=2; reward=1;100; blockDesc=未解锁^Locked; unblockDesc=已解锁^Unlocked");
         T("RandomRep", "sn:i tier:i name:L desc:L scenceSn:i roomNumbers:i healthCount:i cosumption:i modeId:i modeMonsterType:i[] reward:s[] dropItem:s[] dropItemNum:i[] maxMultiple:i mapSn:i[] npcSn:i[] element:i monsterPropCorrect1:s[] monsterPropCorrect2:s[] monsterPropCorrect3:s[] monsterPropCorrect4:s[]",
             "sn=1; tier=1; name=随机地下城^Random Dungeon; desc=随机房间^Random rooms; scenceSn=2; roomNumbers=3; healthCount=3; cosumption=10; modeId=1; reward=1;100; maxMultiple=3; mapSn=2; element=1");
         T("RandomRepDrop", "sn:i times:i",
@@ -194,13 +261,17 @@ static class DataMaker
         T("RandomRepModeExact", "sn:i type:i startRoom:i exactPro:i minExact:i maxExact:i repSn:i[]",
             "sn=1; type=1; startRoom=1; exactPro=100; minExact=1; maxExact=1; repSn=1");
         T("RepAct", "sn:i name:s desc:s lvEnter:i repSn:i numMin:i numMax:i numFit:i pvpMatchSec:i dayAwardNum:i openHour:i[] openMinute:i[] totalMinute:i[] openWeekDay:i[] openTip:s",
-            "sn=1; name=随机副本; desc=组队挑战; lvEnter=1; repSn=1; numMin=1; numMax=3; numFit=3; pvpMatchSec=30; dayAwardNum=5; openHour=0; openMinute=0; totalMinute=1440; openWeekDay=1|2|3|4|5|6|7; openTip=全天开放");
+            "sn=1; name=随机副本; desc=组队挑战; lvEnter=1; repSn=1; numMin=1; numMax=3; numFit=3; pvpMatchSec=30; dayAwardNum=5; openHour=0; openMinute=0; totalMinute=1440; openWeekDay=1|2|3|4|5|6|7; openTip=全天开放",
+            "sn=2; name=战场; desc=组队战场; lvEnter=1; repSn=1; numMin=1; numMax=4; numFit=4; pvpMatchSec=30; dayAwardNum=5; totalMinute=1440; openWeekDay=1|2|3|4|5|6|7; openTip=全天开放",
+            "sn=3; name=随机副本; desc=组队挑战; lvEnter=1; repSn=1; numMin=1; numMax=4; numFit=4; pvpMatchSec=30; dayAwardNum=5; totalMinute=1440; openWeekDay=1|2|3|4|5|6|7; openTip=全天开放");
         T("RepZoneGroup", "sn:i zoneGroupSn:i type:i typeParams:i[] starMode:i starModeParams:i[] zones:i[] winConditions:i[] winParams:s[] failConditions:i[] failParams:s[] timeModeFailedAct:s timeModeTitle:s guardModeMonsterPropCorrect:s[] weaponList:i[] scale:s monsterSearchRange:i triggerNextWaveMonsterNum:i dragon:i",
-            "sn=1; zoneGroupSn=1; type=1; starMode=1; zones=1; winConditions=1; winParams=0; monsterSearchRange=1000");
+            "sn=1; zoneGroupSn=1; type=1; starMode=1; zones=1; winConditions=1; winParams=0; monsterSearchRange=1000",
+            "sn=2; zoneGroupSn=1; type=3; typeParams=3; timeModeTitle=坚持^Hold on; winConditions=6; winParams=10000; monsterSearchRange=1000");
         T("RepZone", "sn:i zoneGroupSn:i zoneSn:i zoneWaveSn:i parameterType:i parameterValue:i (monsterSn:i birthIndex:i friendType:i count:i soulForAvg:i soulForRnd:i soulDrops:i bornActIndex:i monsterLevel:i monsterPropCorrect:s[] henchmanSn:i henchmanLevel:i henchmanPropCorrect:s[])x4",
             "sn=1; zoneGroupSn=1; zoneSn=1; zoneWaveSn=1; parameterType=1; monsterSn1=1; birthIndex1=1; friendType1=2; count1=3; monsterLevel1=1");
         T("Rep", "sn:i name:L type:i idleMapSn:i canResurrect:b healthCount:i mapSn:i zoneGroupLimit:i buffs:i[] monsterlv:i eliteLv:i bossLv:i npc:i[] needFight:b needEnterAnimation:b sceneItems:s[] cameraIndex:i playerPosition:s[] playerRotation:i monsterDropCoinAverage:i eliteDropCoinAverage:i bossDropCoinAverage:i exp:i weaponPveExp:i desc:L playingDesc:L modeType:i res:s (winConditions:i winParams:i)x5",
-            "sn=1; name=幽暗森林^Dark Forest; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=100; weaponPveExp=10; desc=击败所有敌人^Defeat all enemies; playingDesc=清除哥布林^Clear the goblins; modeType=1; res=ui_rep_001; winConditions1=1");
+            "sn=1; name=幽暗森林^Dark Forest; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=100; weaponPveExp=10; desc=击败所有敌人^Defeat all enemies; playingDesc=清除哥布林^Clear the goblins; modeType=1; res=ui_rep_001; winConditions1=1",
+            "sn=2; name=时之试炼^Trial of Time; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=50; weaponPveExp=5; desc=坚持到时限^Last until the time limit; playingDesc=坚持^Hold on; modeType=1; res=ui_rep_002; winConditions1=6; winParams1=10");
         T("ResourceGet", "sn:i index:i max:i ifRecommend:b priority:i name:L icon:s type:i panel:i typelink:s[]",
             "sn=1; index=1; max=1; priority=1; name=主线任务^Main Quest; icon=icon_get_001; type=1; panel=1");
         T("RoleName", "sn:i xing:L ming:L xingFemale:L mingFemale:L",
@@ -234,8 +305,35 @@ static class DataMaker
         T("SuitLevel", "suitId:i suitName:L suitLevel:i SuitPropDesc1:L SuitPropDesc2:L SuitEquip:i[]",
             "suitId=1; suitName=新手套装^Novice Set; suitLevel=1; SuitPropDesc1=攻击+10^Attack +10; SuitPropDesc2=生命+100^HP +100; SuitEquip=101");
         T("SysMsg", "sn:i title:L data:L btnType:i btnName:La maxWidth:i",
+            "sn=18; title=提示^Notice; data=数据接收不完整，请重新登录^Not all data arrived. Please log in again; btnType=1; btnName=确定^OK; maxWidth=600",
+            "sn=22; title=提示^Notice; data=转生^Rebirth; btnType=0; maxWidth=600",
+            "sn=23; title=提示^Notice; data=暂未开放^Not available yet; btnType=0; maxWidth=600",
+            "sn=28; title=提示^Notice; data=确定^OK; btnType=0; maxWidth=600",
+            "sn=35; title=提示^Notice; data=请选择目的地^Choose where to go; btnType=0; maxWidth=600",
             "sn=39; title=提示^Notice; data=确定要退出吗？^Are you sure you want to quit?; btnType=2; btnName=确定^OK; maxWidth=600",
             "sn=40; title=提示^Notice; data=网络连接已断开^Connection lost; btnType=1; btnName=重试^Retry; maxWidth=600",
+            "sn=63; title=提示^Notice; data=晋升条件^Promotion conditions; btnType=0; maxWidth=600",
+            "sn=64; title=提示^Notice; data=需要等级^Level needed; btnType=0; maxWidth=600",
+            "sn=65; title=提示^Notice; data=晋升^Promote; btnType=0; maxWidth=600",
+            "sn=66; title=提示^Notice; data=传送^Travel; btnType=0; maxWidth=600",
+            "sn=67; title=提示^Notice; data=未满足晋升条件^The promotion conditions are not met; btnType=0; maxWidth=600",
+            "sn=135; title=提示^Notice; data=交付^Hand over; btnType=0; maxWidth=600",
+            "sn=11000; title=提示^Notice; data=新^New; btnType=0; maxWidth=600",
+            "sn=11008; title=提示^Notice; data=前往^Go; btnType=0; maxWidth=600",
+            "sn=11010; title=提示^Notice; data=如何提升等级^How to level up; btnType=0; maxWidth=600",
+            "sn=10612; title=提示^Notice; data={0}级开启^Opens at level {0}; btnType=0; maxWidth=600",
+            "sn=80; title=提示^Notice; data=账号^Account; btnType=0; maxWidth=600",
+            "sn=81; title=提示^Notice; data=登录^Login; btnType=0; maxWidth=600",
+            "sn=82; title=提示^Notice; data=请输入账号^Enter account; btnType=0; maxWidth=600",
+            "sn=83; title=提示^Notice; data=版本^Version; btnType=0; maxWidth=600",
+            "sn=84; title=提示^Notice; data=服务器^Server; btnType=0; maxWidth=600",
+            "sn=85; title=提示^Notice; data=体验服^Trial server; btnType=0; maxWidth=600",
+            "sn=86; title=提示^Notice; data=角色^Roles; btnType=0; maxWidth=600",
+            "sn=87; title=提示^Notice; data=返回^Back; btnType=0; maxWidth=600",
+            "sn=88; title=提示^Notice; data=帮助^Help; btnType=0; maxWidth=600",
+            "sn=89; title=提示^Notice; data=公告^Notice; btnType=0; maxWidth=600",
+            "sn=90; title=提示^Notice; data=角色名^Role name; btnType=0; maxWidth=600",
+            "sn=91; title=提示^Notice; data=请输入角色名^Enter a role name; btnType=0; maxWidth=600",
             "sn=97; title=提示^Notice; data=公开^Public; btnType=0; maxWidth=600",
             "sn=123; title=提示^Notice; data=的队伍^'s Team; btnType=0; maxWidth=600",
             "sn=124; title=提示^Notice; data=队伍名称^Team Name; btnType=0; maxWidth=600",
@@ -250,6 +348,22 @@ static class DataMaker
             "sn=136; title=提示^Notice; data=不允许快速加入^Closed to quick join; btnType=0; maxWidth=600",
             "sn=139; title=提示^Notice; data=确认^Confirm; btnType=0; maxWidth=600",
             "sn=181; title=提示^Notice; data=未上榜^Unranked; btnType=0; maxWidth=600",
+            "sn=186; title=提示^Notice; data=创建角色^New role; btnType=0; maxWidth=600",
+            "sn=207; title=提示^Notice; data=伤害^Damage; btnType=0; maxWidth=600",
+            "sn=216; title=提示^Notice; data=Google登录^Google; btnType=0; maxWidth=600",
+            "sn=217; title=提示^Notice; data=游客登录^Guest; btnType=0; maxWidth=600",
+            "sn=5201; title=提示^Notice; data=角色数量已满^No room for another role; btnType=0; maxWidth=600",
+            "sn=5202; title=提示^Notice; data=角色名已存在^That name is taken; btnType=0; maxWidth=600",
+            "sn=5203; title=提示^Notice; data=名字含有敏感字^The name contains a banned word; btnType=0; maxWidth=600",
+            "sn=5205; title=提示^Notice; data=没有可用的服务器^No server available; btnType=0; maxWidth=600",
+            "sn=12001; title=提示^Notice; data=角色名已存在^That name is taken; btnType=0; maxWidth=600",
+            "sn=12004; title=提示^Notice; data=创建角色失败：网络错误^Could not create the role: network error; btnType=0; maxWidth=600",
+            "sn=12005; title=提示^Notice; data=名字含有敏感字^The name contains a banned word; btnType=0; maxWidth=600",
+            "sn=12007; title=提示^Notice; data=创建角色失败，错误码：^Could not create the role, code: ; btnType=0; maxWidth=600",
+            "sn=12008; title=提示^Notice; data=创建角色出错：^Error creating the role: ; btnType=0; maxWidth=600",
+            "sn=14002; title=提示^Notice; data=连接服务器失败^Could not connect to the server; btnType=0; maxWidth=600",
+            "sn=14003; title=提示^Notice; data=登录失败^Login failed; btnType=0; maxWidth=600",
+            "sn=14004; title=提示^Notice; data=服务器维护^Server maintenance; btnType=0; maxWidth=600",
             "sn=15011; title=提示^Notice; data=密码须为四位数字^The password must be four digits; btnType=0; maxWidth=600",
             "sn=15012; title=提示^Notice; data=队伍名称过长^The team name is too long; btnType=0; maxWidth=600",
             "sn=15015; title=提示^Notice; data=队伍名称含有敏感字^The team name contains a banned word; btnType=0; maxWidth=600",
@@ -259,25 +373,80 @@ static class DataMaker
             "sn=15031; title=提示^Notice; data=已满^Full; btnType=0; maxWidth=600",
             "sn=15032; title=提示^Notice; data=已在队伍中^In team; btnType=0; maxWidth=600",
             "sn=15033; title=提示^Notice; data=挑战中^In battle; btnType=0; maxWidth=600",
+            "sn=15501; title=提示^Notice; data=队伍不存在^The team is gone; btnType=0; maxWidth=600",
+            "sn=15502; title=提示^Notice; data=口令错误^Wrong password; btnType=0; maxWidth=600",
+            "sn=15503; title=提示^Notice; data=只有队长可以操作^Only the leader can do that; btnType=0; maxWidth=600",
+            "sn=15504; title=提示^Notice; data=没有可加入的队伍^No team to join; btnType=0; maxWidth=600",
+            "sn=15505; title=提示^Notice; data=队伍已解散^The team was dismissed; btnType=0; maxWidth=600",
+            "sn=15506; title=提示^Notice; data=还有队员未准备^Not every member is ready; btnType=0; maxWidth=600",
+            "sn=15507; title=提示^Notice; data=你不在队伍中^You are not in a team; btnType=0; maxWidth=600",
+            "sn=15000; title=提示^Notice; data=加入队伍还是创建队伍？^Join a team or create one?; btnType=2; btnName=加入|创建^Join|Create; maxWidth=600",
+            "sn=15001; title=提示^Notice; data=组队还是单人挑战？^Team up or go alone?; btnType=2; btnName=组队|单人^Team|Solo; maxWidth=600",
+            "sn=15002; title=提示^Notice; data=确定离开队伍吗？^Leave the team?; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
+            "sn=15003; title=提示^Notice; data=确定解散队伍吗？^Dismiss the team?; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
+            "sn=15004; title=提示^Notice; data=加入新队伍将离开当前队伍^Joining leaves your current team; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
+            "sn=15005; title=提示^Notice; data=加入新队伍将解散当前队伍^Joining dismisses your current team; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
+            "sn=15006; title=提示^Notice; data=你被请出了队伍^You were removed from the team; btnType=1; btnName=确定^OK; maxWidth=600",
+            "sn=15007; title=提示^Notice; data=创建新队伍将离开当前队伍^Creating a team leaves your current team; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
+            "sn=15008; title=提示^Notice; data=创建新队伍将解散当前队伍^Creating a team dismisses your current team; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
+            "sn=15009; title=提示^Notice; data=确定请出该队员吗？^Remove this member?; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
+            "sn=15010; title=提示^Notice; data=体力不足，仍要开始吗？^Not enough stamina. Start anyway?; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
+            "sn=15014; title=提示^Notice; data={0}取消了^{0} cancelled; btnType=0; maxWidth=600",
+            "sn=15020; title=提示^Notice; data=你已在队伍中^You are already in a team; btnType=0; maxWidth=600",
+            "sn=15021; title=提示^Notice; data=体力不足，仍要进入吗？^Not enough stamina. Enter anyway?; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
+            "sn=15024; title=提示^Notice; data=连接战斗服务器失败^Could not reach the fight server; btnType=0; maxWidth=600",
+            "sn=15025; title=提示^Notice; data=开始^Start; btnType=0; maxWidth=600",
+            "sn=15026; title=提示^Notice; data=准备^Ready; btnType=0; maxWidth=600",
+            "sn=15027; title=提示^Notice; data=取消准备^Not ready; btnType=0; maxWidth=600",
+            "sn=15028; title=提示^Notice; data=解散^Dismiss; btnType=0; maxWidth=600",
+            "sn=15029; title=提示^Notice; data=离开^Leave; btnType=0; maxWidth=600",
+            "sn=15035; title=提示^Notice; data=已达最大倍数^The multiplier is at its maximum; btnType=0; maxWidth=600",
+            "sn=15036; title=提示^Notice; data=至少需要{0}人^At least {0} members are needed; btnType=0; maxWidth=600",
+            "sn=15037; title=提示^Notice; data=倍^x; btnType=0; maxWidth=600",
+            "sn=15038; title=提示^Notice; data=等待战斗结束^Waiting for the fight to end; btnType=0; maxWidth=600",
+            "sn=15039; title=提示^Notice; data=队员数据未同步^The members did not get ready in time; btnType=0; maxWidth=600",
+            "sn=15048; title=提示^Notice; data=网络断开，重新连接？^Connection lost. Reconnect?; btnType=1; btnName=重连^Reconnect; maxWidth=600",
+            "sn=5002; title=提示^Notice; data=元宝不足^Not enough gold; btnType=0; maxWidth=600",
+            "sn=5003; title=提示^Notice; data=体力不足^Not enough stamina; btnType=0; maxWidth=600",
+            "sn=17012; title=提示^Notice; data=世界^World; btnType=0; maxWidth=600",
+            "sn=17013; title=提示^Notice; data=队伍^Team; btnType=0; maxWidth=600",
+            "sn=17014; title=提示^Notice; data=招募^Recruit; btnType=0; maxWidth=600",
+            "sn=17015; title=提示^Notice; data=系统^System; btnType=0; maxWidth=600",
+            "sn=17016; title=提示^Notice; data=发送^Send; btnType=0; maxWidth=600",
+            "sn=17017; title=提示^Notice; data=自动播放世界语音^Auto-play world voice; btnType=0; maxWidth=600",
+            "sn=17018; title=提示^Notice; data=自动播放队伍语音^Auto-play team voice; btnType=0; maxWidth=600",
+            "sn=17019; title=提示^Notice; data=你还没有队伍^You have no team; btnType=0; maxWidth=600",
+            "sn=17020; title=提示^Notice; data=表情^Emoji; btnType=0; maxWidth=600",
+            "sn=17021; title=提示^Notice; data=快捷语^Quick phrases; btnType=0; maxWidth=600",
+            "sn=17022; title=提示^Notice; data=历史^History; btnType=0; maxWidth=600",
             "sn=19008; title=坐骑装备^Mount Gear; data=马鞍|马镫|缰绳|马铠^Saddle|Stirrup|Rein|Barding; btnType=1; maxWidth=600",
-            "sn=20001; title=提示^Notice; data=功能未开启^Not available yet; btnType=1; btnName=确定^OK; maxWidth=600");
+            "sn=20001; title=提示^Notice; data=功能未开启^Not available yet; btnType=1; btnName=确定^OK; maxWidth=600",
+            "sn=29000; title=提示^Notice; data=返回主城^Back to town; btnType=0; maxWidth=600",
+            "sn=29001; title=提示^Notice; data=下一关^Next stage; btnType=0; maxWidth=600",
+            "sn=30011; title=提示^Notice; data=切换语言后界面文字将重新加载，确定吗？^Switching the language reloads the texts. Continue?; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
+            "sn=31000; title=提示^Notice; data=可做^To do; btnType=0; maxWidth=600",
+            "sn=31010; title=提示^Notice; data=更多^More; btnType=0; maxWidth=600");
         T("TierConfig", "sn:i levelUpSn:i publicSceneSn:i acessName:s equipChipNumMax:i lvSn:i lvDesc:L questComplete:b questDesc:L npcSn:i weaponAll:i[]",
-            "sn=1; levelUpSn=1; publicSceneSn=1; acessName=见习|Apprentice; equipChipNumMax=10; lvSn=1; lvDesc=1级^Level 1; questComplete=0; questDesc=完成主线^Finish the main quest; npcSn=1; weaponAll=1");
+            "sn=1; levelUpSn=1; publicSceneSn=1; acessName=见习|Apprentice; equipChipNumMax=10; lvSn=2; lvDesc=2级^Level 2; questComplete=0; questDesc=完成主线^Finish the main quest; npcSn=1; weaponAll=1",
+            "sn=2; levelUpSn=2; publicSceneSn=1; acessName=勇士|Warrior; equipChipNumMax=20; lvSn=3; lvDesc=3级^Level 3; questComplete=0; questDesc=完成主线^Finish the main quest; npcSn=1; weaponAll=1");
         T("WeaponAdvance", "sn:i advLv:i advCost:s[] starLimit:i (weaponBasicSn0:i skill0:i skillPower0:i)x3",
-            "sn=1; advLv=1; advCost=1;100; starLimit=5; weaponBasicSn01=1; skill01=1001");
+            "sn=1; advLv=1; advCost=1;100; starLimit=1; weaponBasicSn01=1; skill01=1001",
+            "sn=1; advLv=2; advCost=1;100; starLimit=1; weaponBasicSn01=1; skill01=1001");
         T("WeaponBasic", "sn:i quality:i name:L icon:s desc:L unlockExp:i addExp:i critNum:i[] costCoin:i openType:i openValue:i[] openDesc:s type:i attributeType:i assetSn:i assetBattleSn:i WeaponSkillTriggerPct:i[] WeaponSkillChainTime:s[] WeaponSkillResetTime:i energyGet:i showBindPoint:s[] hideBindPoint:s[] showWeaponTime:i hideWeaponTime:i changeWeaponTime:i ancientSkill:i[] critPct:i useNumLimit:i showHitNum:i showElementType:i tier:i levelLimit:i advanceLvLimit:i nextWeaponSn:i costWeaponLevel:i costWeaponAdvanceLv:i costItemSn:i costItemNum:i shiftSkill:i changeSkill:i passiveSkill:i WeaponAttackSpeedInfo:i powerSkill:i (propType:s propValue:i)x3 (nomalSkill:i)x5 (weaponSkill:i)x3 (genreSn:i genreName:s genreIcon:s genreDesc:s talentIcon:s talentInfoText:s genreSkill:i[])x2",
-            "sn=1; quality=1; name=铁剑^Iron Sword; icon=icon_weapon_001; desc=新手的剑^A beginner's sword; unlockExp=0; critNum=1; costCoin=0; openType=1; openValue=1; openDesc=初始武器; type=1; attributeType=1; assetSn=5001; assetBattleSn=5001; WeaponSkillTriggerPct=10000; energyGet=10; showWeaponTime=300; hideWeaponTime=300; changeWeaponTime=500; critPct=1000; tier=1; levelLimit=99; advanceLvLimit=5; propType1=atk; propValue1=10; nomalSkill1=1001; weaponSkill1=1001; genreSn1=1; genreName1=剑术; genreIcon1=icon_genre_001; genreDesc1=基础剑术; genreSkill1=1001");
+            "sn=1; quality=1; name=铁剑^Iron Sword; icon=icon_weapon_001; desc=新手的剑^A beginner's sword; unlockExp=0; critNum=1; costCoin=0; openType=1; openValue=1; openDesc=初始武器; type=1; attributeType=1; assetSn=5001; assetBattleSn=5001; WeaponSkillTriggerPct=10000; energyGet=10; showWeaponTime=300; hideWeaponTime=300; changeWeaponTime=500; critPct=1000; tier=1; levelLimit=99; advanceLvLimit=5; propType1=Atk; propValue1=10; nomalSkill1=1001; weaponSkill1=1001; genreSn1=1; genreName1=剑术; genreIcon1=icon_genre_001; genreDesc1=基础剑术; genreSkill1=1001",
+            "sn=999; quality=1; name=城镇^Town; icon=icon_weapon_001; desc=城镇中的姿态^Stance in town; type=1; attributeType=1; assetSn=5001; assetBattleSn=5001");
         T("WeaponHole", "sn:i level:i hole:i propType:s propValue:i",
-            "sn=1; level=1; hole=1; propType=atk; propValue=10");
+            "sn=1; level=1; hole=1; propType=Atk; propValue=10");
         T("WeaponLevelUp", "sn:i level:i atkProb:i atkFix:i worldAtkProb:i atkPowerInfo:i talent:i desc:L grde:i atkPowerFix:i",
             "sn=1; level=1; atkProb=100; atkFix=10; desc=1级^Level 1; grde=1",
             "sn=1; level=2; atkProb=110; atkFix=12; desc=2级^Level 2; grde=1");
         T("WeaponProp", "sn:i num:i",
             "sn=1; num=1");
         T("WeaponSagecraft", "sn:i level:i name:L icon:s exp:i propSn:i costItemSn:i costItemNum:i (propType:s propValue:i)x3",
-            "sn=1; level=1; name=初级^Basic; icon=icon_sage_001; exp=100; propSn=1; costItemSn=1; costItemNum=100; propType1=atk; propValue1=10");
+            "sn=1; level=1; name=初级^Basic; icon=icon_sage_001; exp=100; propSn=1; costItemSn=1; costItemNum=100; propType1=Atk; propValue1=10");
         T("WeaponStar", "sn:i advLv:i star:i costItemSn:i costItemNum:i weaponLevel:i (propType:s propValue:i)x3",
-            "sn=1; advLv=1; star=1; costItemSn=1; costItemNum=100; weaponLevel=1; propType1=atk; propValue1=10");
+            "sn=1; advLv=1; star=1; costItemSn=1; costItemNum=100; weaponLevel=1; propType1=Atk; propValue1=10",
+            "sn=1; advLv=2; star=1; costItemSn=1; costItemNum=100; weaponLevel=1; propType1=Atk; propValue1=20");
         T("WeaponTalent", "sn:i type:i name:L desc:L icon:s (effectType:i effectParams:s[])x2",
             "sn=1; type=1; name=锋利^Sharp; desc=攻击提高^More attack; icon=icon_talent_001; effectType1=1; effectParams1=atk;10");
     }

@@ -166,9 +166,13 @@ namespace UnityEngine
             foreach (Object o in EngineLoop.FindLive(typeof(T), includeInactive)) list.Add((T)o);
             return list.ToArray();
         }
+        /// <summary>An array of the type asked for, so that `as GameObject[]` works as in Unity.</summary>
         public static Object[] FindObjectsOfType(Type type)
         {
-            return new List<Object>(EngineLoop.FindLive(type, false)).ToArray();
+            List<Object> found = new List<Object>(EngineLoop.FindLive(type, false));
+            Object[] array = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(array);
+            return array;
         }
     }
 }

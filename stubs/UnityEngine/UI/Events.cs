@@ -13,6 +13,9 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         [NonSerialized] private List<Delegate> m_listeners;
+        // Listeners set in a view (Unity's persistent calls): a public method without parameters,
+        // by name, on a component of the target object; they run before those added by code.
+        [SerializeField] private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
         private List<Delegate> Listeners
         {
@@ -37,11 +40,33 @@ namespace UnityEngine.Events
             Listeners.Clear();
         }
 
+        protected void InvokePersistent()
+        {
+            foreach (PersistentCall call in m_PersistentCalls)
+            {
+                if (call.target == null) continue;
+                foreach (Component c in call.target.GetComponents<Component>())
+                {
+                    System.Reflection.MethodInfo m = c.GetType().GetMethod(call.method, Type.EmptyTypes);
+                    if (m == null) continue;
+                    m.Invoke(c, null);
+                    break;
+                }
+            }
+        }
+
         /// <summary>A copy, so listeners may add or remove listeners while the event runs.</summary>
         protected Delegate[] Snapshot()
         {
             return Listeners.ToArray();
         }
+    }
+
+    [Serializable]
+    public class PersistentCall
+    {
+        public GameObject target;
+        public string method;
     }
 
     [Serializable]
@@ -52,6 +77,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent();
             foreach (Delegate d in Snapshot())
                 ((UnityAction)d)();
         }

@@ -1,0 +1,137 @@
+// Stand-in game server: equipment requests (strengthen, move random props, reroll).
+using System;
+using System.Collections.Generic;
+using msg;
+
+namespace GameServer
+{
+    public partial class Game
+    {
+        static readonly Random s_gearRandom = new Random();
+
+        void AddEquipHandlers()
+        {
+            m_handlers.Add(MsgDef.CSEquipIntensify, On<CSEquipIntensify>(OnCSEquipIntensify));
+            m_handlers.Add(MsgDef.CSEquipTransfer, On<CSEquipTransfer>(OnCSEquipTransfer));
+            m_handlers.Add(MsgDef.CSEquipRefine, On<CSEquipRefine>(OnCSEquipRefine));
+        }
+
+        /// <summary>
+        /// Random props by ConfEquipRandProp (part and required level): one per row, between the
+        /// item quality's minimum and maximum.
+        /// </summary>
+        void RollPlusProps(DItem d, Row item)
+        {
+            string[] q = { "white", "green", "blue", "purple", "golden" };
+            int quality = Math.Max(1, Math.Min(5, item.I("quality")));
+            foreach (Row row in m_tables.EquipRandProp)
+            {
+                if (row.I("equipPart") != item.I("equipPart") || row.I("equipLevel") != item.I("lvNeed")) continue;
+                int max = row.I(q[quality - 1] + "Prop");
+                int min = Math.Min(max, row.I(q[quality - 1] + "PropMin"));
+                AddPropValue(d.dEquip.plusPropList, row.S("propType"), s_gearRandom.Next(min, max + 1));
+            }
+        }
+
+        static DItemUpdate Update(DItem item, EOption option)
+        {
+            return new DItemUpdate { itemId = item.itemId, itemSn = item.itemSn, option = option, dItem = item };
+        }
+
+        /// <summary>
+        /// Strengthens a piece by one level, eating a bag piece that meets the next level's
+        /// ConfEquipIntensify quality and required level; otherwise the level stays (a failure).
+        /// </summary>
+        void OnCSEquipIntensify(Session session, CSEquipIntensify req)
+        {
+            Role role = session.Role;
+            if (role == null) return;
+            EnsureGear(role);
+            DItem item, cost;
+            role.Equips.TryGetValue(req.itemId ?? "", out item);
+            role.Equips.TryGetValue(req.costItemId ?? "", out cost);
+            SCEquipIntensify ret = new SCEquipIntensify { itemId = req.itemId };
+            if (item == null)
+            {
+                session.Send(ret);
+                return;
+            }
+            ret.intensifyLv = item.dEquip.intensifyLv;
+            Row next = Tables.Find(m_tables.EquipIntensify, "sn", item.dEquip.intensifyLv + 1);
+            Row costConf = cost != null ? Tables.Find(m_tables.Items, "sn", cost.itemSn) : null;
+            if (next != null && costConf != null && cost != item && cost.dEquip.container == EContainer.Bag && !cost.dEquip.isLock
+                && costConf.I("quality") >= next.I("costQuality") && costConf.I("lvNeed") >= next.I("costEquipLevel"))
+            {
+                role.Equips.Remove(cost.itemId);
+                item.dEquip.intensifyLv++;
+                ret.intensifyLv = item.dEquip.intensifyLv;
+                SCEquipUpdate update = new SCEquipUpdate();
+                update.updateList.Add(Update(cost, EOption.Del));
+                update.updateList.Add(Update(item, EOption.Mod));
+                session.Send(update);
+            }
+            session.Send(ret);
+        }
+
+        /// <summary>
+        /// Swaps the strengthen levels and random props of two pieces.
+        /// </summary>
+        void OnCSEquipTransfer(Session session, CSEquipTransfer req)
+        {
+            Role role = session.Role;
+            if (role == null) return;
+            EnsureGear(role);
+            DItem a, b;
+            role.Equips.TryGetValue(req.itemId1 ?? "", out a);
+            role.Equips.TryGetValue(req.itemId2 ?? "", out b);
+            SCEquipTransfer ret = new SCEquipTransfer();
+            if (a != null && b != null && a != b)
+            {
+                int lv = a.dEquip.intensifyLv;
+                a.dEquip.intensifyLv = b.dEquip.intensifyLv;
+                b.dEquip.intensifyLv = lv;
+                List<DPropValue> props = new List<DPropValue>(a.dEquip.plusPropList);
+                a.dEquip.plusPropList.Clear();
+                a.dEquip.plusPropList.AddRange(b.dEquip.plusPropList);
+                b.dEquip.plusPropList.Clear();
+                b.dEquip.plusPropList.AddRange(props);
+                SCEquipUpdate update = new SCEquipUpdate();
+                update.updateList.Add(Update(a, EOption.Mod));
+                update.updateList.Add(Update(b, EOption.Mod));
+                session.Send(update);
+                ret.ret = true;
+            }
+            session.Send(ret);
+        }
+
+        /// <summary>
+        /// Rerolls random prop itemIdx (1-based) of a piece: it takes one of the bag piece's
+        /// random props, and the bag piece is used up. The new prop comes back in basicProp.
+        /// </summary>
+        void OnCSEquipRefine(Session session, CSEquipRefine req)
+        {
+            Role role = session.Role;
+            if (role == null) return;
+            EnsureGear(role);
+            DItem item, cost;
+            role.Equips.TryGetValue(req.itemId ?? "", out item);
+            role.Equips.TryGetValue(req.costItemId ?? "", out cost);
+            SCEquipRefine ret = new SCEquipRefine();
+            if (item != null && cost != null && item != cost && cost.dEquip.plusPropList.Count > 0 && !cost.dEquip.isLock && req.itemIdx >= 1)
+            {
+                DPropValue src = cost.dEquip.plusPropList[s_gearRandom.Next(cost.dEquip.plusPropList.Count)];
+                DPropValue prop = new DPropValue { type = src.type, value = src.value };
+                if (req.itemIdx <= item.dEquip.plusPropList.Count) item.dEquip.plusPropList[req.itemIdx - 1] = prop;
+                else item.dEquip.plusPropList.Add(prop);
+                role.Equips.Remove(cost.itemId);
+                SCEquipUpdate update = new SCEquipUpdate();
+                update.updateList.Add(Update(cost, EOption.Del));
+                update.updateList.Add(Update(item, EOption.Mod));
+                session.Send(update);
+                ret.basicProp.Add(prop);
+                ret.ret = true;
+            }
+            session.Send(ret);
+        }
+    }
+}

@@ -1,0 +1,141 @@
+// Stand-in game server: horses and horse gear (activate, ride, equip, level up).
+using System.Collections.Generic;
+using msg;
+
+namespace GameServer
+{
+    public partial class Game
+    {
+        void AddHorseHandlers()
+        {
+            m_handlers.Add(MsgDef.CSHorseActivate, On<CSHorseActivate>(OnCSHorseActivate));
+            m_handlers.Add(MsgDef.CSHorseRide, On<CSHorseRide>(OnCSHorseRide));
+            m_handlers.Add(MsgDef.CSHorseEquipAdv, On<CSHorseEquipAdv>(OnCSHorseEquipAdv));
+            m_handlers.Add(MsgDef.CSHorseEquipAddLv, On<CSHorseEquipAddLv>(OnCSHorseEquipAddLv));
+        }
+
+        void SendHorse(Session session, DHorse horse)
+        {
+            SCHorseInfo info = new SCHorseInfo();
+            info.horse.Add(horse);
+            session.Send(info);
+        }
+
+        /// <summary>
+        /// Trains a locked horse by its addExp once the horse that unlocks it is active; at
+        /// unlockExp it becomes active.
+        /// </summary>
+        void OnCSHorseActivate(Session session, CSHorseActivate req)
+        {
+            Role role = session.Role;
+            if (role == null) return;
+            EnsureGear(role);
+            DHorse horse;
+            Row conf = Tables.Find(m_tables.Horses, "sn", req.horseSn);
+            SCHorseActivate ret = new SCHorseActivate { horseSn = req.horseSn };
+            DHorse pre;
+            if (conf == null || !role.Horses.TryGetValue(req.horseSn, out horse) || horse.isActivate
+                || !role.Horses.TryGetValue(conf.I("unlockHorseSn"), out pre) || !pre.isActivate)
+            {
+                ret.sysMsg = (int)EErrorCode.EC_SERVER_NO_VALID;
+                session.Send(ret);
+                return;
+            }
+            horse.unlockExp += conf.I("addExp");
+            horse.isActivate = horse.unlockExp >= conf.I("unlockExp");
+            ret.addExp = conf.I("addExp");
+            // HorseInfoCtrl adds addExp to its own copy; the new state follows once active.
+            session.Send(ret);
+            if (horse.isActivate) SendHorse(session, horse);
+        }
+
+        void OnCSHorseRide(Session session, CSHorseRide req)
+        {
+            Role role = session.Role;
+            if (role == null) return;
+            EnsureGear(role);
+            DHorse horse;
+            SCHorseRide ret = new SCHorseRide { horseSn = req.horseSn };
+            if (role.Horses.TryGetValue(req.horseSn, out horse) && horse.isActivate) role.RideHorseSn = req.horseSn;
+            else ret.sysMsg = (int)EErrorCode.EC_SERVER_NO_VALID;
+            session.Send(ret);
+        }
+
+        /// <summary>
+        /// Puts a held horse-gear item on an open slot of the horse (ConfHorseEquip sn, point).
+        /// </summary>
+        void OnCSHorseEquipAdv(Session session, CSHorseEquipAdv req)
+        {
+            Role role = session.Role;
+            if (role == null) return;
+            EnsureGear(role);
+            DHorse horse;
+            int held;
+            SCHorseEquipAdv ret = new SCHorseEquipAdv();
+            int pos = (int)req.pos;
+            if (!role.Horses.TryGetValue(req.horseSn, out horse) || !horse.isActivate || pos < 1 || pos > horse.unlockPosMax
+                || !role.HorseItems.TryGetValue(req.itemSn, out held) || held <= 0)
+            {
+                ret.sysMsg = (int)EErrorCode.EC_SERVER_NO_VALID;
+                session.Send(ret);
+                return;
+            }
+            horse.equip.RemoveAll(e => e.pos == pos);
+            horse.equip.Add(new DHorseEquip { pos = pos, itemSn = req.itemSn, level = 1 });
+            ChangeHorseItem(session, role, req.itemSn, -1);
+            SendHorse(session, horse);
+            session.Send(ret);
+        }
+
+        /// <summary>
+        /// Feeds held items to a worn horse-gear piece: their devourExp raises it through the
+        /// ConfHorseEquipLevelUp rows (sn = level, exp to the next).
+        /// </summary>
+        void OnCSHorseEquipAddLv(Session session, CSHorseEquipAddLv req)
+        {
+            Role role = session.Role;
+            if (role == null) return;
+            EnsureGear(role);
+            DHorse horse;
+            if (!role.Horses.TryGetValue(req.horseSn, out horse)) return;
+            DHorseEquip equip = horse.equip.Find(e => e.pos == (int)req.pos);
+            if (equip == null) return;
+            for (int i = 0; i < req.itemSn.Count && i < req.itemNum.Count; i++)
+            {
+                int held;
+                int num = req.itemNum[i];
+                if (num <= 0 || !role.HorseItems.TryGetValue(req.itemSn[i], out held) || held < num) continue;
+                Row item = Tables.Find(m_tables.Items, "sn", req.itemSn[i]);
+                equip.exp += (item != null ? item.I("devourExp") : 0) * num;
+                ChangeHorseItem(session, role, req.itemSn[i], -num);
+            }
+            Row lv = Tables.Find(m_tables.HorseEquipLevelUp, "sn", equip.level);
+            while (lv != null && lv.I("exp") > 0 && equip.exp >= lv.I("exp") && Tables.Find(m_tables.HorseEquipLevelUp, "sn", equip.level + 1) != null)
+            {
+                equip.exp -= lv.I("exp");
+                equip.level++;
+                lv = Tables.Find(m_tables.HorseEquipLevelUp, "sn", equip.level);
+            }
+            session.Send(new SCHorseEquipAddLv { horseSn = horse.horseSn, equip = equip });
+        }
+
+        void ChangeHorseItem(Session session, Role role, int sn, int delta)
+        {
+            int held;
+            role.HorseItems.TryGetValue(sn, out held);
+            held += delta;
+            SCEquipUpdate update = new SCEquipUpdate();
+            if (held > 0)
+            {
+                role.HorseItems[sn] = held;
+                update.updateList.Add(Update(HorseItem(sn, held), EOption.Mod));
+            }
+            else
+            {
+                role.HorseItems.Remove(sn);
+                update.updateList.Add(Update(HorseItem(sn, 0), EOption.Del));
+            }
+            session.Send(update);
+        }
+    }
+}

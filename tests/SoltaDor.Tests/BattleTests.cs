@@ -1,0 +1,107 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace SoltaDor.Tests
+{
+    /// <summary>
+    /// Dungeons and fights: the local test battle from the town, its HUD, pause, death and revive,
+    /// the result and the way back to the town. Rep 1 (kill all) is won at once: scenes load
+    /// empty, so no zone spawns a monster. Rep 2 (time mode, 3 s) kills the player at its timeout.
+    /// </summary>
+    public class BattleTests
+    {
+        const string KillAllRep = "StageChooseRep/List/Item0";
+        const string TimeModeRep = "StageChooseRep/List/Item1";
+
+        readonly Game m_game = Game.Instance;
+
+        /// <summary>From any state to the town: a fight is left through its pause or revive window.</summary>
+        void ToTown()
+        {
+            m_game.Until(() =>
+            {
+                if (m_game.Visible("MainTown/BtnTestBattle")) return true;
+                if (m_game.Visible("GamePause/BtnLeave")) Host.Click("GamePause/BtnLeave");
+                else if (m_game.Visible("ReLive/BtnLeave")) Host.Click("ReLive/BtnLeave");
+                else if (m_game.Visible("Gameplay/BtnExit")) Host.Click("Gameplay/BtnExit");
+                else if (SceneModule.Instance == null || !SceneModule.Instance.IsInRepMap) m_game.EnterTown();
+                return false;
+            }, "the town");
+        }
+
+        /// <summary>The town's battle test button lists every Rep; the chosen one is entered locally.</summary>
+        void EnterTestBattle(string item)
+        {
+            ToTown();
+            m_game.Click("MainTown/BtnTestBattle");
+            m_game.Until(() => m_game.Visible(item), "the stage list");
+            m_game.Click(item);
+            m_game.Until(() => m_game.Visible("Gameplay/BtnExit"), "the battle HUD");
+        }
+
+        [Fact]
+        public void TestBattleIsWonAndLeftToTheTown()
+        {
+            EnterTestBattle(KillAllRep);
+            Assert.Equal("Tester", Host.Find("Gameplay/Battle/PlayerInfo/Name").GetComponent<UnityEngine.UI.Text>().text);
+            // SCInstEnd answers the CSInstEnd of the won stage: the rewards are listed.
+            m_game.Until(() => m_game.Visible("RepOver/Items/Item0/Num"), "the result with its rewards");
+            Assert.Equal(StageStatus.Victory, StageObject.Instance.Status);
+            Assert.Equal("x100", Host.Find("RepOver/Items/Item0/Num").GetComponent<UnityEngine.UI.Text>().text);
+            m_game.Click("Gameplay/BtnExit");
+            m_game.Until(() => m_game.Visible("GamePause/BtnLeave"), "the pause window");
+            m_game.Click("GamePause/BtnLeave");
+            m_game.Until(() => m_game.Visible("MainTown/BtnTestBattle"), "the town");
+            Assert.True(SceneModule.Instance.IsInMainTownMap);
+        }
+
+        [Fact]
+        public void SkillButtonsCastNothingWithoutATargetOrADrag()
+        {
+            // Scenes load empty, so no monster stands in reach: a plain press picks no target.
+            EnterTestBattle(TimeModeRep);
+            PlayerObject player = (PlayerObject)StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID);
+            HoldSkillButton normal = Host.Find("Gameplay/Battle/Skills/HorseNormalSkill").GetComponent<HoldSkillButton>();
+            normal.SimulatePointerDown();
+            Host.Frames(10);
+            normal.SimulatePointerUp();
+            Host.Find("Gameplay/Battle/Skills/WeaponSkill").GetComponent<WeaponSkillButton>().SimulateUseSkill();
+            Host.Frames(10);
+            Assert.Null(player.CurSkill);
+        }
+
+        [Fact]
+        public void PauseStopsTimeUntilContinued()
+        {
+            EnterTestBattle(TimeModeRep);
+            m_game.Click("Gameplay/BtnExit");
+            m_game.Until(() => m_game.Visible("GamePause/BtnContinue"), "the pause window");
+            Assert.Equal(0f, Time.timeScale);
+            long stageTime = StageObject.Instance.CurTime;
+            Host.Frames(30);
+            Assert.Equal(stageTime, StageObject.Instance.CurTime);
+            m_game.Click("GamePause/BtnContinue");
+            m_game.Until(() => !m_game.Visible("GamePause"), "the pause window to close");
+            Assert.Equal(1f, Time.timeScale);
+        }
+
+        [Fact]
+        public void TimeModeKillsThePlayerAndReviveIsRefusedOutsideAServerInstance()
+        {
+            EnterTestBattle(TimeModeRep);
+            // The 3 s of time mode run out: the player dies and is offered a revive.
+            m_game.Until(() => m_game.Visible("ReLive/BtnRelive"), "the revive window", 300);
+            PlayerObject player = (PlayerObject)StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID);
+            Assert.True(player.IsDead);
+            Assert.Equal(StageStatus.Running, StageObject.Instance.Status);
+            // The local test battle entered no instance on the server, which refuses the revive.
+            m_game.Click("ReLive/BtnRelive");
+            m_game.Until(() => m_game.Visible("Tips"), "the refusal tip");
+            Assert.True(m_game.Visible("ReLive/BtnRelive"));
+            Assert.True(player.IsDead);
+            m_game.Click("ReLive/BtnLeave");
+            m_game.Until(() => m_game.Visible("MainTown/BtnTestBattle"), "the town");
+        }
+    }
+}

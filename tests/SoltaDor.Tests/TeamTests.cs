@@ -1,0 +1,457 @@
+extern alias server;
+using System;
+using System.IO;
+using System.Net.Sockets;
+using msg;
+using UnityEngine;
+using UnityEngine.UI;
+using Utils;
+using Xunit;
+
+namespace SoltaDor.Tests
+{
+    /// <summary>
+    /// Teams, the random dungeon and the battlefield, driven through the game's own panels; the
+    /// other players of a team are small raw clients of the stand-in game server.
+    /// </summary>
+    public class TeamTests
+    {
+        static Game G { get { return Game.Instance; } }
+
+        /// <summary>Another player: a role of its own, logged in on its own TCP link.</summary>
+        sealed class Peer
+        {
+            public readonly long Id;
+            readonly TcpClient m_tcp;
+            readonly BinaryReader m_reader;
+
+            public Peer(string name)
+            {
+                var players = G.Server.Players;
+                lock (players.Lock)
+                {
+                    var role = players.CreateRole(players.GetOrCreateAccount(name), name, 1, 0, 0, 0);
+                    // Stamina for the team's runs.
+                    role.Money[(int)EMoney.Act] = 100;
+                    Id = role.Id;
+                }
+                m_tcp = new TcpClient("127.0.0.1", G.GamePort);
+                m_reader = new BinaryReader(m_tcp.GetStream());
+                Send(new CSLogin { humanId = Id });
+            }
+
+            /// <summary>One frame as ConnectAPI writes it: length, message id, protobuf body.</summary>
+            public void Send(msg_base m)
+            {
+                MemoryStream ms = new MemoryStream();
+                BinaryWriter w = new BinaryWriter(ms);
+                w.Write(0);
+                w.Write(m._msgid());
+                ProtoBuf.Serializer.NonGeneric.Serialize(ms, m);
+                byte[] frame = ms.ToArray();
+                BitConverter.TryWriteBytes(new Span<byte>(frame, 0, 4), frame.Length - 4);
+                m_tcp.GetStream().Write(frame, 0, frame.Length);
+            }
+
+            /// <summary>Reads until a message of type T comes, skipping the others; the game runs meanwhile.</summary>
+            public T Wait<T>() where T : msg_base
+            {
+                msg_base got = null;
+                G.Until(() =>
+                {
+                    while (m_tcp.Available > 0)
+                    {
+                        int len = m_reader.ReadInt32();
+                        int id = m_reader.ReadInt32();
+                        msg_base m = MsgParser.Parse(id, new MemoryStream(m_reader.ReadBytes(len - 4)));
+                        if (m is T) { got = m; return true; }
+                    }
+                    return false;
+                }, typeof(T).Name + " at the other player");
+                return (T)got;
+            }
+
+            /// <summary>The peer's fight client: logs into the room and is ready to start at once.</summary>
+            public void EnterFight(string ip, int port, string roomKey, System.Collections.Generic.List<long> humanIds)
+            {
+                UdpClient udp = new UdpClient();
+                udp.Connect(ip, port);
+                foreach (msg_base m in new msg_base[] { new CSFightLogin { type = EFightType.PVE, roomKey = roomKey }, new CSFightStart() })
+                {
+                    if (m is CSFightLogin) ((CSFightLogin)m).humanIds.AddRange(humanIds);
+                    MemoryStream ms = new MemoryStream();
+                    BinaryWriter w = new BinaryWriter(ms);
+                    w.Write(0);
+                    w.Write(m._msgid());
+                    ProtoBuf.Serializer.NonGeneric.Serialize(ms, m);
+                    udp.Send(ms.ToArray(), (int)ms.Length);
+                }
+            }
+
+            public DTeamInfo Create(string name, string password, int repActSn = 3)
+            {
+                Send(new CSTeamCreate { repActSn = repActSn, teamName = name, password = password });
+                return Wait<SCTeamCreate>().teamInfo;
+            }
+        }
+
+        static string Text(string path)
+        {
+            GameObject go = Host.Find(path);
+            return go != null ? go.GetComponent<Text>().text : null;
+        }
+
+        static string Tip()
+        {
+            return Text("Tips/Tip/Text");
+        }
+
+        static void Confirm()
+        {
+            G.Until(() => G.Visible("Dialog/Box/BtnConfirm"), "a dialog");
+            G.Click("Dialog/Box/BtnConfirm");
+        }
+
+        /// <summary>
+        /// From any state to the town with no team: a team the player is in is left (or
+        /// dismissed) through the team window.</summary>
+        static void ToTownWithoutTeam()
+        {
+            foreach (string close in new[] { "InPutDialog/BtnClose", "ChangeDouble/BtnClose", "TeamSetting/BtnClose", "CreateTeam/BtnClose", "TeamList/BtnClose", "MyTeam/BtnClose" })
+            {
+                if (G.Visible(close)) G.Click(close);
+            }
+            G.EnterTown();
+            if (!TeamModel.Instance.hasTeam) return;
+            GearTests.OpenFunction(EMod.KTeam);
+            G.Until(() => G.Visible("MyTeam/BtnQuit"), "the team window");
+            G.Click("MyTeam/BtnQuit");
+            Confirm();
+            G.Until(() => !TeamModel.Instance.hasTeam && !G.Visible("MyTeam"), "leaving the team");
+        }
+
+        /// <summary>That NPC of the shown scene and the scene's module, or null.</summary>
+        static NPCTownEntity FindNpc(int npcSn, out SceneBaseModule scene)
+        {
+            // The town's module is internal to the game: reached by name.
+            var town = (SceneBaseModule)typeof(SceneBaseModule).Assembly.GetType("SoltaDor.MainTownModule").GetField("Instance").GetValue(null);
+            foreach (SceneBaseModule mod in new SceneBaseModule[] { town, PublicSceneModule.Instance })
+            {
+                if (mod == null || !mod.Enable || mod.Player == null) continue;
+                foreach (var item in mod.NpcList)
+                {
+                    if (item.Value.CfgNPC.sn == npcSn) { scene = mod; return item.Value; }
+                }
+            }
+            scene = null;
+            return null;
+        }
+
+        /// <summary>
+        /// Stands in for the joystick: the player steps beside that NPC of the scene, then taps
+        /// the interaction button.</summary>
+        static void TalkTo(int npcSn)
+        {
+            SceneBaseModule scene;
+            G.Until(() => FindNpc(npcSn, out scene) != null, "NPC " + npcSn);
+            NPCTownEntity npc = FindNpc(npcSn, out scene);
+            scene.Player.SetPosition(npc.NpcPosition, false);
+            // The HUD looks for the nearest NPC on its next frames.
+            Host.Frames(3);
+            G.Until(() => G.Visible("MainTown/Interaction"), "the interaction button");
+            G.Click("MainTown/Interaction");
+        }
+
+        /// <summary>In the camp, its captain (23) at hand and nothing loading.</summary>
+        static bool InCamp()
+        {
+            SceneBaseModule scene;
+            return G.Visible("MainTown/Head/Name") && !G.Visible("Wait") && FindNpc(23, out scene) != null;
+        }
+
+        /// <summary>
+        /// From any state to the random dungeon's camp with no team: the guide's teleport list,
+        /// then the dungeon in the choice of random dungeons.</summary>
+        static void ToCamp()
+        {
+            ToTownWithoutTeam();
+            if (InCamp()) return;
+            TalkTo(21);
+            G.Until(() => G.Visible("Transport/List/Item0"), "the teleport list");
+            G.Click("Transport/List/Item0");
+            G.Until(() => G.Visible("RandomRepSelect/Items/Item0"), "the random dungeons");
+            Assert.Equal("随机地下城", Text("RandomRepSelect/Items/Item0/Name"));
+            G.Click("RandomRepSelect/Items/Item0");
+            G.Until(InCamp, "the camp");
+        }
+
+        /// <summary>Back from the camp to the town through the guide's teleport list, as other tests expect.</summary>
+        static void LeaveCamp()
+        {
+            ToTownWithoutTeam();
+            if (!InCamp()) return;
+            TalkTo(21);
+            G.Until(() => Text("Transport/List/Item1/Text") == "主城", "the teleport list");
+            G.Click("Transport/List/Item1");
+            G.Until(() => G.Visible("MainTown/Head/Name") && !G.Visible("Wait") && !InCamp() && SceneModule.Instance.IsInMainTownMap, "the town");
+        }
+
+        /// <summary>The camp's captain: the team list of the random dungeon.</summary>
+        static void OpenTeamList()
+        {
+            ToCamp();
+            TalkTo(23);
+            G.Until(() => G.Visible("TeamList/BtnCreate"), "the team list");
+        }
+
+        /// <summary>
+        /// Sets the test role's gold and stamina on the server (-1 keeps it); with relog a new
+        /// login, so the client holds them as after a reward.</summary>
+        static void SetMoney(long gold, long act, bool relog = true)
+        {
+            if (relog) ToTownWithoutTeam();
+            var players = G.Server.Players;
+            lock (players.Lock)
+            {
+                var role = players.GetRole((int)PlayerModel.Instance.humanInfo.id);
+                if (gold >= 0) role.Money[(int)EMoney.Gold] = gold;
+                if (act >= 0) role.Money[(int)EMoney.Act] = act;
+            }
+            if (!relog) return;
+            G.ToLoginWindow();
+            G.EnterTown();
+        }
+
+        static long ServerMoney(EMoney kind)
+        {
+            var players = G.Server.Players;
+            lock (players.Lock)
+            {
+                return players.GetRole((int)PlayerModel.Instance.humanInfo.id).Money[(int)kind];
+            }
+        }
+
+        /// <summary>The list row showing that team, or null.</summary>
+        static string Row(string teamName)
+        {
+            GameObject list = Host.Find("TeamList/Scroll/List");
+            if (list == null) return null;
+            for (int i = 0; i < list.transform.childCount; i++)
+            {
+                string row = "TeamList/Scroll/List/" + list.transform.GetChild(i).name;
+                if (Text(row + "/Name") == teamName) return row;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void TheTeamTileCreatesATeamAndItsLeaderDismissesIt()
+        {
+            ToCamp();
+            GearTests.OpenFunction(EMod.KTeam);
+            G.Until(() => G.Visible("Dialog/Box/BtnCancel"), "join or create");
+            G.Click("Dialog/Box/BtnCancel");
+            G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
+            G.Type("CreateTeam/Team/Name", "Lions");
+            G.Click("CreateTeam/Team/BtnCreate");
+            G.Until(() => Text("MyTeam/Info/Name") == "Lions", "the new team's window");
+            Assert.Equal(Game.TestRole, Text("MyTeam/Players/P0/Has/Name"));
+            Assert.Equal("解散", Text("MyTeam/BtnQuit/Text"));
+
+            G.Click("MyTeam/BtnQuit");
+            Confirm();
+            G.Until(() => !G.Visible("MyTeam"), "the team window to close");
+            Assert.Equal("队伍已解散", Tip());
+            Assert.False(TeamModel.Instance.hasTeam);
+            LeaveCamp();
+        }
+
+        [Fact]
+        public void JoinFromTheListTakeTheLeadAndKick()
+        {
+            Peer peer = new Peer("wolfLeader");
+            peer.Create("Wolves", "");
+            OpenTeamList();
+            G.Until(() => Row("Wolves") != null, "the team in the list");
+            Assert.Equal("wolfLeader", Text(Row("Wolves") + "/Leader"));
+            G.Click(Row("Wolves"));
+            G.Until(() => Text("MyTeam/Info/Name") == "Wolves", "the joined team's window");
+            Assert.Equal("wolfLeader", Text("MyTeam/Players/P0/Has/Name"));
+            Assert.Equal(Game.TestRole, Text("MyTeam/Players/P1/Has/Name"));
+            // A member's window has no settings button and leaves instead of dismissing.
+            Assert.False(G.Visible("MyTeam/BtnSetting"));
+            Assert.Equal("离开", Text("MyTeam/BtnQuit/Text"));
+
+            peer.Send(new CSTeamLeaderChange { id = PlayerModel.Instance.humanInfo.id });
+            G.Until(() => G.Visible("MyTeam/BtnSetting"), "the lead");
+            // The new leader removes the old one from the seat's menu.
+            G.Click("MyTeam/Players/P0/BtnBg");
+            G.Until(() => G.Visible("MyTeam/Players/P0/Menu/BtnKick"), "the seat's menu");
+            G.Click("MyTeam/Players/P0/Menu/BtnKick");
+            Confirm();
+            G.Until(() => !G.Visible("MyTeam/Players/P1/Has"), "the kicked member's seat to empty");
+            Assert.Single(TeamModel.Instance.MyMenberInfo);
+            Assert.Equal(peer.Id, peer.Wait<SCTeamKickOut>().id);
+            LeaveCamp();
+        }
+
+        [Fact]
+        public void ALockedTeamIsFoundByNameAndAsksForItsPassword()
+        {
+            Peer peer = new Peer("owlLeader");
+            peer.Create("Owls", "4321");
+            OpenTeamList();
+            G.Type("TeamList/Search", "Owls");
+            G.Click("TeamList/BtnSearch");
+            G.Until(() => Row("Owls") != null, "the search result");
+            Assert.True(G.Visible(Row("Owls") + "/Lock"));
+            G.Click(Row("Owls"));
+            G.Until(() => G.Visible("InPutDialog/Input"), "the password prompt");
+            G.Type("InPutDialog/Input", "1234");
+            G.Click("InPutDialog/BtnConfirm");
+            // A wrong password: the server's 15502 and the prompt again.
+            G.Until(() => Tip() == "[str_15502]" || Tip() == SysMsgManager.GetMsg(15502), "the wrong password tip");
+            G.Until(() => G.Visible("InPutDialog/Input"), "the prompt again");
+            G.Type("InPutDialog/Input", "4321");
+            G.Click("InPutDialog/BtnConfirm");
+            G.Until(() => Text("MyTeam/Info/Name") == "Owls", "the locked team's window");
+            Assert.Equal(2, peer.Wait<SCTeamInfo>().memberInfo.Count);
+
+            // A member leaves: the leader hears it.
+            G.Click("MyTeam/BtnQuit");
+            Confirm();
+            G.Until(() => !TeamModel.Instance.hasTeam, "leaving");
+            Assert.Equal(PlayerModel.Instance.humanInfo.id, peer.Wait<SCTeamLeave>().id);
+            LeaveCamp();
+        }
+
+        [Fact]
+        public void TheLeaderLocksTheTeamInItsSettings()
+        {
+            ToCamp();
+            GearTests.OpenFunction(EMod.KTeam);
+            G.Until(() => G.Visible("Dialog/Box/BtnCancel"), "join or create");
+            G.Click("Dialog/Box/BtnCancel");
+            G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
+            G.Click("CreateTeam/Team/BtnCreate");
+            G.Until(() => G.Visible("MyTeam/BtnSetting"), "the team window");
+            G.Click("MyTeam/BtnSetting");
+            G.Until(() => G.Visible("TeamSetting/BtnChange"), "the settings");
+            G.Type("TeamSetting/Name", "Bears");
+            G.Toggle("TeamSetting/HasPassword");
+            // The password must be four digits: the window stays with tip 15011.
+            G.Type("TeamSetting/Password", "12a");
+            G.Click("TeamSetting/BtnChange");
+            G.Until(() => Tip() == SysMsgManager.GetMsg(15011), "the password rule");
+            Assert.True(G.Visible("TeamSetting"));
+            G.Type("TeamSetting/Password", "2468");
+            G.Click("TeamSetting/BtnChange");
+            G.Until(() => Text("MyTeam/Info/Name") == "Bears" && G.Visible("MyTeam/Info/BtnLock"), "the renamed, locked team");
+            G.Click("MyTeam/Info/BtnLock");
+            Assert.Equal("2468", Text("MyTeam/Info/Pwd/Text"));
+            var players = G.Server.Players;
+            lock (players.Lock)
+            {
+                var team = players.GetRole((int)PlayerModel.Instance.humanInfo.id).Team;
+                Assert.Equal("2468", team.Password);
+                Assert.False(team.IsQuickJoin);
+            }
+            LeaveCamp();
+        }
+
+        [Fact]
+        public void TheWardensSoloRunNeedsStaminaForEachRun()
+        {
+            // Gold for a second run (RandomRepTimesCostGold 10), no stamina yet.
+            if (PlayerModel.Instance == null || PlayerModel.Instance.humanInfo == null || PlayerModel.Instance.humanInfo.money.Gold < 100) SetMoney(100, 0);
+            SetMoney(-1, 0, false);
+            ToCamp();
+            TalkTo(22);
+            G.Until(() => G.Visible("Dialog/Box/BtnCancel"), "team or solo");
+            G.Click("Dialog/Box/BtnCancel");
+            G.Until(() => G.Visible("CreateTeam/Single/BtnStart"), "the solo window");
+            Assert.Equal("1倍", Text("CreateTeam/Single/Double"));
+            Assert.Equal("10", Text("CreateTeam/Single/Act/Cost"));
+            Assert.False(G.Visible("CreateTeam/Single/Gold"));
+            // A second run needs stamina for two (RandomRep 1: cosumption 10).
+            G.Click("CreateTeam/Single/BtnAdd");
+            G.Until(() => Tip() == "体力不足", "the stamina tip");
+            Assert.Equal("1倍", Text("CreateTeam/Single/Double"));
+            // Short of stamina the player is asked (15021) and the server refuses.
+            G.Click("CreateTeam/Single/BtnStart");
+            Confirm();
+            G.Until(() => Tip() == "体力不足" && !G.Visible("Wait"), "the server's refusal");
+            Assert.False(SceneModule.Instance.IsInRepMap);
+
+            G.Click("CreateTeam/BtnClose");
+            LeaveCamp();
+        }
+
+        [Fact]
+        public void TheSoloBattlefieldTileFindsOpponentsAndFights()
+        {
+            // The tile shows in the public scenes (Function 23).
+            ToCamp();
+            GearTests.OpenFunction(EMod.KSingleBarrier);
+            G.Until(() => Text("TeamCountDown/Name") == "寻找对手中...", "the search");
+            G.Until(() => G.Visible("SingleBattlefieldScore/Num"), "the battlefield");
+            // The one fighter left standing.
+            Assert.Equal("1", Text("SingleBattlefieldScore/Num"));
+            // Time runs out (Battlefield 4002: 5 s of the fight server's frames) with no kill: a defeat.
+            G.Until(() => G.Visible("SingleBattlefieldResult/BtnClose"), "the result", 30000);
+            Assert.True(G.Visible("SingleBattlefieldResult/Defeat"));
+            G.Click("SingleBattlefieldResult/BtnClose");
+            Assert.Equal("你获得第0名", Text("SingleBattlefieldResult/Result/Text"));
+            G.Click("SingleBattlefieldResult/BtnClose");
+            G.Until(InCamp, "the way back to the camp");
+            LeaveCamp();
+        }
+
+        [Fact]
+        public void AReadyTeamStartsTheCountdownAndAMemberCallsItOff()
+        {
+            // Gold for the multiplier; the client is told of no stamina, so the leader is asked (15010).
+            if (PlayerModel.Instance == null || PlayerModel.Instance.humanInfo == null || PlayerModel.Instance.humanInfo.money.Gold < 100) SetMoney(100, 0);
+            SetMoney(-1, 0, false);
+            OpenTeamList();
+            G.Click("TeamList/BtnCreate");
+            G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
+            G.Type("CreateTeam/Team/Name", "Hawks");
+            G.Click("CreateTeam/Team/BtnCreate");
+            G.Until(() => Text("MyTeam/Info/Name") == "Hawks", "the team window");
+            Peer peer = new Peer("hawkWing");
+            peer.Send(new CSTeamApplyJoin { teamID = TeamModel.Instance.MyTeamInfo.teamID, repActSn = 3 });
+            G.Until(() => Text("MyTeam/Players/P1/Has/Name") == "hawkWing", "the second member");
+            Assert.Equal("1倍", Text("MyTeam/RandomRep/Double"));
+
+            // The leader's own multiplier: one more run for RandomRepTimesCostGold.
+            G.Click("MyTeam/Players/P0/Has/BtnDouble");
+            G.Until(() => G.Visible("ChangeDouble/BtnConfirm"), "the multiplier");
+            G.Click("ChangeDouble/BtnAdd");
+            Assert.Equal("1", Text("ChangeDouble/Mine"));
+            Assert.Equal("2倍", Text("ChangeDouble/Total"));
+            G.Click("ChangeDouble/BtnConfirm");
+            G.Until(() => Text("MyTeam/RandomRep/Double") == "2倍", "the team's multiplier");
+            Assert.Equal("+1倍", Text("MyTeam/Players/P0/Has/Double"));
+            Assert.Equal(1, peer.Wait<SCTeamTimesChange>().times);
+
+            // Not every member is ready: the client's own tip, nothing sent.
+            G.Click("MyTeam/BtnReady");
+            Confirm();
+            G.Until(() => Tip() == SysMsgManager.GetMsg(15506), "the not-ready tip");
+            peer.Send(new CSTeamMemberStatusChange { status = EMemberStatus.EMemberStatus_Ready });
+            G.Until(() => G.Visible("MyTeam/Players/P1/Has/Ready"), "the member's ready mark");
+
+            SetMoney(-1, 100, false);
+            G.Click("MyTeam/BtnReady");
+            Confirm();
+            G.Until(() => Text("TeamCountDown/Name") == "秘境营地", "the countdown");
+            Assert.True(peer.Wait<SCRandomRepCountdown>().isStart);
+            // A member calls it off: the countdown closes with the member named.
+            peer.Send(new CSRandomRepCountdown { isStart = false });
+            G.Until(() => !G.Visible("TeamCountDown"), "the countdown to close");
+            Assert.Equal("hawkWing取消了", Tip());
+            LeaveCamp();
+        }
+    }
+}
