@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace GameServer
 {
@@ -158,7 +159,7 @@ namespace GameServer
         partial void LoadTownTables(string configDir);
         partial void LoadBattleTables(string configDir);
         partial void LoadTeamTables(string configDir);
-        partial void LoadGearTables(string configDir);
+        partial void LoadGearTables(string dir);
         partial void LoadSocialTables(string configDir);
 
         /// <summary>
@@ -173,6 +174,79 @@ namespace GameServer
             return 1;
         }
 
+        /// <summary>
+        /// The rows of config.bundle/table.bytes read in the field layout of tests/DataMaker
+        /// (i, b, f, s, x[] Int16-counted arrays, L localized pairs, "(...)xN" groups numbered 1..N).
+        /// No file, no rows.
+        /// </summary>
+        private static List<Dictionary<string, object>> Rows(string configDir, string table, string schema)
+        {
+            var rows = new List<Dictionary<string, object>>();
+            string path = Path.Combine(configDir, table + ".bytes");
+            if (!File.Exists(path)) return rows;
+            schema = Regex.Replace(schema, @"\(([^)]*)\)x(\d+)", m =>
+            {
+                var parts = new List<string>();
+                for (int n = 1; n <= int.Parse(m.Groups[2].Value); n++) parts.Add(Regex.Replace(m.Groups[1].Value, @"(\w+):", "${1}" + n + ":"));
+                return string.Join(" ", parts);
+            });
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
+            {
+                int count = reader.ReadInt32();
+                for (int i = 0; i < count; ++i)
+                {
+                    var row = new Dictionary<string, object>();
+                    foreach (string field in schema.Split(' '))
+                    {
+                        string[] f = field.Split(':');
+                        row[f[0]] = ReadField(reader, f[1]);
+                    }
+                    rows.Add(row);
+                }
+            }
+            return rows;
+        }
+
+        private static object ReadField(BinaryReader reader, string type)
+        {
+            if (type.EndsWith("[]"))
+            {
+                string item = type.Substring(0, type.Length - 2);
+                int n = reader.ReadInt16();
+                if (item == "i")
+                {
+                    int[] ints = new int[n];
+                    for (int i = 0; i < n; ++i) ints[i] = reader.ReadInt32();
+                    return ints;
+                }
+                string[] strs = new string[n];
+                for (int i = 0; i < n; ++i) strs[i] = reader.ReadString();
+                return strs;
+            }
+            switch (type)
+            {
+                case "i": return reader.ReadInt32();
+                case "l": return reader.ReadInt64();
+                case "f": return reader.ReadSingle();
+                case "b": return reader.ReadBoolean();
+                case "s": return reader.ReadString();
+                case "L":
+                    {
+                        // The first locale's text.
+                        string text = null;
+                        int n = reader.ReadInt16();
+                        for (int i = 0; i < n; ++i)
+                        {
+                            reader.ReadString();
+                            string value = reader.ReadString();
+                            if (i == 0) text = value;
+                        }
+                        return text;
+                    }
+                default:
+                    throw new InvalidDataException("field type " + type);
+            }
+        }
         private static void SkipLocalized(BinaryReader reader)
         {
             int n = reader.ReadInt16();

@@ -21,19 +21,19 @@ namespace GameServer
         {
             string rep = "sn:i minLevel:i maxLevel:i challengeRepBoxSn:i mapSn:i[]";
             for (int i = 1; i <= 5; ++i) rep += " repLevel" + i + ":i firstReward" + i + ":s[]";
-            ChallengeReps = ReadSocialRows(configDir, "ChallengeRep", rep);
-            ChallengeRepBoxes = ReadSocialRows(configDir, "ChallengeRepBox", "sn:i index:i limit:i name:L desc:L star:i rewards:s[] res:s model:i");
-            DailyLotteries = ReadSocialRows(configDir, "HorseDailyLottery", "sn:i minLevel:i maxLevel:i costItemSn:i costItemNum:i");
-            WeekendLotteries = ReadSocialRows(configDir, "HorseWeekendLottery", "sn:i minLevel:i maxLevel:i costItemSn:i costItemNum:i costGoldNum:i horseBoxItemSn:i[]");
-            Mails = ReadSocialRows(configDir, "Mail", "sn:i title:L text:L res:s");
-            foreach (Dictionary<string, object> row in ReadSocialRows(configDir, "Param", "sn:s value:s"))
+            ChallengeReps = Rows(configDir, "ChallengeRep", rep);
+            ChallengeRepBoxes = Rows(configDir, "ChallengeRepBox", "sn:i index:i limit:i name:L desc:L star:i rewards:s[] res:s model:i");
+            DailyLotteries = Rows(configDir, "HorseDailyLottery", "sn:i minLevel:i maxLevel:i costItemSn:i costItemNum:i");
+            WeekendLotteries = Rows(configDir, "HorseWeekendLottery", "sn:i minLevel:i maxLevel:i costItemSn:i costItemNum:i costGoldNum:i horseBoxItemSn:i[]");
+            Mails = Rows(configDir, "Mail", "sn:i title:L text:L res:s");
+            foreach (Dictionary<string, object> row in Rows(configDir, "Param", "sn:s value:s"))
             {
                 Params[(string)row["sn"]] = (string)row["value"];
             }
             // Only the sn of each Item row is needed: the rest of the row is read past.
             string item = "sn:i name:L desc:L type:i value:s[] element:i quality:i horseEquipPart:i equipPart:i order:i lvNeed:i canUse:b overlapNum:i saleType:i salePrice:i icon:s modelAsset:s devourExp:i buffList:i[] achieving:i[]";
             for (int i = 1; i <= 3; ++i) item += " basicPropType" + i + ":s basicPropValue" + i + ":i";
-            foreach (Dictionary<string, object> row in ReadSocialRows(configDir, "Item", item)) ItemSns.Add((int)row["sn"]);
+            foreach (Dictionary<string, object> row in Rows(configDir, "Item", item)) ItemSns.Add((int)row["sn"]);
         }
 
         /// <summary>
@@ -48,67 +48,5 @@ namespace GameServer
             return null;
         }
 
-        /// <summary>
-        /// Rows of one table: Int32 count, then each row's fields in spec order (i Int32, b Boolean,
-        /// s String, x[] Int16 count and items, L Int16 count of (locale, text) pairs: the first text
-        /// is kept). No file: no rows.
-        /// </summary>
-        private static List<Dictionary<string, object>> ReadSocialRows(string configDir, string table, string spec)
-        {
-            List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
-            string path = Path.Combine(configDir, table + ".bytes");
-            if (!File.Exists(path)) return rows;
-            string[] fields = spec.Split(' ');
-            using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
-            {
-                int count = reader.ReadInt32();
-                for (int r = 0; r < count; ++r)
-                {
-                    Dictionary<string, object> row = new Dictionary<string, object>();
-                    foreach (string field in fields)
-                    {
-                        string[] pair = field.Split(':');
-                        row[pair[0]] = ReadSocialValue(reader, pair[1]);
-                    }
-                    rows.Add(row);
-                }
-            }
-            return rows;
-        }
-
-        private static object ReadSocialValue(BinaryReader reader, string type)
-        {
-            switch (type)
-            {
-                case "i": return reader.ReadInt32();
-                case "b": return reader.ReadBoolean();
-                case "s": return reader.ReadString();
-                case "L":
-                    {
-                        string text = "";
-                        int n = reader.ReadInt16();
-                        for (int i = 0; i < n; ++i)
-                        {
-                            reader.ReadString();
-                            string value = reader.ReadString();
-                            if (i == 0) text = value;
-                        }
-                        return text;
-                    }
-                case "i[]":
-                    {
-                        int[] values = new int[reader.ReadInt16()];
-                        for (int i = 0; i < values.Length; ++i) values[i] = reader.ReadInt32();
-                        return values;
-                    }
-                case "s[]":
-                    {
-                        string[] values = new string[reader.ReadInt16()];
-                        for (int i = 0; i < values.Length; ++i) values[i] = reader.ReadString();
-                        return values;
-                    }
-            }
-            throw new InvalidDataException("field type " + type);
-        }
     }
 }

@@ -35,28 +35,28 @@ namespace GameServer
         /// </summary>
         partial void LoadTeamTables(string configDir)
         {
-            foreach (Dictionary<string, object> row in ReadTeamRows(configDir, "RepAct", "sn:i name:s desc:s lvEnter:i repSn:i numMin:i numMax:i numFit:i pvpMatchSec:i dayAwardNum:i openHour:i[] openMinute:i[] totalMinute:i[] openWeekDay:i[] openTip:s"))
+            foreach (Dictionary<string, object> row in Rows(configDir, "RepAct", "sn:i name:s desc:s lvEnter:i repSn:i numMin:i numMax:i numFit:i pvpMatchSec:i dayAwardNum:i openHour:i[] openMinute:i[] totalMinute:i[] openWeekDay:i[] openTip:s"))
             {
                 RepActRow r = new RepActRow { Sn = (int)row["sn"], RepSn = (int)row["repSn"], NumMin = (int)row["numMin"], NumMax = (int)row["numMax"] };
                 RepActs[r.Sn] = r;
             }
-            foreach (Dictionary<string, object> row in ReadTeamRows(configDir, "RandomRep", "sn:i tier:i name:L desc:L scenceSn:i roomNumbers:i healthCount:i cosumption:i modeId:i modeMonsterType:i[] reward:s[] dropItem:s[] dropItemNum:i[] maxMultiple:i mapSn:i[] npcSn:i[] element:i monsterPropCorrect1:s[] monsterPropCorrect2:s[] monsterPropCorrect3:s[] monsterPropCorrect4:s[]"))
+            foreach (Dictionary<string, object> row in Rows(configDir, "RandomRep", "sn:i tier:i name:L desc:L scenceSn:i roomNumbers:i healthCount:i cosumption:i modeId:i modeMonsterType:i[] reward:s[] dropItem:s[] dropItemNum:i[] maxMultiple:i mapSn:i[] npcSn:i[] element:i monsterPropCorrect1:s[] monsterPropCorrect2:s[] monsterPropCorrect3:s[] monsterPropCorrect4:s[]"))
             {
                 RandomRepRow r = new RandomRepRow { Sn = (int)row["sn"], RoomNumbers = (int)row["roomNumbers"], Cosumption = (int)row["cosumption"], MaxMultiple = (int)row["maxMultiple"], MapSn = (int[])row["mapSn"] };
                 RandomReps[r.Sn] = r;
             }
-            foreach (Dictionary<string, object> row in ReadTeamRows(configDir, "Battlefield", "sn:i name:s mapSn:i type:i value:i[] reliveBuff:i[] reliveTime:i times:i sceneItems:s[]"))
+            foreach (Dictionary<string, object> row in Rows(configDir, "Battlefield", "sn:i name:s mapSn:i type:i value:i[] reliveBuff:i[] reliveTime:i times:i sceneItems:s[]"))
             {
                 BattlefieldRow r = new BattlefieldRow { Sn = (int)row["sn"], MapSn = (int)row["mapSn"] };
                 Battlefields[r.Sn] = r;
             }
             string rep = "sn:i name:L type:i idleMapSn:i canResurrect:b healthCount:i mapSn:i zoneGroupLimit:i buffs:i[] monsterlv:i eliteLv:i bossLv:i npc:i[] needFight:b needEnterAnimation:b sceneItems:s[] cameraIndex:i playerPosition:s[] playerRotation:i monsterDropCoinAverage:i eliteDropCoinAverage:i bossDropCoinAverage:i exp:i weaponPveExp:i desc:L playingDesc:L modeType:i res:s";
             for (int i = 1; i <= 5; ++i) rep += " winConditions" + i + ":i winParams" + i + ":i";
-            foreach (Dictionary<string, object> row in ReadTeamRows(configDir, "Rep", rep))
+            foreach (Dictionary<string, object> row in Rows(configDir, "Rep", rep))
             {
                 if (!m_repOfMap.ContainsKey((int)row["mapSn"])) m_repOfMap.Add((int)row["mapSn"], (int)row["sn"]);
             }
-            foreach (Dictionary<string, object> row in ReadTeamRows(configDir, "Param", "sn:s value:s"))
+            foreach (Dictionary<string, object> row in Rows(configDir, "Param", "sn:s value:s"))
             {
                 if ((string)row["sn"] == "RandomRepTimesCostGold") int.TryParse((string)row["value"], out RandomRepTimesCostGold);
             }
@@ -69,51 +69,5 @@ namespace GameServer
             return sn;
         }
 
-        /// <summary>
-        /// Every row of a table, read field by field in the order schema names them (the full
-        /// layout of its Conf*.Read); localized texts are skipped.
-        /// </summary>
-        private static List<Dictionary<string, object>> ReadTeamRows(string configDir, string table, string schema)
-        {
-            List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
-            string path = Path.Combine(configDir, table + ".bytes");
-            if (!File.Exists(path)) return rows;
-            string[] fields = schema.Split(' ');
-            using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
-            {
-                int count = reader.ReadInt32();
-                for (int i = 0; i < count; ++i)
-                {
-                    Dictionary<string, object> row = new Dictionary<string, object>();
-                    foreach (string field in fields)
-                    {
-                        string[] f = field.Split(':');
-                        row[f[0]] = ReadTeamValue(reader, f[1]);
-                    }
-                    rows.Add(row);
-                }
-            }
-            return rows;
-        }
-
-        private static object ReadTeamValue(BinaryReader reader, string type)
-        {
-            switch (type)
-            {
-                case "i": return reader.ReadInt32();
-                case "s": return reader.ReadString();
-                case "b": return reader.ReadBoolean();
-                case "L": SkipLocalized(reader); return null;
-                case "i[]":
-                    int[] values = new int[reader.ReadInt16()];
-                    for (int i = 0; i < values.Length; ++i) values[i] = reader.ReadInt32();
-                    return values;
-                case "s[]":
-                    string[] texts = new string[reader.ReadInt16()];
-                    for (int i = 0; i < texts.Length; ++i) texts[i] = reader.ReadString();
-                    return texts;
-            }
-            throw new InvalidDataException("type " + type);
-        }
     }
 }
