@@ -17,6 +17,7 @@ namespace SoltaDor
             // Every listener added here is removed in DeInit.
             Messenger<long, long>.AddListener(LegendEvent.UnitDie, OnUnitDie);
             Messenger<StageStatus>.AddListener(LegendEvent.SceneStateChange, OnStageStatusChange);
+            Messenger.AddListener((int)BattleLogicEvent.RepOverUIEnd, OnRepOverUIEnd);
         }
 
         public override void DeInit()
@@ -24,6 +25,7 @@ namespace SoltaDor
             base.DeInit();
             Messenger<long, long>.RemoveListener(LegendEvent.UnitDie, OnUnitDie);
             Messenger<StageStatus>.RemoveListener(LegendEvent.SceneStateChange, OnStageStatusChange);
+            Messenger.RemoveListener((int)BattleLogicEvent.RepOverUIEnd, OnRepOverUIEnd);
 
             // A finish act still running when the stage is left opens nothing.
             if (ApplicationMgr.Get() != null)
@@ -56,6 +58,12 @@ namespace SoltaDor
             if (BattleLogicModule.Instance.FightType == EFight.FightMainInst || BattleLogicModule.Instance.FightType == EFight.FightExtInst)
             {
                 ConnectAPI.QueuePacket(new CSInstEnd { repSn = SceneModule.Instance.CfgRep.sn });
+            }
+            // A won challenge reports its stars and stage time (ms); SCChallengeRepEnd opens ChallOverPanel.
+            else if (BattleLogicModule.Instance.FightType == EFight.FightChallengeRep)
+            {
+                RepModeLogic mode = StageObject.Instance.GetRepModeLogic();
+                ChallengeModule.Instance.RequestChallRepEnd(mode != null ? mode.GetStar() : 0, (int)StageObject.Instance.CurTime);
             }
 
             // Exit is blocked in GameplayPanel until OnStopProcessVictory.
@@ -103,8 +111,18 @@ namespace SoltaDor
             {
                 return;
             }
+            if (BattleLogicModule.Instance.FightType == EFight.FightChallengeRep)
+            {
+                return;
+            }
 
             Singleton<PanelManager>.Instance.Open<RepOverPanel>();
+        }
+
+        // The result is closed (with GameplayPanel): the finished instance is left for the town.
+        private void OnRepOverUIEnd()
+        {
+            TaskModule.Instance.LoadToMainTown();
         }
     }
 }

@@ -700,6 +700,8 @@ namespace SoltaDor
 
             m_playedEnterRepAnim = true;
 
+            // A PvP fight loads no CfgRep (SceneModule.LoadScene) and has no rep story.
+            if (BattleLogicModule.Instance.IsPVP) return;
             Messenger<int>.Broadcast(MessengerEvent.START_PLAY_REP_STORY_IF_HAVE, SceneModule.Instance.CfgRep.sn);
         }
 

@@ -28,11 +28,15 @@ namespace SoltaDor
 
         /// <summary>
         /// Sets the row class (added to the template if it lacks it) and the value each new row's
-        /// Init receives. Rows made before are dropped.
+        /// Init receives; rows made before keep their data and get Init(param) again (callers Clear
+        /// themselves; MailFriendCtrl re-applies its selection this way).
         /// </summary>
         public void InitTemplete<T>(object param = null) where T : UIListItem
         {
-            Clear();
+            foreach (UIListItem row in m_items)
+            {
+                if (row != null) row.Init(param);
+            }
             m_itemType = typeof(T);
             m_initParam = param;
             GameObject templete = GetTemplete();

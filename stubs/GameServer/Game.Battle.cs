@@ -63,6 +63,8 @@ namespace GameServer
             role.InstRepSn = 0;
             role.InstEnded = false;
             role.InstRevives = 0;
+            // As a switch: the client's echo CSStageSwitch for a public scene gets no second reply.
+            role.SwitchPending = true;
             session.Send(new SCStageSwitch { stageSn = role.StageSn });
         }
     }

@@ -33,6 +33,21 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The coin of a move (costMoneyTransfer) or reroll (costMoney): the ConfEquipRefine row of
+        /// the higher required level of the two pieces within the role's level range; -1 if none.
+        /// </summary>
+        int RefineCost(Role role, DItem a, DItem b, string column)
+        {
+            Row ca = Tables.Find(m_tables.Items, "sn", a.itemSn), cb = Tables.Find(m_tables.Items, "sn", b.itemSn);
+            int lv = Math.Max(ca != null ? ca.I("lvNeed") : 0, cb != null ? cb.I("lvNeed") : 0);
+            foreach (Row row in m_tables.EquipRefine)
+            {
+                if (row.I("sn") == lv && role.Level >= row.I("minLevel") && role.Level <= row.I("maxLevel")) return row.I(column);
+            }
+            return -1;
+        }
+
         static DItemUpdate Update(DItem item, EOption option)
         {
             return new DItemUpdate { itemId = item.itemId, itemSn = item.itemSn, option = option, dItem = item };
@@ -74,7 +89,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Swaps the strengthen levels and random props of two pieces.
+        /// Swaps the strengthen levels and random props of two pieces for the move's coin; the
+        /// first (left) piece must not be locked.
         /// </summary>
         void OnCSEquipTransfer(Session session, CSEquipTransfer req)
         {
@@ -85,7 +101,8 @@ namespace GameServer
             role.Equips.TryGetValue(req.itemId1 ?? "", out a);
             role.Equips.TryGetValue(req.itemId2 ?? "", out b);
             SCEquipTransfer ret = new SCEquipTransfer();
-            if (a != null && b != null && a != b)
+            if (a != null && b != null && a != b && !a.dEquip.isLock && RefineCost(role, a, b, "costMoneyTransfer") >= 0
+                && Pay(session, (int)EMoney.Coin, RefineCost(role, a, b, "costMoneyTransfer")))
             {
                 int lv = a.dEquip.intensifyLv;
                 a.dEquip.intensifyLv = b.dEquip.intensifyLv;
@@ -106,7 +123,7 @@ namespace GameServer
 
         /// <summary>
         /// Rerolls random prop itemIdx (1-based) of a piece: it takes one of the bag piece's
-        /// random props, and the bag piece is used up. The new prop comes back in basicProp.
+        /// random props, and the bag piece is used up; it costs the reroll's coin. The new prop comes back in basicProp.
         /// </summary>
         void OnCSEquipRefine(Session session, CSEquipRefine req)
         {
@@ -117,7 +134,8 @@ namespace GameServer
             role.Equips.TryGetValue(req.itemId ?? "", out item);
             role.Equips.TryGetValue(req.costItemId ?? "", out cost);
             SCEquipRefine ret = new SCEquipRefine();
-            if (item != null && cost != null && item != cost && cost.dEquip.plusPropList.Count > 0 && !cost.dEquip.isLock && req.itemIdx >= 1)
+            if (item != null && cost != null && item != cost && cost.dEquip.plusPropList.Count > 0 && !cost.dEquip.isLock && req.itemIdx >= 1
+                && RefineCost(role, item, cost, "costMoney") >= 0 && Pay(session, (int)EMoney.Coin, RefineCost(role, item, cost, "costMoney")))
             {
                 DPropValue src = cost.dEquip.plusPropList[s_gearRandom.Next(cost.dEquip.plusPropList.Count)];
                 DPropValue prop = new DPropValue { type = src.type, value = src.value };

@@ -110,6 +110,8 @@ namespace GameServer
             mail.title = title;
             mail.content = content;
             mail.acceptTimestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            // Kept 30 days; the client's MailItem refuses a mail without a delete time.
+            mail.deleteTimestamp = mail.acceptTimestamp + 30L * 24 * 3600 * 1000;
             return mail;
         }
 

@@ -31,9 +31,11 @@ static class DataMaker
             "sn=1; name=战场; mapSn=3; type=1; value=5; reliveTime=5; times=5000",
             "sn=4002; name=单人战场; mapSn=3; type=2; value=60000|10000; reliveTime=5; times=5000");
         T("ChallengeRepBox", "sn:i index:i limit:i name:L desc:L star:i rewards:s[] res:s model:i",
-            "sn=1; index=1; limit=3; name=铜宝箱^Bronze Chest; desc=挑战奖励^Challenge reward; star=3; rewards=1;100; res=icon_box001; model=6001");
+            "sn=1; index=1; limit=3; name=铜宝箱^Bronze Chest; desc=挑战奖励^Challenge reward; star=3; rewards=1;100; res=icon_box001; model=6001",
+            "sn=1; index=2; limit=3; name=银宝箱^Silver Chest; desc=挑战奖励^Challenge reward; star=6; rewards=1;200; res=icon_box002; model=6001",
+            "sn=1; index=3; limit=3; name=金宝箱^Gold Chest; desc=挑战奖励^Challenge reward; star=9; rewards=1;300; res=icon_box003; model=6001");
         T("ChallengeRep", "sn:i minLevel:i maxLevel:i challengeRepBoxSn:i mapSn:i[] (repLevel:i firstReward:s[])x5",
-            "sn=1; minLevel=1; maxLevel=99; challengeRepBoxSn=1; mapSn=2; repLevel1=1; firstReward1=1;100");
+            "sn=1; minLevel=1; maxLevel=99; challengeRepBoxSn=1; mapSn=3; repLevel1=1; firstReward1=1;100");
         T("ChatEmoji", "sn:i emoCode:s emoRes:s",
             "sn=1; emoCode=#1; emoRes=emoji_001",
             "sn=2; emoCode=#2; emoRes=emoji_002");
@@ -87,8 +89,8 @@ static class DataMaker
             "sn=19; order=0; name=排行榜^Rankings; belongSn=0; desc=战力排行^Combat rankings; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_rank; type=1; eStage=1; value=19; positonType=1; position=5; priority=5; openType1=1; openValue1=1",
             "sn=10; order=0; name=每日抽奖^Daily Lottery; belongSn=0; desc=龙龙抽奖^Dragon draws; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_lottery; type=1; eStage=1; value=10; positonType=1; position=6; priority=6; openType1=1; openValue1=1",
             "sn=11; order=0; name=周末抽奖^Weekend Lottery; belongSn=0; desc=周末马术^Weekend horse draws; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_lottery; type=1; eStage=1; value=11; positonType=1; position=7; priority=7; openType1=1; openValue1=1",
-            "sn=21; order=1; name=组队^Team; belongSn=0; desc=组队挑战^Team up; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_team; type=1; eStage=1|4; value=3; positonType=1; position=3; priority=3; openType1=1; openValue1=1",
-            "sn=23; order=1; name=单人讨贼^Solo Battlefield; belongSn=0; desc=单人战场^Solo battlefield; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_battlefield; type=1; eStage=1|4; value=4002; positonType=1; position=4; priority=4; openType1=1; openValue1=1",
+            "sn=21; order=1; name=组队^Team; belongSn=0; desc=组队挑战^Team up; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_team; type=1; eStage=1|11; value=3; positonType=1; position=3; priority=3; openType1=1; openValue1=1",
+            "sn=23; order=1; name=单人讨贼^Solo Battlefield; belongSn=0; desc=单人战场^Solo battlefield; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_battlefield; type=1; eStage=11; value=4002; positonType=1; position=4; priority=4; openType1=1; openValue1=1",
             "sn=15; order=1; name=挑战秘境^Challenge Realm; belongSn=0; desc=渡海挑战^Cross the sea to a challenge; unlockDesc=2级开启^Opens at level 2; icon=icon_fun_chall; type=2; eStage=1; value=15; positonType=1; position=3; priority=3; openType1=1; openValue1=2",
             "sn=30; order=1; name=主城^Main Town; belongSn=0; desc=返回主城^Back to the main town; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_town; type=2; eStage=4; value=1; positonType=1; position=4; priority=4; openType1=1; openValue1=1");
         T("Godhood", "sn:i name:s modelSn:i godSkill:i weaponSkill1:i weaponSkill2:i weaponSkill3:i finishAct:s anims:s[] godInterruptSkill:i godInterruptSkillLimitNum:i godFinalSkill:i",
@@ -245,7 +247,7 @@ static class DataMaker
         T("PublicScene", "sn:i nName:L type:i mapSn:i randomRep:i npc:i[]",
             "sn=1; nName=主城^Main Town; type=1; mapSn=1; npc=1|2|11|12|13|14|21",
             "sn=15; nName=港口^Harbor; type=2; mapSn=15; npc=3",
-            "sn=2; nName=秘境营地^Dungeon Camp; type=1; mapSn=16; randomRep=1; npc=21|22|23|24");
+            "sn=2; nName=秘境营地^Dungeon Camp; type=11; mapSn=16; randomRep=1; npc=21|22|23|24");
         T("Quest", "sn:i type:i finishType:i icon:i nName:L desc:s levelLimit:i order:i npc:i followUp:i customId:i[] task:i[] reward:s[] isQuestFinish:b isToCamp:b",
             "sn=1; type=1; finishType=2; icon=1; nName=长老的嘱托^The Elder's Errand; desc=与长老交谈; levelLimit=1; order=1; npc=1; followUp=2; customId=1; task=1; reward=1;100|4;150; isQuestFinish=1; isToCamp=1",
             "sn=2; type=1; finishType=1; icon=1; nName=初入森林^Into the Forest; desc=击败森林里的哥布林; levelLimit=1; order=2; npc=1; customId=1; task=1; reward=1;100|101;1; isQuestFinish=1; isToCamp=1");
@@ -266,12 +268,14 @@ static class DataMaker
             "sn=3; name=随机副本; desc=组队挑战; lvEnter=1; repSn=1; numMin=1; numMax=4; numFit=4; pvpMatchSec=30; dayAwardNum=5; totalMinute=1440; openWeekDay=1|2|3|4|5|6|7; openTip=全天开放");
         T("RepZoneGroup", "sn:i zoneGroupSn:i type:i typeParams:i[] starMode:i starModeParams:i[] zones:i[] winConditions:i[] winParams:s[] failConditions:i[] failParams:s[] timeModeFailedAct:s timeModeTitle:s guardModeMonsterPropCorrect:s[] weaponList:i[] scale:s monsterSearchRange:i triggerNextWaveMonsterNum:i dragon:i",
             "sn=1; zoneGroupSn=1; type=1; starMode=1; zones=1; winConditions=1; winParams=0; monsterSearchRange=1000",
-            "sn=2; zoneGroupSn=1; type=3; typeParams=3; timeModeTitle=坚持^Hold on; winConditions=6; winParams=10000; monsterSearchRange=1000");
+            "sn=2; zoneGroupSn=1; type=3; typeParams=3; timeModeTitle=坚持^Hold on; winConditions=6; winParams=10000; monsterSearchRange=1000",
+            "sn=3; zoneGroupSn=1; type=1; starMode=4; starModeParams=180|120|60; zones=1; winConditions=1; winParams=0; monsterSearchRange=1000");
         T("RepZone", "sn:i zoneGroupSn:i zoneSn:i zoneWaveSn:i parameterType:i parameterValue:i (monsterSn:i birthIndex:i friendType:i count:i soulForAvg:i soulForRnd:i soulDrops:i bornActIndex:i monsterLevel:i monsterPropCorrect:s[] henchmanSn:i henchmanLevel:i henchmanPropCorrect:s[])x4",
             "sn=1; zoneGroupSn=1; zoneSn=1; zoneWaveSn=1; parameterType=1; monsterSn1=1; birthIndex1=1; friendType1=2; count1=3; monsterLevel1=1");
         T("Rep", "sn:i name:L type:i idleMapSn:i canResurrect:b healthCount:i mapSn:i zoneGroupLimit:i buffs:i[] monsterlv:i eliteLv:i bossLv:i npc:i[] needFight:b needEnterAnimation:b sceneItems:s[] cameraIndex:i playerPosition:s[] playerRotation:i monsterDropCoinAverage:i eliteDropCoinAverage:i bossDropCoinAverage:i exp:i weaponPveExp:i desc:L playingDesc:L modeType:i res:s (winConditions:i winParams:i)x5",
             "sn=1; name=幽暗森林^Dark Forest; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=100; weaponPveExp=10; desc=击败所有敌人^Defeat all enemies; playingDesc=清除哥布林^Clear the goblins; modeType=1; res=ui_rep_001; winConditions1=1",
-            "sn=2; name=时之试炼^Trial of Time; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=50; weaponPveExp=5; desc=坚持到时限^Last until the time limit; playingDesc=坚持^Hold on; modeType=1; res=ui_rep_002; winConditions1=6; winParams1=10");
+            "sn=2; name=时之试炼^Trial of Time; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=50; weaponPveExp=5; desc=坚持到时限^Last until the time limit; playingDesc=坚持^Hold on; modeType=1; res=ui_rep_002; winConditions1=6; winParams1=10",
+            "sn=3; name=挑战秘境^Challenge Realm; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=0; weaponPveExp=0; desc=击败所有敌人^Defeat all enemies; playingDesc=越快星越多^Faster gives more stars; modeType=1; res=ui_rep_003; winConditions1=1");
         T("ResourceGet", "sn:i index:i max:i ifRecommend:b priority:i name:L icon:s type:i panel:i typelink:s[]",
             "sn=1; index=1; max=1; priority=1; name=主线任务^Main Quest; icon=icon_get_001; type=1; panel=1");
         T("RoleName", "sn:i xing:L ming:L xingFemale:L mingFemale:L",
@@ -413,6 +417,25 @@ static class DataMaker
             "sn=17014; title=提示^Notice; data=招募^Recruit; btnType=0; maxWidth=600",
             "sn=17015; title=提示^Notice; data=系统^System; btnType=0; maxWidth=600",
             "sn=17016; title=提示^Notice; data=发送^Send; btnType=0; maxWidth=600",
+            "sn=178; title=提示^Notice; data=系统^System; btnType=0; maxWidth=600",
+            "sn=179; title=提示^Notice; data=我^Me; btnType=0; maxWidth=600",
+            "sn=17002; title=提示^Notice; data=发送太快了^Sending too fast; btnType=0; maxWidth=600",
+            "sn=17008; title=提示^Notice; data=刚刚^Just now; btnType=0; maxWidth=600",
+            "sn=17009; title=提示^Notice; data=分钟前^ min ago; btnType=0; maxWidth=600",
+            "sn=17010; title=提示^Notice; data=小时前^ h ago; btnType=0; maxWidth=600",
+            "sn=17011; title=提示^Notice; data=天前^ days ago; btnType=0; maxWidth=600",
+            "sn=17502; title=提示^Notice; data=请输入内容^Enter a message; btnType=0; maxWidth=600",
+            "sn=30000; title=提示^Notice; data=好友^Friends; btnType=0; maxWidth=600",
+            "sn=30001; title=提示^Notice; data=邮件^Mail; btnType=0; maxWidth=600",
+            "sn=30002; title=提示^Notice; data=请输入内容^Enter a message; btnType=0; maxWidth=600",
+            "sn=30003; title=提示^Notice; data=客服^Support; btnType=0; maxWidth=600",
+            "sn=30004; title=提示^Notice; data=有问题请留言^Leave a message for support; btnType=0; maxWidth=600",
+            "sn=30005; title=提示^Notice; data=请选择对话^Choose a conversation; btnType=0; maxWidth=600",
+            "sn=30006; title=提示^Notice; data=暂无邮件^No mail; btnType=0; maxWidth=600",
+            "sn=30007; title=提示^Notice; data=可领取^Claimable; btnType=0; maxWidth=600",
+            "sn=30008; title=提示^Notice; data=请选择邮件^Choose a mail; btnType=0; maxWidth=600",
+            "sn=30009; title=提示^Notice; data=已领取^Claimed; btnType=0; maxWidth=600",
+            "sn=30010; title=提示^Notice; data=点击输入^Tap to type; btnType=0; maxWidth=600",
             "sn=17017; title=提示^Notice; data=自动播放世界语音^Auto-play world voice; btnType=0; maxWidth=600",
             "sn=17018; title=提示^Notice; data=自动播放队伍语音^Auto-play team voice; btnType=0; maxWidth=600",
             "sn=17019; title=提示^Notice; data=你还没有队伍^You have no team; btnType=0; maxWidth=600",

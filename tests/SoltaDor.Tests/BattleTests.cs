@@ -49,9 +49,9 @@ namespace SoltaDor.Tests
             m_game.Until(() => m_game.Visible("RepOver/Items/Item0/Num"), "the result with its rewards");
             Assert.Equal(StageStatus.Victory, StageObject.Instance.Status);
             Assert.Equal("x100", Host.Find("RepOver/Items/Item0/Num").GetComponent<UnityEngine.UI.Text>().text);
-            m_game.Click("Gameplay/BtnExit");
-            m_game.Until(() => m_game.Visible("GamePause/BtnLeave"), "the pause window");
-            m_game.Click("GamePause/BtnLeave");
+            // Its button answers once the rewards are in; closing the result leaves for the town.
+            m_game.Until(() => Host.Find("RepOver/BtnEnsure").GetComponent<UnityEngine.UI.Button>().enabled, "the result's button");
+            m_game.Click("RepOver/BtnEnsure");
             m_game.Until(() => m_game.Visible("MainTown/BtnTestBattle"), "the town");
             Assert.True(SceneModule.Instance.IsInMainTownMap);
         }

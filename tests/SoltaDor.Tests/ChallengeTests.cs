@@ -1,3 +1,5 @@
+extern alias server;
+using System.Linq;
 using Xunit;
 
 namespace SoltaDor.Tests
@@ -13,6 +15,64 @@ namespace SoltaDor.Tests
             Town.TalkTo(12);
             g.Until(() => g.Visible("FunctionDesc"), "the function description");
             Assert.False(g.Visible("ChallMap"));
+        }
+            const string Challenger = "Challenger";
+
+        /// <summary>
+        /// Logs in with an own account whose role is level 2 (set on the server, its functions
+        /// unlocked again at the next login), so the shared test role stays at level 1.
+        /// </summary>
+        static void EnterTownAsChallenger()
+        {
+            Game g = Game.Instance;
+            g.ToLoginWindow();
+            g.Type("Login/Local/Account", "challenger");
+            g.Click("Login/Local/BtnLogin");
+            g.Until(() => g.Visible("RoleList/Root/Info/BtnLogin") || g.Visible("RoleList/Root/Create/BtnCreate"), "the role list");
+            if (g.Visible("RoleList/Root/Create/BtnCreate"))
+            {
+                g.Type("RoleList/Root/Create/Name", Challenger);
+                g.Click("RoleList/Root/Create/BtnCreate");
+                g.Until(() => g.Visible("MainTown/Head/Name"), "the town");
+                var players = g.Server.Players;
+                lock (players.Lock)
+                {
+                    server::GameServer.Role role = players.AllRoles().First(r => r.Name == Challenger);
+                    role.Level = 2;
+                    role.Mods.Clear();
+                    role.Quests = null;
+                }
+                g.ToLoginWindow();
+                g.Type("Login/Local/Account", "challenger");
+                g.Click("Login/Local/BtnLogin");
+                g.Until(() => g.Visible("RoleList/Root/Info/BtnLogin"), "the role list");
+            }
+            g.Click("RoleList/Root/Info/BtnLogin");
+            g.Until(() => g.Visible("MainTown/Head/Name"), "the town");
+        }
+
+        [Fact]
+        public void ChallengeIsWonWithStarsAgainstTheClock()
+        {
+            Game g = Game.Instance;
+            try
+            {
+                EnterTownAsChallenger();
+                Assert.True(PlayerModel.Instance.HasFun(msg.EMod.ModChallengeRep));
+                Town.TalkTo(12);
+                g.Until(() => g.Visible("ChallMap/m_mapItem0/m_button"), "the challenge map");
+                g.Click("ChallMap/m_mapItem0/m_button");
+                g.Until(() => g.Visible("ChallStart/m_chall"), "the challenge start");
+                g.Click("ChallStart/m_chall");
+                // Rep 3 holds no monster here, so it is won at once: three stars by the clock.
+                g.Until(() => g.Visible("ChallOver/m_closeBtn"), "the challenge result");
+                Assert.Equal(3, ChallengeModel.Instance.ChallOverData.star);
+            }
+            finally
+            {
+                g.ToLoginWindow();
+                g.EnterTown();
+            }
         }
     }
 }

@@ -1,4 +1,7 @@
+extern alias server;
+using System;
 using System.Linq;
+using msg;
 using Xunit;
 
 namespace SoltaDor.Tests
@@ -55,6 +58,54 @@ namespace SoltaDor.Tests
             g.Click("Chat/Main/Down/BtnSend");
             g.Until(() => Said("你是**") > 0, "the masked line");
             Assert.Equal(0, Said("你是坏人"));
+        }
+            /// <summary>From the town through the chat window's friend button to the mail window.</summary>
+        static void OpenMailWindow()
+        {
+            Game g = Game.Instance;
+            OpenChat();
+            g.Click("Chat/Main/BtnFriend");
+            g.Until(() => g.Visible("MailFriend/m_btns1"), "the mail window");
+        }
+
+        [Fact]
+        public void MailIsReadAndItsGoldTaken()
+        {
+            Game g = Game.Instance;
+            Town.Enter();
+            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            server::msg.DMail gift = new server::msg.DMail { id = "gift-" + now, senderName = "GM", title = "Gift", content = "For you", acceptTimestamp = now, deleteTimestamp = now + 86400000L };
+            gift.produces.Add(new server::msg.DProduce { sn = (int)EMoney.Gold, num = 50 });
+            var players = g.Server.Players;
+            lock (players.Lock) Town.Role().Mails.Add(gift);
+            long gold = CommonUtils.GetMoney(EMoney.Gold);
+
+            OpenMailWindow();
+            g.Click("MailFriend/m_btns1");
+            int row = -1;
+            g.Until(() => (row = MailFriendModel.Instance.Mails.FindIndex(m => m.id == gift.id)) >= 0, "the mail in the list");
+            g.Until(() => g.Visible("MailFriend/m_mailList/Item" + row), "the mail's row");
+            g.Click("MailFriend/m_mailList/Item" + row);
+            g.Until(() => Host.Find("MailFriend/m_mailMain/m_title").GetComponent<UnityEngine.UI.Text>().text == "Gift", "the mail shown");
+            g.Until(() => gift.read, "the mail read on the server");
+
+            g.Click("MailFriend/m_mailMain/m_button");
+            g.Until(() => CommonUtils.GetMoney(EMoney.Gold) == gold + 50, "the mail's gold");
+            g.Until(() => g.Visible("MailFriend/m_mailMain/m_hasGet"), "the claimed mark");
+            Assert.True(gift.pickup);
+        }
+
+        [Fact]
+        public void GmLineComesBackInTheConversation()
+        {
+            Game g = Game.Instance;
+            OpenMailWindow();
+            g.Click("MailFriend/m_btns0");
+            g.Click("MailFriend/m_gmIcon");
+            g.Type("MailFriend/m_chatInput", "help me");
+            g.Click("MailFriend/m_chatSend");
+            g.Until(() => MailFriendModel.Instance.gmchatItem.Any(c => c.content == "help me"), "the line back from the center");
+            Assert.Equal("", Host.Find("MailFriend/m_chatInput").GetComponent<UnityEngine.UI.InputField>().text);
         }
     }
 }

@@ -33,6 +33,7 @@ namespace SoltaDor.Tests
         internal static void CloseGearPanels()
         {
             string[] closes = { "MedalPoint/m_closeBtn", "MedalMain/m_closeBtn", "WeaponStarUp/m_closeBtn", "WeaponSagecraft/m_closeBtn", "Weapon/m_closeBtn",
+                "ChangeProbResult/m_closeBtn", "EquipChangeProb/m_closeBtn", "EquipTransProb/m_closeBtn",
                 "SelectEquip/m_closeBtn", "EquipDetail/m_closeBtn", "EquipStrengthen/m_closeBtn", "EquipMain/m_closeBtn",
                 "PlayerAttr/m_closeBtn", "Horse/m_closeBtn" };
             foreach (string close in closes)
@@ -129,8 +130,8 @@ namespace SoltaDor.Tests
             OpenFunction(EMod.ModEquip);
             G.Until(() => G.Visible("EquipMain/bodyItems/0/btnItem"), "the equipment panel");
             G.Click("EquipMain/bodyItems/0/btnItem");
-            G.Until(() => G.Visible("EquipDetail/equipTips/btnIntensify"), "the piece's details");
-            G.Click("EquipDetail/equipTips/btnIntensify");
+            G.Until(() => G.Visible("EquipDetail/background/equipTips/btnIntensify"), "the piece's details");
+            G.Click("EquipDetail/background/equipTips/btnIntensify");
             G.Until(() => G.Visible("EquipStrengthen/btnAdd"), "the strengthen panel");
             string before = Text("EquipMain/labBagNum");
             // Without fodder the panel's own tip (10508) and no request.
@@ -139,8 +140,8 @@ namespace SoltaDor.Tests
             G.Click("EquipStrengthen/btnAdd");
             G.Until(() => G.Visible("SelectEquip/pageLayer/scorllRect/Content/Slot/btnItem"), "the fodder list");
             G.Click("SelectEquip/pageLayer/scorllRect/Content/Slot/btnItem");
-            G.Until(() => G.Visible("EquipDetail/equipTips/btnSelect"), "the fodder's details");
-            G.Click("EquipDetail/equipTips/btnSelect");
+            G.Until(() => G.Visible("EquipDetail/background/equipTips/btnSelect"), "the fodder's details");
+            G.Click("EquipDetail/background/equipTips/btnSelect");
             G.Until(() => G.Visible("EquipStrengthen/addEquipItem"), "the fodder in place");
             G.Click("EquipStrengthen/btnOK");
             G.Until(() => !G.Visible("EquipStrengthen"), "the strengthen to end");
@@ -191,5 +192,47 @@ namespace SoltaDor.Tests
         }
     
 
+
+        [Fact]
+        public void MoveSwapsRandomPropsForCoin()
+        {
+            GiveMoney(EMoney.Coin, 200);
+            OpenFunction(EMod.ModEquip);
+            G.Until(() => G.Visible("EquipMain/bagGrid/Cell/btnItem"), "the equipment bag");
+            G.Click("EquipMain/bagGrid/Cell/btnItem");
+            G.Until(() => G.Visible("EquipDetail/background/equipTips1/btnTrans"), "the bag piece's details");
+            G.Click("EquipDetail/background/equipTips1/btnTrans");
+            G.Until(() => G.Visible("EquipTransProb/btnTrans"), "the move panel");
+            string left = Text("EquipTransProb/lstLeftProps/Item/labValue"), right = Text("EquipTransProb/lstRightProps/Item/labValue");
+            G.Click("EquipTransProb/btnTrans");
+            G.Until(() => G.Visible("EquipTransProb/btnComfirm"), "the move to end");
+            Assert.Equal(right, Text("EquipTransProb/lstLeftProps/Item/labValue"));
+            Assert.Equal(left, Text("EquipTransProb/lstRightProps/Item/labValue"));
+            Assert.Equal(0, PlayerModel.Instance.humanInfo.money.Coin);
+            G.Click("EquipTransProb/btnComfirm");
+            G.Until(() => !G.Visible("EquipTransProb"), "the move panel to close");
+        }
+
+        [Fact]
+        public void RerollTakesABagPiecesProp()
+        {
+            GiveMoney(EMoney.Coin, 100);
+            OpenFunction(EMod.ModEquip);
+            G.Until(() => G.Visible("EquipMain/bagGrid/Cell/btnItem"), "the equipment bag");
+            int bag = EquipModel.Instance.bagEquips.Count;
+            G.Click("EquipMain/bagGrid/Cell/btnItem");
+            G.Until(() => G.Visible("EquipDetail/background/equipTips1/btnWash"), "the bag piece's details");
+            G.Click("EquipDetail/background/equipTips1/btnWash");
+            G.Until(() => G.Visible("EquipChangeProb/btnRefine"), "the reroll panel");
+            G.Click("EquipChangeProb/btnRefine");
+            G.Until(() => G.Visible("ChangeProbResult/newEquipProp"), "the reroll's result");
+            Assert.Equal(bag - 1, EquipModel.Instance.bagEquips.Count);
+            Assert.Equal(0, PlayerModel.Instance.humanInfo.money.Coin);
+            // The preselected row is the first blank one, so the worn piece gains a prop.
+            List<DPropValue> props = EquipModel.Instance.bodyEquips[0].dEquip.plusPropList;
+            Assert.Equal(props[props.Count - 1].value.ToString(), Text("ChangeProbResult/newEquipProp/labValue"));
+            G.Click("ChangeProbResult/m_closeBtn");
+            G.Until(() => !G.Visible("ChangeProbResult"), "the result to close");
+        }
     }
 }

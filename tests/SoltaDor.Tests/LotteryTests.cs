@@ -4,6 +4,7 @@ using System.Linq;
 using msg;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 namespace SoltaDor.Tests
@@ -89,6 +90,17 @@ namespace SoltaDor.Tests
             g.Until(() => CommonUtils.GetMoney(EMoney.Gold) == 90, "the gold shown");
             g.Click("DayLottery/BtnPick");
             g.Until(() => Town.Role().DailyRecord.Count == 0 && LotteryModel.Instance.DropCount == 0, "the pick-up");
+        }
+            [Fact]
+        public void RankNpcListsTheCombatBoard()
+        {
+            Game g = Game.Instance;
+            Town.TalkTo(11);
+            g.Until(() => g.Visible("GameRank/m_list/Item0/labName"), "the combat board");
+            // The test role's own row carries the rank shown as its own.
+            Transform row = Host.Find("GameRank/m_list").transform.Cast<Transform>()
+                .First(t => t.gameObject.activeSelf && t.Find("labName").GetComponent<Text>().text == Game.TestRole);
+            Assert.Equal(Host.Find("GameRank/m_myRank").GetComponent<Text>().text, row.Find("labRank").GetComponent<Text>().text);
         }
     }
 }

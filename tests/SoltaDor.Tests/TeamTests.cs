@@ -388,6 +388,27 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
+        public void ASoloRunIsLeftThroughThePauseBackToTheCamp()
+        {
+            SetMoney(-1, 100);
+            ToCamp();
+            TalkTo(22);
+            G.Until(() => G.Visible("Dialog/Box/BtnCancel"), "team or solo");
+            G.Click("Dialog/Box/BtnCancel");
+            G.Until(() => G.Visible("CreateTeam/Single/BtnStart"), "the solo window");
+            G.Click("CreateTeam/Single/BtnStart");
+            // The client holds no stamina figure and asks (15021); the server has enough.
+            Confirm();
+            G.Until(() => G.Visible("Gameplay/BtnExit"), "the random dungeon");
+            Assert.True(SceneModule.Instance.IsInRepMap);
+            G.Click("Gameplay/BtnExit");
+            G.Until(() => G.Visible("GamePause/BtnLeave"), "the pause window");
+            G.Click("GamePause/BtnLeave");
+            G.Until(InCamp, "the camp");
+            LeaveCamp();
+        }
+
+        [Fact]
         public void TheSoloBattlefieldTileFindsOpponentsAndFights()
         {
             // The tile shows in the public scenes (Function 23).
