@@ -32,7 +32,7 @@ namespace SoltaDor.Tests
         /// </summary>
         internal static void CloseGearPanels()
         {
-            string[] closes = { "MedalPoint/m_closeBtn", "MedalMain/m_closeBtn", "WeaponStarUp/m_closeBtn", "WeaponSagecraft/m_closeBtn", "Weapon/m_closeBtn",
+            string[] closes = { "MedalPoint/m_closeBtn", "MedalMain/m_closeBtn", "WeaponSkillTips/m_closeBtn", "WeaponTree/m_closeBtn", "WeaponStarUp/m_closeBtn", "WeaponSagecraft/m_closeBtn", "Weapon/m_closeBtn",
                 "ChangeProbResult/m_closeBtn", "EquipChangeProb/m_closeBtn", "EquipTransProb/m_closeBtn",
                 "SelectEquip/m_closeBtn", "EquipDetail/m_closeBtn", "EquipStrengthen/m_closeBtn", "EquipMain/m_closeBtn",
                 "PlayerAttr/m_closeBtn", "Horse/m_closeBtn" };
@@ -174,6 +174,23 @@ namespace SoltaDor.Tests
             G.Until(() => G.Visible("WeaponSagecraft/lstAllAdv/Item0"), "the sagecraft levels");
             // The level-1 socket of ConfWeaponHole.
             Assert.Equal("+10", Text("WeaponSagecraft/AllHoleItems/0/txtVal"));
+        }
+
+        [Fact]
+        public void TreeListsTheWeaponsAndTheirSkillTips()
+        {
+            OpenFunction(EMod.ModWeapon);
+            G.Until(() => G.Visible("Weapon/btnTTL"), "the weapon panel");
+            G.Click("Weapon/btnTTL");
+            G.Until(() => G.Visible("WeaponTree/lstWeaponType1/Item0"), "the weapon tree");
+            // ConfWeaponAdvance: two missile levels of weapon 1, one decay level of weapon 2.
+            Assert.True(G.Visible("WeaponTree/lstWeaponType1/Item1"));
+            Assert.False(G.Visible("WeaponTree/lstWeaponType1/Item2"));
+            Assert.Equal(ConfWeaponBasic.Get(2).name, Text("WeaponTree/lstWeaponType2/Item0/txtName"));
+            G.Click("WeaponTree/lstWeaponType1/Item0/btnItem");
+            G.Until(() => G.Visible("WeaponSkillTips/txtSkillName"), "the skill tips");
+            Assert.Equal(ConfSkill.Get(1001).name, Text("WeaponSkillTips/txtSkillName"));
+            CloseGearPanels();
         }
 
         [Fact]

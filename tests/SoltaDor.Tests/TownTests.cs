@@ -144,6 +144,28 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
+        public void DailyMainQuestClosesTheWindowAndWalksToTheQuestNpc()
+        {
+            ToMainTown();
+            G.Until(() => !G.Visible("LevelUp") && !G.Visible("FightValUp") && !G.Visible("TaskOver") && !G.Visible("ShowAward"), "the pop-ups to close");
+            // The town's own daily list shows the main quest too.
+            G.Until(() => Host.Find("MainTown/Daily/List").GetComponent<UIList>().GetItem(0) != null, "the town's daily list");
+            Town.Player.SetPosition(new Vector3(0, 0, 0.5f), false);
+            G.Click("MainTown/Daily/BtnOpen");
+            G.Until(() => G.Visible("DailyEvent/List/Item0"), "the daily window");
+            // Other areas' events (a free draw...) may come first.
+            int item = 0;
+            while (G.Visible("DailyEvent/List/Item" + item) && Text("DailyEvent/List/Item" + item + "/Text") != ConfDailymatter.Get(1).name) item++;
+            Assert.True(G.Visible("DailyEvent/List/Item" + item), "the main quest in the daily window");
+            G.Click("DailyEvent/List/Item" + item);
+            Assert.False(G.Visible("DailyEvent"));
+            // Quests 1 and 2 both lead to the Elder (NPC 1); arriving only stops the walk, nothing is handed in.
+            NPCTownEntity elder = Town.GetNpc(1);
+            float range = ConfNpc.Get(1).interactiveRange;
+            G.Until(() => Vector3.Distance(Town.Player.Position, elder.NpcPosition) <= range, "the walk to the Elder");
+        }
+
+        [Fact]
         public void WalkToTheBoatmanSailToTheHarborAndBack()
         {
             ToMainTown();
