@@ -303,67 +303,51 @@ namespace NodeCanvas.BehaviourTrees
     /// <summary>A node with children, run through outConnections.</summary>
     public abstract class BTComposite : Node
     {
+        private int m_current;
+
+        /// <summary>Runs children in order until one returns stop; a running child is resumed on
+        /// the next tick. Returns stop, Running, or the other outcome when every child ran.</summary>
+        protected Status RunUntil(Component agent, IBlackboard blackboard, Status stop, Status otherwise)
+        {
+            for (int i = m_current; i < outConnections.Count; i++)
+            {
+                Status s = outConnections[i].Execute(agent, blackboard);
+                if (s == Status.Running)
+                {
+                    m_current = i;
+                    return Status.Running;
+                }
+                if (s == stop)
+                {
+                    m_current = 0;
+                    return stop;
+                }
+            }
+            m_current = 0;
+            return otherwise;
+        }
+
+        protected override void OnReset()
+        {
+            m_current = 0;
+        }
     }
 
-    /// <summary>Runs children in order until one succeeds; a running child is resumed on the next tick.</summary>
+    /// <summary>Runs children in order until one succeeds.</summary>
     public class Selector : BTComposite
     {
-        private int m_current;
-
         protected override Status OnExecute(Component agent, IBlackboard blackboard)
         {
-            for (int i = m_current; i < outConnections.Count; i++)
-            {
-                Status s = outConnections[i].Execute(agent, blackboard);
-                if (s == Status.Running)
-                {
-                    m_current = i;
-                    return Status.Running;
-                }
-                if (s == Status.Success)
-                {
-                    m_current = 0;
-                    return Status.Success;
-                }
-            }
-            m_current = 0;
-            return Status.Failure;
-        }
-
-        protected override void OnReset()
-        {
-            m_current = 0;
+            return RunUntil(agent, blackboard, Status.Success, Status.Failure);
         }
     }
 
-    /// <summary>Runs children in order until one fails; a running child is resumed on the next tick.</summary>
+    /// <summary>Runs children in order until one fails.</summary>
     public class Sequencer : BTComposite
     {
-        private int m_current;
-
         protected override Status OnExecute(Component agent, IBlackboard blackboard)
         {
-            for (int i = m_current; i < outConnections.Count; i++)
-            {
-                Status s = outConnections[i].Execute(agent, blackboard);
-                if (s == Status.Running)
-                {
-                    m_current = i;
-                    return Status.Running;
-                }
-                if (s == Status.Failure)
-                {
-                    m_current = 0;
-                    return Status.Failure;
-                }
-            }
-            m_current = 0;
-            return Status.Success;
-        }
-
-        protected override void OnReset()
-        {
-            m_current = 0;
+            return RunUntil(agent, blackboard, Status.Failure, Status.Success);
         }
     }
 
