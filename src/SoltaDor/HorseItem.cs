@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace SoltaDor
@@ -7,7 +8,7 @@ namespace SoltaDor
     /// The label of one horse in the stable (name and red point). A click opens HorseInfoPanel for
     /// the horse, which also covers locked horses and the preview of the next one.
     /// </summary>
-    public class HorseItem : MonoBehaviour
+    public class HorseItem : MonoBehaviour, IPointerClickHandler
     {
         public Text m_name;
         public GameObject m_redPoint;
@@ -38,6 +39,11 @@ namespace SoltaDor
             {
                 m_redPoint.SetActive(HorseModel.Instance.IsHorseRed(m_horse.horseSn));
             }
+        }
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            OnItemClick();
         }
 
         public void OnItemClick()

@@ -49,6 +49,14 @@ namespace SoltaDor
 
         private void OnStageStatusChange(StageStatus status)
         {
+            // A lost challenge (time out or a fail condition) is reported without stars;
+            // SCChallengeRepEnd opens ChallOverPanel.
+            if (status == StageStatus.Defeat && BattleLogicModule.Instance.FightType == EFight.FightChallengeRep)
+            {
+                Singleton<PanelManager>.Instance.Close<ReLivePanel>();
+                ChallengeModule.Instance.RequestChallRepEnd(0, (int)StageObject.Instance.CurTime);
+                return;
+            }
             if (status != StageStatus.Victory)
             {
                 return;

@@ -7,6 +7,7 @@ namespace SoltaDor
     /// <summary>
     /// 跑马灯数据: the notice table, the queues of the two banners (showType 1 and 2), the notice
     /// each banner shows, and the original texts of notices whose text gets times filled in.
+    /// Queued notices play once a scene is entered (ScrollBarModule).
     /// </summary>
     public class ScrollBarModel : BaseModel
     {
@@ -100,7 +101,6 @@ namespace SoltaDor
             {
                 list.Add(notice);
             }
-            ScrollBarModule.Instance.ShowScrollBar();
         }
 
         /// <summary>
@@ -169,6 +169,9 @@ namespace SoltaDor
             {
                 Messenger.Broadcast(Messenger_Horse.StopMoveTwo);
             }
+            // The closing banners may be gone before their fade ends (a relogin closes every panel).
+            IsPlayingOne = false;
+            IsPlayingTwo = false;
         }
     }
 }

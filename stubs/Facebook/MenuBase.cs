@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK example's MenuBase: a menu page whose immediate-mode GUI is never drawn here.
+// Stand-in for the Facebook SDK example's MenuBase: a menu page drawn with the engine stand-in's GUILayout, showing each result's outcome.
 using UnityEngine;
 
 namespace Facebook.Unity.Example
@@ -16,15 +16,15 @@ namespace Facebook.Unity.Example
             GetGui();
         }
 
-        /// <summary>Nothing is drawn, so no button is ever pressed.</summary>
         protected bool Button(string label)
         {
-            return false;
+            return GUILayout.Button(label);
         }
 
-        /// <summary>Nothing is drawn, so the text is never edited.</summary>
         protected void LabelAndTextField(string label, ref string text)
         {
+            GUILayout.Label(label);
+            text = GUILayout.TextField(text);
         }
 
         /// <summary>Shows the result's outcome in Status and LastResponse and logs it.</summary>

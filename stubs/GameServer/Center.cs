@@ -109,14 +109,17 @@ namespace GameServer
         }
 
         /// <summary>
-        /// retGetAccount: the account of that code (made on first login) and its roles.
+        /// retGetAccount: the account of that code (made on first login), its roles and the
+        /// operator's notices (notice.json beside the server, in HttpNotice's layout; none without it).
         /// </summary>
         private object GetAccount(NameValueCollection form)
         {
             Account account = m_players.GetOrCreateAccount(form["code"] ?? "");
             List<object> roles = new List<object>();
             foreach (Role role in account.Roles) roles.Add(RoleInfo(role));
-            return new { retcode = 0, aid = account.Id, isNew = 0, account_type = 1, blacklist_type = 0, roleList = roles, notice = "", desc = "" };
+            string notices = Path.Combine(AppContext.BaseDirectory, "notice.json");
+            string notice = File.Exists(notices) ? File.ReadAllText(notices) : "";
+            return new { retcode = 0, aid = account.Id, isNew = 0, account_type = 1, blacklist_type = 0, roleList = roles, notice = notice, desc = "" };
         }
 
         private object GetAllLocalServer(NameValueCollection form)

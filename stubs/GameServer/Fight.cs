@@ -111,6 +111,23 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The room's clients load a new stage (a random rep's next room): frames stop and start
+        /// again from 0 once every client sent CSFightStart for it.
+        /// </summary>
+        public void NewStage(string roomKey)
+        {
+            lock (m_lock)
+            {
+                Room room;
+                if (!m_rooms.TryGetValue(roomKey, out room)) return;
+                room.Running = false;
+                room.Started.Clear();
+                room.FrameIdx = 0;
+                room.Pending.Clear();
+            }
+        }
+
         private void OnStart(IPEndPoint from)
         {
             Room room;

@@ -14,6 +14,7 @@ namespace GameServer
             m_handlers.Add(MsgDef.CSEquipIntensify, On<CSEquipIntensify>(OnCSEquipIntensify));
             m_handlers.Add(MsgDef.CSEquipTransfer, On<CSEquipTransfer>(OnCSEquipTransfer));
             m_handlers.Add(MsgDef.CSEquipRefine, On<CSEquipRefine>(OnCSEquipRefine));
+            m_handlers.Add(MsgDef.CSEquipRefineRegain, On<CSEquipRefineRegain>(OnCSEquipRefineRegain));
         }
 
         /// <summary>
@@ -139,6 +140,7 @@ namespace GameServer
             {
                 DPropValue src = cost.dEquip.plusPropList[s_gearRandom.Next(cost.dEquip.plusPropList.Count)];
                 DPropValue prop = new DPropValue { type = src.type, value = src.value };
+                role.RefineBefore[item.itemId] = new List<DPropValue>(item.dEquip.plusPropList);
                 if (req.itemIdx <= item.dEquip.plusPropList.Count) item.dEquip.plusPropList[req.itemIdx - 1] = prop;
                 else item.dEquip.plusPropList.Add(prop);
                 role.Equips.Remove(cost.itemId);
@@ -150,6 +152,25 @@ namespace GameServer
                 ret.ret = true;
             }
             session.Send(ret);
+        }
+
+        /// <summary>
+        /// Puts back the random props a piece had before its last reroll (once).
+        /// </summary>
+        void OnCSEquipRefineRegain(Session session, CSEquipRefineRegain req)
+        {
+            Role role = session.Role;
+            if (role == null) return;
+            EnsureGear(role);
+            DItem item;
+            List<DPropValue> before;
+            if (!role.Equips.TryGetValue(req.itemId ?? "", out item) || !role.RefineBefore.TryGetValue(item.itemId, out before)) return;
+            role.RefineBefore.Remove(item.itemId);
+            item.dEquip.plusPropList.Clear();
+            item.dEquip.plusPropList.AddRange(before);
+            SCEquipUpdate update = new SCEquipUpdate();
+            update.updateList.Add(Update(item, EOption.Mod));
+            session.Send(update);
         }
     }
 }

@@ -22,8 +22,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Trains a locked horse by its addExp once the horse that unlocks it is active; at
-        /// unlockExp it becomes active.
+        /// Trains a locked horse by its addExp for its costCoin once the horse that unlocks it is
+        /// active; at unlockExp it becomes active.
         /// </summary>
         void OnCSHorseActivate(Session session, CSHorseActivate req)
         {
@@ -35,7 +35,8 @@ namespace GameServer
             SCHorseActivate ret = new SCHorseActivate { horseSn = req.horseSn };
             DHorse pre;
             if (conf == null || !role.Horses.TryGetValue(req.horseSn, out horse) || horse.isActivate
-                || !role.Horses.TryGetValue(conf.I("unlockHorseSn"), out pre) || !pre.isActivate)
+                || !role.Horses.TryGetValue(conf.I("unlockHorseSn"), out pre) || !pre.isActivate
+                || !Pay(session, (int)EMoney.Coin, conf.I("costCoin")))
             {
                 ret.sysMsg = (int)EErrorCode.EC_SERVER_NO_VALID;
                 session.Send(ret);
@@ -81,7 +82,7 @@ namespace GameServer
                 return;
             }
             horse.equip.RemoveAll(e => e.pos == pos);
-            horse.equip.Add(new DHorseEquip { pos = pos, itemSn = req.itemSn, level = 1 });
+            horse.equip.Add(new DHorseEquip { pos = pos, itemSn = req.itemSn });
             ChangeHorseItem(session, role, req.itemSn, -1);
             SendHorse(session, horse);
             session.Send(ret);
@@ -89,7 +90,8 @@ namespace GameServer
 
         /// <summary>
         /// Feeds held items to a worn horse-gear piece: their devourExp raises it through the
-        /// ConfHorseEquipLevelUp rows (sn = level, exp to the next).
+        /// ConfHorseEquipLevelUp rows (sn = level from 0, exp to the next) up to the horse's
+        /// equipLevelLimit.
         /// </summary>
         void OnCSHorseEquipAddLv(Session session, CSHorseEquipAddLv req)
         {
@@ -110,12 +112,14 @@ namespace GameServer
                 ChangeHorseItem(session, role, req.itemSn[i], -num);
             }
             Row lv = Tables.Find(m_tables.HorseEquipLevelUp, "sn", equip.level);
-            while (lv != null && lv.I("exp") > 0 && equip.exp >= lv.I("exp") && Tables.Find(m_tables.HorseEquipLevelUp, "sn", equip.level + 1) != null)
+            Row conf = Tables.Find(m_tables.Horses, "sn", horse.horseSn);
+            while (lv != null && lv.I("exp") > 0 && conf != null && equip.level < conf.I("equipLevelLimit") && equip.exp >= lv.I("exp") && Tables.Find(m_tables.HorseEquipLevelUp, "sn", equip.level + 1) != null)
             {
                 equip.exp -= lv.I("exp");
                 equip.level++;
                 lv = Tables.Find(m_tables.HorseEquipLevelUp, "sn", equip.level);
             }
+            SendHorse(session, horse);
             session.Send(new SCHorseEquipAddLv { horseSn = horse.horseSn, equip = equip });
         }
 

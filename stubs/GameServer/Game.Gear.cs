@@ -94,13 +94,15 @@ namespace GameServer
                 List<object> open = w.A("openValue");
                 if (w.I("openType") != (int)EModUnlock.ModUnlockHumanLevel || (open.Count > 0 && role.Level < (int)open[0])) continue;
                 if (role.Weapons.ContainsKey(w.I("attributeType"))) continue;
-                DWeapon weapon = new DWeapon { sn = w.I("sn"), type = w.I("attributeType"), quality = w.I("quality"), advanceLv = 1 };
+                DWeapon weapon = new DWeapon { sn = w.I("sn"), type = w.I("attributeType"), quality = w.I("quality"), advanceLv = 1, sagecraftLv = 1 };
                 for (int n = 1; n <= 3; n++) AddPropValue(weapon.allProp, w.S("propType" + n), w.I("propValue" + n));
                 role.Weapons[weapon.type] = weapon;
             }
             role.Horses = new Dictionary<int, DHorse>();
             foreach (Row h in m_tables.Horses)
             {
+                // 998 stands for no horse (the client's HorseModel.DEFAULT_HORSE), never one held.
+                if (h.I("sn") == 998) continue;
                 DHorse horse = new DHorse { horseSn = h.I("sn"), isActivate = h.I("unlockHorseSn") == 0 };
                 horse.unlockPosMax = m_tables.HorseEquip.FindAll(r => r.I("sn") == horse.horseSn).Count;
                 role.Horses[horse.horseSn] = horse;
@@ -114,6 +116,13 @@ namespace GameServer
             d.dEquip = new DEquip { container = container };
             for (int n = 1; n <= 3; n++) AddPropValue(d.dEquip.basicProp, item.S("basicPropType" + n), item.I("basicPropValue" + n));
             RollPlusProps(d, item);
+            // A piece of a set (ConfSuitLevel.SuitEquip) comes at the set's first level.
+            Row suit = m_tables.SuitLevel.Find(r => r.A("SuitEquip").Contains(item.I("sn")));
+            if (suit != null)
+            {
+                d.dEquip.suitSn = suit.I("suitId");
+                d.dEquip.suitLv = suit.I("suitLevel");
+            }
             role.Equips[d.itemId] = d;
         }
 

@@ -135,9 +135,17 @@ namespace GameServer
             end = new DateTimeOffset(monday.AddDays(7), TimeSpan.Zero).ToUnixTimeMilliseconds();
         }
 
-        private static long Now()
+        /// <summary>
+        /// Added to the servers' clock (ms), so a test can play the weekend or a weekday.
+        /// </summary>
+        public static long ClockShift;
+
+        /// <summary>
+        /// The server's time in ms; the role gets it at login.
+        /// </summary>
+        public static long Now()
         {
-            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + ClockShift;
         }
 
         private void OnCSLotteryWeekendTime(Session session, CSLotteryWeekendTime req)
@@ -153,6 +161,11 @@ namespace GameServer
         private void OnCSLotteryWeekendPrizes(Session session, CSLotteryWeekendPrizes req)
         {
             if (session.Role == null) return;
+            SendWeekendPrizes(session);
+        }
+
+        private void SendWeekendPrizes(Session session)
+        {
             SCLotteryWeekendPrizes sc = new SCLotteryWeekendPrizes();
             Dictionary<string, object> row = Tables.RowForLevel(m_tables.WeekendLotteries, 0, session.Role.Level);
             sc.sn = row == null ? 0 : (int)row["sn"];
@@ -177,9 +190,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// During the round, count draws (paid in gold or in the row's ticket): each gives one box
-        /// of a random grade within the grade ranges; the top grade is a big crit, any grade
-        /// above the lowest a small one. Outside the round EC_SERVER_NO_VALID.
+        /// During the round, count draws (paid in gold or in the row's ticket) as one draw of count
+        /// boxes, each of a random grade within the grade ranges: the top grade is a big crit, any
+        /// grade above the lowest a small one (up); a draw with a big crit shows it. The boxes and
+        /// crit counts follow. Outside the round EC_SERVER_NO_VALID.
         /// </summary>
         private void OnCSLotteryWeekendDraw(Session session, CSLotteryWeekendDraw req)
         {
@@ -203,19 +217,25 @@ namespace GameServer
             }
             List<int[]> ranges = GradeRanges();
             int min = ranges[0][0], max = ranges[ranges.Count - 1][1];
+            DWeekendDraw draw = new DWeekendDraw();
+            draw.crit = EDrawCrit.CritNone;
             for (int i = 0; i < req.count; ++i)
             {
                 int grade = m_lotteryRandom.Next(min, max + 1);
-                DWeekendDraw draw = new DWeekendDraw();
-                draw.crit = grade == max ? EDrawCrit.CritBig : EDrawCrit.CritNone;
-                if (grade == max) role.CritBig++;
+                if (grade == max)
+                {
+                    role.CritBig++;
+                    draw.crit = EDrawCrit.CritBig;
+                }
                 else if (grade > min) role.CritSmall++;
                 draw.gradeList.Add(grade);
                 draw.upList.Add(grade > min);
-                sc.draws.Add(draw);
                 role.WeekendPrizes.Add(new DWeekendPrize { grade = grade, index = role.NextPrizeIndex++, isNew = true });
             }
+            sc.draws.Add(draw);
             session.Send(sc);
+            SendWeekendPrizes(session);
+            SendWeekendRankSelf(session);
         }
 
         /// <summary>
@@ -234,8 +254,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Outside the round a held box opens: it gives the row's horseBoxItemSn of the box's
-        /// grade range. An unknown box, or the round still running, answers EC_SERVER_NO_VALID.
+        /// Outside the round a held box opens: it gives what the client's box description lists,
+        /// the horseBoxGradeRatio item ("sn|ratio"), ratio / 10000 per grade (at least 1). An
+        /// unknown box, or the round still running, answers EC_SERVER_NO_VALID.
         /// </summary>
         private void OnCSLotteryWeekendBoxOpen(Session session, CSLotteryWeekendBoxOpen req)
         {
@@ -246,22 +267,17 @@ namespace GameServer
             long start, end, now = Now();
             WeekendRound(now, out start, out end);
             DWeekendPrize prize = role.WeekendPrizes.Find(p => p.index == req.index);
-            Dictionary<string, object> row = Tables.RowForLevel(m_tables.WeekendLotteries, 0, role.Level);
-            if (prize == null || row == null || (now >= start && now < end))
+            string ratio;
+            if (prize == null || (now >= start && now < end) || !m_tables.Params.TryGetValue("horseBoxGradeRatio", out ratio))
             {
                 sc.resultCode = (int)EErrorCode.EC_SERVER_NO_VALID;
                 session.Send(sc);
                 return;
             }
             role.WeekendPrizes.Remove(prize);
-            int[] items = (int[])row["horseBoxItemSn"];
-            List<int[]> ranges = GradeRanges();
-            int box = 0;
-            for (int i = 0; i < ranges.Count; ++i)
-            {
-                if (prize.grade >= ranges[i][0]) box = i;
-            }
-            if (items.Length > 0) sc.produces.Add(new DProduce { sn = items[Math.Min(box, items.Length - 1)], num = 1 });
+            string[] pair = ratio.Split('|');
+            int num = (int)Math.Floor(int.Parse(pair[1]) / 10000f * prize.grade);
+            sc.produces.Add(new DProduce { sn = int.Parse(pair[0]), num = Math.Max(1, num) });
             GiveProduces(session, sc.produces);
             session.Send(sc);
         }
@@ -302,8 +318,13 @@ namespace GameServer
 
         private void OnCSRankLotteryWeekendSelf(Session session, CSRankLotteryWeekendSelf req)
         {
+            if (session.Role == null) return;
+            SendWeekendRankSelf(session);
+        }
+
+        private void SendWeekendRankSelf(Session session)
+        {
             Role self = session.Role;
-            if (self == null) return;
             SCRankLotteryWeekendSelf sc = new SCRankLotteryWeekendSelf();
             sc.rankSelf = WeekendRanking().IndexOf(self) + 1;
             sc.critBigSelf = self.CritBig;

@@ -405,6 +405,7 @@ namespace GameServer
                 team.RandomRepSn = rep.Sn;
             }
             role.Run = team.Rooms;
+            role.RunRoom = 0;
             role.Money[EMONEY_ACT] -= (1 + role.TeamTimes) * rep.Cosumption;
             session.Send(reply);
             session.Send(RandomRepInfo(rep.Sn, team.Rooms));
@@ -424,21 +425,37 @@ namespace GameServer
             }
             role.Money[EMONEY_ACT] -= (long)req.times * rep.Cosumption;
             role.Run = RollRooms(rep);
+            role.RunRoom = 0;
             session.Send(reply);
             session.Send(RandomRepInfo(rep.Sn, role.Run));
         }
 
         /// <summary>
-        /// The team (or a solo player) walks to another room of its run.
+        /// The team (or a solo player) walks through a portal to the room beside the one it
+        /// stands in; the team's fight room starts that room's stage anew.
         /// </summary>
         private void OnCSRandomRepChangeRoom(Session session, CSRandomRepChangeRoom req)
         {
             Role role = session.Role;
             if (role == null || role.Run == null || req.roomIdx < 0 || req.roomIdx >= role.Run.Count) return;
+            DRandomRoom from = role.Run[role.RunRoom];
+            DRandomRoom to = role.Run[req.roomIdx];
+            if (Math.Abs(from.posX - to.posX) + Math.Abs(from.posY - to.posY) != 1) return;
             SCRandomRepChangeRoom reply = new SCRandomRepChangeRoom();
             reply.roomIdx = req.roomIdx;
-            if (req.isSingle || role.Team == null) session.Send(reply);
-            else SendToTeam(role.Team, reply);
+            if (req.isSingle || role.Team == null)
+            {
+                role.RunRoom = req.roomIdx;
+                session.Send(reply);
+                return;
+            }
+            foreach (Role member in role.Team.Members)
+            {
+                if (member.Run != null) member.RunRoom = req.roomIdx;
+            }
+            // The members' clients name the room as TeamModule.GenRoomKey does for a PVE fight.
+            Fight.NewStage("PVE_" + role.Team.RoomKey);
+            SendToTeam(role.Team, reply);
         }
 
         private void OnCSRandomRepLeave(Session session, CSRandomRepLeave req)

@@ -1,4 +1,4 @@
-// Stand-in for the game server's town: players seeing each other in a stage, quests and their rewards, level and function unlocks, tier promotion.
+// Stand-in for the game server's town: players seeing each other in a stage, quests and their rewards, level and function unlocks, scrolling notices, tier promotion.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,6 +32,10 @@ namespace GameServer
             Chain(MsgDef.CSStageSwitch, session => oldStage = session.Role != null ? session.Role.StageSn : 0,
                 session => { if (session.Role != null && session.Role.StageSn != oldStage) DisappearFromStage(session, oldStage); });
             Chain(MsgDef.CSLogout, session => { if (session.Role != null) DisappearFromStage(session, session.Role.StageSn); }, session => { });
+            // The first end of a quest's instance, won, finishes that quest.
+            bool ended = false;
+            Chain(MsgDef.CSInstEnd, session => ended = session.Role == null || session.Role.InstEnded,
+                session => { if (!ended && session.Role.InstEnded && session.Role.InstQuestSn != 0) FinishQuest(session, session.Role.InstQuestSn); });
         }
 
         /// <summary>Runs before and after around the handler already registered for id.</summary>
@@ -61,6 +65,20 @@ namespace GameServer
         partial void SendTownInit(Session session)
         {
             session.Send(QuestInfo(session.Role));
+            // The operator's notices (notice.json beside the server, as the center serves them)
+            // scroll in the town in the role's language: the table CreateNotice plays from, and
+            // each one played on login.
+            string file = Path.Combine(AppContext.BaseDirectory, "notice.json");
+            if (!File.Exists(file)) return;
+            System.Text.Json.JsonElement items;
+            if (!System.Text.Json.JsonDocument.Parse(File.ReadAllText(file)).RootElement.TryGetProperty(session.Role.Language.ToString(), out items)) return;
+            SCNoticeInfo info = new SCNoticeInfo();
+            foreach (System.Text.Json.JsonElement item in items.EnumerateArray())
+            {
+                info.dNotice.Add(new DNotice { id = info.dNotice.Count + 1, showType = 1, rollingTime = 10, content = item.GetProperty("content").GetString() });
+            }
+            session.Send(info);
+            foreach (DNotice notice in info.dNotice) session.Send(new SCNoticeMsg { dNotice = notice });
         }
 
         /// <summary>
@@ -183,7 +201,7 @@ namespace GameServer
                 session.Send(new SCStageSwitch { stageSn = role.StageSn });
                 return;
             }
-            role.InstRepSn = repSn; role.InstEnded = false; role.InstRevives = 0;
+            role.InstRepSn = repSn; role.InstEnded = false; role.InstRevives = 0; role.InstQuestSn = req.questSn;
             SCInstEnterEnd end = new SCInstEnterEnd();
             end.repSn = repSn;
             end.drops.Add(new DDropProduce());

@@ -34,11 +34,12 @@ namespace GameServer
                 { MsgDef.CSStageEnter, On<CSStageEnter>(OnCSStageEnter) },
                 { MsgDef.CSStageSwitch, On<CSStageSwitch>(OnCSStageSwitch) },
             };
-            AddTownHandlers();
             AddBattleHandlers();
             AddTeamHandlers();
             AddGearHandlers();
             AddSocialHandlers();
+            // Last: the town runs its parts around handlers of the others (Chain).
+            AddTownHandlers();
             m_listener = new TcpListener(IPAddress.Loopback, port);
             m_listener.Start();
             Task.Run(Accept);
@@ -106,6 +107,8 @@ namespace GameServer
             }
             lock (m_players.Lock)
             {
+                // A dropped link leaves its stage as a logout does.
+                if (session.Role != null && session.Role.Online) DisappearFromStage(session, session.Role.StageSn);
                 if (session.Role != null) session.Role.Online = false;
                 m_sessions.Remove(session);
             }
@@ -120,7 +123,7 @@ namespace GameServer
         {
             Role role = m_players.GetRole((int)login.humanId);
             SCLoginResult result = new SCLoginResult();
-            result.serverTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            result.serverTime = Now();
             if (role == null)
             {
                 result.resultCode = (int)EErrorCode.EC_SERVER_NO_VALID;
@@ -137,6 +140,7 @@ namespace GameServer
             }
             role.Online = true;
             session.Role = role;
+            role.Language = login.language;
 
             SCInitData init = new SCInitData();
             init.human = Human(role);

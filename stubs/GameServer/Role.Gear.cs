@@ -14,6 +14,8 @@ namespace GameServer
         public Dictionary<int, DHorse> Horses;
         // Sagecraft sockets by weapon type.
         public Dictionary<int, List<DWeaponSagecraft>> Sagecrafts = new Dictionary<int, List<DWeaponSagecraft>>();
+        // A piece's random props before its last reroll, by itemId (for the regain).
+        public Dictionary<string, List<DPropValue>> RefineBefore = new Dictionary<string, List<DPropValue>>();
         public int RideHorseSn;
         public DCloakInfo Cloak;
         public List<DDeploy> Deploys = new List<DDeploy>();

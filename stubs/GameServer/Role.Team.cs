@@ -12,8 +12,9 @@ namespace GameServer
         public int TeamTimes;
         // Sent its data for the coming run (CSTeamMemberUpdateData; the leader needs not).
         public bool TeamUpdated;
-        // The rooms of the random rep run the role is in, null outside one.
+        // The rooms of the random rep run the role is in, null outside one, and the room it stands in.
         public List<DRandomRoom> Run;
+        public int RunRoom;
     }
 
     public class Team
@@ -33,9 +34,8 @@ namespace GameServer
         // The fight room of the team's random rep runs, named at creation.
         public string RoomKey = string.Empty;
         public int RandomRepSn;
-        // Rooms of the random rep run and the room the team stands in.
+        // Rooms of the random rep run.
         public List<DRandomRoom> Rooms;
-        public int RoomIdx;
 
         /// <summary>
         /// 1 plus every member's multiplier, as TeamModel.ChangeTimes counts it.

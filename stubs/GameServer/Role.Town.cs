@@ -11,11 +11,15 @@ namespace GameServer
         public bool SwitchPending;
         // The quests on offer; a new role starts with the first Quest row.
         public List<int> Quests;
+        // The quest whose instance was entered last (CSInstEnter).
+        public int InstQuestSn;
         // EMoney index -> amount (Coin 1, Gold 2, Act 3, Exp 4, ...).
         public long[] Money = new long[21];
         public int Combat;
         // Unlocked functions as (sn, order) pairs of the Function table.
         public List<int[]> Mods = new List<int[]>();
         public int TierId = 1;
+        // The client's language of its last login (CSLogin).
+        public msg.ELanguage Language;
     }
 }

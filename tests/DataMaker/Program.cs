@@ -20,13 +20,16 @@ static class DataMaker
         Directory.CreateDirectory(s_dir);
 
         T("AI", "sn:i SkillAI:i groupID:i moveAiProb:i SkillAIProb:i MoveAIs:i groupCD:i groupDistanceMin:i groupDistanceMax:i groupPriority:i groupLife:i groupProb:i Skills:s[] CD:i ignoreUnderAttack:i batiType:i distanceMin:i distanceMax:i priority:i life:i prob:i",
-            "sn=1; SkillAI=1; groupID=1; moveAiProb=50; SkillAIProb=50; MoveAIs=1; groupProb=100; Skills=2001; CD=1000; distanceMax=300; priority=1; life=10000; prob=100");
+            "sn=1; SkillAI=1; groupID=1; moveAiProb=3000; SkillAIProb=7000; MoveAIs=1; groupDistanceMax=300; groupProb=100; Skills=2001; CD=1000; distanceMax=300; priority=1; life=10000; prob=100");
         T("AIMove", "sn:i groupId:i groupCD:i groupDistanceMin:i groupDistanceMax:i groupPriority:i groupLife:i groupProb:i name:i type:i values:i[] buffSn:i[] CD:i priority:i life:i prob:i",
             "sn=1; groupId=1; groupProb=100; name=1; type=1; values=300; CD=1000; priority=1; life=3000; prob=100");
         T("ActivityConfig", "sn:i name:s desc:s openTip:s (openWeekDay:i[] openHour:i openMinute:i totalMinute:i)x2",
             "sn=1; name=随机副本; desc=每日开放; openTip=10:00-22:00; openWeekDay1=1|2|3|4|5|6|7; openHour1=10; totalMinute1=720");
         T("BattleFlyText", "sn:i color:s type:i text:L",
-            "sn=1; color=#FFFFFF; type=1; text=暴击^Critical");
+            "sn=1; color=#FFFFFF; type=1; text=暴击^Critical",
+            "sn=5; color=#FF4040; type=0",
+            "sn=6; color=#FF8000; type=1",
+            "sn=7; color=#40FF40; type=0");
         T("Battlefield", "sn:i name:s mapSn:i type:i value:i[] reliveBuff:i[] reliveTime:i times:i sceneItems:s[]",
             "sn=1; name=战场; mapSn=3; type=1; value=5; reliveTime=5; times=5000",
             "sn=4002; name=单人战场; mapSn=3; type=2; value=60000|10000; reliveTime=5; times=5000");
@@ -35,7 +38,7 @@ static class DataMaker
             "sn=1; index=2; limit=3; name=银宝箱^Silver Chest; desc=挑战奖励^Challenge reward; star=6; rewards=1;200; res=icon_box002; model=6001",
             "sn=1; index=3; limit=3; name=金宝箱^Gold Chest; desc=挑战奖励^Challenge reward; star=9; rewards=1;300; res=icon_box003; model=6001");
         T("ChallengeRep", "sn:i minLevel:i maxLevel:i challengeRepBoxSn:i mapSn:i[] (repLevel:i firstReward:s[])x5",
-            "sn=1; minLevel=1; maxLevel=99; challengeRepBoxSn=1; mapSn=3; repLevel1=1; firstReward1=1;100");
+            "sn=1; minLevel=1; maxLevel=99; challengeRepBoxSn=1; mapSn=3|4; repLevel1=1; firstReward1=1;100; repLevel2=1; firstReward2=1;200");
         T("ChatEmoji", "sn:i emoCode:s emoRes:s",
             "sn=1; emoCode=#1; emoRes=emoji_001",
             "sn=2; emoCode=#2; emoRes=emoji_002");
@@ -80,6 +83,7 @@ static class DataMaker
             "sn=7; order=1; name=神铸^Sagecraft; belongSn=2; desc=神铸^Sagecraft; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
             "sn=8; order=1; name=坐骑进阶^Horse Gear; belongSn=4; desc=坐骑进阶^Horse Gear; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
             "sn=9; order=1; name=坐骑强化^Horse Gear Level; belongSn=4; desc=坐骑强化^Horse Gear Level; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
+            "sn=16; order=1; name=出征战技^Deploy Skills; belongSn=12; desc=出征战技^Deploy skills; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
             "sn=13; order=1; name=出征配置^Deploy; belongSn=12; desc=出征配置^Deploy; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
             "sn=17; order=1; name=装备强化^Strengthen; belongSn=1; desc=装备强化^Strengthen; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
             "sn=18; order=1; name=装备洗炼^Reroll; belongSn=1; desc=装备洗炼^Reroll; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
@@ -100,13 +104,13 @@ static class DataMaker
         T("Henchman", "henchmanSn:i delayTime:i (henchmansubTriggerType:i henchmansubTriggerParam:i[] henchmansubHenchmanList:s[])x6",
             "henchmanSn=1; delayTime=1000");
         T("Horse", "sn:i name:L desc:L desc1:L icon:s moveAct:s battleStartAct:s order:i next:i type:i age:i elementType:i position:s[] activeModelSn:i modelSn:i uiModelSn:i unlockHorseSn:i unlockScoreLv:i unlockExp:i addExp:i critNum:i[] costCoin:i horseSkill:i passiveSkill:i unlockCloakSn:i unlockCloakSection:i equipQualityLimit:i equipLevelLimit:i pointLimit:i (subPropType:s subPropValue:i)x3",
-            "sn=1; name=战马^Warhorse; desc=普通的战马^A common warhorse; desc1=速度快^Fast; icon=icon_horse_001; order=1; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockExp=100; addExp=10; costCoin=100; horseSkill=1; pointLimit=1; subPropType1=HpMax; subPropValue1=100",
-            "sn=2; name=赤兔^Red Hare; desc=千里马^A famous steed; desc1=耐力强^Tough; icon=icon_horse_002; order=2; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockHorseSn=1; unlockScoreLv=1; unlockExp=100; addExp=50; costCoin=0; horseSkill=1; pointLimit=1; subPropType1=Atk; subPropValue1=30",
+            "sn=1; name=战马^Warhorse; desc=普通的战马^A common warhorse; desc1=速度快^Fast; icon=icon_horse_001; order=1; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockExp=100; addExp=10; costCoin=100; horseSkill=1; equipQualityLimit=3; equipLevelLimit=2; pointLimit=1; subPropType1=HpMax; subPropValue1=100",
+            "sn=2; name=赤兔^Red Hare; desc=千里马^A famous steed; desc1=耐力强^Tough; icon=icon_horse_002; order=2; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockHorseSn=1; unlockScoreLv=1; unlockExp=100; addExp=50; costCoin=10; horseSkill=1; equipQualityLimit=3; equipLevelLimit=2; pointLimit=1; subPropType1=Atk; subPropValue1=30",
             "sn=998; name=步行^On foot; type=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001");
         T("HorseAnimation", "sn:i weaponSn:i stand:s runForward:s attackStand:s attackRun:s runBack:s runLeft:s runRight:s die:s hit:s skills:s[] revive:s victory:s",
             "sn=1; weaponSn=1; stand=horse_stand; runForward=horse_run; attackStand=horse_atk_stand; attackRun=horse_atk_run; die=horse_die; hit=horse_hit");
         T("HorseBoxCritRank", "sn:i rewardItemSn:s[]",
-            "sn=1; rewardItemSn=201");
+            "sn=1; rewardItemSn=201;1");
         T("HorseDailyLottery", "sn:i minLevel:i maxLevel:i costItemSn:i costItemNum:i",
             "sn=1; minLevel=1; maxLevel=99; costItemSn=2; costItemNum=10",
             "sn=2; minLevel=1; maxLevel=99; costItemSn=2; costItemNum=20",
@@ -117,12 +121,17 @@ static class DataMaker
             "sn=1; point=1; itemSn=201; openType=1; openValue=1",
             "sn=2; point=1; itemSn=201; openType=1; openValue=1");
         T("HorseEquipLevelUp", "sn:i exp:i addition:i gradeParam:i",
-            "sn=1; exp=100; addition=10; gradeParam=1",
-            "sn=2; exp=200; addition=20; gradeParam=2");
+            "sn=0; exp=100; addition=0; gradeParam=0",
+            "sn=1; exp=200; addition=1000; gradeParam=5000",
+            "sn=2; exp=0; addition=2000; gradeParam=10000");
         T("HorseGradeLevel", "sn:i grade:i",
-            "sn=1; grade=1");
+            "sn=1; grade=10",
+            "sn=2; grade=100",
+            "sn=3; grade=1000");
         T("HorseSkill", "sn:i level:i atkProb:i atkFix:i worldAtkProb:i talentSn:i needScoreLevel:i desc:L",
-            "sn=1; level=1; atkProb=100; atkFix=10; talentSn=1; desc=冲锋^Charge");
+            "sn=1; level=1; atkProb=100; atkFix=10; talentSn=1; desc=冲锋^Charge",
+            "sn=1; level=2; atkProb=100; atkFix=20; talentSn=1; needScoreLevel=2; desc=猛冲^Rush",
+            "sn=1; level=3; atkProb=100; atkFix=30; talentSn=1; needScoreLevel=3; desc=狂奔^Stampede");
         T("HorseSkillAct", "sn:i skillSn:i actName:s",
             "sn=1; skillSn=1; actName=HorseCharge");
         T("HorseWeekendLottery", "sn:i minLevel:i maxLevel:i costItemSn:i costItemNum:i costGoldNum:i horseBoxItemSn:i[]",
@@ -136,7 +145,7 @@ static class DataMaker
             "sn=4; name=经验^Experience; desc=角色经验^Character experience; type=1; quality=1; overlapNum=999999; icon=icon_item_exp",
             "sn=6; name=武器经验^Weapon Experience; desc=武器经验^Weapon experience; type=1; quality=1; overlapNum=999999; icon=icon_item_wexp",
             "sn=101; name=铁剑^Iron Sword; desc=新手武器^A beginner weapon; type=2; quality=1; equipPart=1; lvNeed=1; overlapNum=1; saleType=1; salePrice=10; icon=icon_equip_101; basicPropType1=Atk; basicPropValue1=10",
-            "sn=201; name=马鞍^Saddle; desc=坐骑装备^Mount equipment; type=6; quality=2; horseEquipPart=1; overlapNum=99; icon=icon_horse_equip_201; devourExp=60; basicPropType1=HpMax; basicPropValue1=50");
+            "sn=201; name=马鞍^Saddle; desc=坐骑装备^Mount equipment; type=6; element=1; quality=2; horseEquipPart=1; overlapNum=99; icon=icon_horse_equip_201; devourExp=60; basicPropType1=HpMax; basicPropValue1=50");
         T("LevelUp", "sn:i turn:i level:i expUpgrade:i lvHpMax:i lvAtk:i lvDef:i lvActMax:i lvActAdd:i combatHpMax:i combatAtk:i combatDef:i",
             "sn=1; level=1; expUpgrade=100; lvHpMax=1000; lvAtk=100; lvDef=50; lvActMax=100; lvActAdd=1; combatHpMax=100; combatAtk=100; combatDef=50",
             "sn=2; level=2; expUpgrade=200; lvHpMax=1100; lvAtk=110; lvDef=55; lvActMax=100; lvActAdd=1; combatHpMax=110; combatAtk=110; combatDef=55",
@@ -165,11 +174,12 @@ static class DataMaker
         T("Monster", "sn:i name:L type:i element:i level:i propCorrect:s[] armorType:i hpbarSize:s modelSn:i moveSpeed:i skillAll:i[] skillWeight:i[] aiAsset:s aiSn:i canMove:b distWithTarget:i deathAct:s corpseRemainTime:i dropLag:i deathMove:i deathMoveSpeed:i hitAnimPauseTime:i[] delayActiveTime:i bornAct:s[] bornBuff:i[] reviveAct:s",
             "sn=1; name=哥布林^Goblin; type=1; element=1; level=1; armorType=1; hpbarSize=M; modelSn=2001; moveSpeed=300; skillAll=2001; skillWeight=100; aiAsset=Enemy; aiSn=1; canMove=1; distWithTarget=150; deathAct=MonsterDie; corpseRemainTime=2000; dropLag=1000");
         T("MonsterProp", "monsterType:i monsterLevel:i propName:s[] propValue:i[]",
-            "monsterType=1; monsterLevel=1; propName=hpMax|atk|def; propValue=500|30|10");
+            "monsterType=1; monsterLevel=1; propName=HpMax|Atk|Def; propValue=500|30|10");
         T("Npc", "sn:i nName:L nTitle:L dialogPosition:i modelSn:i modelNameInScene:s npcType:i npcValue:i npcValue2:i[] position:s[] rotation:i[] story:i[] showName:b interactiveRange:i NpcIcon:s",
             "sn=1; nName=长老^Elder; nTitle=村长^Village Chief; modelSn=3001; npcType=0; position=100;0;0; rotation=180; story=1; showName=1; interactiveRange=2; NpcIcon=icon_npc_001",
             "sn=2; nName=船夫^Boatman; nTitle=渡口^Ferry; modelSn=3001; npcType=4; npcValue=4; npcValue2=15; position=0;0;400; rotation=180; showName=1; interactiveRange=2; NpcIcon=icon_npc_001",
             "sn=3; nName=船夫^Boatman; nTitle=回城^To Town; modelSn=3001; npcType=4; npcValue=5; npcValue2=30; position=100;0;0; rotation=180; showName=1; interactiveRange=2; NpcIcon=icon_npc_001",
+            "sn=4; nName=传令官^Herald; nTitle=主线^Main Quest; modelSn=3001; npcType=3; npcValue=1; position=-400;0;0; rotation=180; showName=1; interactiveRange=2; NpcIcon=icon_npc_001",
             "sn=11; nName=史官^Chronicler; nTitle=排行榜^Rankings; modelSn=3001; npcType=5; position=-1000;0;0; rotation=180; showName=1; interactiveRange=4; NpcIcon=icon_npc_001",
             "sn=12; nName=守关人^Warden; nTitle=挑战秘境^Challenge Realm; modelSn=3001; npcType=4; npcValue=3; npcValue2=15; position=1000;0;0; rotation=180; showName=1; interactiveRange=4; NpcIcon=icon_npc_001",
             "sn=13; nName=驯龙师^Dragon Tamer; nTitle=每日抽奖^Daily Lottery; modelSn=3001; npcType=0; position=0;0;-1000; rotation=180; showName=1; interactiveRange=4; NpcIcon=icon_npc_001",
@@ -211,11 +221,11 @@ static class DataMaker
             "sn=horseBoxGradeRange; value=1;10",
             "sn=RandomRepReliveCost; value=10|20|30",
             "sn=RandomRepActBuyCostGold; value=1;50|2;100",
-            "sn=weaponExpParam; value=100|200",
+            "sn=weaponExpParam; value=1000|10000|10000",
             "sn=holeColor; value=1;1|2;2",
             "sn=SagecraftQuality; value=1|2|3|4",
             "sn=lotteryNpcSn; value=13|14",
-            "sn=horseBoxGradeRatio; value=100",
+            "sn=horseBoxGradeRatio; value=1|100000",
             "sn=questHardInfo; value=-50|0|20|50|80|100",
             "sn=horseEquipGarde; value=1|2|3",
             "sn=horseEquipAddGarde; value=0|10|20",
@@ -241,11 +251,11 @@ static class DataMaker
             "sn=1; stand=stand; runForward=run; attackStand=attack_stand; attackRun=attack_run; attackIdle=attack_idle; finishAttack=finish_attack; die=die; hit=hit; skills=skill01; revive=revive; victory=victory; runBack=run_back; runLeft=run_left; runRight=run_right; showWeapon=show_weapon; hideWeapon=hide_weapon",
             "sn=99900; stand=town_stand; runForward=town_run; attackStand=town_stand; attackRun=town_run");
         T("Prop", "sn:s nName:L icon:s isShow:b desc:s",
-            "sn=hpMax; nName=生命^HP; icon=icon_prop_hp; isShow=1",
-            "sn=atk; nName=攻击^Attack; icon=icon_prop_atk; isShow=1",
-            "sn=def; nName=防御^Defense; icon=icon_prop_def; isShow=1");
+            "sn=HpMax; nName=生命^HP; icon=icon_prop_hp; isShow=1",
+            "sn=Atk; nName=攻击^Attack; icon=icon_prop_atk; isShow=1",
+            "sn=Def; nName=防御^Defense; icon=icon_prop_def; isShow=1");
         T("PublicScene", "sn:i nName:L type:i mapSn:i randomRep:i npc:i[]",
-            "sn=1; nName=主城^Main Town; type=1; mapSn=1; npc=1|2|11|12|13|14|21",
+            "sn=1; nName=主城^Main Town; type=1; mapSn=1; npc=1|2|4|11|12|13|14|21",
             "sn=15; nName=港口^Harbor; type=2; mapSn=15; npc=3",
             "sn=2; nName=秘境营地^Dungeon Camp; type=11; mapSn=16; randomRep=1; npc=21|22|23|24");
         T("Quest", "sn:i type:i finishType:i icon:i nName:L desc:s levelLimit:i order:i npc:i followUp:i customId:i[] task:i[] reward:s[] isQuestFinish:b isToCamp:b",
@@ -269,13 +279,15 @@ static class DataMaker
         T("RepZoneGroup", "sn:i zoneGroupSn:i type:i typeParams:i[] starMode:i starModeParams:i[] zones:i[] winConditions:i[] winParams:s[] failConditions:i[] failParams:s[] timeModeFailedAct:s timeModeTitle:s guardModeMonsterPropCorrect:s[] weaponList:i[] scale:s monsterSearchRange:i triggerNextWaveMonsterNum:i dragon:i",
             "sn=1; zoneGroupSn=1; type=1; starMode=1; zones=1; winConditions=1; winParams=0; monsterSearchRange=1000",
             "sn=2; zoneGroupSn=1; type=3; typeParams=3; timeModeTitle=坚持^Hold on; winConditions=6; winParams=10000; monsterSearchRange=1000",
-            "sn=3; zoneGroupSn=1; type=1; starMode=4; starModeParams=180|120|60; zones=1; winConditions=1; winParams=0; monsterSearchRange=1000");
+            "sn=3; zoneGroupSn=1; type=1; starMode=4; starModeParams=180|120|60; zones=1; winConditions=1; winParams=0; monsterSearchRange=1000",
+            "sn=4; zoneGroupSn=1; type=1; starMode=4; starModeParams=180|120|60; zones=1; winConditions=7; winParams=1; failConditions=6; failParams=3000; monsterSearchRange=1000");
         T("RepZone", "sn:i zoneGroupSn:i zoneSn:i zoneWaveSn:i parameterType:i parameterValue:i (monsterSn:i birthIndex:i friendType:i count:i soulForAvg:i soulForRnd:i soulDrops:i bornActIndex:i monsterLevel:i monsterPropCorrect:s[] henchmanSn:i henchmanLevel:i henchmanPropCorrect:s[])x4",
             "sn=1; zoneGroupSn=1; zoneSn=1; zoneWaveSn=1; parameterType=1; monsterSn1=1; birthIndex1=1; friendType1=2; count1=3; monsterLevel1=1");
         T("Rep", "sn:i name:L type:i idleMapSn:i canResurrect:b healthCount:i mapSn:i zoneGroupLimit:i buffs:i[] monsterlv:i eliteLv:i bossLv:i npc:i[] needFight:b needEnterAnimation:b sceneItems:s[] cameraIndex:i playerPosition:s[] playerRotation:i monsterDropCoinAverage:i eliteDropCoinAverage:i bossDropCoinAverage:i exp:i weaponPveExp:i desc:L playingDesc:L modeType:i res:s (winConditions:i winParams:i)x5",
             "sn=1; name=幽暗森林^Dark Forest; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=100; weaponPveExp=10; desc=击败所有敌人^Defeat all enemies; playingDesc=清除哥布林^Clear the goblins; modeType=1; res=ui_rep_001; winConditions1=1",
             "sn=2; name=时之试炼^Trial of Time; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=50; weaponPveExp=5; desc=坚持到时限^Last until the time limit; playingDesc=坚持^Hold on; modeType=1; res=ui_rep_002; winConditions1=6; winParams1=10",
-            "sn=3; name=挑战秘境^Challenge Realm; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=0; weaponPveExp=0; desc=击败所有敌人^Defeat all enemies; playingDesc=越快星越多^Faster gives more stars; modeType=1; res=ui_rep_003; winConditions1=1");
+            "sn=3; name=挑战秘境^Challenge Realm; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=0; weaponPveExp=0; desc=击败所有敌人^Defeat all enemies; playingDesc=越快星越多^Faster gives more stars; modeType=1; res=ui_rep_003; winConditions1=1",
+            "sn=4; name=限时秘境^Timed Realm; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=0; weaponPveExp=0; desc=限时击败守卫^Defeat the guard in time; playingDesc=时间到即失败^Lost when time runs out; modeType=1; res=ui_rep_004; winConditions1=7; winParams1=1");
         T("ResourceGet", "sn:i index:i max:i ifRecommend:b priority:i name:L icon:s type:i panel:i typelink:s[]",
             "sn=1; index=1; max=1; priority=1; name=主线任务^Main Quest; icon=icon_get_001; type=1; panel=1");
         T("RoleName", "sn:i xing:L ming:L xingFemale:L mingFemale:L",
@@ -286,8 +298,9 @@ static class DataMaker
         T("Shop", "sn:i shopSn:i itemSn:i itemNum:i saleType:i saleValue:i times:i pos:i",
             "sn=1; shopSn=1; itemSn=101; itemNum=1; saleType=1; saleValue=100; times=10; pos=1");
         T("Skill", "sn:i nextSkillSn:i name:L desc:L baseDamage:i demageGrowPLv:i icon:s active:b type:i operateType:i showMark:b needTarget:b castEndTime:i totalTime:i coolTime:i initCoolTime:i normalAttackIntervalTime:i energyCost:i energyGet:i targetFriend:i hits:i[] actName:s attackRange:i tarNumType:i scopeType:i scopeParam:i[] offset:i[] atkMoveType:i attackMove:s[] attackMoveIgnoreCollision:b canMove:b moveSpeedPct:i passiveEvent:i detectSkillType:i detectNum:i detectPct:i detectSelfBuff:i[] detectTargetBuff:i[] redetectTarget:i isConjureSkill:b critSkill:i ignoreSpasticityType:i batiType:i skillCost:i hitMoveMaxDist:i",
-            "sn=1001; name=斩击^Slash; desc=普通攻击^Basic attack; baseDamage=100; icon=icon_skill_1001; active=1; type=1; operateType=1; needTarget=1; castEndTime=300; totalTime=600; coolTime=0; normalAttackIntervalTime=600; energyGet=10; hits=1; actName=Attack01; attackRange=200; tarNumType=1; scopeType=1; scopeParam=200; canMove=1",
-            "sn=2001; name=爪击^Claw; desc=哥布林攻击^Goblin attack; baseDamage=30; icon=icon_skill_2001; active=1; type=1; operateType=1; needTarget=1; castEndTime=500; totalTime=1000; coolTime=2000; hits=1; actName=MonsterAttack01; attackRange=150; tarNumType=1; scopeType=1; scopeParam=150");
+            "sn=1; name=冲锋^Charge; desc=坐骑冲锋^The horse charges; icon=icon_skill_horse_001; type=1",
+            "sn=1001; name=斩击^Slash; desc=普通攻击^Basic attack; baseDamage=100; icon=icon_skill_1001; active=1; type=1; operateType=1; needTarget=1; castEndTime=300; totalTime=600; coolTime=0; normalAttackIntervalTime=600; energyGet=10; targetFriend=3; hits=1; actName=Attack01; attackRange=200; tarNumType=1; scopeType=1; scopeParam=200; canMove=1",
+            "sn=2001; name=爪击^Claw; desc=哥布林攻击^Goblin attack; baseDamage=30; icon=icon_skill_2001; active=1; type=1; operateType=1; needTarget=1; castEndTime=500; totalTime=1000; coolTime=2000; targetFriend=3; hits=1; actName=MonsterAttack01; attackRange=150; tarNumType=1; scopeType=1; scopeParam=150");
         T("SkillBloodBall", "skillID:i sn:i name:s assetName:s totalTime:i shootInterval:i buffs:i[] shootHit:i bindPoint:s",
             "skillID=1001; sn=1; name=血球; assetName=BloodBall; totalTime=5000; shootInterval=500; shootHit=1; bindPoint=t_head");
         T("SkillBuff", "skillID:i buffID:i name:L desc:s icon:s actName:s[] type:i multiple:i initMultiNum:i maxMultiNum:i convertBuff:i[] priority:i isbeneficial:b totalTime:i growthTime:i isMultiOff:b skillNumLimit:i hitNumLimit:i timePeriod:i propName:s[] propValue:s[] isPropAdd:b battleFlyTextSn:i[]",
@@ -300,8 +313,8 @@ static class DataMaker
             "skillID=1001; skillHitID=1; sn=1; triggerPct=10000; triggerPctPerTarget=10000; logicSn=1; logicParam=10000",
             "skillID=2001; skillHitID=1; sn=1; triggerPct=10000; triggerPctPerTarget=10000; logicSn=1; logicParam=10000");
         T("SkillHit", "skillID:i sn:i effects:i[] triggerTime:i pretriggerTime:i scopeType:i scopeParam:i[] offset:i[] warningTypes:i[] warningParam:s[] warningOffset:s[] maxHitNum:i targetFriend:i hitAct:s[] hitActIndex:i hitMove:i[] killMove:i isCanMove:b spasticityLevel:i spasticityTime:i hitMoveType:i",
-            "skillID=1001; sn=1; effects=1; triggerTime=300; scopeType=1; scopeParam=200; maxHitNum=5; spasticityLevel=1; spasticityTime=300",
-            "skillID=2001; sn=1; effects=1; triggerTime=500; scopeType=1; scopeParam=150; maxHitNum=1; spasticityLevel=1; spasticityTime=300");
+            "skillID=1001; sn=1; effects=1; triggerTime=300; scopeType=2; scopeParam=250; maxHitNum=5; spasticityLevel=1; spasticityTime=300",
+            "skillID=2001; sn=1; effects=1; triggerTime=500; scopeType=2; scopeParam=250; maxHitNum=1; spasticityLevel=1; spasticityTime=300");
         T("SkillTalent", "sn:i triggerCondition:i triggerParams:i[] triggerPercent:i targetSkillSn:i targetEffects:i[] talentType:i talentParams:i[]",
             "sn=1; triggerCondition=1; triggerPercent=100; targetSkillSn=1001; talentType=1");
         T("Story", "sn:i nextSn:i ifFirstSn:b triggerType:i triggerValue:i[] showType:i textTime:i position:i chapterPointName:L name:L color:i resource:s content:L option1:L optionSn1:i option2:L optionSn2:i option3:L optionSn3:i showValue:i voice:s Volume:f arriveType:i leaveType:i isShake:b",
@@ -448,6 +461,28 @@ static class DataMaker
             "sn=29001; title=提示^Notice; data=下一关^Next stage; btnType=0; maxWidth=600",
             "sn=30011; title=提示^Notice; data=切换语言后界面文字将重新加载，确定吗？^Switching the language reloads the texts. Continue?; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
             "sn=31000; title=提示^Notice; data=可做^To do; btnType=0; maxWidth=600",
+            "sn=18013; title=提示^Notice; data=单抽^Single draw; btnType=0; maxWidth=600",
+            "sn=18014; title=提示^Notice; data=十连抽^Ten draws; btnType=0; maxWidth=600",
+            "sn=18015; title=提示^Notice; data=暂无^None; btnType=0; maxWidth=600",
+            "sn=18018; title=提示^Notice; data={0}后开始^Starts in {0}; btnType=0; maxWidth=600",
+            "sn=18020; title=提示^Notice; data={0}后结束^Ends in {0}; btnType=0; maxWidth=600",
+            "sn=18021; title=提示^Notice; data=品级^Grade; btnType=0; maxWidth=600",
+            "sn=18030; title=提示^Notice; data=周末马场^Weekend Stables; btnType=0; maxWidth=600",
+            "sn=18031; title=提示^Notice; data=我的^Mine; btnType=0; maxWidth=600",
+            "sn=18032; title=提示^Notice; data=暴击排行^Crit ranking; btnType=0; maxWidth=600",
+            "sn=18033; title=提示^Notice; data=开启宝箱^Open box; btnType=0; maxWidth=600",
+            "sn=18034; title=提示^Notice; data=周末结束后开启^Opens after the weekend; btnType=0; maxWidth=600",
+            "sn=18035; title=提示^Notice; data=我的奖励^My rewards; btnType=0; maxWidth=600",
+            "sn=18038; title=提示^Notice; data=十连^Ten; btnType=0; maxWidth=600",
+            "sn=18039; title=提示^Notice; data=不足十连,改为单抽^Not enough for ten, back to one; btnType=0; maxWidth=600",
+            "sn=18040; title=提示^Notice; data=大暴击!^Big crit!; btnType=0; maxWidth=600",
+            "sn=18041; title=提示^Notice; data=暴击!^Crit!; btnType=0; maxWidth=600",
+            "sn=18044; title=提示^Notice; data={0}天{1}小时^{0} d {1} h; btnType=0; maxWidth=600",
+            "sn=18045; title=提示^Notice; data={0}小时{1}分^{0} h {1} min; btnType=0; maxWidth=600",
+            "sn=18046; title=提示^Notice; data={0}分{1}秒^{0} min {1} s; btnType=0; maxWidth=600",
+            "sn=18050; title=提示^Notice; data=开启^Open; btnType=0; maxWidth=600",
+            "sn=18052; title=提示^Notice; data=周末结束后开启^Opens after the weekend; btnType=0; maxWidth=600",
+            "sn=15509; title=提示^Notice; data={0}招募队友,点击加入^Recruiting for {0}, tap to join; btnType=0; maxWidth=600",
             "sn=31010; title=提示^Notice; data=更多^More; btnType=0; maxWidth=600");
         T("TierConfig", "sn:i levelUpSn:i publicSceneSn:i acessName:s equipChipNumMax:i lvSn:i lvDesc:L questComplete:b questDesc:L npcSn:i weaponAll:i[]",
             "sn=1; levelUpSn=1; publicSceneSn=1; acessName=见习|Apprentice; equipChipNumMax=10; lvSn=2; lvDesc=2级^Level 2; questComplete=0; questDesc=完成主线^Finish the main quest; npcSn=1; weaponAll=1",
@@ -461,17 +496,26 @@ static class DataMaker
             "sn=2; quality=1; name=短弓^Short Bow; icon=icon_weapon_002; desc=远程武器^A ranged weapon; type=2; attributeType=2; assetSn=5001; assetBattleSn=5001",
             "sn=999; quality=1; name=城镇^Town; icon=icon_weapon_001; desc=城镇中的姿态^Stance in town; type=1; attributeType=1; assetSn=5001; assetBattleSn=5001");
         T("WeaponHole", "sn:i level:i hole:i propType:s propValue:i",
-            "sn=1; level=1; hole=1; propType=Atk; propValue=10");
+            "sn=1; level=1; hole=1; propType=Atk; propValue=10",
+            "sn=1; level=1; hole=2; propType=HpMax; propValue=100",
+            "sn=1; level=1; hole=3; propType=Def; propValue=10",
+            "sn=1; level=1; hole=4; propType=Atk; propValue=10",
+            "sn=1; level=2; hole=1; propType=Atk; propValue=20",
+            "sn=1; level=2; hole=2; propType=HpMax; propValue=200",
+            "sn=1; level=2; hole=3; propType=Def; propValue=20",
+            "sn=1; level=2; hole=4; propType=Atk; propValue=20");
         T("WeaponLevelUp", "sn:i level:i atkProb:i atkFix:i worldAtkProb:i atkPowerInfo:i talent:i desc:L grde:i atkPowerFix:i",
+            "sn=1; level=0; atkProb=100; desc=0级^Level 0; grde=1",
             "sn=1; level=1; atkProb=100; atkFix=10; desc=1级^Level 1; grde=1",
             "sn=1; level=2; atkProb=110; atkFix=12; desc=2级^Level 2; grde=1");
         T("WeaponProp", "sn:i num:i",
             "sn=1; num=1");
         T("WeaponSagecraft", "sn:i level:i name:L icon:s exp:i propSn:i costItemSn:i costItemNum:i (propType:s propValue:i)x3",
-            "sn=1; level=1; name=初级^Basic; icon=icon_sage_001; exp=100; propSn=1; costItemSn=1; costItemNum=100; propType1=Atk; propValue1=10");
+            "sn=1; level=1; name=初级^Basic; icon=icon_sage_001; exp=1; propSn=1; costItemSn=1; costItemNum=10; propType1=Atk; propValue1=10",
+            "sn=1; level=2; name=中级^Middle; icon=icon_sage_002; exp=100; propSn=1; costItemSn=1; costItemNum=10; propType1=Atk; propValue1=25");
         T("WeaponStar", "sn:i advLv:i star:i costItemSn:i costItemNum:i weaponLevel:i (propType:s propValue:i)x3",
             "sn=1; advLv=1; star=1; costItemSn=1; costItemNum=100; weaponLevel=1; propType1=Atk; propValue1=10",
-            "sn=1; advLv=2; star=1; costItemSn=1; costItemNum=100; weaponLevel=1; propType1=Atk; propValue1=20");
+            "sn=1; advLv=2; star=1; costItemSn=1; costItemNum=100; weaponLevel=2; propType1=Atk; propValue1=20");
         T("WeaponTalent", "sn:i type:i name:L desc:L icon:s (effectType:i effectParams:s[])x2",
             "sn=1; type=1; name=锋利^Sharp; desc=攻击提高^More attack; icon=icon_talent_001; effectType1=1; effectParams1=atk;10");
     }

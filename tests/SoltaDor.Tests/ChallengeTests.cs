@@ -52,6 +52,41 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
+        public void ChallengeIsLostWhenTheClockRunsOut()
+        {
+            Game g = Game.Instance;
+            try
+            {
+                EnterTownAsChallenger();
+                // Stars on the first map open the second; rep 4's guard never comes, so its
+                // 3 s clock runs out.
+                server::GameServer.Role role;
+                var players = g.Server.Players;
+                lock (players.Lock)
+                {
+                    role = players.AllRoles().First(r => r.Name == Challenger);
+                    long start, end;
+                    server::GameServer.Game.ChallengeRound(server::GameServer.Game.Now(), out start, out end);
+                    role.ChallRound = start;
+                    role.ChallModes[1] = new[] { 3, 0 };
+                }
+                Town.TalkTo(12);
+                g.Until(() => g.Visible("ChallMap/m_mapItem1/m_button"), "the second map");
+                g.Click("ChallMap/m_mapItem1/m_button");
+                g.Until(() => g.Visible("ChallStart/m_chall"), "the challenge start");
+                g.Click("ChallStart/m_chall");
+                g.Until(() => g.Visible("ChallOver/m_closeBtn"), "the lost result");
+                Assert.Equal(0, ChallengeModel.Instance.ChallOverData.star);
+                Assert.Equal(0, role.ChallModes[1][1]);
+            }
+            finally
+            {
+                g.ToLoginWindow();
+                g.EnterTown();
+            }
+        }
+
+        [Fact]
         public void ChallengeIsWonWithStarsAgainstTheClock()
         {
             Game g = Game.Instance;

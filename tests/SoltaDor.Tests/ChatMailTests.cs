@@ -1,7 +1,10 @@
 extern alias server;
 using System;
+using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using msg;
+using Utils;
 using Xunit;
 
 namespace SoltaDor.Tests
@@ -59,6 +62,132 @@ namespace SoltaDor.Tests
             g.Until(() => Said("你是**") > 0, "the masked line");
             Assert.Equal(0, Said("你是坏人"));
         }
+        /// <summary>Another player on its own link, posting lines and leading a team.</summary>
+        sealed class Peer
+        {
+            readonly TcpClient m_tcp;
+            readonly BinaryReader m_reader;
+
+            public Peer(string name)
+            {
+                var players = Game.Instance.Server.Players;
+                long id;
+                lock (players.Lock)
+                {
+                    var role = players.AllRoles().FirstOrDefault(r => r.Name == name) ?? players.CreateRole(players.GetOrCreateAccount(name), name, 1, 0, 0, 0);
+                    id = role.Id;
+                }
+                m_tcp = new TcpClient("127.0.0.1", Game.Instance.GamePort);
+                m_reader = new BinaryReader(m_tcp.GetStream());
+                Send(new CSLogin { humanId = id });
+            }
+
+            /// <summary>One frame as ConnectAPI writes it: length, message id, protobuf body.</summary>
+            public void Send(msg_base m)
+            {
+                MemoryStream ms = new MemoryStream();
+                BinaryWriter w = new BinaryWriter(ms);
+                w.Write(0);
+                w.Write(m._msgid());
+                ProtoBuf.Serializer.NonGeneric.Serialize(ms, m);
+                byte[] frame = ms.ToArray();
+                BitConverter.TryWriteBytes(new Span<byte>(frame, 0, 4), frame.Length - 4);
+                m_tcp.GetStream().Write(frame, 0, frame.Length);
+            }
+
+            /// <summary>Reads until a T that matches comes, skipping the others; the game runs meanwhile.</summary>
+            public T Wait<T>(Func<T, bool> match) where T : msg_base
+            {
+                T got = null;
+                Game.Instance.Until(() =>
+                {
+                    while (m_tcp.Available > 0)
+                    {
+                        int len = m_reader.ReadInt32();
+                        int id = m_reader.ReadInt32();
+                        T m = MsgParser.Parse(id, new MemoryStream(m_reader.ReadBytes(len - 4))) as T;
+                        if (m != null && match(m)) { got = m; return true; }
+                    }
+                    return false;
+                }, typeof(T).Name + " at the other player");
+                return got;
+            }
+
+            public void Close()
+            {
+                m_tcp.Close();
+            }
+        }
+
+        /// <summary>From the random dungeon's camp back to the town through the guide's teleport list.</summary>
+        static void LeaveCamp()
+        {
+            Game g = Game.Instance;
+            g.Until(() => g.Visible("MainTown/Head/Name") && !g.Visible("Wait"), "the scene");
+            if (SceneModule.Instance.IsInMainTownMap) return;
+            NPCTownEntity npc = null;
+            g.Until(() => (npc = PublicSceneModule.Instance.NpcList.Values.FirstOrDefault(n => n.CfgNPC.sn == 21)) != null, "the camp's guide");
+            PublicSceneModule.Instance.Player.SetPosition(npc.NpcPosition, false);
+            Host.Frames(3);
+            g.Until(() => g.Visible("MainTown/Interaction"), "the interaction button");
+            g.Click("MainTown/Interaction");
+            g.Until(() => g.Visible("Transport/List/Item1"), "the teleport list");
+            g.Click("Transport/List/Item1");
+            g.Until(() => SceneModule.Instance.IsInMainTownMap && g.Visible("MainTown/Head/Name") && !g.Visible("Wait"), "the town");
+        }
+
+        static string Label(string path)
+        {
+            UnityEngine.GameObject go = Host.Find(path);
+            return go != null ? go.GetComponent<UnityEngine.UI.Text>().text : null;
+        }
+
+        [Fact]
+        public void RecruitLineJoinsTheTeamWhoseLinesGoBothWays()
+        {
+            Game g = Game.Instance;
+            Town.Enter();
+            Assert.False(TeamModel.Instance.hasTeam);
+            // With the window closed new lines count as unread.
+            if (g.Visible("Chat/Main/BtnClose")) g.Click("Chat/Main/BtnClose");
+            Peer peer = new Peer("Recruiter");
+            try
+            {
+                peer.Send(new CSTeamCreate { repActSn = 3, teamName = "Raiders", password = "" });
+                long teamId = peer.Wait<SCTeamCreate>(c => true).teamInfo.teamID;
+                // As the team window's invite writes it: mark, message, camp scene, random dungeon, team, activity.
+                string recruit = "&|15509|2|1|" + teamId + "|3";
+                peer.Send(new CSChat { channel = EChannel.ChannelRecruit, content = recruit });
+                g.Until(() => g.Visible("Chat/Last/TipPoint/Recruit") && Label("Chat/Last/TipPoint/Count") == "1", "the unread recruit line");
+
+                g.Click("Chat/Last/BtnOpen");
+                g.Click("Chat/Main/Pages/Recruit/Btn");
+                Assert.Equal(0, ChatModel.Instance.GetTypeCount((int)ChatMsgState.ChannelRecruit));
+                int row = ChatModel.Instance.RecruitChats.FindIndex(c => c.content == recruit);
+                string line = "Chat/Main/Channels/Recruit/List/Item" + row + "/Their/Bg";
+                g.Until(() => g.Visible(line), "the recruit line");
+                Assert.StartsWith("随机地下城", Label(line + "/Text"));
+                g.Click(line);
+                g.Until(() => TeamModel.Instance.hasTeam && TeamModel.Instance.MyTeamInfo.teamID == teamId, "the team joined");
+
+                OpenChat();
+                g.Click("Chat/Main/Pages/Team/Btn");
+                g.Type("Chat/Main/Down/Input", "hello team");
+                g.Click("Chat/Main/Down/BtnSend");
+                peer.Wait<SCChat>(c => c.chats.Any(x => x.type == EChannel.ChannelTeam && x.content == "hello team"));
+                peer.Send(new CSChat { channel = EChannel.ChannelTeam, content = "welcome" });
+                g.Until(() => ChatModel.Instance.TeamChats.Any(c => c.content == "welcome" && c.name == "Recruiter"), "the leader's team line");
+            }
+            finally
+            {
+                peer.Send(new CSTeamDismiss());
+                g.Until(() => !TeamModel.Instance.hasTeam, "the team dismissed");
+                peer.Close();
+                Town.Enter();
+                LeaveCamp();
+            }
+        }
+
             /// <summary>From the town through the chat window's friend button to the mail window.</summary>
         static void OpenMailWindow()
         {

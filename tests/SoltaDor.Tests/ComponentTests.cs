@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using MagicArsenal;
+using UniCore;
 using UnityEngine;
 using UnityEngine.AI;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -139,6 +141,71 @@ namespace SoltaDor.Tests
                     c.enabled = true;
                 }
                 WaypointCam.waypoints = oldWaypoints;
+            }
+        }
+
+        [Fact]
+        public void TestSceneWalksWithThePadTurnsWithASwipeAndLogsNumbers()
+        {
+            List<Camera> others = new List<Camera>();
+            try
+            {
+                Camera main;
+                while ((main = Camera.main) != null)
+                {
+                    others.Add(main);
+                    main.enabled = false;
+                }
+                GameObject camera = Make("Main Camera", Vector3.zero);
+                camera.tag = "MainCamera";
+                camera.AddComponent<Camera>();
+                GameCamera follow = camera.AddComponent<GameCamera>();
+                GameObject hero = Make("Hero", Vector3.zero);
+                CharacterController body = hero.AddComponent<CharacterController>();
+                Joystick pad = Make("Pad", Vector3.zero).AddComponent<Joystick>();
+                TestUI scene = Make("TestUI", Vector3.zero).AddComponent<TestUI>();
+                scene.m_joystick = pad;
+                scene.m_player = body;
+                Make("MethodTest", Vector3.zero).AddComponent<MethodTest>();
+                Make("EventSystem", Vector3.zero).AddComponent<EventSystem>();
+
+                string log = RunSecondsLogged(1f / 30f);
+                Assert.Same(hero.transform, follow.targetTransform);
+                // The number test: a sign only where asked, then ten-thousands and hundred-millions.
+                Assert.Contains("[1234, true] -> [+1234]", log);
+                Assert.Contains("[12345] -> [1.23万]", log);
+                Assert.Contains("[1230456789] -> [12.3亿]", log);
+
+                // The pad pushed fully up walks 6 a second away from the camera and faces that way.
+                Vector3 away = camera.transform.forward;
+                away.y = 0;
+                away.Normalize();
+                pad.OnPointerDown(new PointerEventData(null) { position = Vector2.zero });
+                pad.OnDrag(new PointerEventData(null) { position = new Vector2(0f, 200f) });
+                RunSeconds(1f);
+                pad.OnPointerUp(new PointerEventData(null));
+                Assert.Equal(0f, Vector3.Distance(away * 6f, hero.transform.position), 2);
+                Assert.Equal(0f, Vector3.Distance(away, hero.transform.forward), 3);
+
+                // A swipe 30 px right turns the camera's yaw back by 30 degrees.
+                float yaw = follow.yawAngle;
+                foreach (Touch t in new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(100f, 100f) },
+                                            new Touch { phase = TouchPhase.Moved, position = new Vector2(130f, 100f) },
+                                            new Touch { phase = TouchPhase.Ended, position = new Vector2(130f, 100f) } })
+                {
+                    Input.SetTouches(false, t);
+                    TouchInput.Update();
+                }
+                Assert.Equal(yaw - 30f, follow.yawAngle, 3);
+            }
+            finally
+            {
+                Input.SetTouches(false);
+                DestroyAll();
+                foreach (Camera c in others)
+                {
+                    c.enabled = true;
+                }
             }
         }
 
@@ -368,22 +435,31 @@ namespace SoltaDor.Tests
                 Component links = go.AddComponent(game.GetType("Facebook.Unity.Example.AppLinks"));
                 PropertyInfo status = pay.GetType().BaseType.GetProperty("Status", BindingFlags.NonPublic | BindingFlags.Instance);
                 PropertyInfo response = pay.GetType().BaseType.GetProperty("LastResponse", BindingFlags.NonPublic | BindingFlags.Instance);
-                MethodInfo onGui = pay.GetType().BaseType.GetMethod("OnGUI", BindingFlags.NonPublic | BindingFlags.Instance);
 
-                // Nothing is drawn here, so a GUI pass presses no button and nothing is asked.
+                // Frames with no press ask nothing.
+                RunSeconds(2f / 30f);
                 foreach (Component menu in new[] { pay, token, links })
                 {
-                    onGui.Invoke(menu, null);
                     Assert.Null(status.GetValue(menu));
                 }
 
-                // "Call Pay": unpaid, unless the test itself makes the payment go through.
-                MethodInfo callPay = pay.GetType().GetMethod("CallFBPay", BindingFlags.NonPublic | BindingFlags.Instance);
-                callPay.Invoke(pay, null);
+                // No one is logged in: no token to refresh. Not opened from a link: an empty one.
+                GUILayout.Press("Refresh Access Token");
+                GUILayout.Press("Get App Link");
+                RunSeconds(1f / 30f);
+                Assert.Equal("Error - Check log for details", status.GetValue(token));
+                Assert.Equal("Success - Check log for details", status.GetValue(links));
+
+                // "Call Pay" for the product typed: unpaid, unless the test itself makes the payment go through.
+                GUILayout.Type("gems");
+                GUILayout.Press("Call Pay");
+                RunSeconds(1f / 30f);
+                Assert.Equal("gems", pay.GetType().GetField("payProduct", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pay));
                 Assert.Equal("Error - Check log for details", status.GetValue(pay));
                 Assert.Contains("Payment not available", (string)response.GetValue(pay));
                 Facebook.Unity.FB.Canvas.TestPaid = true;
-                callPay.Invoke(pay, null);
+                GUILayout.Press("Call Pay");
+                RunSeconds(1f / 30f);
                 Assert.Equal("Success - Check log for details", status.GetValue(pay));
                 Assert.Contains("completed", (string)response.GetValue(pay));
             }

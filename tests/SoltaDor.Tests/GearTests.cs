@@ -32,7 +32,7 @@ namespace SoltaDor.Tests
         /// </summary>
         internal static void CloseGearPanels()
         {
-            string[] closes = { "MedalPoint/m_closeBtn", "MedalMain/m_closeBtn", "WeaponSkillTips/m_closeBtn", "WeaponTree/m_closeBtn", "WeaponStarUp/m_closeBtn", "WeaponSagecraft/m_closeBtn", "Weapon/m_closeBtn",
+            string[] closes = { "WeapontSagecraftLvUp/m_closeBtn", "SuitTips/m_closeBtn", "SelectSkill/m_closeBtn", "SelectHorse/m_closeBtn", "MedalPoint/m_closeBtn", "MedalMain/m_closeBtn", "WeaponSkillTips/m_closeBtn", "WeaponTree/m_closeBtn", "WeaponStarUp/m_closeBtn", "WeaponSagecraft/m_closeBtn", "Weapon/m_closeBtn",
                 "ChangeProbResult/m_closeBtn", "EquipChangeProb/m_closeBtn", "EquipTransProb/m_closeBtn",
                 "SelectEquip/m_closeBtn", "EquipDetail/m_closeBtn", "EquipStrengthen/m_closeBtn", "EquipMain/m_closeBtn",
                 "PlayerAttr/m_closeBtn", "Horse/m_closeBtn" };
@@ -89,6 +89,28 @@ namespace SoltaDor.Tests
             G.EnterTown();
         }
 
+        /// <summary>
+        /// Gives the test role a bag copy of a worn piece on the server and logs in again.
+        /// </summary>
+        static void GiveBagPiece()
+        {
+            CloseGearPanels();
+            G.EnterTown();
+            lock (G.Server.Players.Lock)
+            {
+                var role = G.Server.Players.GetRole((int)PlayerModel.Instance.humanInfo.id);
+                server::msg.DItem worn = null;
+                foreach (var e in role.Equips.Values) if (e.dEquip.container == 0 && e.dEquip.plusPropList.Count > 0) worn = e;
+                var piece = new server::msg.DItem { itemId = (role.NextItemId++).ToString(), itemSn = worn.itemSn, num = 1 };
+                piece.dEquip = new server::msg.DEquip { container = server::msg.EContainer.Bag };
+                foreach (var p in worn.dEquip.basicProp) piece.dEquip.basicProp.Add(new server::msg.DPropValue { type = p.type, value = p.value });
+                foreach (var p in worn.dEquip.plusPropList) piece.dEquip.plusPropList.Add(new server::msg.DPropValue { type = p.type, value = p.value });
+                role.Equips[piece.itemId] = piece;
+            }
+            G.ToLoginWindow();
+            G.EnterTown();
+        }
+
         internal static string Text(string path)
         {
             GameObject go = Host.Find(path);
@@ -125,6 +147,35 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
+        public void SkillAndHorsePickedIntoADeployAreSaved()
+        {
+            OpenFunction(EMod.ModHumanProp);
+            G.Until(() => G.Visible("PlayerAttr/tglSetup"), "the attribute panel");
+            G.Toggle("PlayerAttr/tglSetup");
+            // A deploy neither in force nor next in turn, so no fight takes it up.
+            int k = (PlayerModel.Instance.DeployIdx + 1) % 3 + 1;
+            G.Toggle("PlayerAttr/tglSetup" + k);
+            G.Click("PlayerAttr/btnSkill1");
+            G.Until(() => G.Visible("SelectSkill/lstAllSkills/Item0/btnItem"), "the skill list");
+            G.Click("SelectSkill/lstAllSkills/Item0/btnItem");
+            G.Until(() => !G.Visible("SelectSkill") && G.Visible("PlayerAttr/imgSkill1"), "the skill in slot 1");
+            G.Click("PlayerAttr/btnHorse11");
+            G.Until(() => G.Visible("SelectHorse/lstAllHorses/Item0/btnItem"), "the horse list");
+            Assert.Equal(ConfHorse.Get(HorseModel.Instance.AllHorse.Find(h => h.isActivate).horseSn).name, Text("SelectHorse/lstAllHorses/Item0/txtName"));
+            G.Click("SelectHorse/lstAllHorses/Item0/btnItem");
+            G.Until(() => !G.Visible("SelectHorse"), "the horse picked");
+            G.Click("PlayerAttr/btnSave");
+            G.Until(() => !G.Visible("PlayerAttr/btnSave"), "the deploy saved");
+            lock (G.Server.Players.Lock)
+            {
+                var saved = G.Server.Players.GetRole((int)PlayerModel.Instance.humanInfo.id).Deploys.Find(d => d.num == k);
+                Assert.Equal(new List<int> { ConfCloakTransform.Get(MedalModel.Instance.CloakInfo.sn).skillSn }, saved.skillSn);
+                Assert.Equal(HorseModel.Instance.AllHorse.Find(h => h.isActivate).horseSn, saved.info[0].horse.horseSn);
+            }
+            G.Click("PlayerAttr/m_closeBtn");
+        }
+
+        [Fact]
         public void StrengthenFeedsABagPieceToAWornPiece()
         {
             OpenFunction(EMod.ModEquip);
@@ -151,29 +202,74 @@ namespace SoltaDor.Tests
     
 
         [Fact]
-        public void StarUpRaisesTheWeaponForCoin()
+        public void StarUpThenAdvanceRaiseTheWeaponForCoin()
         {
-            GiveMoney(EMoney.Coin, 100);
+            GiveMoney(EMoney.Coin, 200);
             OpenFunction(EMod.ModWeapon);
             G.Until(() => G.Visible("Weapon/btnStarUp"), "the weapon panel");
+            int atk = int.Parse(Text("Weapon/lstAttrs/Item0/txtVal"));
             G.Click("Weapon/btnStarUp");
             G.Until(() => G.Visible("WeaponStarUp/btnUp"), "the star-up panel");
             G.Click("WeaponStarUp/btnUp");
-            G.Until(() => WeaponsModel.Instance.GetWeapon(1).starLv == 1, "the new star");
+            G.Until(() => G.Visible("WeapontLvUp/txtWeaponName"), "the result popup");
+            Assert.Equal(1, WeaponsModel.Instance.GetWeapon(1).starLv);
+            Assert.Equal(ConfWeaponBasic.Get(1).name, Text("WeapontLvUp/txtWeaponName"));
+            CloseResult("WeapontLvUp");
+            G.Until(() => Text("Weapon/lstAttrs/Item0/txtVal") == (atk + 10).ToString(), "the star's attack on the weapon panel");
+            // At the level's star limit the same button advances, for the level's advCost.
+            G.Until(() => G.Visible("WeaponStarUp/goLvUp"), "the advance view");
+            G.Click("WeaponStarUp/btnLvUp");
+            G.Until(() => WeaponsModel.Instance.GetWeapon(1).advanceLv == 2, "the next advance level");
+            Assert.Equal(0, WeaponsModel.Instance.GetWeapon(1).starLv);
             Assert.Equal(0, PlayerModel.Instance.humanInfo.money.Coin);
-            G.Until(() => Text("Weapon/lstAttrs/Item0/txtVal") == "20", "the star's attack on the weapon panel");
+            CloseResult("WeapontLvUp");
+            G.Until(() => G.Visible("WeaponStarUp/goStarUp"), "the new level's star view");
         }
-    
+
+        /// <summary>Taps a result popup's close button until it goes (it ignores early taps).</summary>
+        static void CloseResult(string panel)
+        {
+            G.Until(() => { Host.Click(panel + "/m_closeBtn"); return !G.Visible(panel); }, panel + " to close");
+        }
 
         [Fact]
-        public void SagecraftShowsTheWeaponsSockets()
+        public void SagecraftRollFillsASocketAndOpensTheNextLevel()
         {
+            GiveMoney(EMoney.Coin, 20);
             OpenFunction(EMod.ModWeapon);
             G.Until(() => G.Visible("Weapon/btnSagecraft"), "the weapon panel");
             G.Click("Weapon/btnSagecraft");
             G.Until(() => G.Visible("WeaponSagecraft/lstAllAdv/Item0"), "the sagecraft levels");
-            // The level-1 socket of ConfWeaponHole.
-            Assert.Equal("+10", Text("WeaponSagecraft/AllHoleItems/0/txtVal"));
+            // Level 1 open with empty sockets, level 2 locked; no exp yet, so no way on.
+            Assert.Equal("+0", Text("WeaponSagecraft/AllHoleItems/0/txtVal"));
+            Assert.True(G.Visible("WeaponSagecraft/lstAllAdv/Item1/imgLock"));
+            G.Until(() => !G.Visible("WeaponSagecraft/Body/btnGoNext"), "no way on", 5);
+            G.Toggle("WeaponSagecraft/AllHoleItems/0/btnItem");
+            G.Until(() => G.Visible("WeaponSagecraft/Body/goRight/btnSagecraft"), "the socket's roll");
+            // A roll dropped keeps the old value.
+            G.Click("WeaponSagecraft/Body/goRight/btnSagecraft");
+            G.Until(() => G.Visible("WeaponSagecraft/Body/goRight/btnRight"), "the rolled value");
+            G.Click("WeaponSagecraft/Body/goRight/btnLeft");
+            G.Until(() => G.Visible("WeaponSagecraft/Body/goRight/btnSagecraft"), "the roll dropped");
+            Assert.Equal("+0", Text("WeaponSagecraft/AllHoleItems/0/txtVal"));
+            // A roll kept fills the socket (ConfWeaponHole cap 10) and gives exp.
+            G.Click("WeaponSagecraft/Body/goRight/btnSagecraft");
+            G.Until(() => G.Visible("WeaponSagecraft/Body/goRight/btnRight"), "the rolled value");
+            string rolled = Text("WeaponSagecraft/Body/goRight/txtRightVal1");
+            Assert.InRange(int.Parse(rolled), 1, 10);
+            G.Click("WeaponSagecraft/Body/goRight/btnRight");
+            G.Until(() => Text("WeaponSagecraft/AllHoleItems/0/txtVal") == "+" + rolled, "the kept value");
+            Assert.Equal(0, PlayerModel.Instance.humanInfo.money.Coin);
+            G.Until(() => G.Visible("WeaponSagecraft/Body/btnGoNext"), "the way to level 2");
+            G.Click("WeaponSagecraft/Body/btnGoNext");
+            G.Until(() => G.Visible("WeapontSagecraftLvUp/txtLv"), "the level-up popup");
+            Assert.Equal("Lv.2", Text("WeapontSagecraftLvUp/txtLv"));
+            // ConfWeaponSagecraft: attack 10 at level 1, 25 at level 2.
+            Assert.Contains("+15", Text("WeapontSagecraftLvUp/lstAllAttr/Item0/txtVal"));
+            Assert.Equal(2, WeaponsModel.Instance.GetWeapon(1).sagecraftLv);
+            G.Click("WeapontSagecraftLvUp/m_closeBtn");
+            G.Until(() => !G.Visible("WeapontSagecraftLvUp") && G.Visible("WeaponSagecraft/lstAllAdv/Item1/txtLv") && !G.Visible("WeaponSagecraft/lstAllAdv/Item1/imgLock"), "level 2 open");
+            CloseGearPanels();
         }
 
         [Fact]
@@ -250,6 +346,48 @@ namespace SoltaDor.Tests
             Assert.Equal(props[props.Count - 1].value.ToString(), Text("ChangeProbResult/newEquipProp/labValue"));
             G.Click("ChangeProbResult/m_closeBtn");
             G.Until(() => !G.Visible("ChangeProbResult"), "the result to close");
+        }
+
+        [Fact]
+        public void SuitTipsShowTheWornSet()
+        {
+            OpenFunction(EMod.ModEquip);
+            G.Until(() => G.Visible("EquipMain/m_suitBtn"), "the equipment panel");
+            G.Click("EquipMain/m_suitBtn");
+            G.Until(() => G.Visible("SuitTips/lstEquips/Item0"), "the set's tips");
+            // ConfSuitLevel: set 1 of piece 101, the piece's part worn.
+            Assert.Equal(ConfSuitLevel.Get(1, 1).suitName, Text("SuitTips/labTitle"));
+            Assert.Equal(ConfItem.Get(101).name, Text("SuitTips/lstEquips/Item0/labItemName"));
+            Assert.Equal(ConfSuitLevel.Get(1, 1).suitName + " Lv.1", Text("SuitTips/lstEquips/Item0/labSuitName"));
+            G.Click("SuitTips/m_closeBtn");
+            G.Until(() => !G.Visible("SuitTips"), "the tips to close");
+        }
+
+        [Fact]
+        public void RerolledPropIsRegained()
+        {
+            GiveBagPiece();
+            GiveMoney(EMoney.Coin, 100);
+            OpenFunction(EMod.ModEquip);
+            G.Until(() => G.Visible("EquipMain/bagGrid/Cell/btnItem"), "the equipment bag");
+            G.Click("EquipMain/bagGrid/Cell/btnItem");
+            G.Until(() => G.Visible("EquipDetail/background/equipTips1/btnWash"), "the bag piece's details");
+            G.Click("EquipDetail/background/equipTips1/btnWash");
+            G.Until(() => G.Visible("EquipChangeProb/lstLeftProps/Item0/tglSelected"), "the worn piece's props");
+            // The worn piece's first prop is rerolled, so there is one to take back.
+            G.Toggle("EquipChangeProb/lstLeftProps/Item0/tglSelected");
+            string before = FirstProps();
+            G.Click("EquipChangeProb/btnRefine");
+            G.Until(() => G.Visible("ChangeProbResult/layRev/btnRev"), "the result with its regain");
+            G.Click("ChangeProbResult/layRev/btnRev");
+            G.Until(() => FirstProps() == before, "the old prop back");
+            CloseGearPanels();
+        }
+
+        /// <summary>The first random prop of each worn piece.</summary>
+        static string FirstProps()
+        {
+            return string.Join(",", EquipModel.Instance.bodyEquips.ConvertAll(e => e.itemId + ":" + (e.dEquip.plusPropList.Count > 0 ? e.dEquip.plusPropList[0].type + "=" + e.dEquip.plusPropList[0].value : "")));
         }
     }
 }

@@ -91,6 +91,120 @@ namespace SoltaDor.Tests
             g.Click("DayLottery/BtnPick");
             g.Until(() => Town.Role().DailyRecord.Count == 0 && LotteryModel.Instance.DropCount == 0, "the pick-up");
         }
+        [Fact]
+        public void HoldingTheDrawButtonDrawsAgain()
+        {
+            Game g = Game.Instance;
+            Town.GiveGold(1000);
+            Town.TalkTo(GlobalParamConfig.lotteryNpcSn[0]);
+            g.Until(() => g.Visible("DayLottery/BtnGet") && LotteryModel.Instance.HasInfo(), "the daily lottery");
+            int before = Town.Role().DailyRecord.Count;
+            UIEvents e = Host.Find("DayLottery/BtnGet").GetComponent<UIEvents>();
+            e.OnPointerDown(new PointerEventData(EventSystem.current));
+            g.Until(() => LotteryModel.Instance.DropCount >= before + 3, "three orbs while held");
+            e.OnPointerUp(new PointerEventData(EventSystem.current));
+            g.Until(() => LotteryModel.Instance.SendCount == 0 && Town.Role().DailyRecord.Count == LotteryModel.Instance.DropCount, "the held draws on the server");
+            Assert.True(Town.Role().DailyRecord.Count >= before + 3);
+            g.Click("DayLottery/BtnPick");
+            g.Until(() => Town.Role().DailyRecord.Count == 0 && LotteryModel.Instance.DropCount == 0, "the pick-up");
+        }
+
+        /// <summary>
+        /// Moves the servers' clock to noon (UTC) of that day of this week and logs in again, so
+        /// the client holds the same time.
+        /// </summary>
+        static void PlayOn(DayOfWeek day)
+        {
+            DateTime now = DateTime.UtcNow;
+            DateTime monday = now.Date.AddDays(-(((int)now.DayOfWeek + 6) % 7));
+            DateTime target = monday.AddDays(((int)day + 6) % 7).AddHours(12);
+            server::GameServer.Game.ClockShift = (long)(target - now).TotalMilliseconds;
+            Game.Instance.ToLoginWindow();
+            Game.Instance.EnterTown();
+        }
+
+        static void RestoreClock(long gold)
+        {
+            server::GameServer.Game.ClockShift = 0;
+            Town.Role().Money[(int)EMoney.Gold] = gold;
+            Game.Instance.ToLoginWindow();
+            Game.Instance.EnterTown();
+        }
+
+        static Text Label(string path)
+        {
+            return Host.Find(path).GetComponent<Text>();
+        }
+
+        [Fact]
+        public void WeekendDrawOfTenGivesBoxesAndAPlace()
+        {
+            Game g = Game.Instance;
+            g.EnterTown();
+            long gold = Town.Role().Money[(int)EMoney.Gold];
+            try
+            {
+                Town.Role().Money[(int)EMoney.Gold] = 100;
+                PlayOn(DayOfWeek.Saturday);
+                int before = Town.Role().WeekendPrizes.Count;
+                Town.TalkTo(GlobalParamConfig.lotteryNpcSn[1]);
+                g.Until(() => g.Visible("WeekLottery/Main/m_GetMain") && LotteryModel.Instance.WeekSn > 0, "the weekend lottery");
+                g.Toggle("WeekLottery/Main/m_tenGet");
+                Assert.Equal("100", Label("WeekLottery/Main/m_costCount").text);
+                g.Click("WeekLottery/Main/m_GetMain");
+                g.Until(() => g.Visible("WeekLottery/Award/m_awardList/Item9"), "the ten boxes drawn");
+                Assert.Equal(before + 10, Town.Role().WeekendPrizes.Count);
+                Assert.Equal(0, Town.Role().Money[(int)EMoney.Gold]);
+                g.Click("WeekLottery/Award/m_awardBgBtn");
+                g.Until(() => g.Visible("WeekLottery/Main/m_chests/Item" + (before + 9) + "/m_img"), "the boxes in the chest grid");
+                g.Until(() => Label("WeekLottery/Main/m_myRank").text == "1", "the own place");
+                g.Click("WeekLottery/Main/m_boomRank");
+                g.Until(() => g.Visible("WeekLottery/Rank/m_rankList/Item0/m_isme"), "the own row of the ranking");
+                Assert.Equal(Game.TestRole, Label("WeekLottery/Rank/m_rankList/Item0/m_name").text);
+                // While the weekend runs a box only shows what it holds.
+                g.Click("WeekLottery/Rank/m_closeRank");
+                g.Click("WeekLottery/Main/m_chests/Item" + before);
+                g.Until(() => g.Visible("BoxDesc/m_btnObj/m_boxwarnTxt"), "the box description");
+                Assert.False(g.Visible("BoxDesc/m_btnObj/m_getAward"));
+            }
+            finally
+            {
+                RestoreClock(gold);
+            }
+        }
+
+        [Fact]
+        public void HeldBoxOpensOnAWeekday()
+        {
+            Game g = Game.Instance;
+            g.EnterTown();
+            long gold = Town.Role().Money[(int)EMoney.Gold];
+            try
+            {
+                server::GameServer.Role role = Town.Role();
+                int index = role.NextPrizeIndex++;
+                role.WeekendPrizes.Add(new server::msg.DWeekendPrize { grade = 5, index = index, isNew = true });
+                PlayOn(DayOfWeek.Wednesday);
+                long coin = CommonUtils.GetMoney(EMoney.Coin);
+                Town.TalkTo(GlobalParamConfig.lotteryNpcSn[1]);
+                int row = -1;
+                g.Until(() => g.Visible("WeekLottery/Main") && (row = LotteryModel.Instance.WeekData.FindIndex(p => p != null && p.index == index)) >= 0, "the held box");
+                Assert.False(g.Visible("WeekLottery/Main/m_GetMain"));
+                g.Click("WeekLottery/Main/m_chests/Item" + row);
+                g.Until(() => g.Visible("BoxDesc/m_btnObj/m_getAward"), "the box description with its open button");
+                // horseBoxGradeRatio 1|100000: ten coins a grade.
+                Assert.Equal("x50", Label("BoxDesc/list/Item0/m_count").text);
+                g.Click("BoxDesc/m_btnObj/m_getAward");
+                g.Until(() => g.Visible("OpenBox") && CommonUtils.GetMoney(EMoney.Coin) == coin + 50, "the chest opened and its coins");
+                Assert.DoesNotContain(role.WeekendPrizes, p => p.index == index);
+                Assert.False(g.Visible("BoxDesc"));
+            }
+            finally
+            {
+                RestoreClock(gold);
+            }
+        }
+
             [Fact]
         public void RankNpcListsTheCombatBoard()
         {

@@ -35,6 +35,28 @@ namespace SoltaDor.Tests
             Assert.Equal(Locale.zhCN, Localization.GetLocale());
         }
 
+        static string[] NoticeTitles(Game g)
+        {
+            g.Click("GameSet/BtnNotice");
+            g.Until(() => g.Visible("NoticeDesc/Bg/HasInfo/Scroll/List"), "the notices");
+            NoticeItem[] items = Host.Find("NoticeDesc/Bg/HasInfo/Scroll/List").GetComponentsInChildren<NoticeItem>();
+            g.Click("NoticeDesc/Bg/BtnClose");
+            return System.Array.ConvertAll(items, i => i.m_title.text);
+        }
+
+        [Fact]
+        public void Notices_ShowTheCentersInTheLanguage()
+        {
+            Game g = Game.Instance;
+            // The notices come with the account at login.
+            g.ToLoginWindow();
+            OpenSettings(g);
+            Assert.Equal(new[] { "维护公告" }, NoticeTitles(g));
+            PickLanguage(g, "enUS");
+            Assert.Equal(new[] { "Maintenance" }, NoticeTitles(g));
+            PickLanguage(g, "zhCN");
+        }
+
         [Fact]
         public void MusicAndSound_SwitchOffAndOn()
         {

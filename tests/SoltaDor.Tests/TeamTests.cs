@@ -71,21 +71,28 @@ namespace SoltaDor.Tests
                 return (T)got;
             }
 
+            UdpClient m_udp;
+
             /// <summary>The peer's fight client: logs into the room and is ready to start at once.</summary>
             public void EnterFight(string ip, int port, string roomKey, System.Collections.Generic.List<long> humanIds)
             {
-                UdpClient udp = new UdpClient();
-                udp.Connect(ip, port);
-                foreach (msg_base m in new msg_base[] { new CSFightLogin { type = EFightType.PVE, roomKey = roomKey }, new CSFightStart() })
-                {
-                    if (m is CSFightLogin) ((CSFightLogin)m).humanIds.AddRange(humanIds);
-                    MemoryStream ms = new MemoryStream();
-                    BinaryWriter w = new BinaryWriter(ms);
-                    w.Write(0);
-                    w.Write(m._msgid());
-                    ProtoBuf.Serializer.NonGeneric.Serialize(ms, m);
-                    udp.Send(ms.ToArray(), (int)ms.Length);
-                }
+                m_udp = new UdpClient();
+                m_udp.Connect(ip, port);
+                CSFightLogin login = new CSFightLogin { type = EFightType.PVE, roomKey = roomKey };
+                login.humanIds.AddRange(humanIds);
+                SendUdp(login);
+                SendUdp(new CSFightStart());
+            }
+
+            /// <summary>A datagram as ConnectAPI writes it: conv prefix, message id, protobuf body.</summary>
+            public void SendUdp(msg_base m)
+            {
+                MemoryStream ms = new MemoryStream();
+                BinaryWriter w = new BinaryWriter(ms);
+                w.Write(0);
+                w.Write(m._msgid());
+                ProtoBuf.Serializer.NonGeneric.Serialize(ms, m);
+                m_udp.Send(ms.ToArray(), (int)ms.Length);
             }
 
             public DTeamInfo Create(string name, string password, int repActSn = 3)
@@ -472,6 +479,63 @@ namespace SoltaDor.Tests
             peer.Send(new CSRandomRepCountdown { isStart = false });
             G.Until(() => !G.Visible("TeamCountDown"), "the countdown to close");
             Assert.Equal("hawkWing取消了", Tip());
+            LeaveCamp();
+        }
+
+        /// <summary>In room idx of the team's run, its stage running.</summary>
+        static bool InRoom(int idx)
+        {
+            return G.Visible("Gameplay/BtnExit") && !G.Visible("TeamLoading") && SceneModule.Instance.IsInRepMap
+                && RepModule.Instance.randomRepInfo != null && RepModule.Instance.randomRepIdx == idx;
+        }
+
+        [Fact]
+        public void ATeamWalksTheRandomDungeonsRoomsTogether()
+        {
+            if (PlayerModel.Instance == null || PlayerModel.Instance.humanInfo == null || PlayerModel.Instance.humanInfo.money.Gold < 100) SetMoney(100, 0);
+            SetMoney(-1, 100, false);
+            OpenTeamList();
+            G.Click("TeamList/BtnCreate");
+            G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
+            G.Type("CreateTeam/Team/Name", "Foxes");
+            G.Click("CreateTeam/Team/BtnCreate");
+            G.Until(() => Text("MyTeam/Info/Name") == "Foxes", "the team window");
+            Peer peer = new Peer("foxScout");
+            peer.Send(new CSTeamApplyJoin { teamID = TeamModel.Instance.MyTeamInfo.teamID, repActSn = 3 });
+            G.Until(() => Text("MyTeam/Players/P1/Has/Name") == "foxScout", "the second member");
+            peer.Send(new CSTeamMemberStatusChange { status = EMemberStatus.EMemberStatus_Ready });
+            G.Until(() => G.Visible("MyTeam/Players/P1/Has/Ready"), "the member's ready mark");
+            G.Click("MyTeam/BtnReady");
+            Confirm();
+
+            // The other player's client: its data, then the team's fight room.
+            SCRandomRepCountdown countdown = peer.Wait<SCRandomRepCountdown>();
+            // A member's client sends its data a second into the countdown.
+            G.Until(() => Text("TeamCountDown/Num") == "9", "the countdown");
+            peer.Send(new CSTeamMemberUpdateData());
+            peer.EnterFight(countdown.connIP, countdown.connPort, "PVE_" + TeamModel.Instance.MyTeamInfo.roomKey, TeamModel.Instance.GetAllMemberId());
+            G.Until(() => InRoom(0), "the first room", 6000);
+            peer.Send(new CSRandomRepEnter());
+            peer.Wait<SCRandomRepInfo>();
+            // Rooms stand in a row (RandomRep 1: 3 rooms); one not beside the team's is refused,
+            // the one beside it is walked to and its stage starts anew in the fight room.
+            peer.Send(new CSRandomRepChangeRoom { roomIdx = 2 });
+            peer.Send(new CSRandomRepChangeRoom { roomIdx = 1 });
+            Assert.Equal(1, peer.Wait<SCRandomRepChangeRoom>().roomIdx);
+            peer.SendUdp(new CSFightStart());
+            G.Until(() => InRoom(1), "the second room");
+            Assert.Equal(0, RepModule.Instance.LastRandomRepIdx);
+
+            peer.Send(new CSRandomRepChangeRoom { roomIdx = 0 });
+            peer.Wait<SCRandomRepChangeRoom>();
+            peer.SendUdp(new CSFightStart());
+            G.Until(() => InRoom(0), "the first room again");
+            Assert.Equal(1, RepModule.Instance.LastRandomRepIdx);
+
+            G.Click("Gameplay/BtnExit");
+            G.Until(() => G.Visible("GamePause/BtnLeave"), "the pause window");
+            G.Click("GamePause/BtnLeave");
+            G.Until(() => !SceneModule.Instance.IsInRepMap && !G.Visible("Wait") && G.Visible("MainTown/Head/Name"), "out of the run");
             LeaveCamp();
         }
     }

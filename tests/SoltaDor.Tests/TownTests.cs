@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using msg;
@@ -144,12 +145,60 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
+        public void TheHeraldsMapLeadsIntoTheForestQuest()
+        {
+            ToMainTown();
+            if (PlayerTaskModel.Instance.m_allTaskIds.Exists(t => t.taskid == 1))
+            {
+                HandInTheErrand();
+            }
+            G.Until(() => !G.Visible("LevelUp") && !G.Visible("FightValUp") && !G.Visible("TaskOver") && !G.Visible("ShowAward"), "the pop-ups to close");
+            G.Until(() => PlayerTaskModel.Instance.m_allTaskIds.Exists(t => t.taskid == 2), "the forest quest");
+            // The herald opens the chapter map at the quest's point.
+            TalkTo(4);
+            G.Until(() => G.Visible("OldMap/Map/Area1"), "the area map");
+            Assert.Equal(ConfQuestChapter.Get(1).desc, Text("OldMap/Title"));
+            Assert.Equal(ConfQuestPoint.Get(1).mapName, Text("OldMap/Map/Area1/Text"));
+            G.Click("OldMap/Map/Area1");
+            G.Until(() => G.Visible("Nodes/Task"), "the point's quest");
+            Assert.Equal(ConfQuest.Get(2).name, Text("Nodes/Task/Text"));
+            G.Click("Nodes/Task");
+            G.Until(() => G.Visible("MainTask/Task/BtnGo"), "the quest's details");
+            Assert.Equal(ConfQuest.Get(2).name, Text("MainTask/Task/Title"));
+            Assert.Equal("100", Text("MainTask/Task/Awards/Award1/Num"));
+            // Going ahead enters the quest's instance.
+            long coin = PlayerModel.Instance.humanInfo.money.Coin;
+            G.Click("MainTask/Task/BtnGo");
+            G.Until(() => SceneModule.Instance.IsInRepMap && !SceneModule.Instance.isInLoading, "the forest instance");
+            Assert.Equal(ConfQuest.Get(2).customId[0], SceneModule.Instance.CfgRep.sn);
+            // Winning it finishes the quest: its coin is paid and it leaves the list.
+            G.Until(() => G.Visible("RepOver/BtnEnsure"), "the instance's result");
+            Assert.Equal(StageStatus.Victory, StageObject.Instance.Status);
+            G.Until(() => !PlayerTaskModel.Instance.m_allTaskIds.Exists(t => t.taskid == 2), "the finished quest");
+            G.Until(() => PlayerModel.Instance.humanInfo.money.Coin == coin + 100, "the quest's coin");
+
+            // The forest quest is offered again for the other tests (a new login brings it).
+            var players = G.Server.Players;
+            lock (players.Lock)
+            {
+                players.AllRoles().First(r => r.Name == Game.TestRole).Quests.Add(2);
+            }
+            G.ToLoginWindow();
+            G.EnterTown();
+        }
+
+        [Fact]
         public void DailyMainQuestClosesTheWindowAndWalksToTheQuestNpc()
         {
             ToMainTown();
             G.Until(() => !G.Visible("LevelUp") && !G.Visible("FightValUp") && !G.Visible("TaskOver") && !G.Visible("ShowAward"), "the pop-ups to close");
             // The town's own daily list shows the main quest too.
             G.Until(() => Host.Find("MainTown/Daily/List").GetComponent<UIList>().GetItem(0) != null, "the town's daily list");
+            // The main quest's row draws the event and the quest it leads to.
+            int row = 0;
+            while (G.Visible("MainTown/Daily/List/Item" + row) && Text("MainTown/Daily/List/Item" + row + "/Name") != ConfDailymatter.Get(1).name) row++;
+            Assert.True(G.Visible("MainTown/Daily/List/Item" + row), "the main quest in the town's daily list");
+            Assert.Contains(ConfQuest.Get(PlayerModel.Instance.TaskiD).name, Text("MainTown/Daily/List/Item" + row + "/Content1"));
             Town.Player.SetPosition(new Vector3(0, 0, 0.5f), false);
             G.Click("MainTown/Daily/BtnOpen");
             G.Until(() => G.Visible("DailyEvent/List/Item0"), "the daily window");
@@ -163,6 +212,65 @@ namespace SoltaDor.Tests
             NPCTownEntity elder = Town.GetNpc(1);
             float range = ConfNpc.Get(1).interactiveRange;
             G.Until(() => Vector3.Distance(Town.Player.Position, elder.NpcPosition) <= range, "the walk to the Elder");
+        }
+
+        [Fact]
+        public void OperatorNoticesScrollInTheTownAfterLogin()
+        {
+            G.EnterTown();
+            G.ToLoginWindow();
+            G.EnterTown();
+            // The server's notices are the operator's ones (notice.json) in the game's language.
+            var notices = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "notice.json")))
+                .RootElement.GetProperty(Localization.GetLocaleName());
+            string first = notices[0].GetProperty("content").GetString();
+            G.Until(() => G.Visible("ScrollBar") && Text("ScrollBar/Bg/Mask/Text") == first, "the scrolling notice");
+            Assert.Equal(notices.GetArrayLength(), ScrollBarModel.Instance.UsingList.date.Count);
+        }
+
+        /// <summary>The other players the public scene shows (kept by the module by id).</summary>
+        static System.Collections.IDictionary OthersShown
+        {
+            get { return (System.Collections.IDictionary)typeof(PublicSceneModule).GetField("m_dictPlayerEntity", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(PublicSceneModule.Instance); }
+        }
+
+        [Fact]
+        public void AnotherPlayerInTheHarborGoesWhenItsLinkDrops()
+        {
+            ToMainTown();
+            if (PlayerModel.Instance.humanInfo.level < 2) HandInTheErrand();
+            G.Until(() => !G.Visible("LevelUp") && !G.Visible("FightValUp") && !G.Visible("TaskOver") && !G.Visible("ShowAward"), "the pop-ups to close");
+            TalkTo(2);
+            G.Until(() => G.Visible("Transport/List/Item0"), "the boatman's destinations");
+            G.Click("Transport/List/Item0");
+            G.Until(() => SceneModule.Instance.IsInPublicScene && PublicSceneModule.Instance.Enable && PublicSceneModule.Instance.Player != null, "the harbor");
+
+            // Another player, on its own link, enters the harbor and shows up.
+            long id;
+            var players = G.Server.Players;
+            lock (players.Lock)
+            {
+                var role = players.CreateRole(players.GetOrCreateAccount("harborPeer"), "harborPeer", 1, 0, 0, 0);
+                role.StageSn = 15;
+                id = role.Id;
+            }
+            using (TcpClient tcp = new TcpClient("127.0.0.1", G.GamePort))
+            {
+                foreach (msg_base m in new msg_base[] { new CSLogin { humanId = id }, new CSStageEnter() })
+                {
+                    MemoryStream ms = new MemoryStream();
+                    BinaryWriter w = new BinaryWriter(ms);
+                    w.Write(0);
+                    w.Write(m._msgid());
+                    ProtoBuf.Serializer.NonGeneric.Serialize(ms, m);
+                    byte[] frame = ms.ToArray();
+                    BitConverter.TryWriteBytes(new Span<byte>(frame, 0, 4), frame.Length - 4);
+                    tcp.GetStream().Write(frame, 0, frame.Length);
+                }
+                G.Until(() => OthersShown.Contains(id), "the other player in the harbor");
+            }
+            // Its link dropped without a logout: it leaves the harbor, no ghost stays.
+            G.Until(() => !OthersShown.Contains(id), "the other player gone");
         }
 
         [Fact]

@@ -41,7 +41,7 @@ namespace UnityEngine
     /// <summary>
     /// The frame driver. RunFrame: time advances by FixedDelta (scaled by Time.timeScale), then
     /// Start of new behaviours, Update, Invoke timers, async operations, coroutines (null,
-    /// WaitForSeconds, WaitUntil/While, nested ones, AsyncOperation), LateUpdate, WaitForEndOfFrame
+    /// WaitForSeconds, WaitUntil/While, nested ones, AsyncOperation), LateUpdate, OnGUI, WaitForEndOfFrame
     /// coroutines, and at last the Destroy calls that are due.
     /// </summary>
     public static class EngineLoop
@@ -90,6 +90,10 @@ namespace UnityEngine
             {
                 if (b.m_started && b.isActiveAndEnabled) Call(b, Messages.Of(b).LateUpdate);
             }
+            foreach (Behaviour b in s_behaviours.ToArray())
+            {
+                if (b.m_started && b.isActiveAndEnabled) Call(b, Messages.Of(b).OnGUI);
+            }
             RunCoroutines(true);
             RunDestroys();
         }
@@ -121,7 +125,7 @@ namespace UnityEngine
         internal class Messages
         {
             static Dictionary<Type, Messages> s_cache = new Dictionary<Type, Messages>();
-            public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy;
+            public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, OnGUI, OnDisable, OnDestroy;
             public MethodInfo OnApplicationPause, OnApplicationFocus, OnApplicationQuit;
             public bool Any;
 
@@ -137,6 +141,7 @@ namespace UnityEngine
                     m.Start = Find(t, "Start", 0);
                     m.Update = Find(t, "Update", 0);
                     m.LateUpdate = Find(t, "LateUpdate", 0);
+                    m.OnGUI = Find(t, "OnGUI", 0);
                     m.OnDisable = Find(t, "OnDisable", 0);
                     m.OnDestroy = Find(t, "OnDestroy", 0);
                     m.OnApplicationPause = Find(t, "OnApplicationPause", 1);

@@ -195,7 +195,7 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
-            if (!includeInactive && !ActiveInTree) return null;
+            // The object itself is always searched; inactive children only with includeInactive.
             Component c = GetComponent(type);
             if (c != null) return c;
             foreach (Transform child in m_transform.m_children)

@@ -168,15 +168,17 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             string name = System.IO.Path.GetFileNameWithoutExtension(sceneName ?? "");
+            // A single load replaces the scenes open now, not those loaded after it.
+            SceneData[] before = s_scenes.ToArray();
             SceneData d = NewScene(name);
             AsyncOperation op = new AsyncOperation();
             op.m_finish = () =>
             {
                 if (mode == LoadSceneMode.Single)
                 {
-                    foreach (SceneData other in s_scenes.ToArray())
+                    foreach (SceneData other in before)
                     {
-                        if (other != d) Unload(other);
+                        Unload(other);
                     }
                     s_active = d;
                 }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's immediate-mode GUI and Gizmos (GUILayout, GUIStyle, Gizmos): nothing is drawn; styles and the gizmo colour are held.
+// Stand-in for Unity's immediate-mode GUI and Gizmos (GUILayout, GUIStyle, Gizmos): nothing is drawn; styles and the gizmo colour are held;
+// a host presses a button or types into a text field by Press/Type, taken by the next OnGUI pass.
 namespace UnityEngine
 {
     public class GUIStyle
@@ -17,8 +18,35 @@ namespace UnityEngine
 
     public static class GUILayout
     {
-        public static void Label(string text, GUIStyle style)
+        static readonly System.Collections.Generic.HashSet<string> s_pressed = new System.Collections.Generic.HashSet<string>();
+        static string s_typed;
+
+        /// <summary>The host presses the button with this label: its next draw returns true.</summary>
+        public static void Press(string label)
         {
+            s_pressed.Add(label);
+        }
+
+        /// <summary>The host types this text: the next text field drawn returns it.</summary>
+        public static void Type(string text)
+        {
+            s_typed = text;
+        }
+
+        public static void Label(string text, GUIStyle style = null)
+        {
+        }
+
+        public static bool Button(string text)
+        {
+            return s_pressed.Remove(text);
+        }
+
+        public static string TextField(string text)
+        {
+            string typed = s_typed ?? text;
+            s_typed = null;
+            return typed;
         }
 
         public static void Space(float pixels)
