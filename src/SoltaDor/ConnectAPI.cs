@@ -14,14 +14,17 @@ namespace SoltaDor
     /// TCP link to the game server and UDP link to the fight server. Socket threads only queue
     /// work; connect results, disconnects and received messages reach the game in Update.
     /// Wire format (stubs/GameServer/Game.cs keeps the same): a TCP frame is Int32 length of what
-    /// follows, Int32 message id, protobuf body; a UDP datagram is a 4-byte conv prefix (sent as 0,
-    /// never read), Int32 message id, protobuf body. Integers are little-endian.
+    /// follows, Int32 message id, protobuf body; a UDP datagram is a 4-byte conv prefix (the
+    /// player's id, so the fight server knows the sender), Int32 message id, protobuf body.
+    /// Integers are little-endian.
     /// </summary>
     public class ConnectAPI : MonoBehaviour
     {
         // Fight-server ids; they go over UDP while the fight link is up.
         private const int FIGHT_MSG_MIN = 11001;
         private const int FIGHT_MSG_MAX = 11094;
+        // CSFightPing interval while the fight link is up (seconds); TeamModule times the replies.
+        private const float FIGHT_PING_INTERVAL = 1f;
 
         public static event Action<NetErrors> onConnect;
         public static event Action<NetErrors> onDisconnect;
@@ -41,6 +44,7 @@ namespace SoltaDor
         private static EFightType s_udpType;
         private static string s_udpRoomKey;
         private static List<long> s_udpHumanIds;
+        private static float s_lastFightPing;
 
         public static void Connect(string ip, int port)
         {
@@ -105,7 +109,7 @@ namespace SoltaDor
             UdpClient udp = new UdpClient();
             udp.Connect(ip, port);
             s_udp = udp;
-            Task.Run(() => ReceiveUdp(udp));
+            Task.Factory.StartNew(() => ReceiveUdp(udp), TaskCreationOptions.LongRunning);
 
             CSFightLogin login = new CSFightLogin();
             login.type = type;
@@ -140,6 +144,13 @@ namespace SoltaDor
             while (s_mainThread.TryDequeue(out action))
             {
                 action();
+            }
+            if (udpClientActive() && Time.realtimeSinceStartup - s_lastFightPing >= FIGHT_PING_INTERVAL)
+            {
+                s_lastFightPing = Time.realtimeSinceStartup;
+                CSFightPing ping = new CSFightPing();
+                ping.timestamp = (long)(Time.realtimeSinceStartup * 1000);
+                SendUdp(ping);
             }
             if (s_cacheMsg.Count == 0) return;
             List<msg_base> left = new List<msg_base>();
@@ -184,7 +195,7 @@ namespace SoltaDor
 
         private static void SendUdp(msg_base msg)
         {
-            byte[] data = Encode(msg, 0);
+            byte[] data = Encode(msg, (int)PlayerModel.Instance.humanInfo.id);
             try
             {
                 s_udp.Send(data, data.Length);

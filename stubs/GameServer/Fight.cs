@@ -5,17 +5,17 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using System.Threading.Tasks;
 using msg;
 using Utils;
 
 namespace GameServer
 {
     /// <summary>
-    /// Datagrams as in src/SoltaDor/ConnectAPI.cs: a 4-byte conv prefix (0), Int32 message id,
-    /// protobuf body, little-endian. A room is named by the roomKey of CSFightLogin and waits for
-    /// as many logins as the login names humans; once every client sent CSFightStart it sends
-    /// SCNotifyAction every FRAME_LEN ms with the actions uploaded since the last frame.
+    /// Datagrams as in src/SoltaDor/ConnectAPI.cs: a 4-byte prefix (the sender's human id), Int32
+    /// message id, protobuf body, little-endian. A room is named by the roomKey of CSFightLogin and
+    /// waits for as many logins as the login names humans; once every client sent CSFightStart it
+    /// sends SCNotifyAction every FRAME_LEN ms with the actions uploaded since the last frame, and
+    /// keeps them for a client that logs in again.
     /// </summary>
     public class Fight
     {
@@ -26,24 +26,27 @@ namespace GameServer
         private class Room
         {
             public int Expected;
-            public readonly List<IPEndPoint> Clients = new List<IPEndPoint>();
-            public readonly HashSet<IPEndPoint> Started = new HashSet<IPEndPoint>();
+            // Human id -> the address its datagrams come from now.
+            public readonly Dictionary<int, IPEndPoint> Clients = new Dictionary<int, IPEndPoint>();
+            public readonly HashSet<int> Started = new HashSet<int>();
             public bool Running;
             public long FrameIdx;
             public readonly List<DFrame> Pending = new List<DFrame>();
+            public readonly List<SCNotifyAction> Sent = new List<SCNotifyAction>();
         }
 
         private readonly UdpClient m_udp;
         private readonly Dictionary<string, Room> m_rooms = new Dictionary<string, Room>();
-        private readonly Dictionary<IPEndPoint, Room> m_roomOf = new Dictionary<IPEndPoint, Room>();
+        private readonly Dictionary<int, Room> m_roomOf = new Dictionary<int, Room>();
         private readonly object m_lock = new object();
 
         public Fight()
         {
             m_udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
             Port = ((IPEndPoint)m_udp.Client.LocalEndPoint).Port;
-            Task.Run(Receive);
-            Task.Run(Tick);
+            // Own threads: pool threads may all be blocked by socket readers, and frames must not wait.
+            new Thread(Receive) { IsBackground = true }.Start();
+            new Thread(Tick) { IsBackground = true }.Start();
         }
 
         private void Receive()
@@ -65,17 +68,18 @@ namespace GameServer
                 {
                     return;
                 }
+                int human = BitConverter.ToInt32(data, 0);
                 int id = BitConverter.ToInt32(data, 4);
                 MemoryStream body = new MemoryStream(data, 8, data.Length - 8);
                 lock (m_lock)
                 {
                     switch (id)
                     {
-                        case MsgDef.CSFightLogin: OnLogin(from, ProtoBuf.Serializer.Deserialize<CSFightLogin>(body)); break;
-                        case MsgDef.CSFightStart: OnStart(from); break;
-                        case MsgDef.CSUploadAction: OnUpload(from, ProtoBuf.Serializer.Deserialize<CSUploadAction>(body)); break;
-                        // Loading progress is the client's own; the room can't tell whose it is.
-                        case MsgDef.CSFightLoading: break;
+                        case MsgDef.CSFightLogin: OnLogin(human, from, ProtoBuf.Serializer.Deserialize<CSFightLogin>(body)); break;
+                        case MsgDef.CSFightStart: OnStart(human); break;
+                        case MsgDef.CSUploadAction: OnUpload(human, ProtoBuf.Serializer.Deserialize<CSUploadAction>(body)); break;
+                        case MsgDef.CSFightLoading: OnLoading(human, ProtoBuf.Serializer.Deserialize<CSFightLoading>(body)); break;
+                        case MsgDef.CSFightPing: Send(from, new SCFightPing { timestamp = ProtoBuf.Serializer.Deserialize<CSFightPing>(body).timestamp }); break;
                         case MsgDef.CSFightPlayerDelay: break;
                         default: Console.WriteLine("fight: no handler for message " + id); break;
                     }
@@ -85,9 +89,9 @@ namespace GameServer
 
         /// <summary>
         /// SCFightLogin to the client; SCFightAllLogin to every client once all are in, and to a
-        /// client that comes back to a running room.
+        /// client that comes back to a running room, followed by the room's frames so far.
         /// </summary>
-        private void OnLogin(IPEndPoint from, CSFightLogin login)
+        private void OnLogin(int human, IPEndPoint from, CSFightLogin login)
         {
             string key = login.roomKey ?? string.Empty;
             Room room;
@@ -97,17 +101,18 @@ namespace GameServer
                 room.Expected = Math.Max(1, login.humanIds.Count);
                 m_rooms.Add(key, room);
             }
-            if (!room.Clients.Contains(from)) room.Clients.Add(from);
-            m_roomOf[from] = room;
+            room.Clients[human] = from;
+            m_roomOf[human] = room;
             Send(from, new SCFightLogin());
             if (room.Running || login.isReconnect)
             {
-                room.Started.Add(from);
+                room.Started.Add(human);
                 Send(from, new SCFightAllLogin());
+                foreach (SCNotifyAction notify in room.Sent) Send(from, notify);
             }
             else if (room.Clients.Count == room.Expected)
             {
-                foreach (IPEndPoint client in room.Clients) Send(client, new SCFightAllLogin());
+                foreach (IPEndPoint client in room.Clients.Values) Send(client, new SCFightAllLogin());
             }
         }
 
@@ -125,33 +130,48 @@ namespace GameServer
                 room.Started.Clear();
                 room.FrameIdx = 0;
                 room.Pending.Clear();
+                room.Sent.Clear();
             }
         }
 
-        private void OnStart(IPEndPoint from)
+        /// <summary>A client's loading progress, shown to the others on their loading screens.</summary>
+        private void OnLoading(int human, CSFightLoading loading)
         {
             Room room;
-            if (!m_roomOf.TryGetValue(from, out room)) return;
-            room.Started.Add(from);
+            if (!m_roomOf.TryGetValue(human, out room)) return;
+            SCFightLoading progress = new SCFightLoading();
+            progress.humanId = human;
+            progress.progress = loading.progress;
+            foreach (KeyValuePair<int, IPEndPoint> client in room.Clients)
+            {
+                if (client.Key != human) Send(client.Value, progress);
+            }
+        }
+
+        private void OnStart(int human)
+        {
+            Room room;
+            if (!m_roomOf.TryGetValue(human, out room)) return;
+            room.Started.Add(human);
             if (room.Running || room.Started.Count < room.Expected) return;
             room.Running = true;
             SCFightStart start = new SCFightStart();
             start.frameLen = FRAME_LEN;
-            foreach (IPEndPoint client in room.Clients) Send(client, start);
+            foreach (IPEndPoint client in room.Clients.Values) Send(client, start);
         }
 
-        private void OnUpload(IPEndPoint from, CSUploadAction upload)
+        private void OnUpload(int human, CSUploadAction upload)
         {
             Room room;
-            if (!m_roomOf.TryGetValue(from, out room) || upload.frame == null) return;
+            if (!m_roomOf.TryGetValue(human, out room) || upload.frame == null) return;
             room.Pending.Add(upload.frame);
         }
 
-        private async Task Tick()
+        private void Tick()
         {
             while (true)
             {
-                await Task.Delay(FRAME_LEN);
+                Thread.Sleep(FRAME_LEN);
                 lock (m_lock)
                 {
                     foreach (Room room in m_rooms.Values)
@@ -161,7 +181,8 @@ namespace GameServer
                         notify.frameIdx = room.FrameIdx++;
                         notify.frames.AddRange(room.Pending);
                         room.Pending.Clear();
-                        foreach (IPEndPoint client in room.Clients) Send(client, notify);
+                        room.Sent.Add(notify);
+                        foreach (IPEndPoint client in room.Clients.Values) Send(client, notify);
                     }
                 }
             }

@@ -1,4 +1,5 @@
-// Stand-in for the game server's dungeon replies: the end, revive and leave of a single-player instance.
+// Stand-in for the game server's dungeon replies: the drops, end, revive and leave of a single-player instance.
+using System.Collections.Generic;
 using msg;
 
 namespace GameServer
@@ -7,6 +8,9 @@ namespace GameServer
     {
         // ReliveModel shows any non-zero code as a tip.
         private const int REVIVE_REFUSED = (int)EErrorCode.EC_SERVER_NO_VALID;
+        // ConfMonster types (MonsterType): Mini to Large drop as normal monsters, then Elite and Boss.
+        private const int MONSTER_ELITE = 4;
+        private const int MONSTER_BOSS = 5;
 
         partial void AddBattleHandlers()
         {
@@ -28,13 +32,48 @@ namespace GameServer
             {
                 role.InstEnded = true;
                 role.ClearedReps.Add(rep.Sn);
-                if (rep.Exp > 0)
+                long coin = 0;
+                if (role.InstDrops != null)
+                {
+                    foreach (DProduce money in new[] { role.InstDrops.monsterMoney, role.InstDrops.eliteMoney, role.InstDrops.bossMoney })
+                    {
+                        if (money != null) coin += money.num;
+                    }
+                }
+                if (rep.Exp > 0 || coin > 0)
                 {
                     role.Money[(int)EMoney.Exp] += rep.Exp;
+                    role.Money[(int)EMoney.Coin] += coin;
                     session.Send(new SCMoneyInfoChange { money = Human(role).money });
                 }
             }
             session.Send(new SCInstEnd());
+        }
+
+        /// <summary>
+        /// The coins an entered Rep drops, paid when it is won: one pile of the Rep's average for
+        /// each enemy its zones spawn, by normal, elite and boss monsters (RepModel shares them out).
+        /// </summary>
+        public DDropProduce InstDrops(Role role, int repSn)
+        {
+            int normal = 0, elite = 0, boss = 0;
+            RepRow rep = m_tables.Rep(repSn);
+            if (rep != null)
+            {
+                foreach (KeyValuePair<int, int> enemies in rep.Enemies)
+                {
+                    if (enemies.Key == MONSTER_BOSS) boss += rep.BossCoinAverage * enemies.Value;
+                    else if (enemies.Key == MONSTER_ELITE) elite += rep.EliteCoinAverage * enemies.Value;
+                    else normal += rep.MonsterCoinAverage * enemies.Value;
+                }
+            }
+            role.InstDrops = new DDropProduce { monsterMoney = Coins(normal), eliteMoney = Coins(elite), bossMoney = Coins(boss) };
+            return role.InstDrops;
+        }
+
+        private static DProduce Coins(int num)
+        {
+            return num > 0 ? new DProduce { sn = (int)EMoney.Coin, num = num } : null;
         }
 
         /// <summary>A revive inside an entered instance whose Rep allows it.</summary>
@@ -63,6 +102,7 @@ namespace GameServer
             role.InstRepSn = 0;
             role.InstEnded = false;
             role.InstRevives = 0;
+            role.InstDrops = null;
             // As a switch: the client's echo CSStageSwitch for a public scene gets no second reply.
             role.SwitchPending = true;
             session.Send(new SCStageSwitch { stageSn = role.StageSn });

@@ -14,6 +14,38 @@ namespace GameServer
             m_handlers.Add(MsgDef.CSHorseEquipAddLv, On<CSHorseEquipAddLv>(OnCSHorseEquipAddLv));
         }
 
+        /// <summary>
+        /// A horse is held once the cloak has reached its unlockCloakSn and unlockCloakSection (0:
+        /// from the start); 998 stands for no horse (the client's HorseModel.DEFAULT_HORSE).
+        /// </summary>
+        static bool HorseReached(Row h, DCloakInfo cloak)
+        {
+            int sn = h.I("unlockCloakSn");
+            return h.I("sn") != 998 && (sn < cloak.sn || (sn == cloak.sn && h.I("unlockCloakSection") <= cloak.section));
+        }
+
+        DHorse NewHorse(Role role, Row h)
+        {
+            DHorse horse = new DHorse { horseSn = h.I("sn"), isActivate = h.I("unlockHorseSn") == 0 };
+            horse.unlockPosMax = m_tables.HorseEquip.FindAll(r => r.I("sn") == horse.horseSn).Count;
+            role.Horses[horse.horseSn] = horse;
+            return horse;
+        }
+
+        /// <summary>
+        /// After the cloak moved on: each horse it now reaches is given and announced
+        /// (SCHorseUnlock; the client shows it when the cloak's popup closes).
+        /// </summary>
+        void GiveCloakHorses(Session session, Role role)
+        {
+            foreach (Row h in m_tables.Horses)
+            {
+                if (role.Horses.ContainsKey(h.I("sn")) || !HorseReached(h, role.Cloak)) continue;
+                SendHorse(session, NewHorse(role, h));
+                session.Send(new SCHorseUnlock { horseSn = h.I("sn") });
+            }
+        }
+
         void SendHorse(Session session, DHorse horse)
         {
             SCHorseInfo info = new SCHorseInfo();

@@ -70,8 +70,8 @@ namespace GameServer
 
         /// <summary>
         /// A role's first gear: one worn piece per body part and two spare pieces of each in the
-        /// bag, the weapons its level opens, every horse (those no other horse unlocks active), the
-        /// role's cloak at its first section.
+        /// bag, the weapons its level opens, the role's cloak at its first section and the horses
+        /// that cloak reaches (those no other horse unlocks active).
         /// </summary>
         void EnsureGear(Role role)
         {
@@ -98,16 +98,12 @@ namespace GameServer
                 for (int n = 1; n <= 3; n++) AddPropValue(weapon.allProp, w.S("propType" + n), w.I("propValue" + n));
                 role.Weapons[weapon.type] = weapon;
             }
+            role.Cloak = CloakAt(role.CloakSn > 0 ? role.CloakSn : 1, 1);
             role.Horses = new Dictionary<int, DHorse>();
             foreach (Row h in m_tables.Horses)
             {
-                // 998 stands for no horse (the client's HorseModel.DEFAULT_HORSE), never one held.
-                if (h.I("sn") == 998) continue;
-                DHorse horse = new DHorse { horseSn = h.I("sn"), isActivate = h.I("unlockHorseSn") == 0 };
-                horse.unlockPosMax = m_tables.HorseEquip.FindAll(r => r.I("sn") == horse.horseSn).Count;
-                role.Horses[horse.horseSn] = horse;
+                if (HorseReached(h, role.Cloak)) NewHorse(role, h);
             }
-            role.Cloak = CloakAt(role.CloakSn > 0 ? role.CloakSn : 1, 1);
         }
 
         void NewEquip(Role role, Row item, EContainer container)
@@ -254,6 +250,7 @@ namespace GameServer
             {
                 role.Cloak = CloakAt(info.sn, info.section + 1);
                 session.Send(new SCCloakSection { cloakInfo = role.Cloak });
+                GiveCloakHorses(session, role);
             }
         }
 
@@ -292,6 +289,7 @@ namespace GameServer
             role.CloakSn = info.sn + 1;
             role.Cloak = CloakAt(role.CloakSn, 1);
             session.Send(new SCCloakTransform { cloakInfo = role.Cloak });
+            GiveCloakHorses(session, role);
         }
 
         /// <summary>

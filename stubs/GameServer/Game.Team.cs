@@ -321,7 +321,7 @@ namespace GameServer
             SCRandomRepCountdown reply = new SCRandomRepCountdown();
             reply.isStart = req.isStart;
             reply.humanIdCancel = req.isStart ? 0 : role.Id;
-            reply.resultCode = StartError(role, team, req.isStart);
+            reply.resultCode = StartError(role, team, req.isStart, true);
             if (reply.resultCode != 0)
             {
                 session.Send(reply);
@@ -342,7 +342,8 @@ namespace GameServer
             if (req.isStart) CheckMembersUpdated(team);
         }
 
-        private int StartError(Role role, Team team, bool isStart)
+        /// <summary>Why the leader can't start; a random rep's run (paid) also needs each member's stamina.</summary>
+        private int StartError(Role role, Team team, bool isStart, bool paid)
         {
             if (team == null) return EC_NOT_IN_TEAM;
             if (!isStart) return 0;
@@ -351,7 +352,7 @@ namespace GameServer
             {
                 if (member != team.Leader && member.TeamStatus != EMemberStatus.EMemberStatus_Ready) return EC_NOT_ALL_READY;
             }
-            RandomRepRow rep = RandomRepOf(team.RepActSn);
+            RandomRepRow rep = paid ? RandomRepOf(team.RepActSn) : null;
             if (rep != null)
             {
                 foreach (Role member in team.Members)
@@ -525,7 +526,7 @@ namespace GameServer
             SCEnterBattlefield reply = new SCEnterBattlefield();
             reply.isStart = req.isStart;
             reply.humanIdCancel = req.isStart ? 0 : role.Id;
-            reply.resultCode = StartError(role, team, req.isStart);
+            reply.resultCode = StartError(role, team, req.isStart, false);
             if (reply.resultCode != 0)
             {
                 session.Send(reply);

@@ -204,7 +204,7 @@ namespace GameServer
             role.InstRepSn = repSn; role.InstEnded = false; role.InstRevives = 0; role.InstQuestSn = req.questSn;
             SCInstEnterEnd end = new SCInstEnterEnd();
             end.repSn = repSn;
-            end.drops.Add(new DDropProduce());
+            end.drops.Add(InstDrops(role, repSn));
             session.Send(end);
         }
 

@@ -9,6 +9,8 @@ namespace GameServer
         public int InstRepSn;
         // The entered instance was won (CSInstEnd).
         public bool InstEnded;
+        // The drops told on entering the instance (SCInstEnterEnd), paid when it is won.
+        public msg.DDropProduce InstDrops;
         // Revives bought in the current instance.
         public int InstRevives;
         // Rep sns the role has won at least once.

@@ -38,7 +38,7 @@ static class DataMaker
             "sn=1; index=2; limit=3; name=银宝箱^Silver Chest; desc=挑战奖励^Challenge reward; star=6; rewards=1;200; res=icon_box002; model=6001",
             "sn=1; index=3; limit=3; name=金宝箱^Gold Chest; desc=挑战奖励^Challenge reward; star=9; rewards=1;300; res=icon_box003; model=6001");
         T("ChallengeRep", "sn:i minLevel:i maxLevel:i challengeRepBoxSn:i mapSn:i[] (repLevel:i firstReward:s[])x5",
-            "sn=1; minLevel=1; maxLevel=99; challengeRepBoxSn=1; mapSn=3|4; repLevel1=1; firstReward1=1;100; repLevel2=1; firstReward2=1;200");
+            "sn=1; minLevel=1; maxLevel=99; challengeRepBoxSn=1; mapSn=3|4|5; repLevel1=1; firstReward1=1;100; repLevel2=1; firstReward2=1;200; repLevel3=1; firstReward3=1;300");
         T("ChatEmoji", "sn:i emoCode:s emoRes:s",
             "sn=1; emoCode=#1; emoRes=emoji_001",
             "sn=2; emoCode=#2; emoRes=emoji_002");
@@ -106,6 +106,7 @@ static class DataMaker
         T("Horse", "sn:i name:L desc:L desc1:L icon:s moveAct:s battleStartAct:s order:i next:i type:i age:i elementType:i position:s[] activeModelSn:i modelSn:i uiModelSn:i unlockHorseSn:i unlockScoreLv:i unlockExp:i addExp:i critNum:i[] costCoin:i horseSkill:i passiveSkill:i unlockCloakSn:i unlockCloakSection:i equipQualityLimit:i equipLevelLimit:i pointLimit:i (subPropType:s subPropValue:i)x3",
             "sn=1; name=战马^Warhorse; desc=普通的战马^A common warhorse; desc1=速度快^Fast; icon=icon_horse_001; order=1; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockExp=100; addExp=10; costCoin=100; horseSkill=1; equipQualityLimit=3; equipLevelLimit=2; pointLimit=1; subPropType1=HpMax; subPropValue1=100",
             "sn=2; name=赤兔^Red Hare; desc=千里马^A famous steed; desc1=耐力强^Tough; icon=icon_horse_002; order=2; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockHorseSn=1; unlockScoreLv=1; unlockExp=100; addExp=50; costCoin=10; horseSkill=1; equipQualityLimit=3; equipLevelLimit=2; pointLimit=1; subPropType1=Atk; subPropValue1=30",
+            "sn=3; name=的卢^Dilu; desc=披风带来的马^Brought by the cloak; desc1=跳跃强^Leaps far; icon=icon_horse_003; order=3; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockCloakSn=2; unlockCloakSection=1; horseSkill=1; equipQualityLimit=3; equipLevelLimit=2; pointLimit=1; subPropType1=Def; subPropValue1=20",
             "sn=998; name=步行^On foot; type=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001");
         T("HorseAnimation", "sn:i weaponSn:i stand:s runForward:s attackStand:s attackRun:s runBack:s runLeft:s runRight:s die:s hit:s skills:s[] revive:s victory:s",
             "sn=1; weaponSn=1; stand=horse_stand; runForward=horse_run; attackStand=horse_atk_stand; attackRun=horse_atk_run; die=horse_die; hit=horse_hit");
@@ -220,6 +221,7 @@ static class DataMaker
             "sn=RandomRepActDayBuyMax; value=5",
             "sn=horseBoxGradeRange; value=1;10",
             "sn=RandomRepReliveCost; value=10|20|30",
+            "sn=repTimeModeReviveRecoverTime; value=2",
             "sn=RandomRepActBuyCostGold; value=1;50|2;100",
             "sn=weaponExpParam; value=1000|10000|10000",
             "sn=holeColor; value=1;1|2;2",
@@ -280,14 +282,16 @@ static class DataMaker
             "sn=1; zoneGroupSn=1; type=1; starMode=1; zones=1; winConditions=1; winParams=0; monsterSearchRange=1000",
             "sn=2; zoneGroupSn=1; type=3; typeParams=3; timeModeTitle=坚持^Hold on; winConditions=6; winParams=10000; monsterSearchRange=1000",
             "sn=3; zoneGroupSn=1; type=1; starMode=4; starModeParams=180|120|60; zones=1; winConditions=1; winParams=0; monsterSearchRange=1000",
-            "sn=4; zoneGroupSn=1; type=1; starMode=4; starModeParams=180|120|60; zones=1; winConditions=7; winParams=1; failConditions=6; failParams=3000; monsterSearchRange=1000");
+            "sn=4; zoneGroupSn=1; type=1; starMode=4; starModeParams=180|120|60; zones=1; winConditions=7; winParams=1; failConditions=6; failParams=3000; monsterSearchRange=1000",
+            "sn=5; zoneGroupSn=1; type=3; typeParams=3; starMode=4; starModeParams=180|120|60; timeModeTitle=坚持^Hold on; winConditions=6; winParams=4500; monsterSearchRange=1000");
         T("RepZone", "sn:i zoneGroupSn:i zoneSn:i zoneWaveSn:i parameterType:i parameterValue:i (monsterSn:i birthIndex:i friendType:i count:i soulForAvg:i soulForRnd:i soulDrops:i bornActIndex:i monsterLevel:i monsterPropCorrect:s[] henchmanSn:i henchmanLevel:i henchmanPropCorrect:s[])x4",
             "sn=1; zoneGroupSn=1; zoneSn=1; zoneWaveSn=1; parameterType=1; monsterSn1=1; birthIndex1=1; friendType1=2; count1=3; monsterLevel1=1");
         T("Rep", "sn:i name:L type:i idleMapSn:i canResurrect:b healthCount:i mapSn:i zoneGroupLimit:i buffs:i[] monsterlv:i eliteLv:i bossLv:i npc:i[] needFight:b needEnterAnimation:b sceneItems:s[] cameraIndex:i playerPosition:s[] playerRotation:i monsterDropCoinAverage:i eliteDropCoinAverage:i bossDropCoinAverage:i exp:i weaponPveExp:i desc:L playingDesc:L modeType:i res:s (winConditions:i winParams:i)x5",
-            "sn=1; name=幽暗森林^Dark Forest; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=100; weaponPveExp=10; desc=击败所有敌人^Defeat all enemies; playingDesc=清除哥布林^Clear the goblins; modeType=1; res=ui_rep_001; winConditions1=1",
+            "sn=1; name=幽暗森林^Dark Forest; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; monsterDropCoinAverage=20; exp=100; weaponPveExp=10; desc=击败所有敌人^Defeat all enemies; playingDesc=清除哥布林^Clear the goblins; modeType=1; res=ui_rep_001; winConditions1=1",
             "sn=2; name=时之试炼^Trial of Time; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=50; weaponPveExp=5; desc=坚持到时限^Last until the time limit; playingDesc=坚持^Hold on; modeType=1; res=ui_rep_002; winConditions1=6; winParams1=10",
             "sn=3; name=挑战秘境^Challenge Realm; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=0; weaponPveExp=0; desc=击败所有敌人^Defeat all enemies; playingDesc=越快星越多^Faster gives more stars; modeType=1; res=ui_rep_003; winConditions1=1",
-            "sn=4; name=限时秘境^Timed Realm; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=0; weaponPveExp=0; desc=限时击败守卫^Defeat the guard in time; playingDesc=时间到即失败^Lost when time runs out; modeType=1; res=ui_rep_004; winConditions1=7; winParams1=1");
+            "sn=4; name=限时秘境^Timed Realm; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=0; weaponPveExp=0; desc=限时击败守卫^Defeat the guard in time; playingDesc=时间到即失败^Lost when time runs out; modeType=1; res=ui_rep_004; winConditions1=7; winParams1=1",
+            "sn=5; name=坚守秘境^Enduring Realm; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=0; weaponPveExp=0; desc=坚持到时限^Last until the time limit; playingDesc=倒下可复活^A fall can be revived; modeType=1; res=ui_rep_005; winConditions1=6; winParams1=4500");
         T("ResourceGet", "sn:i index:i max:i ifRecommend:b priority:i name:L icon:s type:i panel:i typelink:s[]",
             "sn=1; index=1; max=1; priority=1; name=主线任务^Main Quest; icon=icon_get_001; type=1; panel=1");
         T("RoleName", "sn:i xing:L ming:L xingFemale:L mingFemale:L",

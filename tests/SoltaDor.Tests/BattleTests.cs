@@ -87,6 +87,32 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
+        public void HealthBottleHealsAHurtPlayerOnceAndThenCoolsDown()
+        {
+            EnterTestBattle(TimeModeRep);
+            PlayerObject player = (PlayerObject)StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID);
+            int hpMax = player.Prop.GetProp("HpMax");
+            Assert.Equal(ConfRep.Get(2).healthCount, player.HealthBottleCount);
+            // At full health a bottle is not drunk.
+            m_game.Click("Gameplay/Battle/HealthBottle");
+            Host.Frames(5);
+            Assert.Equal(ConfRep.Get(2).healthCount, player.HealthBottleCount);
+            // No monster stands in the empty scene, so the hurt is dealt here.
+            UnitPropertyProxy.AddHp(player, null, -hpMax * 9 / 10);
+            int hurt = player.Prop.m_hpCur;
+            m_game.Click("Gameplay/Battle/HealthBottle");
+            m_game.Until(() => player.HealthBottleCount == ConfRep.Get(2).healthCount - 1, "a bottle drunk");
+            Assert.Equal(hurt + (int)(hpMax * GlobalParamConfig.healthBottleRecoverPct), player.Prop.m_hpCur);
+            Assert.Equal((ConfRep.Get(2).healthCount - 1).ToString(), Host.Find("Gameplay/Battle/HealthBottle/Count").GetComponent<UnityEngine.UI.Text>().text);
+            // While it cools down, a second press heals nothing.
+            int healed = player.Prop.m_hpCur;
+            m_game.Click("Gameplay/Battle/HealthBottle");
+            Host.Frames(5);
+            Assert.Equal(healed, player.Prop.m_hpCur);
+            Assert.Equal(ConfRep.Get(2).healthCount - 1, player.HealthBottleCount);
+        }
+
+        [Fact]
         public void TimeModeKillsThePlayerAndReviveIsRefusedOutsideAServerInstance()
         {
             EnterTestBattle(TimeModeRep);

@@ -68,7 +68,7 @@ namespace SoltaDor.Tests
                     long start, end;
                     server::GameServer.Game.ChallengeRound(server::GameServer.Game.Now(), out start, out end);
                     role.ChallRound = start;
-                    role.ChallModes[1] = new[] { 3, 0 };
+                    role.ChallModes[1] = new[] { 3, 0, 0 };
                 }
                 Town.TalkTo(12);
                 g.Until(() => g.Visible("ChallMap/m_mapItem1/m_button"), "the second map");
@@ -78,6 +78,50 @@ namespace SoltaDor.Tests
                 g.Until(() => g.Visible("ChallOver/m_closeBtn"), "the lost result");
                 Assert.Equal(0, ChallengeModel.Instance.ChallOverData.star);
                 Assert.Equal(0, role.ChallModes[1][1]);
+            }
+            finally
+            {
+                g.ToLoginWindow();
+                g.EnterTown();
+            }
+        }
+
+        [Fact]
+        public void FallenPlayerIsRevivedWithPartOfTheClockAndWins()
+        {
+            Game g = Game.Instance;
+            try
+            {
+                EnterTownAsChallenger();
+                // Rep 5 (third map, open once the second has stars): its 3 s clock fells the
+                // player; the stage is won at 4.5 s.
+                server::GameServer.Role role;
+                var players = g.Server.Players;
+                lock (players.Lock)
+                {
+                    role = players.AllRoles().First(r => r.Name == Challenger);
+                    long start, end;
+                    server::GameServer.Game.ChallengeRound(server::GameServer.Game.Now(), out start, out end);
+                    role.ChallRound = start;
+                    role.ChallModes[1] = new[] { 3, 1, 0 };
+                }
+                Town.TalkTo(12);
+                g.Until(() => g.Visible("ChallMap/m_mapItem2/m_button"), "the third map");
+                g.Click("ChallMap/m_mapItem2/m_button");
+                g.Until(() => g.Visible("ChallStart/m_chall"), "the challenge start");
+                g.Click("ChallStart/m_chall");
+                g.Until(() => g.Visible("ReLive/BtnRelive"), "the revive window", 300);
+                PlayerObject player = (PlayerObject)StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID);
+                Assert.True(player.IsDead);
+                g.Click("ReLive/BtnRelive");
+                g.Until(() => !player.IsDead && !g.Visible("ReLive"), "the revive");
+                // The revive gives back only repTimeModeReviveRecoverTime (2 s) of the clock.
+                int left = StageObject.Instance.GetRepModeLogic().GetTimeModeLeftTime();
+                Assert.InRange(left, 1000, 2000);
+                g.Until(() => g.Visible("ChallOver/m_closeBtn"), "the challenge result");
+                Assert.False(player.IsDead);
+                Assert.Equal(3, ChallengeModel.Instance.ChallOverData.star);
+                Assert.Equal(3, role.ChallModes[1][2]);
             }
             finally
             {

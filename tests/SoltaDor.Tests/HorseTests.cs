@@ -174,12 +174,22 @@ namespace SoltaDor.Tests
             G.Until(() => { Host.Click("MedalGet/m_closeBtn"); return !G.Visible("MedalGet"); }, "the popup to close");
             G.Until(() => !G.Visible("MedalPoint"), "the points to close");
 
+            // Horse 3 (DataMaker) comes with cloak 2: not held before, shown once the new cloak's
+            // popup closes.
+            Assert.Null(HorseModel.Instance.GetHorse(3));
             G.Click("MedalMain/m_Upgrand");
             G.Until(() => G.Visible("CloakGet/m_closeBtn"), "the new cloak");
             Assert.Equal(2, MedalModel.Instance.CloakInfo.sn);
             Assert.Equal(ConfCloakTransform.Get(2).name, GearTests.Text("CloakGet/m_cloakName"));
+            G.Until(() => HorseModel.Instance.GetHorse(3) != null, "the cloak's horse");
             G.Click("CloakGet/m_closeBtn");
             G.Until(() => !G.Visible("CloakGet"), "the new cloak to close");
+            G.Until(() => G.Visible("HorseGet/m_allUi/m_closeBtn"), "the new horse shown");
+            Assert.Equal(ConfHorse.Get(3).name, GearTests.Text("HorseGet/m_allUi/m_horseName"));
+            Assert.True(G.Visible("HorseGet/m_allUi/m_gotoSee"));
+            G.Click("HorseGet/m_allUi/m_closeBtn");
+            G.Until(() => !G.Visible("HorseGet"), "the new horse to close");
+            Assert.Equal(0, HorseModel.Instance.UnLockHorseSn);
 
             // The browser marks the cloak worn and those not yet reached.
             G.Click("MedalMain/m_browse");

@@ -195,9 +195,15 @@ namespace SoltaDor.Tests
                 // horseBoxGradeRatio 1|100000: ten coins a grade.
                 Assert.Equal("x50", Label("BoxDesc/list/Item0/m_count").text);
                 g.Click("BoxDesc/m_btnObj/m_getAward");
-                g.Until(() => g.Visible("OpenBox") && CommonUtils.GetMoney(EMoney.Coin) == coin + 50, "the chest opened and its coins");
+                g.Until(() => CommonUtils.GetMoney(EMoney.Coin) == coin + 50, "the chest's coins");
                 Assert.DoesNotContain(role.WeekendPrizes, p => p.index == index);
+                // The chest plays its clips, then the awards come in one by one and the close button shows.
+                g.Until(() => g.Visible("GetAwards/m_closeBtn"), "the awards shown");
+                Assert.False(g.Visible("OpenBox"));
                 Assert.False(g.Visible("BoxDesc"));
+                Assert.EndsWith(" x50", Label("GetAwards/list/Item0/m_mainObj/m_text").text);
+                g.Click("GetAwards/m_closeBtn");
+                g.Until(() => !g.Visible("GetAwards"), "the awards closed");
             }
             finally
             {

@@ -73,7 +73,7 @@ namespace SoltaDor.Tests
 
             UdpClient m_udp;
 
-            /// <summary>The peer's fight client: logs into the room and is ready to start at once.</summary>
+            /// <summary>The peer's fight client: logs into the room.</summary>
             public void EnterFight(string ip, int port, string roomKey, System.Collections.Generic.List<long> humanIds)
             {
                 m_udp = new UdpClient();
@@ -81,15 +81,14 @@ namespace SoltaDor.Tests
                 CSFightLogin login = new CSFightLogin { type = EFightType.PVE, roomKey = roomKey };
                 login.humanIds.AddRange(humanIds);
                 SendUdp(login);
-                SendUdp(new CSFightStart());
             }
 
-            /// <summary>A datagram as ConnectAPI writes it: conv prefix, message id, protobuf body.</summary>
+            /// <summary>A datagram as ConnectAPI writes it: the sender's id, message id, protobuf body.</summary>
             public void SendUdp(msg_base m)
             {
                 MemoryStream ms = new MemoryStream();
                 BinaryWriter w = new BinaryWriter(ms);
-                w.Write(0);
+                w.Write((int)Id);
                 w.Write(m._msgid());
                 ProtoBuf.Serializer.NonGeneric.Serialize(ms, m);
                 m_udp.Send(ms.ToArray(), (int)ms.Length);
@@ -490,6 +489,42 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
+        public void TheGeneralsTeamFightsOnTheBattlefield()
+        {
+            ToCamp();
+            TalkTo(24);
+            G.Until(() => G.Visible("TeamList/BtnCreate"), "the battlefield's team list");
+            G.Click("TeamList/BtnCreate");
+            G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
+            G.Type("CreateTeam/Team/Name", "Wolves");
+            G.Click("CreateTeam/Team/BtnCreate");
+            G.Until(() => Text("MyTeam/Info/Name") == "Wolves", "the team window");
+            // The battlefield costs no stamina; the stand-in finds no other team, so the score stays 0:0.
+            G.Click("MyTeam/BtnReady");
+            G.Until(() => G.Visible("BattlefieldScore/Score") && BattleLogicModule.Instance.FightType == EFight.FightBattlefield, "the battlefield", 6000);
+            Assert.Equal("0", Text("BattlefieldScore/Score2"));
+            // Time runs out (Battlefield 1: 5 s of the fight server's frames): a draw.
+            G.Until(() => G.Visible("BattlefieldResult/BtnClose"), "the result", 30000);
+            Assert.Equal(Game.TestRole, Text("BattlefieldResult/My/List/Item0/Name"));
+            Assert.Equal("0", Text("BattlefieldResult/Enemy/Score"));
+            G.Click("BattlefieldResult/BtnClose");
+            G.Until(() => !SceneModule.Instance.IsInRepMap && !G.Visible("Wait") && G.Visible("MainTown/Head/Name"), "out of the battlefield");
+            LeaveCamp();
+        }
+
+        /// <summary>A player's row on the team loading screen.</summary>
+        static string Loading(string name)
+        {
+            GameObject panel = Host.Find("TeamLoading");
+            if (panel == null) return null;
+            foreach (TeamPlayerLoading row in panel.GetComponentsInChildren<TeamPlayerLoading>())
+            {
+                if (row.txtPlayerName.text == name) return row.txtProLoading.text;
+            }
+            return null;
+        }
+
+        [Fact]
         public void ATeamWalksTheRandomDungeonsRoomsTogether()
         {
             if (PlayerModel.Instance == null || PlayerModel.Instance.humanInfo == null || PlayerModel.Instance.humanInfo.money.Gold < 100) SetMoney(100, 0);
@@ -514,7 +549,14 @@ namespace SoltaDor.Tests
             G.Until(() => Text("TeamCountDown/Num") == "9", "the countdown");
             peer.Send(new CSTeamMemberUpdateData());
             peer.EnterFight(countdown.connIP, countdown.connPort, "PVE_" + TeamModel.Instance.MyTeamInfo.roomKey, TeamModel.Instance.GetAllMemberId());
+            // The teammate's loading progress reaches the player's loading screen through the room.
+            G.Until(() => Loading("foxScout") == "1%", "the teammate's loading row", 6000);
+            peer.SendUdp(new CSFightLoading { progress = 40 });
+            G.Until(() => Loading("foxScout") == "40%", "the teammate's progress");
+            peer.SendUdp(new CSFightStart());
             G.Until(() => InRoom(0), "the first room", 6000);
+            // The room's monsters are all down (none stand in the empty scene): the room is cleared.
+            G.Until(() => StageObject.Instance.Status == StageStatus.Victory && RepModule.Instance.isRandomRepOver(0), "the first room cleared");
             peer.Send(new CSRandomRepEnter());
             peer.Wait<SCRandomRepInfo>();
             // Rooms stand in a row (RandomRep 1: 3 rooms); one not beside the team's is refused,
@@ -531,6 +573,18 @@ namespace SoltaDor.Tests
             peer.SendUdp(new CSFightStart());
             G.Until(() => InRoom(0), "the first room again");
             Assert.Equal(1, RepModule.Instance.LastRandomRepIdx);
+            // Back in a cleared room, the map of the run's rooms shows.
+            G.Until(() => G.Visible("TeamFightRooms"), "the rooms map");
+
+            // The fight link drops: with no ping replies the player is asked to reconnect, the
+            // room is loaded again and the fight server replays its frames from the start.
+            G.Until(() => BattleFrameModule.Instance.CurFrame > 10, "frames of the room");
+            ConnectAPI.DisconnectUdp();
+            G.Until(() => G.Visible("Dialog/Box/BtnOk"), "the lost link dialog");
+            Assert.Equal(SysMsgManager.GetMsg(15048), Text("Dialog/Box/Message"));
+            G.Click("Dialog/Box/BtnOk");
+            G.Until(() => ConnectAPI.udpClientActive() && InRoom(0) && BattleFrameModule.Instance.CurFrame > 10, "the fight again", 6000);
+            Assert.False(G.Visible("Dialog"));
 
             G.Click("Gameplay/BtnExit");
             G.Until(() => G.Visible("GamePause/BtnLeave"), "the pause window");

@@ -159,6 +159,15 @@ namespace SoltaDor.Tests
             G.Until(() => G.Visible("OldMap/Map/Area1"), "the area map");
             Assert.Equal(ConfQuestChapter.Get(1).desc, Text("OldMap/Title"));
             Assert.Equal(ConfQuestPoint.Get(1).mapName, Text("OldMap/Map/Area1/Text"));
+            // The story-awards tab slides out the chapter timeline at the point reached.
+            G.Click("OldMap/Award");
+            G.Until(() => G.Visible("GameTaskPoint/m_pointList/Item0"), "the quest timeline");
+            Assert.False(G.Visible("OldMap/Esc"));
+            Assert.Equal(ConfQuestChapter.Get(1).name, Text("GameTaskPoint/m_scroll/m_uiList/Item0/m_text"));
+            Assert.Equal(ConfQuestPoint.Get(1).name, Text("GameTaskPoint/m_infotop"));
+            Assert.Equal("100", Text("GameTaskPoint/Award/Awards/Award1/Num"));
+            G.Click("GameTaskPoint/m_closepanel");
+            G.Until(() => !G.Visible("GameTaskPoint") && G.Visible("OldMap/Esc"), "the timeline to slide back");
             G.Click("OldMap/Map/Area1");
             G.Until(() => G.Visible("Nodes/Task"), "the point's quest");
             Assert.Equal(ConfQuest.Get(2).name, Text("Nodes/Task/Text"));
@@ -175,7 +184,10 @@ namespace SoltaDor.Tests
             G.Until(() => G.Visible("RepOver/BtnEnsure"), "the instance's result");
             Assert.Equal(StageStatus.Victory, StageObject.Instance.Status);
             G.Until(() => !PlayerTaskModel.Instance.m_allTaskIds.Exists(t => t.taskid == 2), "the finished quest");
-            G.Until(() => PlayerModel.Instance.humanInfo.money.Coin == coin + 100, "the quest's coin");
+            // The coins its goblins drop (a pile of the Rep's average each) are listed and paid too.
+            int dropped = 3 * ConfRep.Get(1).monsterDropCoinAverage;
+            G.Until(() => Host.Find("RepOver/Items").GetComponentsInChildren<Text>().Any(t => t.text == "x" + dropped), "the dropped coins in the result");
+            G.Until(() => PlayerModel.Instance.humanInfo.money.Coin == coin + 100 + dropped, "the quest's and the drops' coin");
 
             // The forest quest is offered again for the other tests (a new login brings it).
             var players = G.Server.Players;
