@@ -16,7 +16,7 @@ namespace SoltaDor
 
         /// <summary>Monsters of a rep (StageHelper.GetTeamBundleIdForPvE of an enemy).</summary>
         public const int BUNDLEID_ENEMY = BattleConst.TeamIdForEnemy;
-        /// <summary>The local player's side in a camp battlefield (BattleLogicModule creates it with 1).</summary>
-        public const int BUNDLEID_BATTLEFIELD_ONE = BattleConst.TeamIdForFriend;
+        /// <summary>The opponents' side in a camp battlefield (BattleLogicModule creates them with 2): their deaths score for the player.</summary>
+        public const int BUNDLEID_BATTLEFIELD_ONE = (int)Setting.TeamType.Blue;
     }
 }

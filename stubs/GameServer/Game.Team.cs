@@ -515,8 +515,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The team battlefield: the leader starts (a member cancels) the search; the stand-in
-        /// matches the team at once against the teams waiting, none here, so it fights alone.
+        /// The team battlefield: the leader starts (a member cancels) the search; a team waits
+        /// until another team of that battlefield waits too, and both are matched into one room.
         /// </summary>
         private void OnCSEnterBattlefield(Session session, CSEnterBattlefield req)
         {
@@ -533,11 +533,20 @@ namespace GameServer
                 return;
             }
             team.Status = req.isStart ? ETeamStatus.ETeamStatus_Fighting : ETeamStatus.ETeamStatus_Stand;
+            team.Matching = req.isStart;
             SendToTeam(team, reply);
-            if (!req.isStart) return;
-            SCMatchedInfo matched = Matched((int)team.Id, new List<DMemberInfo>());
+            Team other = req.isStart ? m_teams.Find(t => t != team && t.Matching && t.RepActSn == team.RepActSn) : null;
+            if (other == null) return;
+            team.Matching = other.Matching = false;
+            // Each side hears of the other team; both name the same room and seed.
+            SCMatchedInfo matched = Matched((int)other.Id, MemberInfos(other));
+            SCMatchedInfo otherMatched = Matched((int)team.Id, MemberInfos(team));
+            otherMatched.roomKey = matched.roomKey;
+            otherMatched.seed = matched.seed;
             SendToTeam(team, matched);
+            SendToTeam(other, otherMatched);
             foreach (Role member in team.Members) member.StageSn = 0;
+            foreach (Role member in other.Members) member.StageSn = 0;
         }
 
         private void OnCSEnterSingleBattlefield(Session session, CSEnterSingleBattlefield req)

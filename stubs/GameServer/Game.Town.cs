@@ -263,6 +263,8 @@ namespace GameServer
                 }
             }
             session.Send(QuestInfo(role));
+            // A role of tier 0 is promoted by itself once its level meets that tier's gate.
+            if (role.Level != oldLevel && role.TierId == 0 && PromoteGateMet(role)) Promote(session);
         }
 
         /// <summary>Adds the functions the role's level now opens and returns them.</summary>
@@ -287,23 +289,37 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The next tier once the tier's level gate is met and, where the tier asks it, no main
-        /// quest (type 1) is left on offer.
+        /// The tier's level gate is met and, where the tier asks it, no main quest (type 1) is
+        /// left on offer; a next tier exists.
         /// </summary>
+        private bool PromoteGateMet(Role role)
+        {
+            int[] tier;
+            bool mainLeft = role.Quests.Exists(sn => m_tables.Quest(sn) != null && m_tables.Quest(sn).Type == 1);
+            return m_tables.Tiers.TryGetValue(role.TierId, out tier) && role.Level >= tier[0] && !(tier[2] == 1 && mainLeft) && m_tables.Tiers.ContainsKey(role.TierId + 1);
+        }
+
+        /// <summary>The next tier once its gate is met (PromotePanel's request).</summary>
         private void OnCSQuestPromote(Session session, CSQuestPromote req)
         {
             Role role = session.Role;
             if (role == null) return;
-            int[] tier;
-            bool mainLeft = role.Quests.Exists(sn => m_tables.Quest(sn) != null && m_tables.Quest(sn).Type == 1);
-            if (!m_tables.Tiers.TryGetValue(role.TierId, out tier) || role.Level < tier[0] || (tier[2] == 1 && mainLeft) || !m_tables.Tiers.ContainsKey(role.TierId + 1))
+            if (!PromoteGateMet(role))
             {
                 session.Send(new SCQuestPromoteResult { resultCode = PROMOTE_NOT_MET });
                 return;
             }
-            role.TierId++;
             session.Send(new SCQuestPromoteResult { resultCode = (int)EErrorCode.EC_OK });
-            // The promoted tier's server is this same one: TierModule moves a player of tier 0 there.
+            Promote(session);
+        }
+
+        /// <summary>
+        /// The role enters the next tier, whose server is this same one: TierModule moves a player
+        /// of tier 0 there (logs in again).
+        /// </summary>
+        private void Promote(Session session)
+        {
+            session.Role.TierId++;
             IPEndPoint here = (IPEndPoint)m_listener.LocalEndpoint;
             session.Send(new SCQuestPromoteAutoResult { ip = here.Address.ToString(), port = here.Port, resultCode = (int)EErrorCode.EC_OK });
         }

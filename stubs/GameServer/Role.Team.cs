@@ -31,6 +31,8 @@ namespace GameServer
         public Role Leader;
         public readonly List<Role> Members = new List<Role>();
         public ETeamStatus Status = ETeamStatus.ETeamStatus_Stand;
+        // Waits for another team to be matched against on the battlefield.
+        public bool Matching;
         // The fight room of the team's random rep runs, named at creation.
         public string RoomKey = string.Empty;
         public int RandomRepSn;

@@ -49,8 +49,8 @@ static class DataMaker
             "sn=1; section=1; name=初阶^Novice; icon=icon_cloak_001; costItemSn1=2; costItemNum1=10; costItemSn2=1; costItemNum2=100; pointDistr=1|2|3; horseAdvanceMax=5; horseStar=5; weaponSagecraft=5; weaponAdv=2; weaponStar=5",
             "sn=2; section=1; name=初阶^Novice; icon=icon_cloak_002; pointDistr=1|2|3; horseAdvanceMax=5; horseStar=5; weaponSagecraft=5; weaponAdv=2; weaponStar=5; costItemSn1=2; costItemNum1=20; costItemSn2=1; costItemNum2=200");
         T("CloakTransform", "sn:i name:L sectionMax:i cloak:s modelSn:i skillSn:i desc:L showAnim:s showAdorning:s[] (costItemSn:i costItemNum:i)x2 (propType:s propValue:i)x3",
-            "sn=1; name=见习披风^Apprentice Cloak; sectionMax=1; cloak=icon_cloak_001; modelSn=6001; skillSn=1001; desc=初始披风^The first cloak; costItemSn1=2; costItemNum1=10; costItemSn2=1; costItemNum2=100; propType1=HpMax; propValue1=100",
-            "sn=2; name=骑士披风^Knight Cloak; sectionMax=1; cloak=icon_cloak_002; modelSn=6001; skillSn=1001; desc=第二件披风^The second cloak; costItemSn1=2; costItemNum1=20; costItemSn2=1; costItemNum2=200; propType1=Atk; propValue1=20");
+            "sn=1; name=见习披风^Apprentice Cloak; sectionMax=1; cloak=icon_cloak_001; modelSn=6001; skillSn=1004; desc=初始披风^The first cloak; costItemSn1=2; costItemNum1=10; costItemSn2=1; costItemNum2=100; propType1=HpMax; propValue1=100",
+            "sn=2; name=骑士披风^Knight Cloak; sectionMax=1; cloak=icon_cloak_002; modelSn=6001; skillSn=1004; desc=第二件披风^The second cloak; costItemSn1=2; costItemNum1=20; costItemSn2=1; costItemNum2=200; propType1=Atk; propValue1=20");
         T("Dailymatter", "sn:i name:L fun:i icon:s priority:i linkType:i panelType:i linkValue:s[] contentName1:L contentName2:L desc:L (priorityType:i priorityValue:i ifShow:b ifRecommend:b)x7",
             "sn=1; name=主线任务^Main Quest; fun=1; icon=icon_daily_task; priority=1; linkType=1; contentName1=任务^Quest; contentName2=进行中^In progress; desc=继续主线任务^Go on with the main quest; priorityType1=0; priorityValue1=1; ifShow1=1; ifRecommend1=0; priorityType2=1; priorityValue2=2; ifShow2=1; ifRecommend2=0; priorityType3=5; priorityValue3=3; ifShow3=1; ifRecommend3=0; priorityType4=10; priorityValue4=4; ifShow4=1; ifRecommend4=1; priorityType5=20; priorityValue5=5; ifShow5=1; ifRecommend5=1; priorityType6=50; priorityValue6=6; ifShow6=1; ifRecommend6=1; priorityType7=999999; priorityValue7=7; ifShow7=1; ifRecommend7=1",
             "sn=2; name=主线任务^Main Quest; fun=2; icon=icon_daily_task; priority=2; linkType=1; contentName1=任务^Quest; contentName2=等级不足^Level too low; desc=提升等级继续任务^Level up to go on; priorityType1=0; priorityValue1=1; ifShow1=0; ifRecommend1=0; priorityType2=1; priorityValue2=2; ifShow2=1; ifRecommend2=0; priorityType3=5; priorityValue3=3; ifShow3=1; ifRecommend3=0; priorityType4=10; priorityValue4=4; ifShow4=1; ifRecommend4=1; priorityType5=20; priorityValue5=5; ifShow5=1; ifRecommend5=1; priorityType6=50; priorityValue6=6; ifShow6=1; ifRecommend6=1; priorityType7=999999; priorityValue7=7; ifShow7=1; ifRecommend7=1",
@@ -304,21 +304,41 @@ static class DataMaker
         T("Skill", "sn:i nextSkillSn:i name:L desc:L baseDamage:i demageGrowPLv:i icon:s active:b type:i operateType:i showMark:b needTarget:b castEndTime:i totalTime:i coolTime:i initCoolTime:i normalAttackIntervalTime:i energyCost:i energyGet:i targetFriend:i hits:i[] actName:s attackRange:i tarNumType:i scopeType:i scopeParam:i[] offset:i[] atkMoveType:i attackMove:s[] attackMoveIgnoreCollision:b canMove:b moveSpeedPct:i passiveEvent:i detectSkillType:i detectNum:i detectPct:i detectSelfBuff:i[] detectTargetBuff:i[] redetectTarget:i isConjureSkill:b critSkill:i ignoreSpasticityType:i batiType:i skillCost:i hitMoveMaxDist:i",
             "sn=1; name=冲锋^Charge; desc=坐骑冲锋^The horse charges; icon=icon_skill_horse_001; type=1",
             "sn=1001; name=斩击^Slash; desc=普通攻击^Basic attack; baseDamage=100; icon=icon_skill_1001; active=1; type=1; operateType=1; needTarget=1; castEndTime=300; totalTime=600; coolTime=0; normalAttackIntervalTime=600; energyGet=10; targetFriend=3; hits=1; actName=Attack01; attackRange=200; tarNumType=1; scopeType=1; scopeParam=200; canMove=1",
-            "sn=2001; name=爪击^Claw; desc=哥布林攻击^Goblin attack; baseDamage=30; icon=icon_skill_2001; active=1; type=1; operateType=1; needTarget=1; castEndTime=500; totalTime=1000; coolTime=2000; targetFriend=3; hits=1; actName=MonsterAttack01; attackRange=150; tarNumType=1; scopeType=1; scopeParam=150");
+            "sn=2001; name=爪击^Claw; desc=哥布林攻击^Goblin attack; baseDamage=30; icon=icon_skill_2001; active=1; type=1; operateType=1; needTarget=1; castEndTime=500; totalTime=1000; coolTime=2000; targetFriend=3; hits=1; actName=MonsterAttack01; attackRange=150; tarNumType=1; scopeType=1; scopeParam=150",
+            "sn=1002; name=回春^Renewal; desc=治疗自身并召来帮手^Heals self and calls a helper; icon=icon_skill_1002; active=1; type=5; castEndTime=300; totalTime=500; coolTime=5000; targetFriend=1; hits=1; actName=Skill01; attackRange=500; tarNumType=1; scopeType=1; scopeParam=200",
+            "sn=1003; name=疾风箭^Gale Shot; desc=闪身射箭并留下火焰^Dodges, shoots an arrow and leaves fire; icon=icon_skill_1003; active=1; type=10; castEndTime=300; totalTime=500; targetFriend=1; hits=1; actName=Skill02; attackRange=500; tarNumType=1; scopeType=1; scopeParam=200",
+            "sn=1004; name=战吼^War Cry; desc=坐骑怒吼唤起异兽之力^The mount roars and stirs the beast's power; icon=icon_skill_1004; active=1; type=16; castEndTime=300; totalTime=500; targetFriend=1; hits=1; actName=Skill03; attackRange=500; tarNumType=1; scopeType=1; scopeParam=200");
         T("SkillBloodBall", "skillID:i sn:i name:s assetName:s totalTime:i shootInterval:i buffs:i[] shootHit:i bindPoint:s",
-            "skillID=1001; sn=1; name=血球; assetName=BloodBall; totalTime=5000; shootInterval=500; shootHit=1; bindPoint=t_head");
+            "skillID=1001; sn=1; name=血球; assetName=BloodBall; totalTime=5000; shootInterval=500; shootHit=1; bindPoint=t_head",
+            "skillID=1002; sn=1; name=血球; assetName=BloodBall; totalTime=5000; shootInterval=500; buffs=2; bindPoint=t_head");
         T("SkillBuff", "skillID:i buffID:i name:L desc:s icon:s actName:s[] type:i multiple:i initMultiNum:i maxMultiNum:i convertBuff:i[] priority:i isbeneficial:b totalTime:i growthTime:i isMultiOff:b skillNumLimit:i hitNumLimit:i timePeriod:i propName:s[] propValue:s[] isPropAdd:b battleFlyTextSn:i[]",
-            "skillID=1001; buffID=1; name=加速^Haste; desc=移动加速; icon=icon_buff_001; type=1; multiple=1; initMultiNum=1; maxMultiNum=1; priority=1; isbeneficial=1; totalTime=3000");
+            "skillID=1001; buffID=1; name=加速^Haste; desc=移动加速; icon=icon_buff_001; type=1; multiple=1; initMultiNum=1; maxMultiNum=1; priority=1; isbeneficial=1; totalTime=3000",
+            "skillID=1002; buffID=1; name=加速^Haste; desc=移动加速; icon=icon_buff_001; type=1; multiple=1; initMultiNum=1; maxMultiNum=1; priority=1; isbeneficial=1; totalTime=3000",
+            "skillID=1002; buffID=2; name=血球^Blood Ball; desc=血球护体; icon=icon_buff_002; type=2; multiple=1; initMultiNum=1; maxMultiNum=1; priority=1; isbeneficial=1; totalTime=5000");
         T("SkillBullet", "skillID:i bulletID:i modelSn:i type:i param:i[] ignoreCollision:b elasticNum:i elasticRange:i elasticWaitTime:i totalTime:i speed:i speedAdd:i distance:i height:i width:i minRange:i birthOffset:i[] hit:i bombHit:i[] autoHit:i autoIntervalTime:i bombActName:s",
-            "skillID=1001; bulletID=1; modelSn=5001; type=1; totalTime=1000; speed=1000; distance=1000; height=50; width=50; hit=1");
+            "skillID=1001; bulletID=1; modelSn=5001; type=1; totalTime=1000; speed=1000; distance=1000; height=50; width=50; hit=1",
+            "skillID=1003; bulletID=1; modelSn=5001; type=1; ignoreCollision=1; totalTime=1000; speed=1000; distance=1000; height=50; width=50; hit=2");
         T("SkillDot", "skillID:i dotID:i totalTime:i delayTime:i interval:i hit:i isRemoveBuff:b modelSn:i actName:s",
-            "skillID=1001; dotID=1; totalTime=3000; interval=1000; hit=1; modelSn=5001; actName=Burn");
+            "skillID=1001; dotID=1; totalTime=3000; interval=1000; hit=1; modelSn=5001; actName=Burn",
+            "skillID=1003; dotID=1; totalTime=3000; interval=1000; hit=2; modelSn=5001; actName=Burn");
         T("SkillEffect", "skillID:i skillHitID:i sn:i triggerPct:i triggerPctPerTarget:i logicSn:i logicParam:s[]",
             "skillID=1001; skillHitID=1; sn=1; triggerPct=10000; triggerPctPerTarget=10000; logicSn=1; logicParam=10000",
-            "skillID=2001; skillHitID=1; sn=1; triggerPct=10000; triggerPctPerTarget=10000; logicSn=1; logicParam=10000");
+            "skillID=2001; skillHitID=1; sn=1; triggerPct=10000; triggerPctPerTarget=10000; logicSn=1; logicParam=10000",
+            "skillID=1002; skillHitID=1; sn=1; triggerPct=10000; triggerPctPerTarget=10000; logicSn=12; logicParam=0|500",
+            "skillID=1002; skillHitID=1; sn=2; triggerPct=10000; triggerPctPerTarget=10000; logicSn=4; logicParam=1002;1",
+            "skillID=1002; skillHitID=1; sn=3; triggerPct=10000; triggerPctPerTarget=10000; logicSn=6; logicParam=1|2",
+            "skillID=1002; skillHitID=1; sn=4; triggerPct=10000; triggerPctPerTarget=10000; logicSn=5; logicParam=1|0|100|1|5000",
+            "skillID=1003; skillHitID=1; sn=1; triggerPct=10000; triggerPctPerTarget=10000; logicSn=3; logicParam=1",
+            "skillID=1003; skillHitID=1; sn=2; triggerPct=10000; triggerPctPerTarget=10000; logicSn=2; logicParam=1|100|1",
+            "skillID=1004; skillHitID=1; sn=1; triggerPct=10000; triggerPctPerTarget=10000; logicSn=11; logicParam=2|50",
+            "skillID=1003; skillHitID=2; sn=1; triggerPct=10000; triggerPctPerTarget=10000; logicSn=1; logicParam=10000");
         T("SkillHit", "skillID:i sn:i effects:i[] triggerTime:i pretriggerTime:i scopeType:i scopeParam:i[] offset:i[] warningTypes:i[] warningParam:s[] warningOffset:s[] maxHitNum:i targetFriend:i hitAct:s[] hitActIndex:i hitMove:i[] killMove:i isCanMove:b spasticityLevel:i spasticityTime:i hitMoveType:i",
             "skillID=1001; sn=1; effects=1; triggerTime=300; scopeType=2; scopeParam=250; maxHitNum=5; spasticityLevel=1; spasticityTime=300",
-            "skillID=2001; sn=1; effects=1; triggerTime=500; scopeType=2; scopeParam=250; maxHitNum=1; spasticityLevel=1; spasticityTime=300");
+            "skillID=2001; sn=1; effects=1; triggerTime=500; scopeType=2; scopeParam=250; maxHitNum=1; spasticityLevel=1; spasticityTime=300",
+            "skillID=1002; sn=1; effects=1|2|3|4; triggerTime=100; scopeType=1; scopeParam=200; maxHitNum=1",
+            "skillID=1003; sn=1; effects=1|2; triggerTime=100; scopeType=1; scopeParam=200; maxHitNum=1",
+            "skillID=1004; sn=1; effects=1; triggerTime=100; scopeType=1; scopeParam=200; maxHitNum=1",
+            "skillID=1003; sn=2; effects=1; triggerTime=0; scopeType=1; scopeParam=100; maxHitNum=5; targetFriend=3");
         T("SkillTalent", "sn:i triggerCondition:i triggerParams:i[] triggerPercent:i targetSkillSn:i targetEffects:i[] talentType:i talentParams:i[]",
             "sn=1; triggerCondition=1; triggerPercent=100; targetSkillSn=1001; talentType=1");
         T("Story", "sn:i nextSn:i ifFirstSn:b triggerType:i triggerValue:i[] showType:i textTime:i position:i chapterPointName:L name:L color:i resource:s content:L option1:L optionSn1:i option2:L optionSn2:i option3:L optionSn3:i showValue:i voice:s Volume:f arriveType:i leaveType:i isShake:b",
@@ -489,14 +509,15 @@ static class DataMaker
             "sn=15509; title=提示^Notice; data={0}招募队友,点击加入^Recruiting for {0}, tap to join; btnType=0; maxWidth=600",
             "sn=31010; title=提示^Notice; data=更多^More; btnType=0; maxWidth=600");
         T("TierConfig", "sn:i levelUpSn:i publicSceneSn:i acessName:s equipChipNumMax:i lvSn:i lvDesc:L questComplete:b questDesc:L npcSn:i weaponAll:i[]",
+            "sn=0; levelUpSn=1; publicSceneSn=1; acessName=新手|Novice; equipChipNumMax=10; lvSn=2; lvDesc=2级^Level 2; questComplete=0; questDesc=升到2级^Reach level 2; npcSn=1; weaponAll=1",
             "sn=1; levelUpSn=1; publicSceneSn=1; acessName=见习|Apprentice; equipChipNumMax=10; lvSn=2; lvDesc=2级^Level 2; questComplete=0; questDesc=完成主线^Finish the main quest; npcSn=1; weaponAll=1",
             "sn=2; levelUpSn=2; publicSceneSn=1; acessName=勇士|Warrior; equipChipNumMax=20; lvSn=3; lvDesc=3级^Level 3; questComplete=0; questDesc=完成主线^Finish the main quest; npcSn=1; weaponAll=1");
         T("WeaponAdvance", "sn:i advLv:i advCost:s[] starLimit:i (weaponBasicSn0:i skill0:i skillPower0:i)x3",
-            "sn=1; advLv=1; advCost=1;100; starLimit=1; weaponBasicSn01=1; skill01=1001; skillPower01=1001",
-            "sn=1; advLv=2; advCost=1;100; starLimit=1; weaponBasicSn01=1; skill01=1001; skillPower01=1001",
+            "sn=1; advLv=1; advCost=1;100; starLimit=1; weaponBasicSn01=1; skill01=1001; skillPower01=1002",
+            "sn=1; advLv=2; advCost=1;100; starLimit=1; weaponBasicSn01=1; skill01=1001; skillPower01=1002",
             "sn=2; advLv=1; advCost=1;100; starLimit=1; weaponBasicSn01=2; skill01=1001; skillPower01=1001");
         T("WeaponBasic", "sn:i quality:i name:L icon:s desc:L unlockExp:i addExp:i critNum:i[] costCoin:i openType:i openValue:i[] openDesc:s type:i attributeType:i assetSn:i assetBattleSn:i WeaponSkillTriggerPct:i[] WeaponSkillChainTime:s[] WeaponSkillResetTime:i energyGet:i showBindPoint:s[] hideBindPoint:s[] showWeaponTime:i hideWeaponTime:i changeWeaponTime:i ancientSkill:i[] critPct:i useNumLimit:i showHitNum:i showElementType:i tier:i levelLimit:i advanceLvLimit:i nextWeaponSn:i costWeaponLevel:i costWeaponAdvanceLv:i costItemSn:i costItemNum:i shiftSkill:i changeSkill:i passiveSkill:i WeaponAttackSpeedInfo:i powerSkill:i (propType:s propValue:i)x3 (nomalSkill:i)x5 (weaponSkill:i)x3 (genreSn:i genreName:s genreIcon:s genreDesc:s talentIcon:s talentInfoText:s genreSkill:i[])x2",
-            "sn=1; quality=1; name=铁剑^Iron Sword; icon=icon_weapon_001; desc=新手的剑^A beginner's sword; unlockExp=0; critNum=1; costCoin=0; openType=1; openValue=1; openDesc=初始武器; type=1; attributeType=1; assetSn=5001; assetBattleSn=5001; WeaponSkillTriggerPct=10000; energyGet=10; showWeaponTime=300; hideWeaponTime=300; changeWeaponTime=500; critPct=1000; tier=1; levelLimit=99; advanceLvLimit=5; propType1=Atk; propValue1=10; nomalSkill1=1001; weaponSkill1=1001; genreSn1=1; genreName1=剑术; genreIcon1=icon_genre_001; genreDesc1=基础剑术; genreSkill1=1001",
+            "sn=1; quality=1; name=铁剑^Iron Sword; icon=icon_weapon_001; desc=新手的剑^A beginner's sword; unlockExp=0; critNum=1; costCoin=0; openType=1; openValue=1; openDesc=初始武器; type=1; attributeType=1; assetSn=5001; assetBattleSn=5001; WeaponSkillTriggerPct=10000; energyGet=10; showWeaponTime=300; hideWeaponTime=300; changeWeaponTime=500; critPct=1000; tier=1; levelLimit=99; shiftSkill=1003; advanceLvLimit=5; propType1=Atk; propValue1=10; nomalSkill1=1001; weaponSkill1=1001; genreSn1=1; genreName1=剑术; genreIcon1=icon_genre_001; genreDesc1=基础剑术; genreSkill1=1001",
             "sn=2; quality=1; name=短弓^Short Bow; icon=icon_weapon_002; desc=远程武器^A ranged weapon; type=2; attributeType=2; assetSn=5001; assetBattleSn=5001",
             "sn=999; quality=1; name=城镇^Town; icon=icon_weapon_001; desc=城镇中的姿态^Stance in town; type=1; attributeType=1; assetSn=5001; assetBattleSn=5001");
         T("WeaponHole", "sn:i level:i hole:i propType:s propValue:i",

@@ -5,7 +5,7 @@ using Xunit;
 namespace SoltaDor.Tests
 {
     /// <summary>
-    /// Dungeons and fights: the local test battle from the town, its HUD, pause, death and revive,
+    /// Dungeons and fights: the local test battle from the town, its HUD and skill buttons, pause, death and revive,
     /// the result and the way back to the town. Rep 1 (kill all) is won at once: scenes load
     /// empty, so no zone spawns a monster. Rep 2 (time mode, 3 s) kills the player at its timeout.
     /// </summary>
@@ -128,6 +128,75 @@ namespace SoltaDor.Tests
             Assert.True(player.IsDead);
             m_game.Click("ReLive/BtnLeave");
             m_game.Until(() => m_game.Visible("MainTown/BtnTestBattle"), "the town");
+        }
+    
+        /// <summary>The cloak's skill goes into the deploy in force (the attribute panel), which the fight takes up.</summary>
+        void DeployTheCloakSkill()
+        {
+            ToTown();
+            if (PlayerModel.Instance.GetDeploy().skillSn.Contains(ConfCloakTransform.Get(MedalModel.Instance.CloakInfo.sn).skillSn)) return;
+            GearTests.OpenFunction(msg.EMod.ModHumanProp);
+            m_game.Until(() => m_game.Visible("PlayerAttr/tglSetup"), "the attribute panel");
+            m_game.Toggle("PlayerAttr/tglSetup");
+            m_game.Click("PlayerAttr/btnSkill1");
+            m_game.Until(() => m_game.Visible("SelectSkill/lstAllSkills/Item0/btnItem"), "the skill list");
+            m_game.Click("SelectSkill/lstAllSkills/Item0/btnItem");
+            m_game.Until(() => !m_game.Visible("SelectSkill") && m_game.Visible("PlayerAttr/imgSkill1"), "the skill in slot 1");
+            m_game.Click("PlayerAttr/btnSave");
+            m_game.Until(() => !m_game.Visible("PlayerAttr/btnSave"), "the deploy saved");
+            m_game.Click("PlayerAttr/m_closeBtn");
+        }
+
+        [Fact]
+        public void SelfSkillsFromTheirButtonsHealBuffSummonShootAndStirEnergy()
+        {
+            DeployTheCloakSkill();
+            EnterTestBattle(TimeModeRep);
+            PlayerObject player = (PlayerObject)StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID);
+            UnitPropertyProxy.AddHp(player, null, -player.Prop.GetProp("HpMax") * 9 / 10);
+            int hurt = player.Prop.m_hpCur;
+
+            // The mounted weapon's ancient skill (1002) aims at the caster: heal, buff, blood ball, summon.
+            Host.Find("Gameplay/Battle/Skills/AncientSkill").GetComponent<EnergySkillButton>().SimulateUseSkill();
+            m_game.Until(() => player.BloodBallList.Count == 1, "the blood balls");
+            Assert.Equal(hurt + 500, player.Prop.m_hpCur);
+            Assert.Equal(2, player.BloodBallList[0].Num);
+            Assert.True(player.Buffs.ContainsKey(ConfSkillBuff.Get(1002, 1).type));
+            Assert.True(player.Buffs.ContainsKey(ConfSkillBuff.Get(1002, 2).type));
+            Assert.True(m_game.Visible("Gameplay/Battle/Buffs/Item1"));
+            MonsterObject helper = StageObject.Instance.WorldObjectList.OfType<MonsterObject>().Single(m => m.Master == player);
+            Assert.Equal(player.TeamBundleId, helper.TeamBundleId);
+
+            // The shift skill (1003) shoots an arrow and leaves a burning spot.
+            m_game.Until(() => player.CurSkill == null, "the cast to end");
+            Host.Find("Gameplay/Battle/Skills/ShiftSkill").GetComponent<EnergySkillButton>().SimulateUseSkill();
+            m_game.Until(() => StageObject.Instance.WorldObjectList.OfType<BulletObject>().Any()
+                && StageObject.Instance.WorldObjectList.OfType<DotObject>().Any(), "the arrow and the fire");
+
+            // The deployed cloak skill (1004) on the mount's special button fills the ancient energy, once.
+            m_game.Until(() => player.CurSkill == null, "the cast to end");
+            Host.Find("Gameplay/Battle/Skills/HorseSpecialSkill").GetComponent<HorseSpecialSkillButton>().SimulateUseSkill();
+            m_game.Until(() => player.Prop.m_ancientEnergy == 50, "the ancient energy");
+            Assert.Equal("50/" + GlobalParamConfig.maxAncientEnergy, Host.Find("Gameplay/Battle/AncientEnergy/Label").GetComponent<UnityEngine.UI.Text>().text);
+            m_game.Until(() => Host.Find("Gameplay/Battle/Skills/HorseSpecialSkill/Num").GetComponent<UnityEngine.UI.Text>().text == "0", "no use left");
+        }
+
+        [Fact]
+        public void AnAncientSkillCoolsDownAfterItsCast()
+        {
+            EnterTestBattle(TimeModeRep);
+            PlayerObject player = (PlayerObject)StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID);
+            EnergySkillButton button = Host.Find("Gameplay/Battle/Skills/AncientSkill").GetComponent<EnergySkillButton>();
+            button.SimulateUseSkill();
+            m_game.Until(() => player.BloodBallList.Count == 1 && player.CurSkill == null, "the cast");
+            Assert.False(button.IsButtonUsable);
+            Assert.True(m_game.Visible("Gameplay/Battle/Skills/AncientSkill/Cd"));
+            // A press while it cools down casts nothing, and even a direct use is refused.
+            button.SimulateUseSkill();
+            Host.Frames(10);
+            Assert.Null(player.CurSkill);
+            Assert.False(player.UseSkill(1002, player));
+            Assert.Equal(2, player.BloodBallList[0].Num);
         }
     }
 }

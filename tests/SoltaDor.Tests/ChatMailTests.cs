@@ -1,8 +1,6 @@
 extern alias server;
 using System;
-using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using msg;
 using Utils;
 using Xunit;
@@ -61,62 +59,6 @@ namespace SoltaDor.Tests
             g.Click("Chat/Main/Down/BtnSend");
             g.Until(() => Said("你是**") > 0, "the masked line");
             Assert.Equal(0, Said("你是坏人"));
-        }
-        /// <summary>Another player on its own link, posting lines and leading a team.</summary>
-        sealed class Peer
-        {
-            readonly TcpClient m_tcp;
-            readonly BinaryReader m_reader;
-
-            public Peer(string name)
-            {
-                var players = Game.Instance.Server.Players;
-                long id;
-                lock (players.Lock)
-                {
-                    var role = players.AllRoles().FirstOrDefault(r => r.Name == name) ?? players.CreateRole(players.GetOrCreateAccount(name), name, 1, 0, 0, 0);
-                    id = role.Id;
-                }
-                m_tcp = new TcpClient("127.0.0.1", Game.Instance.GamePort);
-                m_reader = new BinaryReader(m_tcp.GetStream());
-                Send(new CSLogin { humanId = id });
-            }
-
-            /// <summary>One frame as ConnectAPI writes it: length, message id, protobuf body.</summary>
-            public void Send(msg_base m)
-            {
-                MemoryStream ms = new MemoryStream();
-                BinaryWriter w = new BinaryWriter(ms);
-                w.Write(0);
-                w.Write(m._msgid());
-                ProtoBuf.Serializer.NonGeneric.Serialize(ms, m);
-                byte[] frame = ms.ToArray();
-                BitConverter.TryWriteBytes(new Span<byte>(frame, 0, 4), frame.Length - 4);
-                m_tcp.GetStream().Write(frame, 0, frame.Length);
-            }
-
-            /// <summary>Reads until a T that matches comes, skipping the others; the game runs meanwhile.</summary>
-            public T Wait<T>(Func<T, bool> match) where T : msg_base
-            {
-                T got = null;
-                Game.Instance.Until(() =>
-                {
-                    while (m_tcp.Available > 0)
-                    {
-                        int len = m_reader.ReadInt32();
-                        int id = m_reader.ReadInt32();
-                        T m = MsgParser.Parse(id, new MemoryStream(m_reader.ReadBytes(len - 4))) as T;
-                        if (m != null && match(m)) { got = m; return true; }
-                    }
-                    return false;
-                }, typeof(T).Name + " at the other player");
-                return got;
-            }
-
-            public void Close()
-            {
-                m_tcp.Close();
-            }
         }
 
         /// <summary>From the random dungeon's camp back to the town through the guide's teleport list.</summary>

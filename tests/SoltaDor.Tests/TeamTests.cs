@@ -1,7 +1,4 @@
-extern alias server;
 using System;
-using System.IO;
-using System.Net.Sockets;
 using msg;
 using UnityEngine;
 using UnityEngine.UI;
@@ -17,89 +14,6 @@ namespace SoltaDor.Tests
     public class TeamTests
     {
         static Game G { get { return Game.Instance; } }
-
-        /// <summary>Another player: a role of its own, logged in on its own TCP link.</summary>
-        sealed class Peer
-        {
-            public readonly long Id;
-            readonly TcpClient m_tcp;
-            readonly BinaryReader m_reader;
-
-            public Peer(string name)
-            {
-                var players = G.Server.Players;
-                lock (players.Lock)
-                {
-                    var role = players.CreateRole(players.GetOrCreateAccount(name), name, 1, 0, 0, 0);
-                    // Stamina for the team's runs.
-                    role.Money[(int)EMoney.Act] = 100;
-                    Id = role.Id;
-                }
-                m_tcp = new TcpClient("127.0.0.1", G.GamePort);
-                m_reader = new BinaryReader(m_tcp.GetStream());
-                Send(new CSLogin { humanId = Id });
-            }
-
-            /// <summary>One frame as ConnectAPI writes it: length, message id, protobuf body.</summary>
-            public void Send(msg_base m)
-            {
-                MemoryStream ms = new MemoryStream();
-                BinaryWriter w = new BinaryWriter(ms);
-                w.Write(0);
-                w.Write(m._msgid());
-                ProtoBuf.Serializer.NonGeneric.Serialize(ms, m);
-                byte[] frame = ms.ToArray();
-                BitConverter.TryWriteBytes(new Span<byte>(frame, 0, 4), frame.Length - 4);
-                m_tcp.GetStream().Write(frame, 0, frame.Length);
-            }
-
-            /// <summary>Reads until a message of type T comes, skipping the others; the game runs meanwhile.</summary>
-            public T Wait<T>() where T : msg_base
-            {
-                msg_base got = null;
-                G.Until(() =>
-                {
-                    while (m_tcp.Available > 0)
-                    {
-                        int len = m_reader.ReadInt32();
-                        int id = m_reader.ReadInt32();
-                        msg_base m = MsgParser.Parse(id, new MemoryStream(m_reader.ReadBytes(len - 4)));
-                        if (m is T) { got = m; return true; }
-                    }
-                    return false;
-                }, typeof(T).Name + " at the other player");
-                return (T)got;
-            }
-
-            UdpClient m_udp;
-
-            /// <summary>The peer's fight client: logs into the room.</summary>
-            public void EnterFight(string ip, int port, string roomKey, System.Collections.Generic.List<long> humanIds)
-            {
-                m_udp = new UdpClient();
-                m_udp.Connect(ip, port);
-                CSFightLogin login = new CSFightLogin { type = EFightType.PVE, roomKey = roomKey };
-                login.humanIds.AddRange(humanIds);
-                SendUdp(login);
-            }
-
-            /// <summary>A datagram as ConnectAPI writes it: the sender's id, message id, protobuf body.</summary>
-            public void SendUdp(msg_base m)
-            {
-                MemoryStream ms = new MemoryStream();
-                BinaryWriter w = new BinaryWriter(ms);
-                w.Write((int)Id);
-                w.Write(m._msgid());
-                ProtoBuf.Serializer.NonGeneric.Serialize(ms, m);
-                m_udp.Send(ms.ToArray(), (int)ms.Length);
-            }
-
-            public DTeamInfo Create(string name, string password, int repActSn = 3)
-            {
-                Send(new CSTeamCreate { repActSn = repActSn, teamName = name, password = password });
-                return Wait<SCTeamCreate>().teamInfo;
-            }
-        }
 
         static string Text(string path)
         {
@@ -491,6 +405,11 @@ namespace SoltaDor.Tests
         [Fact]
         public void TheGeneralsTeamFightsOnTheBattlefield()
         {
+            // Another team already waits on the battlefield (RepAct 2) to be matched.
+            Peer rival = new Peer("tigerLeader");
+            rival.Create("Tigers", "", 2);
+            rival.Send(new CSEnterBattlefield { isStart = true });
+            Assert.Equal(0, rival.Wait<SCEnterBattlefield>().resultCode);
             ToCamp();
             TalkTo(24);
             G.Until(() => G.Visible("TeamList/BtnCreate"), "the battlefield's team list");
@@ -499,13 +418,28 @@ namespace SoltaDor.Tests
             G.Type("CreateTeam/Team/Name", "Wolves");
             G.Click("CreateTeam/Team/BtnCreate");
             G.Until(() => Text("MyTeam/Info/Name") == "Wolves", "the team window");
-            // The battlefield costs no stamina; the stand-in finds no other team, so the score stays 0:0.
+            // The battlefield costs no stamina; both teams are matched into one fight room.
             G.Click("MyTeam/BtnReady");
-            G.Until(() => G.Visible("BattlefieldScore/Score") && BattleLogicModule.Instance.FightType == EFight.FightBattlefield, "the battlefield", 6000);
+            SCMatchedInfo matched = rival.Wait<SCMatchedInfo>();
+            Assert.Equal(PlayerModel.Instance.humanInfo.id, Assert.Single(matched.memberInfo).fightHuman.id);
+            rival.EnterFight(matched.connIP, matched.connPort, "PVP_" + matched.roomKey, new System.Collections.Generic.List<long> { rival.Id, PlayerModel.Instance.humanInfo.id });
+            rival.SendUdp(new CSFightStart());
+            PlayerObject foe = null;
+            G.Until(() => G.Visible("BattlefieldScore/Score") && StageObject.Instance.Status == StageStatus.Running
+                && (foe = StageObject.Instance.PlayerObjectList.Find(p => p.humanInfo.id == rival.Id)) != null, "the battlefield with the rival", 6000);
+            Assert.Equal(EFight.FightBattlefield, BattleLogicModule.Instance.FightType);
+            Assert.Equal("0", Text("BattlefieldScore/Score"));
+            // The player downs the rival (stands in for the blows): a death is worth 2 to the other side.
+            UnitObject me = StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID) as UnitObject;
+            UnitPropertyProxy.ReduceHp(foe, me, foe.Prop.m_hpCur + foe.Prop.m_shield);
+            G.Until(() => Text("BattlefieldScore/Score") == "2", "the player's side to score");
             Assert.Equal("0", Text("BattlefieldScore/Score2"));
-            // Time runs out (Battlefield 1: 5 s of the fight server's frames): a draw.
+            // Time runs out (Battlefield 1: 5 s of the fight server's frames): a win.
             G.Until(() => G.Visible("BattlefieldResult/BtnClose"), "the result", 30000);
+            Assert.True(G.Visible("BattlefieldResult/Victory"));
+            Assert.False(G.Visible("BattlefieldResult/Defeat"));
             Assert.Equal(Game.TestRole, Text("BattlefieldResult/My/List/Item0/Name"));
+            Assert.Equal("2", Text("BattlefieldResult/My/Score"));
             Assert.Equal("0", Text("BattlefieldResult/Enemy/Score"));
             G.Click("BattlefieldResult/BtnClose");
             G.Until(() => !SceneModule.Instance.IsInRepMap && !G.Visible("Wait") && G.Visible("MainTown/Head/Name"), "out of the battlefield");

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using msg;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -258,31 +257,12 @@ namespace SoltaDor.Tests
             G.Until(() => SceneModule.Instance.IsInPublicScene && PublicSceneModule.Instance.Enable && PublicSceneModule.Instance.Player != null, "the harbor");
 
             // Another player, on its own link, enters the harbor and shows up.
-            long id;
-            var players = G.Server.Players;
-            lock (players.Lock)
-            {
-                var role = players.CreateRole(players.GetOrCreateAccount("harborPeer"), "harborPeer", 1, 0, 0, 0);
-                role.StageSn = 15;
-                id = role.Id;
-            }
-            using (TcpClient tcp = new TcpClient("127.0.0.1", G.GamePort))
-            {
-                foreach (msg_base m in new msg_base[] { new CSLogin { humanId = id }, new CSStageEnter() })
-                {
-                    MemoryStream ms = new MemoryStream();
-                    BinaryWriter w = new BinaryWriter(ms);
-                    w.Write(0);
-                    w.Write(m._msgid());
-                    ProtoBuf.Serializer.NonGeneric.Serialize(ms, m);
-                    byte[] frame = ms.ToArray();
-                    BitConverter.TryWriteBytes(new Span<byte>(frame, 0, 4), frame.Length - 4);
-                    tcp.GetStream().Write(frame, 0, frame.Length);
-                }
-                G.Until(() => OthersShown.Contains(id), "the other player in the harbor");
-            }
+            Peer peer = new Peer("harborPeer", r => r.StageSn = 15);
+            peer.Send(new CSStageEnter());
+            G.Until(() => OthersShown.Contains(peer.Id), "the other player in the harbor");
+            peer.Close();
             // Its link dropped without a logout: it leaves the harbor, no ghost stays.
-            G.Until(() => !OthersShown.Contains(id), "the other player gone");
+            G.Until(() => !OthersShown.Contains(peer.Id), "the other player gone");
         }
 
         [Fact]
@@ -324,6 +304,49 @@ namespace SoltaDor.Tests
             G.Until(() => G.Visible("Transport/List"), "the way back");
             G.Click("Transport/List/Item0");
             G.Until(() => SceneModule.Instance.IsInMainTownMap && Town.Enable && G.Visible("MainTown/Head/Name"), "the main town");
+        }
+
+        [Fact]
+        public void ANoviceLevelledUpToTheGateIsPromotedAndLogsInOnTheTiersServer()
+        {
+            // The test role made a novice again: tier 0, level 1, the Elder's errand on offer.
+            G.EnterTown();
+            var players = G.Server.Players;
+            var role = players.AllRoles().First(r => r.Name == Game.TestRole);
+            List<int> quests;
+            int level;
+            long exp;
+            lock (players.Lock)
+            {
+                quests = new List<int>(role.Quests);
+                level = role.Level;
+                exp = role.Money[(int)EMoney.Exp];
+                role.TierId = 0;
+                role.Level = 1;
+                role.Money[(int)EMoney.Exp] = 0;
+                role.Quests = new List<int> { 1 };
+            }
+            G.ToLoginWindow();
+            ToMainTown();
+            Assert.Equal(0, PlayerModel.Instance.humanInfo.tierId);
+
+            // The errand's level 2 meets tier 0's gate: the server promotes the role and names its
+            // tier's server, where the game logs in again (a fresh login brings tier 1).
+            TalkTo(1);
+            G.Until(() => G.Visible("ShowAward/Bg/BtnConfirm"), "the quest's rewards");
+            G.Click("ShowAward/Bg/BtnConfirm");
+            G.Until(() => PlayerModel.Instance.humanInfo.tierId == 1 && G.Visible("MainTown/Head/Name") && !G.Visible("Wait"), "the login on the tier's server");
+            Assert.Equal(1, role.TierId);
+            Assert.Equal("2", Text("MainTown/Head/Level"));
+
+            lock (players.Lock)
+            {
+                role.Quests = quests;
+                role.Level = level;
+                role.Money[(int)EMoney.Exp] = exp;
+            }
+            G.ToLoginWindow();
+            G.EnterTown();
         }
     }
 }
