@@ -51,30 +51,40 @@ namespace SoltaDor.Tests
             g.Until(() => g.Visible("MainTown/Head/Name"), "the town");
         }
 
+        /// <summary>
+        /// As the challenger, with these stars this round, from the challenge NPC into that map
+        /// (slot index); returns the challenger's server role.</summary>
+        static server::GameServer.Role StartMap(int[] stars, int map)
+        {
+            Game g = Game.Instance;
+            EnterTownAsChallenger();
+            server::GameServer.Role role;
+            var players = g.Server.Players;
+            lock (players.Lock)
+            {
+                role = players.AllRoles().First(r => r.Name == Challenger);
+                long start, end;
+                server::GameServer.Game.ChallengeRound(server::GameServer.Game.Now(), out start, out end);
+                role.ChallRound = start;
+                role.ChallModes[1] = stars;
+            }
+            Town.TalkTo(12);
+            g.Until(() => g.Visible("ChallMap/m_mapItem" + map + "/m_button"), "map " + map);
+            g.Click("ChallMap/m_mapItem" + map + "/m_button");
+            g.Until(() => g.Visible("ChallStart/m_chall"), "the challenge start");
+            g.Click("ChallStart/m_chall");
+            return role;
+        }
+
         [Fact]
         public void ChallengeIsLostWhenTheClockRunsOut()
         {
             Game g = Game.Instance;
             try
             {
-                EnterTownAsChallenger();
                 // Stars on the first map open the second; rep 4's guard never comes, so its
                 // 3 s clock runs out.
-                server::GameServer.Role role;
-                var players = g.Server.Players;
-                lock (players.Lock)
-                {
-                    role = players.AllRoles().First(r => r.Name == Challenger);
-                    long start, end;
-                    server::GameServer.Game.ChallengeRound(server::GameServer.Game.Now(), out start, out end);
-                    role.ChallRound = start;
-                    role.ChallModes[1] = new[] { 3, 0, 0 };
-                }
-                Town.TalkTo(12);
-                g.Until(() => g.Visible("ChallMap/m_mapItem1/m_button"), "the second map");
-                g.Click("ChallMap/m_mapItem1/m_button");
-                g.Until(() => g.Visible("ChallStart/m_chall"), "the challenge start");
-                g.Click("ChallStart/m_chall");
+                server::GameServer.Role role = StartMap(new[] { 3, 0, 0 }, 1);
                 g.Until(() => g.Visible("ChallOver/m_closeBtn"), "the lost result");
                 Assert.Equal(0, ChallengeModel.Instance.ChallOverData.star);
                 Assert.Equal(0, role.ChallModes[1][1]);
@@ -92,24 +102,9 @@ namespace SoltaDor.Tests
             Game g = Game.Instance;
             try
             {
-                EnterTownAsChallenger();
                 // Rep 5 (third map, open once the second has stars): its 3 s clock fells the
                 // player; the stage is won at 4.5 s.
-                server::GameServer.Role role;
-                var players = g.Server.Players;
-                lock (players.Lock)
-                {
-                    role = players.AllRoles().First(r => r.Name == Challenger);
-                    long start, end;
-                    server::GameServer.Game.ChallengeRound(server::GameServer.Game.Now(), out start, out end);
-                    role.ChallRound = start;
-                    role.ChallModes[1] = new[] { 3, 1, 0 };
-                }
-                Town.TalkTo(12);
-                g.Until(() => g.Visible("ChallMap/m_mapItem2/m_button"), "the third map");
-                g.Click("ChallMap/m_mapItem2/m_button");
-                g.Until(() => g.Visible("ChallStart/m_chall"), "the challenge start");
-                g.Click("ChallStart/m_chall");
+                server::GameServer.Role role = StartMap(new[] { 3, 1, 0 }, 2);
                 g.Until(() => g.Visible("ReLive/BtnRelive"), "the revive window", 300);
                 PlayerObject player = (PlayerObject)StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID);
                 Assert.True(player.IsDead);
