@@ -349,6 +349,7 @@ static class DataMaker
             "sn=18; title=提示^Notice; data=数据接收不完整，请重新登录^Not all data arrived. Please log in again; btnType=1; btnName=确定^OK; maxWidth=600",
             "sn=22; title=提示^Notice; data=转生^Rebirth; btnType=0; maxWidth=600",
             "sn=23; title=提示^Notice; data=暂未开放^Not available yet; btnType=0; maxWidth=600",
+            "sn=215; title=提示^Notice; data=暂无公告^No notice; btnType=0; maxWidth=600",
             "sn=28; title=提示^Notice; data=确定^OK; btnType=0; maxWidth=600",
             "sn=35; title=提示^Notice; data=请选择目的地^Choose where to go; btnType=0; maxWidth=600",
             "sn=39; title=提示^Notice; data=确定要退出吗？^Are you sure you want to quit?; btnType=2; btnName=确定^OK; maxWidth=600",
