@@ -135,6 +135,7 @@ public class HttpNoticeItem
 public class HttpNotice
 {
     public HttpNoticeItem[] zhCN;
+    public HttpNoticeItem[] zhTW;
     public HttpNoticeItem[] enUS;
 }
 

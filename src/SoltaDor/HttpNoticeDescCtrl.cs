@@ -67,11 +67,14 @@ namespace SoltaDor
                 m_panel.m_infoItem.Clear();
                 return;
             }
-            // Only zh-CN and en-US are handled; any other locale leaves item2 empty.
+            // A locale the notices lack leaves item2 empty.
             switch (item)
             {
                 case UniCore.Locale.zhCN:
                     item2 = Turn(ScrollBarModel.Instance.HttpNotices.zhCN);
+                    break;
+                case UniCore.Locale.zhTW:
+                    item2 = Turn(ScrollBarModel.Instance.HttpNotices.zhTW);
                     break;
                 case UniCore.Locale.enUS:
                     item2 = Turn(ScrollBarModel.Instance.HttpNotices.enUS);

@@ -4,7 +4,9 @@
 // Field types: i Int32, l Int64, f Single, b Boolean, s String, x[] array (Int16 count, then
 // items), L localized (Int16 count, then (locale, text) pairs), La localized string array (pairs
 // of locale and s[]); "(...)xN" repeats a group N times, its fields numbered 1..N.
-// Row values: "a|b" is an array; a localized value is "Chinese^English" (locales zhCN, enUS).
+// Row values: "a|b" is an array; a localized value is "Chinese^English" (locales zhCN, enUS); its
+// zhTW text is the ZhTW pair "简体=繁體" of the Chinese (each item of an La array, each on its own
+// line at the end of this file). A Chinese text with no pair fails the run and lists the pairs to add.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,6 +20,11 @@ static class DataMaker
     {
         s_dir = args.Length > 0 ? args[0] : Path.Combine("src", "StreamingAssets", "config.bundle");
         Directory.CreateDirectory(s_dir);
+        foreach (var line in ZhTWPairs.Split('\n', StringSplitOptions.RemoveEmptyEntries))
+        {
+            int eq = line.IndexOf('=');
+            s_zhTW.Add(line.Substring(0, eq), line.Substring(eq + 1).TrimEnd('\r'));
+        }
 
         T("AI", "sn:i SkillAI:i groupID:i moveAiProb:i SkillAIProb:i MoveAIs:i groupCD:i groupDistanceMin:i groupDistanceMax:i groupPriority:i groupLife:i groupProb:i Skills:s[] CD:i ignoreUnderAttack:i batiType:i distanceMin:i distanceMax:i priority:i life:i prob:i",
             "sn=1; SkillAI=1; groupID=1; moveAiProb=3000; SkillAIProb=7000; MoveAIs=1; groupDistanceMax=300; groupProb=100; Skills=2001; CD=1000; distanceMax=300; priority=1; life=10000; prob=100");
@@ -347,13 +354,13 @@ static class DataMaker
             "suitId=1; suitName=新手套装^Novice Set; suitLevel=1; SuitPropDesc1=攻击+10^Attack +10; SuitPropDesc2=生命+100^HP +100; SuitEquip=101");
         T("SysMsg", "sn:i title:L data:L btnType:i btnName:La maxWidth:i",
             "sn=18; title=提示^Notice; data=数据接收不完整，请重新登录^Not all data arrived. Please log in again; btnType=1; btnName=确定^OK; maxWidth=600",
-            "sn=22; title=提示^Notice; data=转生^Rebirth; btnType=0; maxWidth=600",
+            "sn=22; title=提示^Notice; data=级^ Lv; btnType=0; maxWidth=600",
             "sn=23; title=提示^Notice; data=暂未开放^Not available yet; btnType=0; maxWidth=600",
             "sn=215; title=提示^Notice; data=暂无公告^No notice; btnType=0; maxWidth=600",
             "sn=28; title=提示^Notice; data=确定^OK; btnType=0; maxWidth=600",
             "sn=35; title=提示^Notice; data=请选择目的地^Choose where to go; btnType=0; maxWidth=600",
-            "sn=39; title=提示^Notice; data=确定要退出吗？^Are you sure you want to quit?; btnType=2; btnName=确定^OK; maxWidth=600",
-            "sn=40; title=提示^Notice; data=网络连接已断开^Connection lost; btnType=1; btnName=重试^Retry; maxWidth=600",
+            "sn=39; title=购买体力^Buy Stamina; data=购买{0}点体力^Buy {0} stamina; btnType=2; btnName=确定^OK; maxWidth=600",
+            "sn=40; title=提示^Notice; data=今日还可购买{0}次^{0} purchases left today; btnType=1; btnName=确定^OK; maxWidth=600",
             "sn=63; title=提示^Notice; data=晋升条件^Promotion conditions; btnType=0; maxWidth=600",
             "sn=64; title=提示^Notice; data=需要等级^Level needed; btnType=0; maxWidth=600",
             "sn=65; title=提示^Notice; data=晋升^Promote; btnType=0; maxWidth=600",
@@ -481,7 +488,7 @@ static class DataMaker
             "sn=17021; title=提示^Notice; data=快捷语^Quick phrases; btnType=0; maxWidth=600",
             "sn=17022; title=提示^Notice; data=历史^History; btnType=0; maxWidth=600",
             "sn=19008; title=坐骑装备^Mount Gear; data=马鞍|马镫|缰绳|马铠^Saddle|Stirrup|Rein|Barding; btnType=1; maxWidth=600",
-            "sn=20001; title=提示^Notice; data=功能未开启^Not available yet; btnType=1; btnName=确定^OK; maxWidth=600",
+            "sn=20001; title=坐骑装备^Mount Gear; data=全部装备达到{0}品质时，评分加成{1}%^With all gear at {0} quality, the score gains {1}%; btnType=1; btnName=确定^OK; maxWidth=600",
             "sn=29000; title=提示^Notice; data=返回主城^Back to town; btnType=0; maxWidth=600",
             "sn=29001; title=提示^Notice; data=下一关^Next stage; btnType=0; maxWidth=600",
             "sn=30011; title=提示^Notice; data=切换语言后界面文字将重新加载，确定吗？^Switching the language reloads the texts. Continue?; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
@@ -508,7 +515,222 @@ static class DataMaker
             "sn=18050; title=提示^Notice; data=开启^Open; btnType=0; maxWidth=600",
             "sn=18052; title=提示^Notice; data=周末结束后开启^Opens after the weekend; btnType=0; maxWidth=600",
             "sn=15509; title=提示^Notice; data={0}招募队友,点击加入^Recruiting for {0}, tap to join; btnType=0; maxWidth=600",
-            "sn=31010; title=提示^Notice; data=更多^More; btnType=0; maxWidth=600");
+            "sn=31010; title=提示^Notice; data=更多^More; btnType=0; maxWidth=600",
+            "sn=10; title=提示^Notice; data=背包已满，请先整理背包^The bag is full. Make room first; btnType=0; maxWidth=600",
+            "sn=21; title=提示^Notice; data=转^ rebirth; btnType=0; maxWidth=600",
+            "sn=36; title=提示^Notice; data=未激活^Inactive; btnType=0; maxWidth=600",
+            "sn=41; title=提示^Notice; data=今日购买次数已用完^No purchases left today; btnType=0; maxWidth=600",
+            "sn=43; title=提示^Notice; data=主线任务已全部完成，前往时空之龙还是打开地图？^All main quests are done. Visit the time dragon or open the map?; btnType=2; btnName=时空之龙|地图^Time Dragon|Map; maxWidth=600",
+            "sn=45; title=提示^Notice; data=退出^Exit; btnType=0; maxWidth=600",
+            "sn=51; title=提示^Notice; data=强化^Strengthen; btnType=0; maxWidth=600",
+            "sn=52; title=提示^Notice; data=传承^Transfer; btnType=0; maxWidth=600",
+            "sn=53; title=提示^Notice; data=已装备^Equipped; btnType=0; maxWidth=600",
+            "sn=54; title=提示^Notice; data=已激活^Activated; btnType=0; maxWidth=600",
+            "sn=92; title=提示^Notice; data=修改倍数^Change Multiplier; btnType=0; maxWidth=600",
+            "sn=93; title=提示^Notice; data=我的倍数^My multiplier; btnType=0; maxWidth=600",
+            "sn=94; title=提示^Notice; data=队伍总倍数^Team total; btnType=0; maxWidth=600",
+            "sn=98; title=提示^Notice; data=总倍数^Total multiplier; btnType=0; maxWidth=600",
+            "sn=116; title=提示^Notice; data=创建^Create; btnType=0; maxWidth=600",
+            "sn=133; title=提示^Notice; data=领取^Claim; btnType=0; maxWidth=600",
+            "sn=134; title=提示^Notice; data=剧情奖励^Story rewards; btnType=0; maxWidth=600",
+            "sn=137; title=提示^Notice; data=营地^Camp; btnType=0; maxWidth=600",
+            "sn=138; title=提示^Notice; data=任务完成^Quest complete; btnType=0; maxWidth=600",
+            "sn=143; title=提示^Notice; data=再次挑战^Challenge again; btnType=0; maxWidth=600",
+            "sn=153; title=提示^Notice; data=洗炼结果^Reroll Result; btnType=0; maxWidth=600",
+            "sn=154; title=提示^Notice; data=洗炼前^Before; btnType=0; maxWidth=600",
+            "sn=155; title=提示^Notice; data=洗炼后^After; btnType=0; maxWidth=600",
+            "sn=156; title=提示^Notice; data=还原^Restore; btnType=0; maxWidth=600",
+            "sn=157; title=提示^Notice; data=确定^OK; btnType=0; maxWidth=600",
+            "sn=158; title=提示^Notice; data=装备洗炼^Reroll; btnType=0; maxWidth=600",
+            "sn=159; title=提示^Notice; data=装备^Equip; btnType=0; maxWidth=600",
+            "sn=160; title=提示^Notice; data=强化^Strengthen; btnType=0; maxWidth=600",
+            "sn=161; title=提示^Notice; data=分解^Decompose; btnType=0; maxWidth=600",
+            "sn=162; title=提示^Notice; data=传承^Transfer; btnType=0; maxWidth=600",
+            "sn=163; title=提示^Notice; data=洗炼^Reroll; btnType=0; maxWidth=600",
+            "sn=164; title=提示^Notice; data=需要等级^Level needed; btnType=0; maxWidth=600",
+            "sn=165; title=提示^Notice; data=品质^Quality; btnType=0; maxWidth=600",
+            "sn=166; title=提示^Notice; data=基础属性^Base attributes; btnType=0; maxWidth=600",
+            "sn=167; title=提示^Notice; data=附加属性^Extra attributes; btnType=0; maxWidth=600",
+            "sn=169; title=提示^Notice; data=确定^Confirm; btnType=0; maxWidth=600",
+            "sn=180; title=提示^Notice; data=属性^Attribute; btnType=0; maxWidth=600",
+            "sn=182; title=提示^Notice; data=暴击！^Crit! ; btnType=0; maxWidth=600",
+            "sn=187; title=提示^Notice; data=件^ pieces; btnType=0; maxWidth=600",
+            "sn=189; title=提示^Notice; data=蓝色装备^ blue gear; btnType=0; maxWidth=600",
+            "sn=190; title=提示^Notice; data=紫色装备^ purple gear; btnType=0; maxWidth=600",
+            "sn=191; title=提示^Notice; data=装备^ gear; btnType=0; maxWidth=600",
+            "sn=192; title=提示^Notice; data=神铸进度^, sagecraft ; btnType=0; maxWidth=600",
+            "sn=195; title=提示^Notice; data=白色^white; btnType=0; maxWidth=600",
+            "sn=196; title=提示^Notice; data=绿色^green; btnType=0; maxWidth=600",
+            "sn=197; title=提示^Notice; data=蓝色^blue; btnType=0; maxWidth=600",
+            "sn=203; title=提示^Notice; data=网络等待超时，请重新登录^The network timed out. Please log in again; btnType=1; btnName=确定^OK; maxWidth=600",
+            "sn=204; title=提示^Notice; data=玩法说明^How to play; btnType=0; maxWidth=600",
+            "sn=205; title=提示^Notice; data=获取途径^Where to get; btnType=0; maxWidth=600",
+            "sn=208; title=提示^Notice; data=密码^Password; btnType=0; maxWidth=600",
+            "sn=210; title=提示^Notice; data=即将开放^Coming soon; btnType=0; maxWidth=600",
+            "sn=5001; title=提示^Notice; data=金币不足^Not enough coins; btnType=0; maxWidth=600",
+            "sn=10508; title=提示^Notice; data=请先放入强化材料^Put in an item to use up first; btnType=0; maxWidth=600",
+            "sn=10510; title=提示^Notice; data=锁定^Lock; btnType=0; maxWidth=600",
+            "sn=10512; title=提示^Notice; data=已锁定的装备不能传承^A locked item can't be transferred; btnType=0; maxWidth=600",
+            "sn=10513; title=提示^Notice; data=传承成功^Transferred; btnType=0; maxWidth=600",
+            "sn=10514; title=提示^Notice; data=传承失败^The transfer failed; btnType=0; maxWidth=600",
+            "sn=10532; title=提示^Notice; data=（{0}件）^ ({0} pieces); btnType=0; maxWidth=600",
+            "sn=10533; title=提示^Notice; data=消耗^Uses ; btnType=0; maxWidth=600",
+            "sn=10534; title=提示^Notice; data=强化成功^Strengthened; btnType=0; maxWidth=600",
+            "sn=10535; title=提示^Notice; data=强化失败^Strengthening failed; btnType=0; maxWidth=600",
+            "sn=10537; title=提示^Notice; data=无套装^No set; btnType=0; maxWidth=600",
+            "sn=10544; title=提示^Notice; data=等级^Level; btnType=0; maxWidth=600",
+            "sn=10563; title=提示^Notice; data=推荐^Recommended; btnType=0; maxWidth=600",
+            "sn=10564; title=提示^Notice; data=装备^Equip; btnType=0; maxWidth=600",
+            "sn=10565; title=提示^Notice; data=传承^Transfer; btnType=0; maxWidth=600",
+            "sn=10566; title=提示^Notice; data=强化^Strengthen; btnType=0; maxWidth=600",
+            "sn=10567; title=提示^Notice; data=洗炼^Reroll; btnType=0; maxWidth=600",
+            "sn=10568; title=提示^Notice; data=强化等级+1^Strength level +1; btnType=0; maxWidth=600",
+            "sn=11001; title=提示^Notice; data=极易^Very easy; btnType=0; maxWidth=600",
+            "sn=11002; title=提示^Notice; data=简单^Easy; btnType=0; maxWidth=600",
+            "sn=11003; title=提示^Notice; data=普通^Normal; btnType=0; maxWidth=600",
+            "sn=11004; title=提示^Notice; data=困难^Hard; btnType=0; maxWidth=600",
+            "sn=11005; title=提示^Notice; data=极难^Very hard; btnType=0; maxWidth=600",
+            "sn=11006; title=提示^Notice; data=地狱^Hell; btnType=0; maxWidth=600",
+            "sn=11007; title=提示^Notice; data=噩梦^Nightmare; btnType=0; maxWidth=600",
+            "sn=13011; title=提示^Notice; data=技能对该目标无效^The skill has no effect on that target; btnType=0; maxWidth=600",
+            "sn=13012; title=提示^Notice; data=战斗结算中，无法退出^You can't leave while the fight ends; btnType=0; maxWidth=600",
+            "sn=13013; title=提示^Notice; data=暂无掉落物品^No drops yet; btnType=0; maxWidth=600",
+            "sn=15017; title=提示^Notice; data=返回主城将解散队伍，确定吗？^Going to town dismisses the team. Continue?; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
+            "sn=15018; title=提示^Notice; data=返回主城将离开队伍，确定吗？^Going to town leaves the team. Continue?; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
+            "sn=15041; title=提示^Notice; data=结拜邀请^Invite sworn; btnType=0; maxWidth=600",
+            "sn=15042; title=提示^Notice; data=好友邀请^Invite friends; btnType=0; maxWidth=600",
+            "sn=15043; title=提示^Notice; data=世界邀请^Invite world; btnType=0; maxWidth=600",
+            "sn=15044; title=提示^Notice; data=查看信息^View info; btnType=0; maxWidth=600",
+            "sn=15045; title=提示^Notice; data=转让队长^Make leader; btnType=0; maxWidth=600",
+            "sn=15046; title=提示^Notice; data=请出队伍^Remove; btnType=0; maxWidth=600",
+            "sn=16024; title=提示^Notice; data=攻击^Attack; btnType=0; maxWidth=600",
+            "sn=16025; title=提示^Notice; data=生命^HP; btnType=0; maxWidth=600",
+            "sn=16026; title=提示^Notice; data=防御^Defense; btnType=0; maxWidth=600",
+            "sn=16044; title=提示^Notice; data=已满级^Max level; btnType=0; maxWidth=600",
+            "sn=16063; title=提示^Notice; data=请先保留或替换新属性^Keep or replace the new value first; btnType=0; maxWidth=600",
+            "sn=16064; title=提示^Notice; data=神铸可随机提升{0}^Sagecraft rerolls {0}; btnType=0; maxWidth=600",
+            "sn=16065; title=提示^Notice; data=近战^Melee; btnType=0; maxWidth=600",
+            "sn=16066; title=提示^Notice; data=远程^Ranged; btnType=0; maxWidth=600",
+            "sn=16067; title=提示^Notice; data=升星^Star Up; btnType=0; maxWidth=600",
+            "sn=16068; title=提示^Notice; data=升阶^Advance; btnType=0; maxWidth=600",
+            "sn=16069; title=提示^Notice; data=天赋^Talent ; btnType=0; maxWidth=600",
+            "sn=16071; title=提示^Notice; data={0}级解锁^Unlocks at level {0}; btnType=0; maxWidth=600",
+            "sn=16078; title=提示^Notice; data=神铸^Sagecraft; btnType=0; maxWidth=600",
+            "sn=16079; title=提示^Notice; data=还需{0}经验^{0} more exp needed; btnType=0; maxWidth=600",
+            "sn=16080; title=提示^Notice; data=当前属性^Current; btnType=0; maxWidth=600",
+            "sn=16081; title=提示^Notice; data=新属性^New; btnType=0; maxWidth=600",
+            "sn=16082; title=提示^Notice; data=开始神铸^Forge; btnType=0; maxWidth=600",
+            "sn=16084; title=提示^Notice; data=该孔属性已达上限^This hole is at its cap; btnType=0; maxWidth=600",
+            "sn=16085; title=提示^Notice; data=强化等级^Strength level; btnType=0; maxWidth=600",
+            "sn=16086; title=提示^Notice; data=武器一^Weapon 1; btnType=0; maxWidth=600",
+            "sn=16087; title=提示^Notice; data=武器二^Weapon 2; btnType=0; maxWidth=600",
+            "sn=16088; title=提示^Notice; data=战法技能^Battle Skills; btnType=0; maxWidth=600",
+            "sn=16089; title=提示^Notice; data=天赋^Talents; btnType=0; maxWidth=600",
+            "sn=16090; title=提示^Notice; data=属性^Attributes; btnType=0; maxWidth=600",
+            "sn=16091; title=提示^Notice; data=下一级^Next level; btnType=0; maxWidth=600",
+            "sn=16095; title=提示^Notice; data=普通技能^Normal skill; btnType=0; maxWidth=600",
+            "sn=16096; title=提示^Notice; data=强力技能^Power skill; btnType=0; maxWidth=600",
+            "sn=16400; title=提示^Notice; data=未神铸^Unforged ; btnType=0; maxWidth=600",
+            "sn=16401; title=提示^Notice; data=初级神铸^Basic sagecraft ; btnType=0; maxWidth=600",
+            "sn=16402; title=提示^Notice; data=中级神铸^Middle sagecraft ; btnType=0; maxWidth=600",
+            "sn=16501; title=提示^Notice; data=已达最高阶^Already at the highest advance; btnType=0; maxWidth=600",
+            "sn=16504; title=提示^Notice; data=已满级^Max level; btnType=0; maxWidth=600",
+            "sn=17003; title=提示^Notice; data={0}级可接取^Available at level {0}; btnType=0; maxWidth=600",
+            "sn=18000; title=提示^Notice; data=勋章^Medals; btnType=0; maxWidth=600",
+            "sn=18001; title=提示^Notice; data=消耗^Cost; btnType=0; maxWidth=600",
+            "sn=18002; title=提示^Notice; data=总览^Overview; btnType=0; maxWidth=600",
+            "sn=18003; title=提示^Notice; data=属性总览^Attribute overview; btnType=0; maxWidth=600",
+            "sn=18004; title=提示^Notice; data=点亮^Light; btnType=0; maxWidth=600",
+            "sn=18005; title=提示^Notice; data=升级^Upgrade; btnType=0; maxWidth=600",
+            "sn=18006; title=提示^Notice; data={0}不足^Not enough {0}; btnType=0; maxWidth=600",
+            "sn=18007; title=提示^Notice; data=未拥有的勋章只能浏览^A medal not owned can only be viewed; btnType=0; maxWidth=600",
+            "sn=18010; title=提示^Notice; data=普通^Normal; btnType=0; maxWidth=600",
+            "sn=18011; title=提示^Notice; data=强力^Power; btnType=0; maxWidth=600",
+            "sn=18023; title=提示^Notice; data=没有可领取的奖励^Nothing to collect; btnType=0; maxWidth=600",
+            "sn=18024; title=提示^Notice; data=抽奖次数已用完^No draws left; btnType=0; maxWidth=600",
+            "sn=18025; title=提示^Notice; data=请先领取奖励^Collect your prizes first; btnType=0; maxWidth=600",
+            "sn=18036; title=提示^Notice; data=自动^Auto; btnType=0; maxWidth=600",
+            "sn=18037; title=提示^Notice; data=查看^View; btnType=0; maxWidth=600",
+            "sn=18042; title=提示^Notice; data=需要{0}达到{1}^Needs {0} at {1}; btnType=0; maxWidth=600",
+            "sn=18043; title=提示^Notice; data=没有更好的装备^No better gear; btnType=0; maxWidth=600",
+            "sn=18047; title=提示^Notice; data=自动选择^Auto select; btnType=0; maxWidth=600",
+            "sn=18051; title=提示^Notice; data=继续开启^Open next; btnType=0; maxWidth=600",
+            "sn=18053; title=提示^Notice; data=前往查看^Go see; btnType=0; maxWidth=600",
+            "sn=18054; title=提示^Notice; data=培养^Train; btnType=0; maxWidth=600",
+            "sn=18055; title=提示^Notice; data=购买饲料^Buy feed; btnType=0; maxWidth=600",
+            "sn=19001; title=提示^Notice; data=已达等级上限^At the level cap; btnType=0; maxWidth=600",
+            "sn=19006; title=提示^Notice; data=距下一级还需{0}分^{0} points to the next level; btnType=0; maxWidth=600",
+            "sn=19007; title=提示^Notice; data=请选择材料^Choose materials; btnType=0; maxWidth=600",
+            "sn=19511; title=提示^Notice; data=请先激活{0}^Activate {0} first; btnType=0; maxWidth=600",
+            "sn=19513; title=提示^Notice; data=装备^Equip; btnType=0; maxWidth=600",
+            "sn=19514; title=提示^Notice; data=评分^Score; btnType=0; maxWidth=600",
+            "sn=19515; title=提示^Notice; data=强化^Level up; btnType=0; maxWidth=600",
+            "sn=19516; title=提示^Notice; data=更换^Replace; btnType=0; maxWidth=600",
+            "sn=19517; title=提示^Notice; data=当前^Current; btnType=0; maxWidth=600",
+            "sn=19518; title=提示^Notice; data=下一级^Next; btnType=0; maxWidth=600",
+            "sn=19519; title=提示^Notice; data=骑乘^Ride; btnType=0; maxWidth=600",
+            "sn=19520; title=提示^Notice; data=骑乘中^Riding; btnType=0; maxWidth=600",
+            "sn=19521; title=提示^Notice; data=总评分^Total score; btnType=0; maxWidth=600",
+            "sn=19522; title=提示^Notice; data=坐骑技能^Mount skill; btnType=0; maxWidth=600",
+            "sn=19523; title=提示^Notice; data=被动技能^Passive skill; btnType=0; maxWidth=600",
+            "sn=19524; title=提示^Notice; data=选择装备^Choose gear; btnType=0; maxWidth=600",
+            "sn=19525; title=提示^Notice; data=点击装备放入^Tap gear to put it in; btnType=0; maxWidth=600",
+            "sn=19526; title=提示^Notice; data={0}的技能达到{1}级后激活^Activates when {0}'s skill reaches level {1}; btnType=0; maxWidth=600",
+            "sn=20000; title=提示^Notice; data=激活坐骑可提升属性，出征时坐骑随武器参战。^An active mount raises your attributes and fights beside your weapon when deployed.; btnType=0; maxWidth=600",
+            "sn=20005; title=提示^Notice; data=挑战秘境限时开放，通关越快星数越多，星数可开启宝箱。^The challenge realm opens for a limited time. The faster you clear it, the more stars you earn to open chests.; btnType=0; maxWidth=600",
+            "sn=25000; title=提示^Notice; data=装备属性^Equipment; btnType=0; maxWidth=600",
+            "sn=25001; title=提示^Notice; data=等级属性^Level; btnType=0; maxWidth=600",
+            "sn=25002; title=提示^Notice; data=武器属性^Weapons; btnType=0; maxWidth=600",
+            "sn=25003; title=提示^Notice; data=坐骑属性^Mounts; btnType=0; maxWidth=600",
+            "sn=25004; title=提示^Notice; data=披风属性^Cloaks; btnType=0; maxWidth=600",
+            "sn=25005; title=提示^Notice; data=出征^Deploy ; btnType=0; maxWidth=600",
+            "sn=25006; title=提示^Notice; data=助战^Assist ; btnType=0; maxWidth=600",
+            "sn=25007; title=提示^Notice; data=请先配置主坐骑^Set a main mount first; btnType=0; maxWidth=600",
+            "sn=25010; title=提示^Notice; data=角色^Role; btnType=0; maxWidth=600",
+            "sn=25011; title=提示^Notice; data=配置^Setup; btnType=0; maxWidth=600",
+            "sn=25012; title=提示^Notice; data=基础信息^Basics; btnType=0; maxWidth=600",
+            "sn=25013; title=提示^Notice; data=角色名^Name; btnType=0; maxWidth=600",
+            "sn=25014; title=提示^Notice; data=称号^Title; btnType=0; maxWidth=600",
+            "sn=25015; title=提示^Notice; data=结拜^Sworn; btnType=0; maxWidth=600",
+            "sn=25016; title=提示^Notice; data=联盟^League; btnType=0; maxWidth=600",
+            "sn=25017; title=提示^Notice; data=编号^ID; btnType=0; maxWidth=600",
+            "sn=25018; title=提示^Notice; data=战力^Power; btnType=0; maxWidth=600",
+            "sn=25019; title=提示^Notice; data=等级^Level; btnType=0; maxWidth=600",
+            "sn=25020; title=提示^Notice; data=经验^Exp; btnType=0; maxWidth=600",
+            "sn=25021; title=提示^Notice; data=威名^Renown; btnType=0; maxWidth=600",
+            "sn=25022; title=提示^Notice; data=属性一览^Attributes; btnType=0; maxWidth=600",
+            "sn=25023; title=提示^Notice; data=出征方案1^Plan 1; btnType=0; maxWidth=600",
+            "sn=25024; title=提示^Notice; data=出征方案2^Plan 2; btnType=0; maxWidth=600",
+            "sn=25025; title=提示^Notice; data=出征方案3^Plan 3; btnType=0; maxWidth=600",
+            "sn=25026; title=提示^Notice; data=保存^Save; btnType=0; maxWidth=600",
+            "sn=25027; title=提示^Notice; data=设为当前方案^Use this plan; btnType=0; maxWidth=600",
+            "sn=25028; title=提示^Notice; data=生效中^Active; btnType=0; maxWidth=600",
+            "sn=25029; title=提示^Notice; data=选择坐骑^Choose a mount; btnType=0; maxWidth=600",
+            "sn=25030; title=提示^Notice; data=选择技能^Choose a skill; btnType=0; maxWidth=600",
+            "sn=25031; title=提示^Notice; data=第一位^1st; btnType=0; maxWidth=600",
+            "sn=25032; title=提示^Notice; data=第二位^2nd; btnType=0; maxWidth=600",
+            "sn=25033; title=提示^Notice; data=第三位^3rd; btnType=0; maxWidth=600",
+            "sn=26000; title=提示^Notice; data=首次通关^First Clear; btnType=0; maxWidth=600",
+            "sn=26001; title=提示^Notice; data=挑战完成^Challenge Complete; btnType=0; maxWidth=600",
+            "sn=26002; title=提示^Notice; data=击杀数^Kills; btnType=0; maxWidth=600",
+            "sn=26003; title=提示^Notice; data=剩余生命^HP left; btnType=0; maxWidth=600",
+            "sn=26004; title=提示^Notice; data=受击次数^Hits taken; btnType=0; maxWidth=600",
+            "sn=26005; title=提示^Notice; data=用时^Time; btnType=0; maxWidth=600",
+            "sn=26006; title=提示^Notice; data=距结束^Ends in; btnType=0; maxWidth=600",
+            "sn=26007; title=提示^Notice; data=距开始^Starts in; btnType=0; maxWidth=600",
+            "sn=26008; title=提示^Notice; data=我的排名：{0}^My rank: {0}; btnType=0; maxWidth=600",
+            "sn=26010; title=提示^Notice; data=通关^Clear; btnType=0; maxWidth=600",
+            "sn=26011; title=提示^Notice; data=需要星数：^Stars needed: ; btnType=0; maxWidth=600",
+            "sn=26012; title=提示^Notice; data=排行榜^Rankings; btnType=0; maxWidth=600",
+            "sn=26013; title=提示^Notice; data=首通奖励^First-clear reward; btnType=0; maxWidth=600",
+            "sn=26014; title=提示^Notice; data=挑战^Challenge; btnType=0; maxWidth=600",
+            "sn=26015; title=提示^Notice; data=星级奖励^Star rewards; btnType=0; maxWidth=600",
+            "sn=27001; title=提示^Notice; data=点亮勋章可提升属性，勋章点可在勋章中分配。^Lit medals raise your attributes. Spend medal points on them.; btnType=0; maxWidth=600",
+            "sn=27002; title=提示^Notice; data=点亮^Light; btnType=0; maxWidth=600",
+            "sn=31006; title=提示^Notice; data=前往^Go to ; btnType=0; maxWidth=600",
+            "sn=31007; title=提示^Notice; data=交付任务^hand in the quest; btnType=0; maxWidth=600",
+            "sn=31008; title=提示^Notice; data=奖励丰厚^Rich rewards; btnType=0; maxWidth=600",
+            "sn=31009; title=提示^Notice; data=未完成^Not done; btnType=0; maxWidth=600");
         T("TierConfig", "sn:i levelUpSn:i publicSceneSn:i acessName:s equipChipNumMax:i lvSn:i lvDesc:L questComplete:b questDesc:L npcSn:i weaponAll:i[]",
             "sn=0; levelUpSn=1; publicSceneSn=1; acessName=新手|Novice; equipChipNumMax=10; lvSn=2; lvDesc=2级^Level 2; questComplete=0; questDesc=升到2级^Reach level 2; npcSn=1; weaponAll=1",
             "sn=1; levelUpSn=1; publicSceneSn=1; acessName=见习|Apprentice; equipChipNumMax=10; lvSn=2; lvDesc=2级^Level 2; questComplete=0; questDesc=完成主线^Finish the main quest; npcSn=1; weaponAll=1",
@@ -544,6 +766,11 @@ static class DataMaker
             "sn=1; advLv=2; star=1; costItemSn=1; costItemNum=100; weaponLevel=2; propType1=Atk; propValue1=20");
         T("WeaponTalent", "sn:i type:i name:L desc:L icon:s (effectType:i effectParams:s[])x2",
             "sn=1; type=1; name=锋利^Sharp; desc=攻击提高^More attack; icon=icon_talent_001; effectType1=1; effectParams1=atk;10");
+        if (s_zhTWMissing.Count > 0)
+        {
+            Console.Error.WriteLine(string.Join("\n", s_zhTWMissing));
+            throw new Exception(s_zhTWMissing.Count + " Chinese texts above have no zhTW pair: add them to ZhTWPairs");
+        }
     }
 
     static void T(string table, string schema, params string[] rows)
@@ -594,11 +821,13 @@ static class DataMaker
         if (type == "L" || type == "La")
         {
             var texts = v.Split('^');
-            writer.Write((short)(v == "" ? 0 : 2));
+            writer.Write((short)(v == "" ? 0 : 3));
             if (v != "")
             {
                 writer.Write("zhCN");
                 Write(writer, type == "L" ? "s" : "s[]", texts[0]);
+                writer.Write("zhTW");
+                Write(writer, type == "L" ? "s" : "s[]", type == "L" ? ZhTW(texts[0]) : string.Join("|", Array.ConvertAll(texts[0].Split('|'), ZhTW)));
                 writer.Write("enUS");
                 Write(writer, type == "L" ? "s" : "s[]", texts[texts.Length - 1]);
             }
@@ -619,4 +848,556 @@ static class DataMaker
         else if (type == "s") writer.Write(v);
         else throw new Exception("unknown type " + type);
     }
+
+    static Dictionary<string, string> s_zhTW = new Dictionary<string, string>();
+    static SortedSet<string> s_zhTWMissing = new SortedSet<string>();
+
+    /// <summary>The traditional text of a Chinese one; a text without Chinese stays as it is.</summary>
+    static string ZhTW(string zh)
+    {
+        string tw;
+        if (s_zhTW.TryGetValue(zh, out tw)) return tw;
+        if (Regex.IsMatch(zh, @"[\u3400-\u9fff\uff00-\uffef\u3000-\u303f]")) s_zhTWMissing.Add(zh + "=");
+        return zh;
+    }
+
+    // 简体=繁體: the zhTW text of each Chinese text of a localized value above, one pair a line.
+    const string ZhTWPairs = @"
+（{0}件）=（{0}件）
+{0}不足={0}不足
+{0}分{1}秒={0}分{1}秒
+{0}取消了={0}取消了
+{0}后开始={0}後開始
+{0}后结束={0}後結束
+{0}天{1}小时={0}天{1}小時
+{0}小时{1}分={0}小時{1}分
+{0}招募队友,点击加入={0}招募隊友,點選加入
+{0}的技能达到{1}级后激活={0}的技能達到{1}級後啟用
+{0}级可接取={0}級可接取
+{0}级开启={0}級開啟
+{0}级解锁={0}級解鎖
+0级=0級
+1级=1級
+1级开启=1級開啟
+2级=2級
+2级开启=2級開啟
+3级=3級
+Google登录=Google登入
+下一关=下一關
+下一级=下一級
+不允许快速加入=不允許快速加入
+不足十连,改为单抽=不足十連,改為單抽
+与队友挑战副本=與隊友挑戰副本
+世界=世界
+世界邀请=世界邀請
+中级=中級
+中级神铸=中級神鑄
+主城=主城
+主线=主線
+主线任务=主線任務
+主线任务已全部完成，前往时空之龙还是打开地图？=主線任務已全部完成，前往時空之龍還是開啟地圖？
+交付=交付
+交付任务=交付任務
+今日购买次数已用完=今日購買次數已用完
+今日还可购买{0}次=今日還可購買{0}次
+件=件
+任务=任務
+任务完成=任務完成
+传令官=傳令官
+传奇=傳奇
+传奇升级=傳奇升級
+传承=傳承
+传承失败=傳承失敗
+传承成功=傳承成功
+传送=傳送
+伤害=傷害
+体力=體力
+体力不足，仍要开始吗？=體力不足，仍要開始嗎？
+体力不足，仍要进入吗？=體力不足，仍要進入嗎？
+体力不足=體力不足
+体验服=體驗服
+你不在队伍中=你不在隊伍中
+你已在该队伍中=你已在該隊伍中
+你已在队伍中=你已在隊伍中
+你被请出了队伍=你被請出了隊伍
+你还没有队伍=你還沒有隊伍
+使用情人票抽奖=使用情人票抽獎
+保存=儲存
+修改=修改
+修改倍数=修改倍數
+倍=倍
+倒下可复活=倒下可復活
+允许快速加入=允許快速加入
+元宝不足=元寶不足
+免费=免費
+全部装备达到{0}品质时，评分加成{1}%=全部裝備達到{0}品質時，評分加成{1}%
+公告=公告
+公开=公開
+再次挑战=再次挑戰
+冲锋=衝鋒
+准备=準備
+出征=出征
+出征战技=出征戰技
+出征方案1=出征方案1
+出征方案2=出征方案2
+出征方案3=出征方案3
+出征配置=出征配置
+击杀数=擊殺數
+击败所有敌人=擊敗所有敵人
+分解=分解
+分钟前=分鐘前
+切换语言后界面文字将重新加载，确定吗？=切換語言後介面文字將重新載入，確定嗎？
+刚刚=剛剛
+创建=建立
+创建新队伍将离开当前队伍=建立新隊伍將離開當前隊伍
+创建新队伍将解散当前队伍=建立新隊伍將解散當前隊伍
+创建角色=建立角色
+创建角色出错：=建立角色出錯：
+创建角色失败，错误码：=建立角色失敗，錯誤碼：
+创建角色失败：网络错误=建立角色失敗：網路錯誤
+创建队伍=建立隊伍
+初入森林=初入森林
+初始披风=初始披風
+初级=初級
+初级神铸=初級神鑄
+初阶=初階
+前往=前往
+前往查看=前往檢視
+剧情奖励=劇情獎勵
+剩余生命=剩餘生命
+加入=加入
+加入新队伍将离开当前队伍=加入新隊伍將離開當前隊伍
+加入新队伍将解散当前队伍=加入新隊伍將解散當前隊伍
+加入队伍还是创建队伍？=加入隊伍還是建立隊伍？
+加速=加速
+助战=助戰
+勇士，森林里出现了哥布林。=勇士，森林裡出現了哥布林。
+勇士之路=勇士之路
+勋章=勳章
+十连=十連
+十连抽=十連抽
+千里马=千里馬
+升到2级=升到2級
+升星=升星
+升级=升級
+升阶=升階
+单人=單人
+单人战场=單人戰場
+单人讨贼=單人討賊
+单抽=單抽
+即将开放=即將開放
+历史=歷史
+发送=傳送
+发送太快了=傳送太快了
+取消=取消
+取消准备=取消準備
+受击次数=受擊次數
+口令错误=口令錯誤
+只有队长可以操作=只有隊長可以操作
+可做=可做
+可开=可開
+可抽=可抽
+可提升=可提升
+可用=可用
+可领取=可領取
+史官=史官
+名字含有敏感字=名字含有敏感字
+周末抽奖=週末抽獎
+周末结束后开启=週末結束後開啟
+周末马场=週末馬場
+周末马术=週末馬術
+品级=品級
+品质=品質
+哥布林=哥布林
+哥布林攻击=哥布林攻擊
+噩梦=噩夢
+回城=回城
+回春=回春
+困难=困難
+地图=地圖
+地狱=地獄
+坏人=壞人
+坐骑=坐騎
+坐骑冲锋=坐騎衝鋒
+坐骑属性=坐騎屬性
+坐骑强化=坐騎強化
+坐骑怒吼唤起异兽之力=坐騎怒吼喚起異獸之力
+坐骑技能=坐騎技能
+坐骑装备=坐騎裝備
+坐骑进阶=坐騎進階
+坚守秘境=堅守秘境
+坚持=堅持
+坚持到时限=堅持到時限
+城镇=城鎮
+城镇中的姿态=城鎮中的姿態
+培养=培養
+培养坐骑=培養坐騎
+基础信息=基礎資訊
+基础属性=基礎屬性
+大家好！=大家好！
+大暴击!=大暴擊!
+天=天
+天前=天前
+天赋=天賦
+奖励丰厚=獎勵豐厚
+好友=好友
+好友邀请=好友邀請
+如何提升等级=如何提升等級
+威名=威名
+守关人=守關人
+完成主线=完成主線
+完成挑战副本=完成挑戰副本
+宝箱=寶箱
+客服=客服
+密码=密碼
+密码须为四位数字=密碼須為四位數字
+将军=將軍
+小时前=小時前
+属性=屬性
+属性一览=屬性一覽
+属性总览=屬性總覽
+巨龙=巨龍
+已在队伍中=已在隊伍中
+已满=已滿
+已满级=已滿級
+已激活=已啟用
+已装备=已裝備
+已解锁=已解鎖
+已达最大倍数=已達最大倍數
+已达最高阶=已達最高階
+已达等级上限=已達等級上限
+已锁定的装备不能传承=已鎖定的裝備不能傳承
+已领取=已領取
+帮助=幫助
+幽暗森林=幽暗森林
+开启=開啟
+开启宝箱=開啟寶箱
+开始=開始
+开始神铸=開始神鑄
+强力=強力
+强力技能=強力技能
+强化=強化
+强化失败=強化失敗
+强化成功=強化成功
+强化等级+1=強化等級+1
+强化等级=強化等級
+强化装备=強化裝備
+当前=當前
+当前属性=當前屬性
+快捷语=快捷語
+快速加入=快速加入
+总倍数=總倍數
+总览=總覽
+总评分=總評分
+情人票=情人票
+我=我
+我的=我的
+我的倍数=我的倍數
+我的奖励=我的獎勵
+我的排名：{0}=我的排名：{0}
+战力=戰力
+战力排行=戰力排行
+战吼=戰吼
+战场=戰場
+战斗结算中，无法退出=戰鬥結算中，無法退出
+战法技能=戰法技能
+战马=戰馬
+打造武器=打造武器
+技能对该目标无效=技能對該目標無效
+披风属性=披風屬性
+披风带来的马=披風帶來的馬
+抽奖次数已用完=抽獎次數已用完
+招募=招募
+挑战=挑戰
+挑战中=挑戰中
+挑战副本=挑戰副本
+挑战奖励=挑戰獎勵
+挑战完成=挑戰完成
+挑战消耗=挑戰消耗
+挑战秘境=挑戰秘境
+挑战秘境限时开放，通关越快星数越多，星数可开启宝箱。=挑戰秘境限時開放，通關越快星數越多，星數可開啟寶箱。
+排行榜=排行榜
+推荐=推薦
+提升传奇等级=提升傳奇等級
+提升等级继续任务=提升等級繼續任務
+提示=提示
+搜索队伍=搜尋隊伍
+攻击+10=攻擊+10
+攻击=攻擊
+攻击提高=攻擊提高
+数据接收不完整，请重新登录=資料接收不完整，請重新登入
+斩击=斬擊
+新=新
+新属性=新屬性
+新手套装=新手套裝
+新手武器=新手武器
+新手的剑=新手的劍
+旅程开始=旅程開始
+无套装=無套裝
+时之试炼=時之試煉
+时空之龙=時空之龍
+时间到即失败=時間到即失敗
+星级奖励=星級獎勵
+晋升=晉升
+晋升条件=晉升條件
+普通=普通
+普通技能=普通技能
+普通攻击=普通攻擊
+普通的战马=普通的戰馬
+暂无=暫無
+暂无公告=暫無公告
+暂无掉落物品=暫無掉落物品
+暂无邮件=暫無郵件
+暂未开放=暫未開放
+暴击!=暴擊!
+暴击！=暴擊！
+暴击=暴擊
+暴击排行=暴擊排行
+更多=更多
+更换=更換
+月如=月如
+有问题请留言=有問題請留言
+服务器=伺服器
+服务器维护=伺服器維護
+未上榜=未上榜
+未完成=未完成
+未拥有的勋章只能浏览=未擁有的勳章只能瀏覽
+未满足晋升条件=未滿足晉升條件
+未激活=未啟用
+未神铸=未神鑄
+未解锁=未解鎖
+李=李
+村长=村長
+极易=極易
+极难=極難
+林=林
+查看=檢視
+查看信息=檢視資訊
+森林=森林
+欢迎来到游戏！=歡迎來到遊戲！
+步行=步行
+武器=武器
+武器一=武器一
+武器二=武器二
+武器属性=武器屬性
+武器经验=武器經驗
+每周免费抽奖=每週免費抽獎
+每周转盘=每週轉盤
+每日=每日
+每日免费抽奖=每日免費抽獎
+每日抽奖=每日抽獎
+每日转盘=每日轉盤
+没有可加入的队伍=沒有可加入的隊伍
+没有可用的服务器=沒有可用的伺服器
+没有可领取的奖励=沒有可領取的獎勵
+没有更好的装备=沒有更好的裝備
+治疗自身并召来帮手=治療自身並召來幫手
+洗炼=洗煉
+洗炼前=洗煉前
+洗炼后=洗煉後
+洗炼结果=洗煉結果
+消耗=消耗
+清除哥布林=清除哥布林
+渡口=渡口
+渡海挑战=渡海挑戰
+港口=港口
+游客登录=遊客登入
+激活坐骑可提升属性，出征时坐骑随武器参战。=啟用坐騎可提升屬性，出征時坐騎隨武器參戰。
+灵儿=靈兒
+点亮=點亮
+点亮勋章=點亮勳章
+点亮勋章可提升属性，勋章点可在勋章中分配。=點亮勳章可提升屬性，勳章點可在勳章中分配。
+点击装备放入=點選裝備放入
+点击输入=點選輸入
+点击这里=點選這裡
+爪击=爪擊
+版本=版本
+狂奔=狂奔
+猛冲=猛衝
+王=王
+玩法说明=玩法說明
+珍贵货币=珍貴貨幣
+生命+100=生命+100
+生命=生命
+生效中=生效中
+用时=用時
+疾风箭=疾風箭
+登录=登入
+登录失败=登入失敗
+白色=白色
+的卢=的盧
+的队伍=的隊伍
+短弓=短弓
+确定=確定
+确定离开队伍吗？=確定離開隊伍嗎？
+确定解散队伍吗？=確定解散隊伍嗎？
+确定请出该队员吗？=確定請出該隊員嗎？
+确认=確認
+神铸=神鑄
+神铸可随机提升{0}=神鑄可隨機提升{0}
+神铸进度=神鑄進度
+离开=離開
+秘境向导=秘境嚮導
+秘境守卫=秘境守衛
+秘境营地=秘境營地
+称号=稱號
+第一位=第一位
+第一章=第一章
+第三位=第三位
+第二件披风=第二件披風
+第二位=第二位
+第二章=第二章
+等待战斗结束=等待戰鬥結束
+等级=等級
+等级不足=等級不足
+等级属性=等級屬性
+简单=簡單
+系统=系統
+系统邮件=系統郵件
+紫色装备=紫色裝備
+级=級
+组队=組隊
+组队吗？=組隊嗎？
+组队挑战=組隊挑戰
+组队还是单人挑战？=組隊還是單人挑戰？
+经验=經驗
+结拜=結拜
+结拜邀请=結拜邀請
+继续主线任务=繼續主線任務
+继续开启=繼續開啟
+绿色=綠色
+编号=編號
+网络断开，重新连接？=網路斷開，重新連線？
+网络等待超时，请重新登录=網路等待超時，請重新登入
+耐力强=耐力強
+联盟=聯盟
+背包已满，请先整理背包=背包已滿，請先整理背包
+自动=自動
+自动播放世界语音=自動播放世界語音
+自动播放队伍语音=自動播放隊伍語音
+自动选择=自動選擇
+至少需要{0}人=至少需要{0}人
+船夫=船夫
+获取途径=獲取途徑
+营地=營地
+蓝色=藍色
+蓝色装备=藍色裝備
+血球=血球
+表情=表情
+被动技能=被動技能
+装备=裝備
+装备属性=裝備屬性
+装备强化=裝備強化
+装备洗炼=裝備洗煉
+见习披风=見習披風
+角色=角色
+角色名=角色名
+角色名已存在=角色名已存在
+角色属性=角色屬性
+角色数量已满=角色數量已滿
+角色经验=角色經驗
+解散=解散
+设为当前方案=設為當前方案
+设置密码=設定密碼
+设置密码的队伍不能快速加入=設定密碼的隊伍不能快速加入
+评分=評分
+该孔属性已达上限=該孔屬性已達上限
+请先保留或替换新属性=請先保留或替換新屬性
+请先放入强化材料=請先放入強化材料
+请先激活{0}=請先啟用{0}
+请先配置主坐骑=請先配置主坐騎
+请先领取奖励=請先領取獎勵
+请出队伍=請出隊伍
+请输入内容=請輸入內容
+请输入角色名=請輸入角色名
+请输入账号=請輸入帳號
+请选择对话=請選擇對話
+请选择材料=請選擇材料
+请选择目的地=請選擇目的地
+请选择邮件=請選擇郵件
+账号=帳號
+购买{0}点体力=購買{0}點體力
+购买体力=購買體力
+购买饲料=購買飼料
+赤兔=赤兔
+赵=趙
+越快星越多=越快星越多
+距下一级还需{0}分=距下一級還需{0}分
+距开始=距開始
+距结束=距結束
+跳跃强=跳躍強
+转=轉
+转盘=轉盤
+转让队长=轉讓隊長
+近战=近戰
+返回=返回
+返回主城=返回主城
+返回主城将离开队伍，确定吗？=返回主城將離開隊伍，確定嗎？
+返回主城将解散队伍，确定吗？=返回主城將解散隊伍，確定嗎？
+还原=還原
+还有队员未准备=還有隊員未準備
+还需{0}经验=還需{0}經驗
+进行中=進行中
+远程=遠程
+远程武器=遠程武器
+连接战斗服务器失败=連線戰鬥伺服器失敗
+连接服务器失败=連線伺服器失敗
+退出=退出
+选择坐骑=選擇坐騎
+选择技能=選擇技能
+选择装备=選擇裝備
+逍遥=逍遙
+通关=通關
+通用货币=通用貨幣
+速度快=速度快
+邮件=郵件
+配置=配置
+重连=重連
+金宝箱=金寶箱
+金币=金幣
+金币不足=金幣不足
+钻石=鑽石
+铁剑=鐵劍
+铜宝箱=銅寶箱
+银宝箱=銀寶箱
+锁定=鎖定
+锋利=鋒利
+长老=長老
+长老的嘱托=長老的囑託
+闪身射箭并留下火焰=閃身射箭並留下火焰
+队伍=隊伍
+队伍不存在=隊伍不存在
+队伍名称=隊伍名稱
+队伍名称含有敏感字=隊伍名稱含有敏感字
+队伍名称过长=隊伍名稱過長
+队伍已解散=隊伍已解散
+队伍总倍数=隊伍總倍數
+队伍设置=隊伍設定
+队员数据未同步=隊員資料未同步
+队长=隊長
+防御=防禦
+附加属性=附加屬性
+限时击败守卫=限時擊敗守衛
+限时秘境=限時秘境
+随机副本=隨機副本
+随机地下城=隨機地下城
+随机房间=隨機房間
+需要{0}达到{1}=需要{0}達到{1}
+需要星数：=需要星數：
+需要等级=需要等級
+领取=領取
+领取挑战宝箱=領取挑戰寶箱
+首次通关=首次通關
+首通奖励=首通獎勵
+马术师=馬術師
+马鞍=馬鞍
+马鞍|马镫|缰绳|马铠=馬鞍|馬鐙|韁繩|馬鎧
+驯龙师=馴龍師
+骑乘=騎乘
+骑乘中=騎乘中
+骑士披风=騎士披風
+魔晶不足=魔晶不足
+魔晶不足时也可挑战=魔晶不足時也可挑戰
+龙龙抽奖=龍龍抽獎
+";
 }

@@ -187,7 +187,7 @@ namespace SoltaDor.Tests
             string before = Text("EquipMain/labBagNum");
             // Without fodder the panel's own tip (10508) and no request.
             G.Click("EquipStrengthen/btnOK");
-            G.Until(() => Text("Tips/Tip/Text") == "[str_10508]", "the no-fodder tip");
+            G.Until(() => Text("Tips/Tip/Text") == "请先放入强化材料", "the no-fodder tip");
             G.Click("EquipStrengthen/btnAdd");
             G.Until(() => G.Visible("SelectEquip/pageLayer/scorllRect/Content/Slot/btnItem"), "the fodder list");
             G.Click("SelectEquip/pageLayer/scorllRect/Content/Slot/btnItem");

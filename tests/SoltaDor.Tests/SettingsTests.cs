@@ -58,6 +58,18 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
+        public void TraditionalChinese_ShowsTexts()
+        {
+            Game g = Game.Instance;
+            g.ToLoginWindow();
+            OpenSettings(g);
+            PickLanguage(g, "zhTW");
+            g.Until(() => SysMsgManager.GetMsg(81) == "登入", "the traditional texts");
+            Assert.Equal(new[] { "維護公告" }, NoticeTitles(g));
+            PickLanguage(g, "zhCN");
+        }
+
+        [Fact]
         public void MusicAndSound_SwitchOffAndOn()
         {
             Game g = Game.Instance;

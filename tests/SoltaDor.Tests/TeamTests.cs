@@ -230,7 +230,7 @@ namespace SoltaDor.Tests
             G.Type("InPutDialog/Input", "1234");
             G.Click("InPutDialog/BtnConfirm");
             // A wrong password: the server's 15502 and the prompt again.
-            G.Until(() => Tip() == "[str_15502]" || Tip() == SysMsgManager.GetMsg(15502), "the wrong password tip");
+            G.Until(() => Tip() == "口令错误", "the wrong password tip");
             G.Until(() => G.Visible("InPutDialog/Input"), "the prompt again");
             G.Type("InPutDialog/Input", "4321");
             G.Click("InPutDialog/BtnConfirm");
