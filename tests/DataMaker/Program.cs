@@ -725,7 +725,7 @@ static class DataMaker
             "sn=26013; title=提示^Notice; data=首通奖励^First-clear reward; btnType=0; maxWidth=600",
             "sn=26014; title=提示^Notice; data=挑战^Challenge; btnType=0; maxWidth=600",
             "sn=26015; title=提示^Notice; data=星级奖励^Star rewards; btnType=0; maxWidth=600",
-            "sn=27001; title=提示^Notice; data=点亮勋章可提升属性，勋章点可在勋章中分配。^Lit medals raise your attributes. Spend medal points on them.; btnType=0; maxWidth=600",
+            "sn=27001; title=提示^Notice; data=玩法说明^How to play; btnType=0; maxWidth=600",
             "sn=27002; title=提示^Notice; data=点亮^Light; btnType=0; maxWidth=600",
             "sn=31006; title=提示^Notice; data=前往^Go to ; btnType=0; maxWidth=600",
             "sn=31007; title=提示^Notice; data=交付任务^hand in the quest; btnType=0; maxWidth=600",
@@ -1206,7 +1206,6 @@ Google登录=Google登入
 灵儿=靈兒
 点亮=點亮
 点亮勋章=點亮勳章
-点亮勋章可提升属性，勋章点可在勋章中分配。=點亮勳章可提升屬性，勳章點可在勳章中分配。
 点击装备放入=點選裝備放入
 点击输入=點選輸入
 点击这里=點選這裡
