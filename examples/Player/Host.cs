@@ -1,5 +1,6 @@
 // The host's part of the game (what Unity does): builds the first scene, runs frames, and is the
-// screen and touch: describes the visible UI and clicks, types and toggles by path.
+// screen and touch: describes the visible UI and the world objects that take touches, and taps,
+// drags and holds, types, toggles and picks by path, through the engine's event path.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -121,8 +122,10 @@ public static class Host
     }
 
     /// <summary>
-    /// One block per visible panel: its texts, then its buttons, toggles and input fields, each
-    /// with the path that click, type and toggle take ("Panel/Child/...").</summary>
+    /// One block per visible panel: its texts, then its buttons, toggles, input fields, dropdowns
+    /// (options and value) and other objects that take touches, each with the path that click,
+    /// drag, type, toggle and pick take ("Panel/Child/..."); then [World]: the objects outside the
+    /// panels that take touches, by their path in the scene.</summary>
     public static string Describe()
     {
         StringBuilder sb = new StringBuilder();
@@ -131,6 +134,16 @@ public static class Host
             string name = PanelName(panel);
             sb.AppendLine("[" + name + "]");
             DescribeNode(panel.transform, name, sb);
+        }
+        List<string> world = new List<string>();
+        foreach (KeyValuePair<string, GameObject> w in WorldObjects())
+        {
+            world.Add("  touch  " + w.Key + Texts(w.Value.transform));
+        }
+        if (world.Count > 0)
+        {
+            sb.AppendLine("[World]");
+            world.ForEach(line => sb.AppendLine(line));
         }
         return sb.ToString();
     }
@@ -147,19 +160,29 @@ public static class Host
             sb.AppendLine("  text   " + path + ": " + text.text);
         }
         Button button = node.GetComponent<Button>();
+        Toggle toggle = node.GetComponent<Toggle>();
+        InputField input = node.GetComponent<InputField>();
+        Dropdown dropdown = node.GetComponent<Dropdown>();
         if (button != null)
         {
             sb.AppendLine("  button " + path + (button.IsActive() && button.IsInteractable() ? "" : " (disabled)"));
         }
-        Toggle toggle = node.GetComponent<Toggle>();
         if (toggle != null)
         {
             sb.AppendLine("  toggle " + path + (toggle.isOn ? " [on]" : " [off]"));
         }
-        InputField input = node.GetComponent<InputField>();
         if (input != null)
         {
             sb.AppendLine("  input  " + path + " = \"" + input.text + "\"");
+        }
+        if (dropdown != null)
+        {
+            List<string> options = dropdown.options.ConvertAll(o => o.text);
+            sb.AppendLine("  dropdown " + path + " = " + dropdown.value + " (" + string.Join(" | ", options) + ")");
+        }
+        if (button == null && toggle == null && input == null && dropdown == null && TakesTouch(node.gameObject))
+        {
+            sb.AppendLine("  touch  " + path);
         }
         for (int i = 0; i < node.childCount; i++)
         {
@@ -168,8 +191,53 @@ public static class Host
         }
     }
 
+    static string Texts(Transform t)
+    {
+        List<string> texts = new List<string>();
+        foreach (Text text in t.GetComponentsInChildren<Text>())
+        {
+            if (!string.IsNullOrEmpty(text.text))
+            {
+                texts.Add(text.text);
+            }
+        }
+        return texts.Count > 0 ? ": " + string.Join(" ", texts) : "";
+    }
+
+    static bool TakesTouch(GameObject go)
+    {
+        return ExecuteEvents.GetEventHandler<IPointerDownHandler>(go) == go || ExecuteEvents.GetEventHandler<IPointerClickHandler>(go) == go
+            || ExecuteEvents.GetEventHandler<IDragHandler>(go) == go;
+    }
+
     /// <summary>
-    /// The visible object at "Panel/Child/...", or null.</summary>
+    /// The active objects outside the canvases that take touches, by scene path; a path shared by
+    /// several gets "#2", "#3", ... from the second on.</summary>
+    public static List<KeyValuePair<string, GameObject>> WorldObjects()
+    {
+        List<KeyValuePair<string, GameObject>> list = new List<KeyValuePair<string, GameObject>>();
+        Dictionary<string, int> seen = new Dictionary<string, int>();
+        foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>())
+        {
+            GameObject go = mb.gameObject;
+            if (!(mb is IEventSystemHandler) || go.GetComponentInParent<Canvas>() != null || list.Exists(p => p.Value == go))
+            {
+                continue;
+            }
+            string path = go.name;
+            for (Transform t = go.transform.parent; t != null; t = t.parent)
+            {
+                path = t.name + "/" + path;
+            }
+            seen[path] = seen.TryGetValue(path, out int n) ? n + 1 : 1;
+            list.Add(new KeyValuePair<string, GameObject>(seen[path] > 1 ? path + "#" + seen[path] : path, go));
+        }
+        list.Sort((a, b) => string.CompareOrdinal(a.Key, b.Key));
+        return list;
+    }
+
+    /// <summary>
+    /// The visible object at "Panel/Child/...", or the world object at its scene path, or null.</summary>
     public static GameObject Find(string path)
     {
         int slash = path.IndexOf('/');
@@ -190,33 +258,110 @@ public static class Host
                 return t.gameObject;
             }
         }
+        foreach (KeyValuePair<string, GameObject> w in WorldObjects())
+        {
+            if (w.Key == path)
+            {
+                return w.Value;
+            }
+        }
         return null;
     }
 
     /// <summary>
-    /// A tap on the button; null when done, else what went wrong.</summary>
+    /// A finger's tap on the object: pointer down, a frame, pointer up and click, a frame; null
+    /// when done, else what went wrong.</summary>
     public static string Click(string path)
     {
-        Button button = Get<Button>(path);
-        if (button == null)
+        return Drag(path, 0, 0, 0);
+    }
+
+    /// <summary>
+    /// A finger pressed at the object, moved by dx, dy pixels over a few frames, held there for
+    /// hold frames and lifted, with the events and touches the engine would raise: pointer down;
+    /// begin-drag, drag (on a handler of drag) once it moves; pointer up, end-drag, and the click
+    /// when it never left a pressed handler that takes clicks.</summary>
+    public static string Drag(string path, float dx, float dy, int hold)
+    {
+        GameObject go = Find(path);
+        if (go == null || !TakesTouchAbove(go))
         {
-            return "no button at " + path;
+            return "nothing to touch at " + path;
         }
-        button.OnPointerClick(new PointerEventData(EventSystem.current));
+        const int moveFrames = 3;
+        Vector2 start = go.transform.position;
+        PointerEventData e = new PointerEventData(EventSystem.current) { pointerId = 0, position = start, pressPosition = start, eligibleForClick = true };
+        Touch(start, TouchPhase.Began);
+        GameObject press = ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
+        GameObject drag = ExecuteEvents.GetEventHandler<IDragHandler>(go);
+        Frames(1);
+        for (int i = 1; i <= moveFrames && (dx != 0 || dy != 0); i++)
+        {
+            Vector2 at = start + new Vector2(dx, dy) * i / moveFrames;
+            e.delta = at - e.position;
+            e.position = at;
+            Touch(at, TouchPhase.Moved);
+            // The engine's drag threshold: 10 pixels from the press.
+            if (!e.dragging && drag != null && (at - start).sqrMagnitude >= 100f)
+            {
+                ExecuteEvents.Execute(drag, e, ExecuteEvents.beginDragHandler);
+                e.dragging = true;
+            }
+            if (e.dragging)
+            {
+                if (press != drag)
+                {
+                    ExecuteEvents.Execute(press, e, ExecuteEvents.pointerUpHandler);
+                    e.eligibleForClick = false;
+                    press = null;
+                }
+                ExecuteEvents.Execute(drag, e, ExecuteEvents.dragHandler);
+            }
+            Frames(1);
+        }
+        e.delta = Vector2.zero;
+        for (int i = 0; i < hold; i++)
+        {
+            Touch(e.position, TouchPhase.Stationary);
+            Frames(1);
+        }
+        Touch(e.position, TouchPhase.Ended);
+        ExecuteEvents.Execute(press, e, ExecuteEvents.pointerUpHandler);
+        if (press != null && press == ExecuteEvents.GetEventHandler<IPointerClickHandler>(go) && e.eligibleForClick)
+        {
+            ExecuteEvents.Execute(press, e, ExecuteEvents.pointerClickHandler);
+        }
+        if (e.dragging)
+        {
+            ExecuteEvents.Execute(drag, e, ExecuteEvents.endDragHandler);
+        }
+        Frames(1);
+        Input.SetTouches(Input.touchSupported);
         return null;
+    }
+
+    static void Touch(Vector2 position, TouchPhase phase)
+    {
+        Input.SetTouches(Input.touchSupported, new Touch { fingerId = 0, position = position, phase = phase });
+    }
+
+    static bool TakesTouchAbove(GameObject go)
+    {
+        return ExecuteEvents.GetEventHandler<IPointerDownHandler>(go) != null || ExecuteEvents.GetEventHandler<IPointerClickHandler>(go) != null
+            || ExecuteEvents.GetEventHandler<IDragHandler>(go) != null;
     }
 
     public static string Toggle(string path)
     {
-        Toggle toggle = Get<Toggle>(path);
-        if (toggle == null)
+        if (Get<Toggle>(path) == null)
         {
             return "no toggle at " + path;
         }
-        toggle.OnPointerClick(new PointerEventData(EventSystem.current));
-        return null;
+        return Click(path);
     }
 
+    /// <summary>
+    /// Text typed into the field, as the keyboard does: focus, the text, and the end of the edit.</summary>
     public static string Type(string path, string text)
     {
         InputField input = Get<InputField>(path);
@@ -224,9 +369,30 @@ public static class Host
         {
             return "no input field at " + path;
         }
-        input.ActivateInputField();
-        input.text = text;
-        input.DeactivateInputField();
+        ExecuteEvents.Execute<InputField>(input.gameObject, new BaseEventData(EventSystem.current), (field, e) =>
+        {
+            field.ActivateInputField();
+            field.text = text;
+            field.DeactivateInputField();
+        });
+        return null;
+    }
+
+    /// <summary>
+    /// Option index of the dropdown chosen from its list (the list itself is not drawn).</summary>
+    public static string Pick(string path, int index)
+    {
+        Dropdown dropdown = Get<Dropdown>(path);
+        if (dropdown == null)
+        {
+            return "no dropdown at " + path;
+        }
+        if (index < 0 || index >= dropdown.options.Count)
+        {
+            return "no option " + index + " (" + dropdown.options.Count + " options)";
+        }
+        Click(path);
+        ExecuteEvents.Execute<Dropdown>(dropdown.gameObject, new BaseEventData(EventSystem.current), (d, e) => d.value = index);
         return null;
     }
 

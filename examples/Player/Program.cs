@@ -1,6 +1,8 @@
 // examples/Player: the game's screen and touch on the console. Start the stand-in server first
-// (dotnet run --project stubs/GameServer), then this. Commands: ui, click PATH, type PATH TEXT,
-// toggle PATH, wait N (frames), quit.
+// (dotnet run --project stubs/GameServer), then this. Commands: ui (panels, then [World]),
+// click PATH (a tap: down, up, click), drag PATH DX DY N (press, move DX,DY pixels, hold N frames,
+// let go: the joystick, a skill's aim, a held button), type PATH TEXT, toggle PATH, pick PATH N
+// (a dropdown's option), wait N (frames), quit. A handler's exception is logged and play goes on.
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -45,6 +47,14 @@ while (true)
         case "click":
             error = parts.Length > 1 ? Host.Click(parts[1]) : "usage: click PATH";
             break;
+        case "drag":
+            string[] d = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            error = d.Length == 5 && float.TryParse(d[2], out float dx) && float.TryParse(d[3], out float dy) && int.TryParse(d[4], out int hold)
+                ? Host.Drag(d[1], dx, dy, hold) : "usage: drag PATH DX DY N";
+            break;
+        case "pick":
+            error = parts.Length > 2 && int.TryParse(parts[2], out int option) ? Host.Pick(parts[1], option) : "usage: pick PATH N";
+            break;
         case "toggle":
             error = parts.Length > 1 ? Host.Toggle(parts[1]) : "usage: toggle PATH";
             break;
@@ -57,7 +67,7 @@ while (true)
         case "quit":
             return;
         default:
-            error = "commands: ui, click PATH, type PATH TEXT, toggle PATH, wait N, quit";
+            error = "commands: ui, click PATH, drag PATH DX DY N, type PATH TEXT, toggle PATH, pick PATH N, wait N, quit";
             break;
     }
     Console.WriteLine(error ?? "ok");

@@ -83,7 +83,15 @@ namespace UnityEngine
             RunInvokes();
             foreach (AsyncOperation op in s_operations.ToArray())
             {
-                if (op.Tick()) s_operations.Remove(op);
+                try
+                {
+                    if (op.Tick()) s_operations.Remove(op);
+                }
+                catch (Exception e)
+                {
+                    s_operations.Remove(op);
+                    Debug.LogException(e);
+                }
             }
             RunCoroutines(false);
             foreach (Behaviour b in s_behaviours.ToArray())

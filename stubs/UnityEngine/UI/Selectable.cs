@@ -1,12 +1,16 @@
-// Stand-in for UnityEngine.UI's Selectable controls (Button, Toggle, ToggleGroup, Slider, Dropdown): hold their state and raise their events; a host presses a Button or flips a Toggle through IPointerClickHandler.OnPointerClick.
+// Stand-in for UnityEngine.UI's Selectable controls (Button, Toggle, ToggleGroup, Slider, Dropdown): hold their state and raise their events; a host taps them through ExecuteEvents (a Button or Toggle acts on the click, a Dropdown's list is not drawn: the host sets its value).
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler
     {
+        /// <summary>Pressed state is only drawn, so a press and a release change nothing here.</summary>
+        public virtual void OnPointerDown(PointerEventData eventData) { }
+        public virtual void OnPointerUp(PointerEventData eventData) { }
+
         [SerializeField] private bool m_Interactable = true;
 
         public bool interactable
@@ -223,8 +227,11 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Dropdown : Selectable
+    public class Dropdown : Selectable, IPointerClickHandler
     {
+        /// <summary>A tap would show the option list, which is not drawn.</summary>
+        public virtual void OnPointerClick(PointerEventData eventData) { }
+
         [System.Serializable]
         public class DropdownEvent : UnityEvent<int> { }
 
