@@ -163,6 +163,7 @@ public static class Host
         Toggle toggle = node.GetComponent<Toggle>();
         InputField input = node.GetComponent<InputField>();
         Dropdown dropdown = node.GetComponent<Dropdown>();
+        Slider slider = node.GetComponent<Slider>();
         if (button != null)
         {
             sb.AppendLine("  button " + path + (button.IsActive() && button.IsInteractable() ? "" : " (disabled)"));
@@ -180,7 +181,11 @@ public static class Host
             List<string> options = dropdown.options.ConvertAll(o => o.text);
             sb.AppendLine("  dropdown " + path + " = " + dropdown.value + " (" + string.Join(" | ", options) + ")");
         }
-        if (button == null && toggle == null && input == null && dropdown == null && TakesTouch(node.gameObject))
+        if (slider != null)
+        {
+            sb.AppendLine("  slider " + path + " = " + slider.value);
+        }
+        if (button == null && toggle == null && input == null && dropdown == null && slider == null && TakesTouch(node.gameObject))
         {
             sb.AppendLine("  touch  " + path);
         }
@@ -257,6 +262,12 @@ public static class Host
             {
                 return t.gameObject;
             }
+        }
+        // The scan of the world runs only when the scene has an object at that path.
+        int mark = path.IndexOf('#');
+        if (GameObject.Find(mark < 0 ? path : path.Substring(0, mark)) == null)
+        {
+            return null;
         }
         foreach (KeyValuePair<string, GameObject> w in WorldObjects())
         {
@@ -345,10 +356,20 @@ public static class Host
         Input.SetTouches(Input.touchSupported, new Touch { fingerId = 0, position = position, phase = phase });
     }
 
+    // A disabled handler still counts: a tap on a disabled button is a tap that does nothing.
     static bool TakesTouchAbove(GameObject go)
     {
-        return ExecuteEvents.GetEventHandler<IPointerDownHandler>(go) != null || ExecuteEvents.GetEventHandler<IPointerClickHandler>(go) != null
-            || ExecuteEvents.GetEventHandler<IDragHandler>(go) != null;
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            foreach (Component c in t.GetComponents<Component>())
+            {
+                if (c is IEventSystemHandler)
+                {
+                    return true;
+                }
+            }
+        }
+        return false;
     }
 
     public static string Toggle(string path)

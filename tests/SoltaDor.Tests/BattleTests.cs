@@ -62,11 +62,8 @@ namespace SoltaDor.Tests
             // Scenes load empty, so no monster stands in reach: a plain press picks no target.
             EnterTestBattle(TimeModeRep);
             PlayerObject player = (PlayerObject)StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID);
-            HoldSkillButton normal = Host.Find("Gameplay/Battle/Skills/HorseNormalSkill").GetComponent<HoldSkillButton>();
-            normal.SimulatePointerDown();
-            Host.Frames(10);
-            normal.SimulatePointerUp();
-            Host.Find("Gameplay/Battle/Skills/WeaponSkill").GetComponent<WeaponSkillButton>().SimulateUseSkill();
+            Assert.Null(Host.Drag("Gameplay/Battle/Skills/HorseNormalSkill", 0, 0, 10));
+            m_game.Click("Gameplay/Battle/Skills/WeaponSkill");
             Host.Frames(10);
             Assert.Null(player.CurSkill);
         }
@@ -157,7 +154,7 @@ namespace SoltaDor.Tests
             int hurt = player.Prop.m_hpCur;
 
             // The mounted weapon's ancient skill (1002) aims at the caster: heal, buff, blood ball, summon.
-            Host.Find("Gameplay/Battle/Skills/AncientSkill").GetComponent<EnergySkillButton>().SimulateUseSkill();
+            m_game.Click("Gameplay/Battle/Skills/AncientSkill");
             m_game.Until(() => player.BloodBallList.Count == 1, "the blood balls");
             Assert.Equal(hurt + 500, player.Prop.m_hpCur);
             Assert.Equal(2, player.BloodBallList[0].Num);
@@ -169,13 +166,13 @@ namespace SoltaDor.Tests
 
             // The shift skill (1003) shoots an arrow and leaves a burning spot.
             m_game.Until(() => player.CurSkill == null, "the cast to end");
-            Host.Find("Gameplay/Battle/Skills/ShiftSkill").GetComponent<EnergySkillButton>().SimulateUseSkill();
+            m_game.Click("Gameplay/Battle/Skills/ShiftSkill");
             m_game.Until(() => StageObject.Instance.WorldObjectList.OfType<BulletObject>().Any()
                 && StageObject.Instance.WorldObjectList.OfType<DotObject>().Any(), "the arrow and the fire");
 
             // The deployed cloak skill (1004) on the mount's special button fills the ancient energy, once.
             m_game.Until(() => player.CurSkill == null, "the cast to end");
-            Host.Find("Gameplay/Battle/Skills/HorseSpecialSkill").GetComponent<HorseSpecialSkillButton>().SimulateUseSkill();
+            m_game.Click("Gameplay/Battle/Skills/HorseSpecialSkill");
             m_game.Until(() => player.Prop.m_ancientEnergy == 50, "the ancient energy");
             Assert.Equal("50/" + GlobalParamConfig.maxAncientEnergy, Host.Find("Gameplay/Battle/AncientEnergy/Label").GetComponent<UnityEngine.UI.Text>().text);
             m_game.Until(() => Host.Find("Gameplay/Battle/Skills/HorseSpecialSkill/Num").GetComponent<UnityEngine.UI.Text>().text == "0", "no use left");
@@ -187,12 +184,12 @@ namespace SoltaDor.Tests
             EnterTestBattle(TimeModeRep);
             PlayerObject player = (PlayerObject)StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID);
             EnergySkillButton button = Host.Find("Gameplay/Battle/Skills/AncientSkill").GetComponent<EnergySkillButton>();
-            button.SimulateUseSkill();
+            m_game.Click("Gameplay/Battle/Skills/AncientSkill");
             m_game.Until(() => player.BloodBallList.Count == 1 && player.CurSkill == null, "the cast");
             Assert.False(button.IsButtonUsable);
             Assert.True(m_game.Visible("Gameplay/Battle/Skills/AncientSkill/Cd"));
             // A press while it cools down casts nothing, and even a direct use is refused.
-            button.SimulateUseSkill();
+            m_game.Click("Gameplay/Battle/Skills/AncientSkill");
             Host.Frames(10);
             Assert.Null(player.CurSkill);
             Assert.False(player.UseSkill(1002, player));

@@ -30,15 +30,15 @@ namespace SoltaDor.Tests
         }
 
         /// <summary>
-        /// Opens the stable and taps the label of that horse's model (a world object, tapped as the
-        /// host taps: its pointer click), which opens the horse's info window.
+        /// Opens the stable and taps the label of that horse's model (a world object, by its path
+        /// in the scene), which opens the horse's info window.
         /// </summary>
         static void OpenHorseInfo(int horseSn)
         {
             CloseHorsePanels();
             GearTests.OpenFunction(EMod.ModHorse);
             G.Until(() => G.Visible("Horse/m_closeBtn") && Label(horseSn) != null, "the stable with the label of horse " + horseSn);
-            Label(horseSn).OnPointerClick(new PointerEventData(EventSystem.current));
+            G.Click(Host.WorldObjects().Find(w => w.Value == Label(horseSn).gameObject).Key);
             G.Until(() => G.Visible("HorseInfo/m_closeBtn"), "the horse's info");
             Assert.Equal(ConfHorse.Get(horseSn).name, GearTests.Text("HorseInfo/txtName"));
         }

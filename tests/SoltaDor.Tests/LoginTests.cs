@@ -46,6 +46,39 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
+        public void LoginWindowsLanguageIsPickedFromItsDropdown()
+        {
+            Game g = Game.Instance;
+            g.ToLoginWindow();
+            g.Until(() => Text("Login/Local/BtnLogin/Text") == "登录", "the login window in Chinese");
+            Assert.Null(Host.Pick("Login/Language", 2));
+            g.Until(() => Text("Login/Local/BtnLogin/Text") == "Login", "the login window in English");
+            Assert.Null(Host.Pick("Login/Language", 0));
+            g.Until(() => Text("Login/Local/BtnLogin/Text") == "登录", "the login window in Chinese again");
+        }
+
+        [Fact]
+        public void AHandlerThatThrowsIsLoggedAndPlayGoesOn()
+        {
+            Game g = Game.Instance;
+            g.ToLoginWindow();
+            Button login = Host.Find("Login/Local/BtnLogin").GetComponent<Button>();
+            UnityEngine.Events.UnityAction fault = () => throw new System.InvalidOperationException("a faulty listener");
+            login.onClick.AddListener(fault);
+            try
+            {
+                // The login's own listener runs first; the fault after it is logged, as Unity's event system does.
+                g.Type("Login/Local/Account", Game.TestAccount);
+                g.Click("Login/Local/BtnLogin");
+                g.Until(() => g.Visible("RoleList/Root/Info/BtnLogin"), "the role list");
+            }
+            finally
+            {
+                login.onClick.RemoveListener(fault);
+            }
+        }
+
+        [Fact]
         public void LogIn_EmptyName_SendsNothing()
         {
             Game g = Game.Instance;

@@ -67,15 +67,6 @@ namespace SoltaDor.Tests
 
     public class LotteryTests
     {
-        static void Press(string path)
-        {
-            GameObject go = Host.Find(path);
-            Assert.NotNull(go);
-            UIEvents e = go.GetComponent<UIEvents>();
-            e.OnPointerDown(new PointerEventData(EventSystem.current));
-            e.OnPointerUp(new PointerEventData(EventSystem.current));
-        }
-
         [Fact]
         public void DailyDrawThenPick()
         {
@@ -84,7 +75,7 @@ namespace SoltaDor.Tests
             Town.TalkTo(GlobalParamConfig.lotteryNpcSn[0]);
             g.Until(() => g.Visible("DayLottery/BtnGet"), "the daily lottery");
             g.Until(() => LotteryModel.Instance.HasInfo(), "the daily results");
-            Press("DayLottery/BtnGet");
+            g.Click("DayLottery/BtnGet");
             g.Until(() => Town.Role().DailyRecord.Count == 1, "the draw on the server");
             Assert.Equal(90, Town.Role().Money[(int)EMoney.Gold]);
             g.Until(() => CommonUtils.GetMoney(EMoney.Gold) == 90, "the gold shown");
@@ -99,10 +90,8 @@ namespace SoltaDor.Tests
             Town.TalkTo(GlobalParamConfig.lotteryNpcSn[0]);
             g.Until(() => g.Visible("DayLottery/BtnGet") && LotteryModel.Instance.HasInfo(), "the daily lottery");
             int before = Town.Role().DailyRecord.Count;
-            UIEvents e = Host.Find("DayLottery/BtnGet").GetComponent<UIEvents>();
-            e.OnPointerDown(new PointerEventData(EventSystem.current));
-            g.Until(() => LotteryModel.Instance.DropCount >= before + 3, "three orbs while held");
-            e.OnPointerUp(new PointerEventData(EventSystem.current));
+            Assert.Null(Host.Drag("DayLottery/BtnGet", 0, 0, 90));
+            Assert.True(LotteryModel.Instance.DropCount >= before + 3);
             g.Until(() => LotteryModel.Instance.SendCount == 0 && Town.Role().DailyRecord.Count == LotteryModel.Instance.DropCount, "the held draws on the server");
             Assert.True(Town.Role().DailyRecord.Count >= before + 3);
             g.Click("DayLottery/BtnPick");

@@ -334,7 +334,8 @@ namespace SoltaDor.Tests
             // The tile shows in the public scenes (Function 23).
             ToCamp();
             GearTests.OpenFunction(EMod.KSingleBarrier);
-            G.Until(() => Text("TeamCountDown/Name") == "寻找对手中...", "the search");
+            // The tap's frames may see the search end already.
+            G.Until(() => Text("TeamCountDown/Name") == "寻找对手中..." || G.Visible("SingleBattlefieldScore/Num"), "the search");
             G.Until(() => G.Visible("SingleBattlefieldScore/Num"), "the battlefield");
             // The one fighter left standing.
             Assert.Equal("1", Text("SingleBattlefieldScore/Num"));

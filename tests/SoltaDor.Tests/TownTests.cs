@@ -272,11 +272,8 @@ namespace SoltaDor.Tests
             G.Until(() => Town.Player != null && Town.Player.gameObject != null, "the player");
             Town.Player.SetPosition(new Vector3(0, 0, 0.5f), false);
             // The joystick pushed up walks the player north, to the boatman at (0, 0, 4).
-            Joystick pad = Host.Find("MainTown/Joystick").GetComponent<Joystick>();
-            pad.OnPointerDown(new PointerEventData(EventSystem.current) { position = Vector2.zero });
-            pad.OnDrag(new PointerEventData(EventSystem.current) { position = new Vector2(0, 100) });
-            G.Until(() => Town.Player.Position.z > 3f, "walking to the boatman");
-            pad.OnPointerUp(new PointerEventData(EventSystem.current));
+            Assert.Null(Host.Drag("MainTown/Joystick", 0, 100, 15));
+            Assert.True(Town.Player.Position.z > 3f);
             G.Until(() => G.Visible("MainTown/Interaction"), "the interaction button");
 
             if (PlayerModel.Instance.humanInfo.level < 2)
