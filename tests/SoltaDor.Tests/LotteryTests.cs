@@ -90,7 +90,7 @@ namespace SoltaDor.Tests
             Town.TalkTo(GlobalParamConfig.lotteryNpcSn[0]);
             g.Until(() => g.Visible("DayLottery/BtnGet") && LotteryModel.Instance.HasInfo(), "the daily lottery");
             int before = Town.Role().DailyRecord.Count;
-            Assert.Null(Host.Drag("DayLottery/BtnGet", 0, 0, 90));
+            Assert.Null(Host.Drag("DayLottery/BtnGet", 0, 0, 30));
             Assert.True(LotteryModel.Instance.DropCount >= before + 3);
             g.Until(() => LotteryModel.Instance.SendCount == 0 && Town.Role().DailyRecord.Count == LotteryModel.Instance.DropCount, "the held draws on the server");
             Assert.True(Town.Role().DailyRecord.Count >= before + 3);
