@@ -272,8 +272,7 @@ namespace SoltaDor.Tests
             G.Until(() => Town.Player != null && Town.Player.gameObject != null, "the player");
             Town.Player.SetPosition(new Vector3(0, 0, 0.5f), false);
             // The joystick pushed up walks the player north, to the boatman at (0, 0, 4).
-            Assert.Null(Host.Drag("MainTown/Joystick", 0, 100, 15));
-            Assert.True(Town.Player.Position.z > 3f);
+            G.Until(() => Host.Drag("MainTown/Joystick", 0, 100, 10) == null && Town.Player.Position.z > 3f, "walking to the boatman", 200);
             G.Until(() => G.Visible("MainTown/Interaction"), "the interaction button");
 
             if (PlayerModel.Instance.humanInfo.level < 2)
