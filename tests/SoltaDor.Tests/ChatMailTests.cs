@@ -14,9 +14,9 @@ namespace SoltaDor.Tests
         {
             Game g = Game.Instance;
             Town.Enter();
-            if (!g.Visible("Chat/Main/Down/Input")) g.Click("Chat/Last/BtnOpen");
-            g.Until(() => g.Visible("Chat/Main/Down/Input"), "the chat window");
-            g.Click("Chat/Main/Pages/World/Btn");
+            if (!g.Visible("Chat/Windows/Main/Down/Input")) g.Click("Chat/Last/BtnOpen");
+            g.Until(() => g.Visible("Chat/Windows/Main/Down/Input"), "the chat window");
+            g.Click("Chat/Windows/Main/Pages/World/Btn");
             // The world channel waits out its cooldown after each line.
             g.Until(() => Host.Find("Chat").GetComponent<ChatSystemPanel>().hasBtn, "the world channel cooldown");
         }
@@ -31,11 +31,11 @@ namespace SoltaDor.Tests
         {
             Game g = Game.Instance;
             OpenChat();
-            g.Type("Chat/Main/Down/Input", "hello");
-            g.Click("Chat/Main/Down/BtnSend");
+            g.Type("Chat/Windows/Main/Down/Input", "hello");
+            g.Click("Chat/Windows/Main/Down/BtnSend");
             g.Until(() => Said("hello") > 0, "the line back from the server");
             Assert.Equal("hello", Host.Find("Chat/Last/Info").GetComponent<UnityEngine.UI.Text>().text);
-            Assert.Equal("", Host.Find("Chat/Main/Down/Input").GetComponent<UnityEngine.UI.InputField>().text);
+            Assert.Equal("", Host.Find("Chat/Windows/Main/Down/Input").GetComponent<UnityEngine.UI.InputField>().text);
         }
 
         [Fact]
@@ -44,8 +44,8 @@ namespace SoltaDor.Tests
             Game g = Game.Instance;
             OpenChat();
             int before = ChatModel.Instance.WorldChats.Count;
-            g.Type("Chat/Main/Down/Input", "");
-            g.Click("Chat/Main/Down/BtnSend");
+            g.Type("Chat/Windows/Main/Down/Input", "");
+            g.Click("Chat/Windows/Main/Down/BtnSend");
             Host.Frames(60);
             Assert.Equal(before, ChatModel.Instance.WorldChats.Count);
         }
@@ -55,8 +55,8 @@ namespace SoltaDor.Tests
         {
             Game g = Game.Instance;
             OpenChat();
-            g.Type("Chat/Main/Down/Input", "你是坏人");
-            g.Click("Chat/Main/Down/BtnSend");
+            g.Type("Chat/Windows/Main/Down/Input", "你是坏人");
+            g.Click("Chat/Windows/Main/Down/BtnSend");
             g.Until(() => Said("你是**") > 0, "the masked line");
             Assert.Equal(0, Said("你是坏人"));
         }
@@ -71,8 +71,8 @@ namespace SoltaDor.Tests
             g.Until(() => (npc = PublicSceneModule.Instance.NpcList.Values.FirstOrDefault(n => n.CfgNPC.sn == 21)) != null, "the camp's guide");
             PublicSceneModule.Instance.Player.SetPosition(npc.NpcPosition, false);
             Host.Frames(3);
-            g.Until(() => g.Visible("MainTown/Interaction"), "the interaction button");
-            g.Click("MainTown/Interaction");
+            g.Until(() => g.Visible("MainTown/Widgets/Interaction"), "the interaction button");
+            g.Click("MainTown/Widgets/Interaction");
             g.Until(() => g.Visible("Transport/List/Item1"), "the teleport list");
             g.Click("Transport/List/Item1");
             g.Until(() => SceneModule.Instance.IsInMainTownMap && g.Visible("MainTown/Head/Name") && !g.Visible("Wait"), "the town");
@@ -91,7 +91,7 @@ namespace SoltaDor.Tests
             Town.Enter();
             Assert.False(TeamModel.Instance.hasTeam);
             // With the window closed new lines count as unread.
-            if (g.Visible("Chat/Main/BtnClose")) g.Click("Chat/Main/BtnClose");
+            if (g.Visible("Chat/Windows/Main/BtnClose")) g.Click("Chat/Windows/Main/BtnClose");
             Peer peer = new Peer("Recruiter");
             try
             {
@@ -103,19 +103,19 @@ namespace SoltaDor.Tests
                 g.Until(() => g.Visible("Chat/Last/TipPoint/Recruit") && Label("Chat/Last/TipPoint/Count") == "1", "the unread recruit line");
 
                 g.Click("Chat/Last/BtnOpen");
-                g.Click("Chat/Main/Pages/Recruit/Btn");
+                g.Click("Chat/Windows/Main/Pages/Recruit/Btn");
                 Assert.Equal(0, ChatModel.Instance.GetTypeCount((int)ChatMsgState.ChannelRecruit));
                 int row = ChatModel.Instance.RecruitChats.FindIndex(c => c.content == recruit);
-                string line = "Chat/Main/Channels/Recruit/List/Item" + row + "/Their/Bg";
+                string line = "Chat/Windows/Main/Channels/Recruit/List/Item" + row + "/Their/Bg";
                 g.Until(() => g.Visible(line), "the recruit line");
                 Assert.StartsWith("随机地下城", Label(line + "/Text"));
                 g.Click(line);
                 g.Until(() => TeamModel.Instance.hasTeam && TeamModel.Instance.MyTeamInfo.teamID == teamId, "the team joined");
 
                 OpenChat();
-                g.Click("Chat/Main/Pages/Team/Btn");
-                g.Type("Chat/Main/Down/Input", "hello team");
-                g.Click("Chat/Main/Down/BtnSend");
+                g.Click("Chat/Windows/Main/Pages/Team/Btn");
+                g.Type("Chat/Windows/Main/Down/Input", "hello team");
+                g.Click("Chat/Windows/Main/Down/BtnSend");
                 peer.Wait<SCChat>(c => c.chats.Any(x => x.type == EChannel.ChannelTeam && x.content == "hello team"));
                 peer.Send(new CSChat { channel = EChannel.ChannelTeam, content = "welcome" });
                 g.Until(() => ChatModel.Instance.TeamChats.Any(c => c.content == "welcome" && c.name == "Recruiter"), "the leader's team line");
@@ -135,7 +135,7 @@ namespace SoltaDor.Tests
         {
             Game g = Game.Instance;
             OpenChat();
-            g.Click("Chat/Main/BtnFriend");
+            g.Click("Chat/Windows/Main/BtnFriend");
             g.Until(() => g.Visible("MailFriend/m_btns1"), "the mail window");
         }
 
@@ -155,14 +155,14 @@ namespace SoltaDor.Tests
             g.Click("MailFriend/m_btns1");
             int row = -1;
             g.Until(() => (row = MailFriendModel.Instance.Mails.FindIndex(m => m.id == gift.id)) >= 0, "the mail in the list");
-            g.Until(() => g.Visible("MailFriend/m_mailList/Item" + row), "the mail's row");
-            g.Click("MailFriend/m_mailList/Item" + row);
-            g.Until(() => Host.Find("MailFriend/m_mailMain/m_title").GetComponent<UnityEngine.UI.Text>().text == "Gift", "the mail shown");
+            g.Until(() => g.Visible("MailFriend/m_mainPanels1/m_mailList/Item" + row), "the mail's row");
+            g.Click("MailFriend/m_mainPanels1/m_mailList/Item" + row);
+            g.Until(() => Host.Find("MailFriend/m_mainPanels1/m_mailMain/m_title").GetComponent<UnityEngine.UI.Text>().text == "Gift", "the mail shown");
             g.Until(() => gift.read, "the mail read on the server");
 
-            g.Click("MailFriend/m_mailMain/m_button");
+            g.Click("MailFriend/m_mainPanels1/m_mailMain/m_button");
             g.Until(() => CommonUtils.GetMoney(EMoney.Gold) == gold + 50, "the mail's gold");
-            g.Until(() => g.Visible("MailFriend/m_mailMain/m_hasGet"), "the claimed mark");
+            g.Until(() => g.Visible("MailFriend/m_mainPanels1/m_mailMain/m_hasGet"), "the claimed mark");
             Assert.True(gift.pickup);
         }
 
@@ -172,11 +172,11 @@ namespace SoltaDor.Tests
             Game g = Game.Instance;
             OpenMailWindow();
             g.Click("MailFriend/m_btns0");
-            g.Click("MailFriend/m_gmIcon");
-            g.Type("MailFriend/m_chatInput", "help me");
-            g.Click("MailFriend/m_chatSend");
+            g.Click("MailFriend/m_mainPanels0/m_gmIcon");
+            g.Type("MailFriend/m_mainPanels0/m_MainInfo/m_chatInput", "help me");
+            g.Click("MailFriend/m_mainPanels0/m_MainInfo/m_chatSend");
             g.Until(() => MailFriendModel.Instance.gmchatItem.Any(c => c.content == "help me"), "the line back from the center");
-            Assert.Equal("", Host.Find("MailFriend/m_chatInput").GetComponent<UnityEngine.UI.InputField>().text);
+            Assert.Equal("", Host.Find("MailFriend/m_mainPanels0/m_MainInfo/m_chatInput").GetComponent<UnityEngine.UI.InputField>().text);
         }
     }
 }

@@ -40,9 +40,9 @@ namespace SoltaDor.Tests
             g.Until(() => (npc = MainTown().NpcList.Values.FirstOrDefault(n => n.CfgNPC.sn == npcSn && n.gameObject != null && n.gameObject.GetComponentInChildren<NpcInteraction>() != null)) != null, "npc " + npcSn);
             npc.gameObject.GetComponentInChildren<NpcInteraction>().SendMessage("OnMouseUpAsButton");
             g.Until(() => (MainTown().Player.Position - npc.NpcPosition).magnitude < npc.CfgNPC.interactiveRange, "the walk to npc " + npcSn + " at " + npc.NpcPosition + " from " + MainTown().Player.Position);
-            g.Until(() => g.Visible("MainTown/Interaction"), "the interaction button of npc " + npcSn);
+            g.Until(() => g.Visible("MainTown/Widgets/Interaction"), "the interaction button of npc " + npcSn);
             Host.Frames(2);
-            g.Click("MainTown/Interaction");
+            g.Click("MainTown/Widgets/Interaction");
         }
 
         /// <summary>The test role on the server, to set up its state.</summary>

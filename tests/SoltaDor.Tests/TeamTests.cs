@@ -78,8 +78,8 @@ namespace SoltaDor.Tests
             scene.Player.SetPosition(npc.NpcPosition, false);
             // The HUD looks for the nearest NPC on its next frames.
             Host.Frames(3);
-            G.Until(() => G.Visible("MainTown/Interaction"), "the interaction button");
-            G.Click("MainTown/Interaction");
+            G.Until(() => G.Visible("MainTown/Widgets/Interaction"), "the interaction button");
+            G.Click("MainTown/Widgets/Interaction");
         }
 
         /// <summary>In the camp, its captain (23) at hand and nothing loading.</summary>

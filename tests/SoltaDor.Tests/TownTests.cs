@@ -46,8 +46,8 @@ namespace SoltaDor.Tests
             Scene.Player.SetPosition(pos + new Vector3(0, 0, 0.5f), false);
             // The town finds the nearest NPC on the next frame.
             Host.Frames(2);
-            G.Until(() => G.Visible("MainTown/Interaction"), "the interaction button");
-            G.Click("MainTown/Interaction");
+            G.Until(() => G.Visible("MainTown/Widgets/Interaction"), "the interaction button");
+            G.Click("MainTown/Widgets/Interaction");
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace SoltaDor.Tests
                 if (G.Visible("Wait") || SceneModule.Instance.isInLoading) return false;
                 if (SceneModule.Instance.IsInRepMap)
                 {
-                    if (G.Visible("MainTown/BtnBackTown")) G.Click("MainTown/BtnBackTown");
+                    if (G.Visible("MainTown/Widgets/BtnBackTown")) G.Click("MainTown/Widgets/BtnBackTown");
                     return false;
                 }
                 return Scene.Enable && Scene.Player != null;
@@ -204,14 +204,14 @@ namespace SoltaDor.Tests
             ToMainTown();
             G.Until(() => !G.Visible("LevelUp") && !G.Visible("FightValUp") && !G.Visible("TaskOver") && !G.Visible("ShowAward"), "the pop-ups to close");
             // The town's own daily list shows the main quest too.
-            G.Until(() => Host.Find("MainTown/Daily/List").GetComponent<UIList>().GetItem(0) != null, "the town's daily list");
+            G.Until(() => Host.Find("MainTown/Widgets/Daily/List").GetComponent<UIList>().GetItem(0) != null, "the town's daily list");
             // The main quest's row draws the event and the quest it leads to.
             int row = 0;
-            while (G.Visible("MainTown/Daily/List/Item" + row) && Text("MainTown/Daily/List/Item" + row + "/Name") != ConfDailymatter.Get(1).name) row++;
-            Assert.True(G.Visible("MainTown/Daily/List/Item" + row), "the main quest in the town's daily list");
-            Assert.Contains(ConfQuest.Get(PlayerModel.Instance.TaskiD).name, Text("MainTown/Daily/List/Item" + row + "/Content1"));
+            while (G.Visible("MainTown/Widgets/Daily/List/Item" + row) && Text("MainTown/Widgets/Daily/List/Item" + row + "/Name") != ConfDailymatter.Get(1).name) row++;
+            Assert.True(G.Visible("MainTown/Widgets/Daily/List/Item" + row), "the main quest in the town's daily list");
+            Assert.Contains(ConfQuest.Get(PlayerModel.Instance.TaskiD).name, Text("MainTown/Widgets/Daily/List/Item" + row + "/Content1"));
             Town.Player.SetPosition(new Vector3(0, 0, 0.5f), false);
-            G.Click("MainTown/Daily/BtnOpen");
+            G.Click("MainTown/Widgets/Daily/BtnOpen");
             G.Until(() => G.Visible("DailyEvent/List/Item0"), "the daily window");
             // Other areas' events (a free draw...) may come first.
             int item = 0;
@@ -272,17 +272,17 @@ namespace SoltaDor.Tests
             G.Until(() => Town.Player != null && Town.Player.gameObject != null, "the player");
             Town.Player.SetPosition(new Vector3(0, 0, 0.5f), false);
             // The joystick pushed up walks the player north, to the boatman at (0, 0, 4).
-            Joystick pad = Host.Find("MainTown/Joystick").GetComponent<Joystick>();
+            Joystick pad = Host.Find("MainTown/Widgets/Joystick").GetComponent<Joystick>();
             pad.OnPointerDown(new PointerEventData(EventSystem.current) { position = Vector2.zero });
             pad.OnDrag(new PointerEventData(EventSystem.current) { position = new Vector2(0, 100) });
             G.Until(() => Town.Player.Position.z > 3f, "walking to the boatman");
             pad.OnPointerUp(new PointerEventData(EventSystem.current));
-            G.Until(() => G.Visible("MainTown/Interaction"), "the interaction button");
+            G.Until(() => G.Visible("MainTown/Widgets/Interaction"), "the interaction button");
 
             if (PlayerModel.Instance.humanInfo.level < 2)
             {
                 // The harbor's function opens at level 2: a locked one shows its description.
-                G.Click("MainTown/Interaction");
+                G.Click("MainTown/Widgets/Interaction");
                 G.Until(() => G.Visible("FunctionDesc"), "the locked function's description");
                 Assert.Equal(ConfFunction.Get(15, 1).name, Text("FunctionDesc/Name"));
                 G.Click("FunctionDesc/BtnClose");
@@ -291,7 +291,7 @@ namespace SoltaDor.Tests
             }
             else
             {
-                G.Click("MainTown/Interaction");
+                G.Click("MainTown/Widgets/Interaction");
             }
             G.Until(() => G.Visible("Transport/List"), "the boatman's destinations");
             Assert.Equal(ConfPublicScene.Get(15).name, Text("Transport/List/Item0/Text"));

@@ -65,9 +65,10 @@ namespace UnityEngine
         /// Object that is not a GameObject, Component or TextAsset: Sprite, Texture2D, Material,
         /// AudioClip, AnimationClip, Mesh, Font, Shader, RuntimeAnimatorController...) always yields a
         /// blank placeholder of that type named after the asset. A GameObject, TextAsset or any-type
-        /// request to a bundle that is not shipped (no such directory) yields a blank placeholder (an
-        /// empty GameObject: a model or effect; an empty TextAsset). Otherwise false: the asset comes
-        /// from its file, and a missing file in a shipped bundle yields null.
+        /// request to a bundle that is not shipped (no such directory), or for an asset that the
+        /// bundle's entry in StreamingAssets/bundle.json lists but that has no file of its own,
+        /// yields a blank placeholder (an empty GameObject: a model or effect; an empty TextAsset).
+        /// Otherwise false: the asset comes from its file, and an unlisted missing file yields null.
         /// </summary>
         internal static bool Placeholder(Type type, string assetName, bool shipped, out Object placeholder)
         {
@@ -227,6 +228,29 @@ namespace UnityEngine
             return r;
         }
 
+        // the asset names bundle.json lists for this bundle (its manifest), read once
+        HashSet<string> m_listed;
+        bool Listed(string assetName)
+        {
+            if (m_listed == null)
+            {
+                m_listed = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                string conf = Path.Combine(Application.streamingAssetsPath, "bundle.json");
+                if (File.Exists(conf))
+                {
+                    using (System.Text.Json.JsonDocument doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(conf)))
+                    {
+                        foreach (System.Text.Json.JsonElement b in doc.RootElement.GetProperty("AllBundles").EnumerateArray())
+                        {
+                            if (!string.Equals(b.GetProperty("name").GetString(), name, StringComparison.OrdinalIgnoreCase)) continue;
+                            foreach (System.Text.Json.JsonElement a in b.GetProperty("allAssets").EnumerateArray()) m_listed.Add(a.GetString());
+                        }
+                    }
+                }
+            }
+            return m_listed.Contains(assetName);
+        }
+
         /// <summary>The asset files, relative to the bundle directory, in lower case.</summary>
         public string[] GetAllAssetNames()
         {
@@ -295,9 +319,9 @@ namespace UnityEngine
             if (m_cache.TryGetValue(key, out cached) && cached != null) return cached;
 
             Object result;
-            if (!Placeholder(type, baseName, m_shipped, out result))
+            string file = FindFile(name, type);
+            if (!Placeholder(type, baseName, m_shipped && (file != null || !Listed(baseName)), out result))
             {
-                string file = FindFile(name, type);
                 if (file == null) return null;
                 if (file.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase))
                 {

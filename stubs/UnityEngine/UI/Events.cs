@@ -13,8 +13,9 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         [NonSerialized] private List<Delegate> m_listeners;
-        // Listeners set in a view (Unity's persistent calls): a public method without parameters,
-        // by name, on a component of the target object; they run before those added by code.
+        // Listeners set in a view (Unity's persistent calls): a public method by name, on a component
+        // of the target object, without parameters or with one bool, int, float or string parameter
+        // given by "argument"; they run before those added by code.
         [SerializeField] private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
         private List<Delegate> Listeners
@@ -47,9 +48,14 @@ namespace UnityEngine.Events
                 if (call.target == null) continue;
                 foreach (Component c in call.target.GetComponents<Component>())
                 {
-                    System.Reflection.MethodInfo m = c.GetType().GetMethod(call.method, Type.EmptyTypes);
+                    System.Reflection.MethodInfo m = null;
+                    foreach (System.Reflection.MethodInfo mi in c.GetType().GetMethods())
+                    {
+                        if (mi.Name == call.method && mi.GetParameters().Length == (call.argument == null ? 0 : 1)) { m = mi; break; }
+                    }
                     if (m == null) continue;
-                    m.Invoke(c, null);
+                    m.Invoke(c, call.argument == null ? null
+                        : new object[] { Convert.ChangeType(call.argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) });
                     break;
                 }
             }
@@ -67,6 +73,7 @@ namespace UnityEngine.Events
     {
         public GameObject target;
         public string method;
+        public string argument;
     }
 
     [Serializable]
