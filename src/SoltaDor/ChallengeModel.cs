@@ -203,6 +203,8 @@ namespace SoltaDor
                 if (box == null)
                     break;
                 ChallBoxData data = new ChallBoxData();
+                data.k1 = box.sn;
+                data.k2 = box.index;
                 data.index = box.index;
                 data.icon = box.res;
                 data.STstar = stStar;

@@ -159,6 +159,8 @@ namespace SoltaDor.Tests
             // The mounted weapon's ancient skill (1002) aims at the caster: heal, buff, blood ball, summon.
             Host.Find("Gameplay/Battle/Skills/AncientSkill").GetComponent<EnergySkillButton>().SimulateUseSkill();
             m_game.Until(() => player.BloodBallList.Count == 1, "the blood balls");
+            // Their effect (effect.bundle's BloodBall) is loaded and bound to the caster.
+            m_game.Until(() => UnityEngine.Object.FindObjectsOfType<UnityEngine.Transform>().Any(t => t.name.StartsWith("BloodBall")), "the blood balls' effect");
             Assert.Equal(hurt + 500, player.Prop.m_hpCur);
             Assert.Equal(2, player.BloodBallList[0].Num);
             Assert.True(player.Buffs.ContainsKey(ConfSkillBuff.Get(1002, 1).type));

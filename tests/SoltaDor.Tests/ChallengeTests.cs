@@ -126,6 +126,32 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
+        public void StarChestsAreListedAndALockedOneDescribesItsAwards()
+        {
+            Game g = Game.Instance;
+            try
+            {
+                EnterTownAsChallenger();
+                Town.TalkTo(12);
+                g.Until(() => g.Visible("ChallMap/m_openAward"), "the challenge map");
+                g.Click("ChallMap/m_openAward");
+                // One row a chest of the rep's box (ChallengeRepBox 1), each with the stars it needs.
+                g.Until(() => g.Visible("ChallAward/m_chestList/Item2/Chest"), "the star chests");
+                for (int i = 0; i < 3; i++)
+                    Assert.Equal(ConfChallengeRepBox.Get(1, i + 1).star.ToString(), Host.Find("ChallAward/m_chestList/Item" + i + "/Count").GetComponent<UnityEngine.UI.Text>().text);
+                // The last needs more stars than these tests win: locked, its tap describes it.
+                Assert.False(g.Visible("ChallAward/m_chestList/Item2/CanGet"));
+                g.Click("ChallAward/m_chestList/Item2/Chest");
+                g.Until(() => g.Visible("BoxDesc/m_title") && Host.Find("BoxDesc/m_title").GetComponent<UnityEngine.UI.Text>().text == ConfChallengeRepBox.Get(1, 3).name, "the chest's description");
+            }
+            finally
+            {
+                g.ToLoginWindow();
+                g.EnterTown();
+            }
+        }
+
+        [Fact]
         public void ChallengeIsWonWithStarsAgainstTheClock()
         {
             Game g = Game.Instance;

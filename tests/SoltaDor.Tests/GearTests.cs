@@ -32,7 +32,7 @@ namespace SoltaDor.Tests
         /// </summary>
         internal static void CloseGearPanels()
         {
-            string[] closes = { "WeapontSagecraftLvUp/m_closeBtn", "SuitTips/m_closeBtn", "SelectSkill/m_closeBtn", "SelectHorse/m_closeBtn", "MedalPoint/m_closeBtn", "MedalMain/m_closeBtn", "WeaponSkillTips/m_closeBtn", "WeaponTree/m_closeBtn", "WeaponStarUp/m_closeBtn", "WeaponSagecraft/m_closeBtn", "Weapon/m_closeBtn",
+            string[] closes = { "ResourceGet/m_closeBtn", "CommonDesc/m_closeBtn", "HorseEquipPacks/m_closeBtn", "WeapontSagecraftLvUp/m_closeBtn", "SuitTips/m_closeBtn", "SelectSkill/m_closeBtn", "SelectHorse/m_closeBtn", "MedalPoint/m_closeBtn", "MedalMain/m_closeBtn", "WeaponSkillTips/m_closeBtn", "WeaponTree/m_closeBtn", "WeaponStarUp/m_closeBtn", "WeaponSagecraft/m_closeBtn", "Weapon/m_closeBtn",
                 "ChangeProbResult/m_closeBtn", "EquipChangeProb/m_closeBtn", "EquipTransProb/m_closeBtn",
                 "SelectEquip/m_closeBtn", "EquipDetail/m_closeBtn", "EquipStrengthen/m_closeBtn", "EquipMain/m_closeBtn",
                 "PlayerAttr/m_closeBtn", "Horse/m_closeBtn" };
@@ -224,6 +224,36 @@ namespace SoltaDor.Tests
             Assert.Equal(0, PlayerModel.Instance.humanInfo.money.Coin);
             CloseResult("WeapontLvUp");
             G.Until(() => G.Visible("WeaponStarUp/goStarUp"), "the new level's star view");
+        }
+
+        [Fact]
+        public void StarUpTipListsTheWaysToGetItsCost()
+        {
+            OpenFunction(EMod.ModWeapon);
+            G.Until(() => G.Visible("Weapon/btnStarUp"), "the weapon panel");
+            G.Click("Weapon/btnStarUp");
+            G.Until(() => G.Visible("WeaponStarUp/m_getTip"), "the star-up panel");
+            G.Click("WeaponStarUp/m_getTip");
+            G.Until(() => G.Visible("ResourceGet/Ways/Item0"), "the ways to get coin");
+            // Coin (item 1) is got by gear (ResourceGet 6, by the bag's best piece) before the main quest.
+            Assert.Contains(Text("ResourceGet/Ways/Item0/Text"), new[] { ConfResourceGet.Get(6, 1).name, ConfResourceGet.Get(6, 2).name, ConfResourceGet.Get(6, 3).name });
+            Assert.False(G.Visible("ResourceGet/Ways/Item2"));
+            G.Click("ResourceGet/m_closeBtn");
+            G.Until(() => !G.Visible("ResourceGet"), "the ways to close");
+        }
+
+        [Fact]
+        public void MedalSkillButtonDescribesTheNextCloaksSkill()
+        {
+            OpenFunction(EMod.KMedal);
+            G.Until(() => G.Visible("MedalMain/m_newSkillBtn"), "the medal panel");
+            G.Click("MedalMain/m_newSkillBtn");
+            G.Until(() => G.Visible("CommonDesc/m_closeBtn"), "the skill's description");
+            ConfSkill skill = ConfSkill.Get(1004);
+            Assert.Equal(skill.name, Text("CommonDesc/m_title"));
+            Assert.Equal(skill.desc, Text("CommonDesc/m_desc"));
+            G.Click("CommonDesc/m_closeBtn");
+            G.Until(() => !G.Visible("CommonDesc"), "the description to close");
         }
 
         /// <summary>Taps a result popup's close button until it goes (it ignores early taps).</summary>

@@ -57,7 +57,7 @@ namespace SoltaDor.Tests
         /// </summary>
         static void CloseHorsePanels()
         {
-            string[] closes = { "HorseSkillDesc/m_closeBtn", "HorseEquipUpgrade/m_closeBtn", "HorseEquipTips/m_closeBtn",
+            string[] closes = { "HorseEquipPacks/m_closeBtn", "HorseSkillDesc/m_closeBtn", "HorseEquipUpgrade/m_closeBtn", "HorseEquipTips/m_closeBtn",
                 "SelectHorseEquips/m_closeBtn", "HorseInfo/m_closeBtn", "Horse/m_closeBtn" };
             foreach (string close in closes)
             {
@@ -95,6 +95,19 @@ namespace SoltaDor.Tests
             OpenHorseInfo(1);
             G.Click("HorseInfo/btnRide");
             G.Until(() => HorseModel.Instance.curHorse == 1, "horse 1 ridden again");
+            CloseHorsePanels();
+        }
+
+        [Fact]
+        public void TheStablesBagListsTheHorseGearHeld()
+        {
+            CloseHorsePanels();
+            GearTests.OpenFunction(EMod.ModHorse);
+            G.Until(() => G.Visible("Horse/m_packagesBtn"), "the stable");
+            G.Click("Horse/m_packagesBtn");
+            G.Until(() => G.Visible("HorseEquipPacks/m_grid/Item"), "the horse gear bag");
+            msg.DItem first = HorseModel.Instance.GetAllEquips()[0];
+            Assert.Equal(first.num.ToString(), GearTests.Text("HorseEquipPacks/m_grid/Item/Num"));
             CloseHorsePanels();
         }
 

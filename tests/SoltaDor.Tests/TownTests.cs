@@ -103,6 +103,9 @@ namespace SoltaDor.Tests
             // The combat pop-up waits for the level-up one to close.
             G.Until(() => G.Visible("FightValUp"), "the combat pop-up");
             Assert.Equal("275", Text("MainTown/Head/FightVal"));
+            // It slides down, counts up to the new value, then rises and closes.
+            G.Until(() => Text("FightValUp/Background/Num") == "275", "the count to the new combat value");
+            G.Until(() => !G.Visible("FightValUp"), "the combat pop-up to rise and close");
         }
 
         [Fact]
@@ -131,6 +134,7 @@ namespace SoltaDor.Tests
                 HandInTheErrand();
             }
             G.Until(() => !G.Visible("LevelUp") && !G.Visible("FightValUp") && !G.Visible("TaskOver"), "the pop-ups to close");
+            if (G.Visible("Chat/Windows/Main/BtnClose")) G.Click("Chat/Windows/Main/BtnClose");
             TalkTo(1);
             G.Until(() => G.Visible("Story/BtnAll"), "the Elder's story");
             G.Until(() => Text("Story/Dialogue/Npc/BG/Content") == ConfStory.Get(1).content, "the Elder's line");
@@ -138,9 +142,28 @@ namespace SoltaDor.Tests
             // A tap on the last line ends the story and gives the town back.
             G.Until(() =>
             {
-                if (G.Visible("Story/BtnAll")) G.Click("Story/BtnAll");
+                // The last tap may end the story before the finger lifts.
+                if (G.Visible("Story/BtnAll")) Host.Click("Story/BtnAll");
                 return !G.Visible("Story") && G.Visible("MainTown/Head/Name");
             }, "the story's end");
+            // The windows the story hid come back as they were: no chat window, no instance buttons.
+            Assert.False(G.Visible("Chat/Windows/Main") || G.Visible("Chat/Windows/Custom") || G.Visible("Chat/Windows/Tip"));
+            Assert.False(G.Visible("MainTown/Widgets/BtnNextRep") || G.Visible("MainTown/Widgets/BtnBackTown") || G.Visible("MainTown/Widgets/Hurt"));
+        }
+
+        [Fact]
+        public void TheFunctionListsFoldAndUnfoldAgainAndAgain()
+        {
+            ToMainTown();
+            Button fold = Host.Find("MainTown/Fun/BtnCtrl").GetComponent<Button>();
+            for (int i = 0; i < 2; i++)
+            {
+                // The fold tween's end gives the button back (ChangeFunImg) each time.
+                G.Click("MainTown/Fun/BtnCtrl");
+                G.Until(() => !G.Visible("MainTown/Fun/Bottom") && G.Visible("MainTown/Fun/BtnCtrl/Open") && fold.enabled, "the lists to fold");
+                G.Click("MainTown/Fun/BtnCtrl");
+                G.Until(() => G.Visible("MainTown/Fun/Bottom") && G.Visible("MainTown/Fun/BtnCtrl/Close") && fold.enabled, "the lists to unfold");
+            }
         }
 
         [Fact]
@@ -223,6 +246,33 @@ namespace SoltaDor.Tests
             NPCTownEntity elder = Town.GetNpc(1);
             float range = ConfNpc.Get(1).interactiveRange;
             G.Until(() => Vector3.Distance(Town.Player.Position, elder.NpcPosition) <= range, "the walk to the Elder");
+        }
+
+        [Fact]
+        public void AnEmojiAndAQuickPhraseAreSentByTappingThem()
+        {
+            // Last of the areas: a chat emoji in the world list changes the timing the team tests rest on.
+            Game g = G;
+            ToMainTown();
+            if (!g.Visible("Chat/Windows/Main/Down/Input")) g.Click("Chat/Last/BtnOpen");
+            g.Click("Chat/Windows/Main/Pages/World/Btn");
+            g.Until(() => g.Visible("Chat/Windows/Main/Down/Input") && Host.Find("Chat").GetComponent<ChatSystemPanel>().hasBtn, "the chat window");
+            g.Click("Chat/Windows/Main/Down/BtnCustom");
+            g.Until(() => g.Visible("Chat/Windows/Custom/Face/List/Item0"), "the emojis");
+            // A tapped emoji goes into the line by its code.
+            g.Click("Chat/Windows/Custom/Face/List/Item0");
+            string code = Host.Find("Chat/Windows/Main/Down/Input").GetComponent<UnityEngine.UI.InputField>().text;
+            Assert.NotEqual("", code);
+            g.Click("Chat/Windows/Main/Down/BtnSend");
+            g.Until(() => ChatModel.Instance.WorldChats.Any(c => c.content == code && c.name == Game.TestRole), "the emoji back from the server");
+            // A tapped quick phrase goes out at once.
+            g.Until(() => Host.Find("Chat").GetComponent<ChatSystemPanel>().hasBtn, "the world channel cooldown");
+            g.Click("Chat/Windows/Custom/Tabs/Quick/Btn");
+            g.Until(() => g.Visible("Chat/Windows/Custom/Quick/List/Item0"), "the quick phrases");
+            int mine = ChatModel.Instance.WorldChats.Count(c => c.name == Game.TestRole);
+            g.Click("Chat/Windows/Custom/Quick/List/Item0");
+            g.Until(() => ChatModel.Instance.WorldChats.Count(c => c.name == Game.TestRole) == mine + 1, "the quick phrase back from the server");
+            g.Click("Chat/Windows/Main/BtnClose");
         }
 
         [Fact]
