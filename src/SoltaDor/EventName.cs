@@ -39,7 +39,8 @@ namespace SoltaDor
         public const int PropInfoChange = (int)MainTownEvent.PropInfoChange;
         public const int ReMoveAwards = 52029;
         public const int RefreshChatQuick = 52030;
-        public const int SceenTransfer = 52031;
+        // The town's exit button logs out the way the settings window does: the reload to the login window.
+        public const int SceenTransfer = (int)MsgError.EventClearScene;
         public const int SelectGotoNextRep = (int)BattleLogicEvent.SelectGotoNextRep;
         public const int SetBranchNpc = 52033;
         public const int ShowBranchNpcTask = 52034;

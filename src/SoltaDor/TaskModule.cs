@@ -73,6 +73,9 @@ namespace SoltaDor
 
 			if(PanelManager.Instance.IsPanelOpen<MainTownPanel>())
 				Messenger.Broadcast(EventName.LoadShow);
+			// The town's daily row follows the new quest list.
+			if(PanelManager.Instance.IsPanelOpen<MainTownPanel>())
+				Messenger.Broadcast((int)MainTownEvent.FreshDaily);
 			if(PanelManager.Instance.IsPanelOpen<AreaMapPanel>())
 				PanelManager.Instance.Close<AreaMapPanel>();
 			

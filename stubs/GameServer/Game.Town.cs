@@ -216,7 +216,7 @@ namespace GameServer
 
         /// <summary>
         /// An offered quest within the role's level is done: its follow-up is offered instead, its
-        /// rewards paid, and the changes pushed before the new quest list.
+        /// rewards paid, and the changes pushed (level before money) before the new quest list.
         /// </summary>
         public void FinishQuest(Session session, int questSn)
         {
@@ -248,10 +248,11 @@ namespace GameServer
                 role.Level++;
             }
             DHuman human = Human(role);
+            // The level first: the HUD reads the new experience against the level it holds.
+            if (role.Level != oldLevel) session.Send(new SCLevelChange { level = role.Level });
             session.Send(new SCMoneyInfoChange { money = human.money });
             if (role.Level != oldLevel)
             {
-                session.Send(new SCLevelChange { level = role.Level });
                 SCModUnlock unlock = new SCModUnlock();
                 foreach (int[] mod in UnlockMods(role)) unlock.snList.Add(new DModInfo { sn = mod[0], order = mod[1] });
                 if (unlock.snList.Count > 0) session.Send(unlock);

@@ -18,7 +18,8 @@ namespace GameServer
         public int Combat;
         // Unlocked functions as (sn, order) pairs of the Function table.
         public List<int[]> Mods = new List<int[]>();
-        public int TierId = 1;
+        // A new role starts a novice (tier 0), promoted at that tier's level gate.
+        public int TierId;
         // The client's language of its last login (CSLogin).
         public msg.ELanguage Language;
     }
