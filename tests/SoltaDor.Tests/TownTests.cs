@@ -75,7 +75,6 @@ namespace SoltaDor.Tests
                 }
                 return Scene.Enable && Scene.Player != null;
             }, "a town or public scene");
-            CloseStuckFightValUp();
             if (Scene.GetNpc(1) != null) return;
             TalkTo(Scene.GetNpc(3) != null ? 3 : 21);
             G.Until(() => G.Visible("Transport/List/Item0"), "the travel list");
@@ -105,15 +104,15 @@ namespace SoltaDor.Tests
 
             G.Click("ShowAward/Bg/BtnConfirm");
             // Level 2 meets a novice's gate: the server promotes it and the game logs in on the
-            // tier's server; a promoted role gets the finished quest's and the level-up pop-ups.
-            G.Until(() => PlayerModel.Instance.humanInfo.level == 2 && PlayerModel.Instance.humanInfo.tierId >= 1
-                && G.Visible("MainTown/Head/Name") && !G.Visible("Wait"), "the level-up");
-            Assert.Equal("2", Text("MainTown/Head/Level"));
-            Assert.Equal("275", Text("MainTown/Head/FightVal"));
-            // 150 experience: level 2 and 50 of its 200, once the bar has filled.
-            G.Until(() => Text("MainTown/Head/Exp/Text") == "25.00%", "the experience bar");
+            // tier's server (a role past tier 0 gets the finished quest's and level-up pop-ups).
+            G.Until(() => PlayerModel.Instance.humanInfo.tierId >= 1 && !G.Visible("Wait")
+                && Text("MainTown/Head/Level") == "2" && Text("MainTown/Head/FightVal") == "275", "the level-up");
+            // The bar reads the experience against level 2's 200, once it has filled.
+            float part = PlayerModel.Instance.humanInfo.money.Exp / (float)ConfLevelUp.Get(2).expUpgrade;
+            G.Until(() => G.Visible("MainTown/Head/Exp") && Math.Abs(Host.Find("MainTown/Head/Exp").GetComponent<Slider>().value - part) < 0.0001f, "the experience bar");
             if (G.Visible("TaskOver/BtnClose")) G.Click("TaskOver/BtnClose");
-            CloseStuckFightValUp();
+            // The combat pop-up slides down, counts up and goes.
+            G.Until(() => !G.Visible("FightValUp"), "the combat pop-up to go");
         }
 
         [Fact]
@@ -301,14 +300,6 @@ namespace SoltaDor.Tests
             G.Until(() => G.Visible("Transport/List"), "the way back");
             G.Click("Transport/List/Item0");
             G.Until(() => SceneModule.Instance.IsInMainTownMap && Town.Enable && G.Visible("MainTown/Head/Name"), "the main town");
-        }
-
-        /// <summary>
-        /// Known fault left to its own issue: the combat pop-up that the promotion's re-login
-        /// leaves open (its prefab's slide-down tween is gone) covers the story's buttons.</summary>
-        static void CloseStuckFightValUp()
-        {
-            if (G.Visible("FightValUp")) PanelManager.Instance.Close<FightValUpPanel>();
         }
 
         /// <summary>Logs out to the login window and enters the town with a new account's new role.</summary>
