@@ -73,6 +73,12 @@ namespace SoltaDor
                 RepModeLogic mode = StageObject.Instance.GetRepModeLogic();
                 ChallengeModule.Instance.RequestChallRepEnd(mode != null ? mode.GetStar() : 0, (int)StageObject.Instance.CurTime);
             }
+            // The last room of a random rep cleared (RepModule marked it first): SCRandomRepInfo
+            // brings the run's produce and SCRandomRepEnd lets RepOverPanel list it.
+            else if (BattleLogicModule.Instance.FightType == EFight.FightRandomRep && RepModule.Instance.isRandomRepComplete())
+            {
+                ConnectAPI.QueuePacket(new CSRandomRepEnd());
+            }
 
             // Exit is blocked in GameplayPanel until OnStopProcessVictory.
             Messenger.Broadcast(EMessengerType.OnStartProcessVictory);
@@ -127,9 +133,15 @@ namespace SoltaDor
             Singleton<PanelManager>.Instance.Open<RepOverPanel>();
         }
 
-        // The result is closed (with GameplayPanel): the finished instance is left for the town.
+        // The result is closed (with GameplayPanel): the finished instance is left for the town;
+        // a finished random rep run is over on this client too (its produce would otherwise open
+        // WaitFightReconnectPanel in the camp).
         private void OnRepOverUIEnd()
         {
+            if (BattleLogicModule.Instance.FightType == EFight.FightRandomRep)
+            {
+                RepModule.Instance.ClearRandomRep();
+            }
             TaskModule.Instance.LoadToMainTown();
         }
     }

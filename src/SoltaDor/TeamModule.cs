@@ -280,6 +280,8 @@ namespace SoltaDor
         void OnConnected()
         {
             ConnectAPI.OnUdpConnect -= OnConnected;
+            // A new fight link: the last fight's ping time must not count against it.
+            m_preRecvFightPing = 0;
             GameLog.ElviVo.Info("连接上战斗服务器");
         }
 

@@ -14,7 +14,8 @@ namespace GameServer
         private const int EC_NOT_LEADER = 15503;
         private const int EC_NO_QUICK_TEAM = 15504;
         private const int EC_NOT_ALL_READY = 15506;
-        private const int EC_NOT_IN_TEAM = 15507;
+        private const int EC_NOT_IN_TEAM = 15510;
+        private const int EC_RUN_OVER = 15511;
         private const int EC_PASSWORD_QUICK_JOIN = 15016;
         private const int EC_ALREADY_IN_TEAM = 15019;
         private const int EC_TEAM_FULL = 15031;
@@ -53,6 +54,7 @@ namespace GameServer
             m_handlers.Add(MsgDef.CSRandomRepSingleEnter, On<CSRandomRepSingleEnter>(OnCSRandomRepSingleEnter));
             m_handlers.Add(MsgDef.CSRandomRepChangeRoom, On<CSRandomRepChangeRoom>(OnCSRandomRepChangeRoom));
             m_handlers.Add(MsgDef.CSRandomRepLeave, On<CSRandomRepLeave>(OnCSRandomRepLeave));
+            m_handlers.Add(MsgDef.CSRandomRepEnd, On<CSRandomRepEnd>(OnCSRandomRepEnd));
             m_handlers.Add(MsgDef.CSEnterBattlefield, On<CSEnterBattlefield>(OnCSEnterBattlefield));
             m_handlers.Add(MsgDef.CSEnterSingleBattlefield, On<CSEnterSingleBattlefield>(OnCSEnterSingleBattlefield));
         }
@@ -115,6 +117,9 @@ namespace GameServer
             team.Password = req.password ?? string.Empty;
             team.IsQuickJoin = team.Password.Length == 0;
             team.RepActSn = req.repActSn;
+            // The world invite and the chat line that shows it name the team's random rep.
+            RandomRepRow rep = RandomRepOf(req.repActSn);
+            team.RandomRepSn = rep == null ? 0 : rep.Sn;
             // The members' clients name the fight room by it (TeamModule.GenRoomKey).
             team.RoomKey = (m_nextRoomKey++).ToString();
             team.Leader = role;
@@ -400,13 +405,11 @@ namespace GameServer
                 session.Send(reply);
                 return;
             }
-            if (team.Rooms == null)
-            {
-                team.Rooms = RollRooms(rep);
-                team.RandomRepSn = rep.Sn;
-            }
+            if (team.Rooms == null) team.Rooms = RollRooms(rep);
             role.Run = team.Rooms;
             role.RunRoom = 0;
+            role.RunRep = rep;
+            role.RunTimes = 1 + role.TeamTimes;
             role.Money[EMONEY_ACT] -= (1 + role.TeamTimes) * rep.Cosumption;
             session.Send(reply);
             session.Send(RandomRepInfo(rep.Sn, team.Rooms));
@@ -427,6 +430,8 @@ namespace GameServer
             role.Money[EMONEY_ACT] -= (long)req.times * rep.Cosumption;
             role.Run = RollRooms(rep);
             role.RunRoom = 0;
+            role.RunRep = rep;
+            role.RunTimes = req.times;
             session.Send(reply);
             session.Send(RandomRepInfo(rep.Sn, role.Run));
         }
@@ -473,6 +478,43 @@ namespace GameServer
             session.Send(new SCRandomRepLeave());
             // Out of the run, back to the role's stage (the client waits for the switch).
             session.Send(new SCStageSwitch { stageSn = role.StageSn });
+        }
+
+        /// <summary>
+        /// Every room of the role's run cleared: the rep's rewards, times the multiplier the role
+        /// paid stamina for, are paid and listed in the run's produce (RepOverCtrl shows coins
+        /// from decomposeList, the rest by item type from valuableList).
+        /// </summary>
+        private void OnCSRandomRepEnd(Session session, CSRandomRepEnd req)
+        {
+            Role role = session.Role;
+            if (role == null) return;
+            if (role.Run == null)
+            {
+                session.Send(new SCRandomRepEnd { resultCode = EC_RUN_OVER });
+                return;
+            }
+            DRandomRepProduce produce = new DRandomRepProduce();
+            foreach (string reward in role.RunRep.Reward)
+            {
+                string[] parts = reward.Split(';');
+                int sn, num;
+                // Money rewards only, paid as Pay takes them (the item sn is the EMoney).
+                if (parts.Length < 2 || !int.TryParse(parts[0], out sn) || !int.TryParse(parts[1], out num) || sn <= 0 || sn >= role.Money.Length) continue;
+                DProduce item = new DProduce { sn = sn, num = num * role.RunTimes };
+                if (sn == (int)EMoney.Coin) produce.decomposeList.Add(item);
+                else produce.valuableList.Add(item);
+                role.Money[sn] += item.num;
+            }
+            foreach (DRandomRoom room in role.Run) room.isOver = true;
+            SCRandomRepInfo info = RandomRepInfo(role.RunRep.Sn, role.Run);
+            info.randomRepProduce = produce;
+            // The role's run is over; the team stands again once every member's is.
+            role.Run = null;
+            if (role.Team != null && role.Team.Members.TrueForAll(m => m.Run == null)) EndRun(role.Team);
+            session.Send(info);
+            session.Send(new SCMoneyInfoChange { money = Human(role).money });
+            session.Send(new SCRandomRepEnd());
         }
 
         private void EndRun(Team team)

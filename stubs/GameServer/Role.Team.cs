@@ -15,6 +15,9 @@ namespace GameServer
         // The rooms of the random rep run the role is in, null outside one, and the room it stands in.
         public List<DRandomRoom> Run;
         public int RunRoom;
+        // The run's rep and the multiplier paid for it.
+        public RandomRepRow RunRep;
+        public int RunTimes;
     }
 
     public class Team

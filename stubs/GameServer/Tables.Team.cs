@@ -13,6 +13,8 @@ namespace GameServer
     {
         public int Sn, RoomNumbers, Cosumption, MaxMultiple;
         public int[] MapSn;
+        // "sn;num" for each reward of a cleared run.
+        public string[] Reward;
     }
 
     public class BattlefieldRow
@@ -42,7 +44,7 @@ namespace GameServer
             }
             foreach (Dictionary<string, object> row in Rows(configDir, "RandomRep", "sn:i tier:i name:L desc:L scenceSn:i roomNumbers:i healthCount:i cosumption:i modeId:i modeMonsterType:i[] reward:s[] dropItem:s[] dropItemNum:i[] maxMultiple:i mapSn:i[] npcSn:i[] element:i monsterPropCorrect1:s[] monsterPropCorrect2:s[] monsterPropCorrect3:s[] monsterPropCorrect4:s[]"))
             {
-                RandomRepRow r = new RandomRepRow { Sn = (int)row["sn"], RoomNumbers = (int)row["roomNumbers"], Cosumption = (int)row["cosumption"], MaxMultiple = (int)row["maxMultiple"], MapSn = (int[])row["mapSn"] };
+                RandomRepRow r = new RandomRepRow { Sn = (int)row["sn"], RoomNumbers = (int)row["roomNumbers"], Cosumption = (int)row["cosumption"], MaxMultiple = (int)row["maxMultiple"], MapSn = (int[])row["mapSn"], Reward = (string[])row["reward"] };
                 RandomReps[r.Sn] = r;
             }
             foreach (Dictionary<string, object> row in Rows(configDir, "Battlefield", "sn:i name:s mapSn:i type:i value:i[] reliveBuff:i[] reliveTime:i times:i sceneItems:s[]"))

@@ -93,7 +93,7 @@ static class DataMaker
             "sn=19; order=0; name=排行榜^Rankings; belongSn=0; desc=战力排行^Combat rankings; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_rank; type=1; eStage=1; value=19; positonType=1; position=5; priority=5; openType1=1; openValue1=1",
             "sn=10; order=0; name=每日抽奖^Daily Lottery; belongSn=0; desc=龙龙抽奖^Dragon draws; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_lottery; type=1; eStage=1; value=10; positonType=1; position=6; priority=6; openType1=1; openValue1=1",
             "sn=11; order=0; name=周末抽奖^Weekend Lottery; belongSn=0; desc=周末马术^Weekend horse draws; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_lottery; type=1; eStage=1; value=11; positonType=1; position=7; priority=7; openType1=1; openValue1=1",
-            "sn=21; order=1; name=组队^Team; belongSn=0; desc=组队挑战^Team up; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_team; type=1; eStage=1|11; value=3; positonType=1; position=3; priority=3; openType1=1; openValue1=1",
+            "sn=21; order=1; name=组队^Team; belongSn=0; desc=组队挑战^Team up; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_team; type=1; eStage=11; value=3; positonType=1; position=3; priority=3; openType1=1; openValue1=1",
             "sn=23; order=1; name=单人讨贼^Solo Battlefield; belongSn=0; desc=单人战场^Solo battlefield; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_battlefield; type=1; eStage=11; value=4002; positonType=1; position=4; priority=4; openType1=1; openValue1=1",
             "sn=15; order=1; name=挑战秘境^Challenge Realm; belongSn=0; desc=渡海挑战^Cross the sea to a challenge; unlockDesc=2级开启^Opens at level 2; icon=icon_fun_chall; type=2; eStage=1; value=15; positonType=1; position=3; priority=3; openType1=1; openValue1=2",
             "sn=30; order=1; name=主城^Main Town; belongSn=0; desc=返回主城^Back to the main town; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_town; type=2; eStage=4; value=1; positonType=1; position=4; priority=4; openType1=1; openValue1=1");
@@ -421,7 +421,7 @@ static class DataMaker
             "sn=15504; title=提示^Notice; data=没有可加入的队伍^No team to join; btnType=0; maxWidth=600",
             "sn=15505; title=提示^Notice; data=队伍已解散^The team was dismissed; btnType=0; maxWidth=600",
             "sn=15506; title=提示^Notice; data=还有队员未准备^Not every member is ready; btnType=0; maxWidth=600",
-            "sn=15507; title=提示^Notice; data=你不在队伍中^You are not in a team; btnType=0; maxWidth=600",
+            "sn=15507; title=提示^Notice; data=自动分解{0}件装备^{0} pieces of gear broken down; btnType=0; maxWidth=600",
             "sn=15000; title=提示^Notice; data=加入队伍还是创建队伍？^Join a team or create one?; btnType=2; btnName=加入|创建^Join|Create; maxWidth=600",
             "sn=15001; title=提示^Notice; data=组队还是单人挑战？^Team up or go alone?; btnType=2; btnName=组队|单人^Team|Solo; maxWidth=600",
             "sn=15002; title=提示^Notice; data=确定离开队伍吗？^Leave the team?; btnType=2; btnName=确定|取消^OK|Cancel; maxWidth=600",
@@ -508,7 +508,10 @@ static class DataMaker
             "sn=18050; title=提示^Notice; data=开启^Open; btnType=0; maxWidth=600",
             "sn=18052; title=提示^Notice; data=周末结束后开启^Opens after the weekend; btnType=0; maxWidth=600",
             "sn=15509; title=提示^Notice; data={0}招募队友,点击加入^Recruiting for {0}, tap to join; btnType=0; maxWidth=600",
-            "sn=31010; title=提示^Notice; data=更多^More; btnType=0; maxWidth=600");
+            "sn=31010; title=提示^Notice; data=更多^More; btnType=0; maxWidth=600",
+            // #24
+            "sn=15510; title=提示^Notice; data=你不在队伍中^You are not in a team; btnType=0; maxWidth=600",
+            "sn=15511; title=提示^Notice; data=本次挑战已结算^This run is already settled; btnType=0; maxWidth=600");
         T("TierConfig", "sn:i levelUpSn:i publicSceneSn:i acessName:s equipChipNumMax:i lvSn:i lvDesc:L questComplete:b questDesc:L npcSn:i weaponAll:i[]",
             "sn=0; levelUpSn=1; publicSceneSn=1; acessName=新手|Novice; equipChipNumMax=10; lvSn=2; lvDesc=2级^Level 2; questComplete=0; questDesc=升到2级^Reach level 2; npcSn=1; weaponAll=1",
             "sn=1; levelUpSn=1; publicSceneSn=1; acessName=见习|Apprentice; equipChipNumMax=10; lvSn=2; lvDesc=2级^Level 2; questComplete=0; questDesc=完成主线^Finish the main quest; npcSn=1; weaponAll=1",

@@ -96,9 +96,10 @@ namespace SoltaDor.Tests
             try
             {
                 peer.Send(new CSTeamCreate { repActSn = 3, teamName = "Raiders", password = "" });
-                long teamId = peer.Wait<SCTeamCreate>(c => true).teamInfo.teamID;
-                // As the team window's invite writes it: mark, message, camp scene, random dungeon, team, activity.
-                string recruit = "&|15509|2|1|" + teamId + "|3";
+                DTeamInfo team = peer.Wait<SCTeamCreate>(c => true).teamInfo;
+                long teamId = team.teamID;
+                // As the team window's invite writes it from the team: mark, message, camp scene, random dungeon, team, activity.
+                string recruit = "&|15509|2|" + team.randomRepSn + "|" + teamId + "|" + team.repActSn;
                 peer.Send(new CSChat { channel = EChannel.ChannelRecruit, content = recruit });
                 g.Until(() => g.Visible("Chat/Last/TipPoint/Recruit") && Label("Chat/Last/TipPoint/Count") == "1", "the unread recruit line");
 

@@ -458,20 +458,22 @@ namespace SoltaDor.Tests
             return null;
         }
 
-        [Fact]
-        public void ATeamWalksTheRandomDungeonsRoomsTogether()
+        /// <summary>
+        /// The player leads a new team of the camp with a raw-client member; both enter the random
+        /// dungeon through the countdown and stand in its first room, cleared.</summary>
+        static Peer EnterTeamRun(string team, string member)
         {
             if (PlayerModel.Instance == null || PlayerModel.Instance.humanInfo == null || PlayerModel.Instance.humanInfo.money.Gold < 100) SetMoney(100, 0);
             SetMoney(-1, 100, false);
             OpenTeamList();
             G.Click("TeamList/BtnCreate");
             G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
-            G.Type("CreateTeam/Team/Name", "Foxes");
+            G.Type("CreateTeam/Team/Name", team);
             G.Click("CreateTeam/Team/BtnCreate");
-            G.Until(() => Text("MyTeam/Info/Name") == "Foxes", "the team window");
-            Peer peer = new Peer("foxScout");
+            G.Until(() => Text("MyTeam/Info/Name") == team, "the team window");
+            Peer peer = new Peer(member);
             peer.Send(new CSTeamApplyJoin { teamID = TeamModel.Instance.MyTeamInfo.teamID, repActSn = 3 });
-            G.Until(() => Text("MyTeam/Players/P1/Has/Name") == "foxScout", "the second member");
+            G.Until(() => Text("MyTeam/Players/P1/Has/Name") == member, "the second member");
             peer.Send(new CSTeamMemberStatusChange { status = EMemberStatus.EMemberStatus_Ready });
             G.Until(() => G.Visible("MyTeam/Players/P1/Has/Ready"), "the member's ready mark");
             G.Click("MyTeam/BtnReady");
@@ -484,15 +486,22 @@ namespace SoltaDor.Tests
             peer.Send(new CSTeamMemberUpdateData());
             peer.EnterFight(countdown.connIP, countdown.connPort, "PVE_" + TeamModel.Instance.MyTeamInfo.roomKey, TeamModel.Instance.GetAllMemberId());
             // The teammate's loading progress reaches the player's loading screen through the room.
-            G.Until(() => Loading("foxScout") == "1%", "the teammate's loading row", 6000);
+            G.Until(() => Loading(member) == "1%", "the teammate's loading row", 6000);
             peer.SendUdp(new CSFightLoading { progress = 40 });
-            G.Until(() => Loading("foxScout") == "40%", "the teammate's progress");
+            G.Until(() => Loading(member) == "40%", "the teammate's progress");
             peer.SendUdp(new CSFightStart());
             G.Until(() => InRoom(0), "the first room", 6000);
             // The room's monsters are all down (none stand in the empty scene): the room is cleared.
             G.Until(() => StageObject.Instance.Status == StageStatus.Victory && RepModule.Instance.isRandomRepOver(0), "the first room cleared");
             peer.Send(new CSRandomRepEnter());
             peer.Wait<SCRandomRepInfo>();
+            return peer;
+        }
+
+        [Fact]
+        public void ATeamWalksTheRandomDungeonsRoomsTogether()
+        {
+            Peer peer = EnterTeamRun("Foxes", "foxScout");
             // Rooms stand in a row (RandomRep 1: 3 rooms); one not beside the team's is refused,
             // the one beside it is walked to and its stage starts anew in the fight room.
             peer.Send(new CSRandomRepChangeRoom { roomIdx = 2 });
@@ -524,6 +533,95 @@ namespace SoltaDor.Tests
             G.Until(() => G.Visible("GamePause/BtnLeave"), "the pause window");
             G.Click("GamePause/BtnLeave");
             G.Until(() => !SceneModule.Instance.IsInRepMap && !G.Visible("Wait") && G.Visible("MainTown/Head/Name"), "out of the run");
+            LeaveCamp();
+        }
+    
+
+        [Fact]
+        public void ATeamClearsTheRandomDungeonAndIsPaidItsReward()
+        {
+            Peer peer = EnterTeamRun("Bears", "bearScout");
+            long coin = PlayerModel.Instance.humanInfo.money.Coin;
+            // No portal stands in the empty scene: the teammate's client asks for the next room.
+            for (int i = 1; i < 3; i++)
+            {
+                int room = i;
+                G.Until(() => StageObject.Instance.Status == StageStatus.Victory && RepModule.Instance.isRandomRepOver(room - 1), "room " + (room - 1) + " cleared");
+                peer.Send(new CSRandomRepChangeRoom { roomIdx = room });
+                peer.Wait<SCRandomRepChangeRoom>();
+                peer.SendUdp(new CSFightStart());
+                G.Until(() => InRoom(room), "room " + room);
+            }
+            // The last room cleared: the result lists the reward (RandomRep 1: 100 coins a run, 1倍),
+            // which the server has paid, and lets the player close it.
+            G.Until(() => Text("RepOver/AutoDecompose/Shell") == "+100", "the result's reward");
+            G.Until(() => Host.Find("RepOver/BtnEnsure").GetComponent<Button>().enabled, "the result's OK", 300);
+            Assert.Equal(coin + 100, PlayerModel.Instance.humanInfo.money.Coin);
+            Assert.Equal(coin + 100, ServerMoney(EMoney.Coin));
+            G.Click("RepOver/BtnEnsure");
+            G.Until(() => InCamp() && !SceneModule.Instance.IsInRepMap, "the camp");
+            // The team stands again, its run over.
+            Assert.True(TeamModel.Instance.hasTeam);
+            Assert.False(G.Visible("WaitFightReconnect"));
+            LeaveCamp();
+        }
+
+        [Fact]
+        public void TheSeatsWorldInvitePostsTheTeamsLine()
+        {
+            Peer peer = new Peer("owlScout");
+            OpenTeamList();
+            G.Click("TeamList/BtnCreate");
+            G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
+            G.Type("CreateTeam/Team/Name", "Owls");
+            G.Click("CreateTeam/Team/BtnCreate");
+            G.Until(() => Text("MyTeam/Info/Name") == "Owls", "the team window");
+            // The seats take taps from their first frame on (UiPlayerInfo.Start).
+            Host.Frames(1);
+            G.Click("MyTeam/Players/P1/BtnBg");
+            G.Until(() => G.Visible("MyTeam/Players/P1/Invite/BtnWorld"), "the empty seat's invites");
+            G.Click("MyTeam/Players/P1/Invite/BtnWorld");
+            // The line names the camp (2), the team's random dungeon (1), the team and its activity (3).
+            string line = "&|15509|2|1|" + TeamModel.Instance.MyTeamInfo.teamID + "|3";
+            peer.Wait<SCChat>(c => c.chats.Exists(x => x.type == EChannel.ChannelRecruit && x.content == line));
+            // The leader's own chat shows it too.
+            G.Click("Chat/Last/BtnOpen");
+            G.Click("Chat/Main/Pages/Recruit/Btn");
+            G.Until(() => Text("Chat/Main/Channels/Recruit/List/Item0/My/Bg/Text") == "随机地下城招募队友,点击加入", "the leader's line");
+            G.Click("Chat/Main/BtnClose");
+            LeaveCamp();
+        }
+
+        [Fact]
+        public void ATeamBattlefieldRightAfterASoloOneKeepsItsLink()
+        {
+            ToCamp();
+            GearTests.OpenFunction(EMod.KSingleBarrier);
+            G.Until(() => G.Visible("SingleBattlefieldResult/BtnClose"), "the solo battlefield's result", 30000);
+            G.Click("SingleBattlefieldResult/BtnClose");
+            G.Click("SingleBattlefieldResult/BtnClose");
+            G.Until(InCamp, "the camp");
+
+            Peer rival = new Peer("lynxLeader");
+            rival.Create("Lynxes", "", 2);
+            rival.Send(new CSEnterBattlefield { isStart = true });
+            TalkTo(24);
+            G.Until(() => G.Visible("TeamList/BtnCreate"), "the battlefield's team list");
+            G.Click("TeamList/BtnCreate");
+            G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
+            G.Type("CreateTeam/Team/Name", "Stags");
+            G.Click("CreateTeam/Team/BtnCreate");
+            G.Until(() => Text("MyTeam/Info/Name") == "Stags", "the team window");
+            G.Click("MyTeam/BtnReady");
+            SCMatchedInfo matched = rival.Wait<SCMatchedInfo>();
+            rival.EnterFight(matched.connIP, matched.connPort, "PVP_" + matched.roomKey, new System.Collections.Generic.List<long> { rival.Id, PlayerModel.Instance.humanInfo.id });
+            rival.SendUdp(new CSFightStart());
+            // The new link's first ping is awaited afresh: no lost-link dialog while the fight runs.
+            G.Until(() => G.Visible("BattlefieldScore/Score") && StageObject.Instance.Status == StageStatus.Running && BattleFrameModule.Instance.CurFrame > 60, "the team battlefield", 6000);
+            Assert.False(G.Visible("Dialog"));
+            G.Until(() => G.Visible("BattlefieldResult/BtnClose"), "the result", 30000);
+            G.Click("BattlefieldResult/BtnClose");
+            G.Until(() => !SceneModule.Instance.IsInRepMap && !G.Visible("Wait") && G.Visible("MainTown/Head/Name"), "out of the battlefield");
             LeaveCamp();
         }
     }
