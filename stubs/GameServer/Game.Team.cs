@@ -408,11 +408,11 @@ namespace GameServer
             if (team.Rooms == null) team.Rooms = RollRooms(rep);
             role.Run = team.Rooms;
             role.RunRoom = 0;
-            role.RunRep = rep;
-            role.RunTimes = 1 + role.TeamTimes;
             role.Money[EMONEY_ACT] -= (1 + role.TeamTimes) * rep.Cosumption;
             session.Send(reply);
             session.Send(RandomRepInfo(rep.Sn, team.Rooms));
+            role.RunRep = rep;
+            role.RunTimes = 1 + role.TeamTimes;
         }
 
         private void OnCSRandomRepSingleEnter(Session session, CSRandomRepSingleEnter req)
