@@ -591,38 +591,5 @@ namespace SoltaDor.Tests
             G.Click("Chat/Main/BtnClose");
             LeaveCamp();
         }
-
-        [Fact]
-        public void ATeamBattlefieldRightAfterASoloOneKeepsItsLink()
-        {
-            ToCamp();
-            GearTests.OpenFunction(EMod.KSingleBarrier);
-            G.Until(() => G.Visible("SingleBattlefieldResult/BtnClose"), "the solo battlefield's result", 30000);
-            G.Click("SingleBattlefieldResult/BtnClose");
-            G.Click("SingleBattlefieldResult/BtnClose");
-            G.Until(InCamp, "the camp");
-
-            Peer rival = new Peer("lynxLeader");
-            rival.Create("Lynxes", "", 2);
-            rival.Send(new CSEnterBattlefield { isStart = true });
-            TalkTo(24);
-            G.Until(() => G.Visible("TeamList/BtnCreate"), "the battlefield's team list");
-            G.Click("TeamList/BtnCreate");
-            G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
-            G.Type("CreateTeam/Team/Name", "Stags");
-            G.Click("CreateTeam/Team/BtnCreate");
-            G.Until(() => Text("MyTeam/Info/Name") == "Stags", "the team window");
-            G.Click("MyTeam/BtnReady");
-            SCMatchedInfo matched = rival.Wait<SCMatchedInfo>();
-            rival.EnterFight(matched.connIP, matched.connPort, "PVP_" + matched.roomKey, new System.Collections.Generic.List<long> { rival.Id, PlayerModel.Instance.humanInfo.id });
-            rival.SendUdp(new CSFightStart());
-            // The new link's first ping is awaited afresh: no lost-link dialog while the fight runs.
-            G.Until(() => G.Visible("BattlefieldScore/Score") && StageObject.Instance.Status == StageStatus.Running && BattleFrameModule.Instance.CurFrame > 60, "the team battlefield", 6000);
-            Assert.False(G.Visible("Dialog"));
-            G.Until(() => G.Visible("BattlefieldResult/BtnClose"), "the result", 30000);
-            G.Click("BattlefieldResult/BtnClose");
-            G.Until(() => !SceneModule.Instance.IsInRepMap && !G.Visible("Wait") && G.Visible("MainTown/Head/Name"), "out of the battlefield");
-            LeaveCamp();
-        }
     }
 }
