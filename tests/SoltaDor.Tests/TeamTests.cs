@@ -566,6 +566,18 @@ namespace SoltaDor.Tests
             LeaveCamp();
         }
 
+        /// <summary>The text of the player's own line in the chat's recruit channel, or null.</summary>
+        static string MyRecruitLine()
+        {
+            GameObject list = Host.Find("Chat/Main/Channels/Recruit/List");
+            for (int i = 0; list != null && i < list.transform.childCount; i++)
+            {
+                string mine = Text("Chat/Main/Channels/Recruit/List/" + list.transform.GetChild(i).name + "/My/Bg/Text");
+                if (mine != null) return mine;
+            }
+            return null;
+        }
+
         [Fact]
         public void TheSeatsWorldInvitePostsTheTeamsLine()
         {
@@ -587,7 +599,7 @@ namespace SoltaDor.Tests
             // The leader's own chat shows it too.
             G.Click("Chat/Last/BtnOpen");
             G.Click("Chat/Main/Pages/Recruit/Btn");
-            G.Until(() => Text("Chat/Main/Channels/Recruit/List/Item0/My/Bg/Text") == "随机地下城招募队友,点击加入", "the leader's line");
+            G.Until(() => ChatModel.Instance.RecruitChats.Exists(c => c.content == line) && MyRecruitLine() == "随机地下城招募队友,点击加入", "the leader's line");
             G.Click("Chat/Main/BtnClose");
             LeaveCamp();
         }
