@@ -1,4 +1,4 @@
-// Stand-in game server: equipment requests (strengthen, move random props, reroll).
+// Stand-in game server: equipment requests (wear, strengthen, move random props, reroll, break down, lock).
 using System;
 using System.Collections.Generic;
 using msg;
@@ -15,6 +15,77 @@ namespace GameServer
             m_handlers.Add(MsgDef.CSEquipTransfer, On<CSEquipTransfer>(OnCSEquipTransfer));
             m_handlers.Add(MsgDef.CSEquipRefine, On<CSEquipRefine>(OnCSEquipRefine));
             m_handlers.Add(MsgDef.CSEquipRefineRegain, On<CSEquipRefineRegain>(OnCSEquipRefineRegain));
+            m_handlers.Add(MsgDef.CSEquipPutOn, On<CSEquipPutOn>(OnCSEquipPutOn));
+            m_handlers.Add(MsgDef.CSEquipDecompose, On<CSEquipDecompose>(OnCSEquipDecompose));
+            m_handlers.Add(MsgDef.CSEquipLock, On<CSEquipLock>(OnCSEquipLock));
+        }
+
+        /// <summary>
+        /// Wears a bag piece within the role's level; the piece worn on that part goes to the bag.
+        /// The client hears it as an update (the bag copy dropped, both pieces changed), then the
+        /// new props.
+        /// </summary>
+        void OnCSEquipPutOn(Session session, CSEquipPutOn req)
+        {
+            Role role = session.Role;
+            if (role == null) return;
+            EnsureGear(role);
+            DItem item;
+            role.Equips.TryGetValue(req.itemId ?? "", out item);
+            Row conf = item != null ? Tables.Find(m_tables.Items, "sn", item.itemSn) : null;
+            if (conf == null || item.dEquip.container != EContainer.Bag || conf.I("lvNeed") > role.Level) return;
+            SCEquipUpdate update = new SCEquipUpdate();
+            update.updateList.Add(Update(item, EOption.Del));
+            foreach (DItem worn in role.Equips.Values)
+            {
+                Row wornConf = Tables.Find(m_tables.Items, "sn", worn.itemSn);
+                if (worn.dEquip.container == EContainer.Bag || wornConf == null || wornConf.I("equipPart") != conf.I("equipPart")) continue;
+                worn.dEquip.container = EContainer.Bag;
+                update.updateList.Add(Update(worn, EOption.Mod));
+            }
+            item.dEquip.container = 0;
+            update.updateList.Insert(1, Update(item, EOption.Mod));
+            session.Send(update);
+            SendProps(session);
+        }
+
+        /// <summary>
+        /// Breaks down an unlocked bag piece whose required level and quality have a
+        /// ConfEquipDecompose row; it pays the item's sale price in its sale money.
+        /// </summary>
+        void OnCSEquipDecompose(Session session, CSEquipDecompose req)
+        {
+            Role role = session.Role;
+            if (role == null) return;
+            EnsureGear(role);
+            DItem item;
+            role.Equips.TryGetValue(req.itemId ?? "", out item);
+            Row conf = item != null ? Tables.Find(m_tables.Items, "sn", item.itemSn) : null;
+            if (conf == null || item.dEquip.container != EContainer.Bag || item.dEquip.isLock
+                || Tables.Find(m_tables.EquipDecompose, "equipLevel", conf.I("lvNeed"), "quality", conf.I("quality")) == null) return;
+            role.Equips.Remove(item.itemId);
+            SCEquipUpdate update = new SCEquipUpdate();
+            update.updateList.Add(Update(item, EOption.Del));
+            session.Send(update);
+            List<DProduce> pay = new List<DProduce>();
+            if (conf.I("salePrice") > 0) pay.Add(new DProduce { sn = conf.I("saleType"), num = conf.I("salePrice") });
+            GiveProduces(session, pay);
+        }
+
+        /// <summary>
+        /// Locks or unlocks a bag piece (a locked one is neither broken down nor eaten).
+        /// </summary>
+        void OnCSEquipLock(Session session, CSEquipLock req)
+        {
+            Role role = session.Role;
+            if (role == null) return;
+            EnsureGear(role);
+            DItem item;
+            if (!role.Equips.TryGetValue(req.itemId ?? "", out item)) return;
+            item.dEquip.isLock = req.isLock;
+            SCEquipUpdate update = new SCEquipUpdate();
+            update.updateList.Add(Update(item, EOption.Mod));
+            session.Send(update);
         }
 
         /// <summary>
@@ -85,6 +156,7 @@ namespace GameServer
                 update.updateList.Add(Update(cost, EOption.Del));
                 update.updateList.Add(Update(item, EOption.Mod));
                 session.Send(update);
+                SendProps(session);
             }
             session.Send(ret);
         }
@@ -117,6 +189,7 @@ namespace GameServer
                 update.updateList.Add(Update(a, EOption.Mod));
                 update.updateList.Add(Update(b, EOption.Mod));
                 session.Send(update);
+                SendProps(session);
                 ret.ret = true;
             }
             session.Send(ret);
@@ -148,6 +221,7 @@ namespace GameServer
                 update.updateList.Add(Update(cost, EOption.Del));
                 update.updateList.Add(Update(item, EOption.Mod));
                 session.Send(update);
+                SendProps(session);
                 ret.basicProp.Add(prop);
                 ret.ret = true;
             }
@@ -171,6 +245,7 @@ namespace GameServer
             SCEquipUpdate update = new SCEquipUpdate();
             update.updateList.Add(Update(item, EOption.Mod));
             session.Send(update);
+            SendProps(session);
         }
     }
 }

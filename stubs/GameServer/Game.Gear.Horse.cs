@@ -79,7 +79,9 @@ namespace GameServer
             ret.addExp = conf.I("addExp");
             // HorseInfoCtrl adds addExp to its own copy; the new state follows once active.
             session.Send(ret);
-            if (horse.isActivate) SendHorse(session, horse);
+            if (!horse.isActivate) return;
+            SendHorse(session, horse);
+            SendProps(session);
         }
 
         void OnCSHorseRide(Session session, CSHorseRide req)

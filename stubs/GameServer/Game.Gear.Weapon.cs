@@ -58,6 +58,7 @@ namespace GameServer
                     SCGetWeapon changed = new SCGetWeapon();
                     changed.weapon.Add(weapon);
                     session.Send(changed);
+                    SendProps(session);
                 }
                 ret.adv = weapon.advanceLv;
                 ret.star = weapon.starLv;

@@ -55,7 +55,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The stats: the sum of the level's and the gear's props.
+        /// The stats: the sum of the level's and the gear's props, and their combat.
         /// </summary>
         partial void FillGearHuman(Role role, DHuman human)
         {
@@ -66,6 +66,36 @@ namespace GameServer
             {
                 foreach (DPropValue v in list) AddProp(human.prop, v.type, v.value);
             }
+            human.combat = Combat(role.Level, human.prop);
+        }
+
+        /// <summary>
+        /// The combat of summed props: HpMax, Atk and Def each weighted as the level's combat part
+        /// to the level's own prop (combatAtk / lvAtk ...), so the level's props alone give the
+        /// LevelUp row's combat.
+        /// </summary>
+        int Combat(int level, DProp prop)
+        {
+            Row row = Tables.Find(m_tables.GearLevelUp, "level", level);
+            if (row == null) return 0;
+            return CombatPart(prop.HpMax, row.I("combatHpMax"), row.I("lvHpMax")) + CombatPart(prop.Atk, row.I("combatAtk"), row.I("lvAtk"))
+                + CombatPart(prop.Def, row.I("combatDef"), row.I("lvDef"));
+        }
+
+        static int CombatPart(long value, int combat, int levelValue)
+        {
+            return levelValue > 0 ? (int)(value * combat / levelValue) : 0;
+        }
+
+        /// <summary>
+        /// After a change of gear: the summed props and their combat (the attributes window's
+        /// headline and the HUD read them).
+        /// </summary>
+        void SendProps(Session session)
+        {
+            DHuman human = Human(session.Role);
+            session.Role.Combat = human.combat;
+            session.Send(new SCPropInfoChange { combat = human.combat, prop = human.prop });
         }
 
         /// <summary>
@@ -246,6 +276,7 @@ namespace GameServer
             }
             ret.cloakInfo = info;
             session.Send(ret);
+            if (ret.pointDistr.Count > 0) SendProps(session);
             if (info.dCloakPoint.FindIndex(p => !p.unlock) < 0 && Tables.Find(m_tables.CloakSection, "sn", info.sn, "section", info.section + 1) != null)
             {
                 role.Cloak = CloakAt(info.sn, info.section + 1);

@@ -21,9 +21,13 @@ namespace GameServer
             AddChallengeHandlers();
         }
 
+        // The welcome mail's attachment (money sn, num): the stand-in's choice, the Mail table has
+        // no attachment column.
+        private static readonly int[] WELCOME_GIFT = { (int)EMoney.Coin, 300, (int)EMoney.Gold, 100 };
+
         /// <summary>
-        /// A role's first login puts a system mail of each Mail row in its box; unread mail is
-        /// announced.
+        /// A role's first login puts a system mail of each Mail row in its box, the first with the
+        /// welcome gift attached; unread mail is announced.
         /// </summary>
         partial void SendSocialInit(Session session)
         {
@@ -35,6 +39,7 @@ namespace GameServer
                 {
                     DMail mail = NewMail("系统", "", "");
                     mail.mailSn = (int)row["sn"];
+                    for (int i = 0; role.Mails.Count == 0 && i < WELCOME_GIFT.Length; i += 2) mail.produces.Add(new DProduce { sn = WELCOME_GIFT[i], num = WELCOME_GIFT[i + 1] });
                     role.Mails.Add(mail);
                 }
             }

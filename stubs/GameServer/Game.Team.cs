@@ -408,6 +408,7 @@ namespace GameServer
             role.Run = team.Rooms;
             role.RunRoom = 0;
             role.Money[EMONEY_ACT] -= (1 + role.TeamTimes) * rep.Cosumption;
+            session.Send(new SCMoneyInfoChange { money = Human(role).money });
             session.Send(reply);
             session.Send(RandomRepInfo(rep.Sn, team.Rooms));
         }
@@ -425,6 +426,7 @@ namespace GameServer
                 return;
             }
             role.Money[EMONEY_ACT] -= (long)req.times * rep.Cosumption;
+            session.Send(new SCMoneyInfoChange { money = Human(role).money });
             role.Run = RollRooms(rep);
             role.RunRoom = 0;
             session.Send(reply);

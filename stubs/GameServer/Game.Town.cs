@@ -25,6 +25,7 @@ namespace GameServer
             m_handlers.Add(MsgDef.CSQuestFinish, On<CSQuestFinish>(OnCSQuestFinish));
             m_handlers.Add(MsgDef.CSInstEnter, On<CSInstEnter>(OnCSInstEnter));
             m_handlers.Add(MsgDef.CSQuestPromote, On<CSQuestPromote>(OnCSQuestPromote));
+            AddActHandlers();
             // Others in the stage see a player come when it enters the stage and go when it
             // switches stage or logs out.
             Chain(MsgDef.CSStageEnter, session => { }, AppearInStage);
@@ -53,12 +54,16 @@ namespace GameServer
                 if (m_tables.Quests.Count > 0) role.Quests.Add(m_tables.Quests[0].Sn);
                 UnlockMods(role);
                 role.Combat = LevelCombat(role.Level);
+                // A new role starts with its level's full stamina (LevelUp lvActMax).
+                role.Money[(int)EMoney.Act] = LevelValue(role, "lvActMax");
             }
             human.combat = role.Combat;
             human.tierId = role.TierId;
             human.money.Coin = role.Money[(int)EMoney.Coin];
             human.money.Gold = role.Money[(int)EMoney.Gold];
             human.money.Exp = role.Money[(int)EMoney.Exp];
+            human.money.Act = role.Money[(int)EMoney.Act];
+            if (role.ActBuyDay == DateTime.UtcNow.AddHours(-ParamInt("dailyHourReset")).ToString("yyyyMMdd")) human.dDailyCostBuy.dailyActBuyNum = role.ActBuyNum;
             foreach (int[] mod in role.Mods) human.modUnlockSnList.Add(new DModInfo { sn = mod[0], order = mod[1] });
         }
 
@@ -255,7 +260,7 @@ namespace GameServer
                 SCModUnlock unlock = new SCModUnlock();
                 foreach (int[] mod in UnlockMods(role)) unlock.snList.Add(new DModInfo { sn = mod[0], order = mod[1] });
                 if (unlock.snList.Count > 0) session.Send(unlock);
-                int combat = LevelCombat(role.Level);
+                int combat = human.combat;
                 if (combat != role.Combat)
                 {
                     role.Combat = combat;

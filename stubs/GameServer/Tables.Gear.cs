@@ -33,7 +33,7 @@ namespace GameServer
     public partial class Tables
     {
         public List<Row> Items, EquipIntensify, EquipRefine, EquipRandProp, WeaponBasic, WeaponAdvance, WeaponStar,
-            WeaponSagecraft, WeaponHole, Horses, HorseEquip, HorseEquipLevelUp, CloakTransform, CloakSection, GearLevelUp, SuitLevel;
+            WeaponSagecraft, WeaponHole, Horses, HorseEquip, HorseEquipLevelUp, CloakTransform, CloakSection, GearLevelUp, SuitLevel, EquipDecompose;
 
         // The layouts of the client's Conf*.Read methods, in tests/DataMaker's notation.
         partial void LoadGearTables(string dir)
@@ -53,6 +53,7 @@ namespace GameServer
             CloakTransform = Read(dir, "CloakTransform", "sn:i name:L sectionMax:i cloak:s modelSn:i skillSn:i desc:L showAnim:s showAdorning:s[] (costItemSn:i costItemNum:i)x2 (propType:s propValue:i)x3");
             CloakSection = Read(dir, "CloakSection", "sn:i section:i name:L icon:s pointDistr:i[] horseAdvanceMax:i horseStar:i weaponSagecraft:i weaponAdv:i weaponStar:i (costItemSn:i costItemNum:i)x2");
             SuitLevel = Read(dir, "SuitLevel", "suitId:i suitName:L suitLevel:i SuitPropDesc1:L SuitPropDesc2:L SuitEquip:i[]");
+            EquipDecompose = Read(dir, "EquipDecompose", "equipLevel:i quality:i");
             GearLevelUp = Read(dir, "LevelUp", "sn:i turn:i level:i expUpgrade:i lvHpMax:i lvAtk:i lvDef:i lvActMax:i lvActAdd:i combatHpMax:i combatAtk:i combatDef:i");
         }
 

@@ -84,6 +84,10 @@ static class DataMaker
             "sn=8; order=1; name=坐骑进阶^Horse Gear; belongSn=4; desc=坐骑进阶^Horse Gear; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
             "sn=9; order=1; name=坐骑强化^Horse Gear Level; belongSn=4; desc=坐骑强化^Horse Gear Level; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
             "sn=16; order=1; name=出征战技^Deploy Skills; belongSn=12; desc=出征战技^Deploy skills; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
+            "sn=16; order=2; name=出征战技^Deploy Skills; belongSn=12; desc=第二战技栏^Second skill slot; unlockDesc=5级开启^Opens at level 5; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=5",
+            "sn=16; order=3; name=出征战技^Deploy Skills; belongSn=12; desc=第三战技栏^Third skill slot; unlockDesc=8级开启^Opens at level 8; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=8",
+            "sn=14; order=1; name=助战坐骑^Assist Mount; belongSn=12; desc=第一助战位^First assist slot; unlockDesc=4级开启^Opens at level 4; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=4",
+            "sn=14; order=2; name=助战坐骑^Assist Mount; belongSn=12; desc=第二助战位^Second assist slot; unlockDesc=6级开启^Opens at level 6; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=6",
             "sn=13; order=1; name=出征配置^Deploy; belongSn=12; desc=出征配置^Deploy; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
             "sn=17; order=1; name=装备强化^Strengthen; belongSn=1; desc=装备强化^Strengthen; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
             "sn=18; order=1; name=装备洗炼^Reroll; belongSn=1; desc=装备洗炼^Reroll; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
@@ -200,6 +204,8 @@ static class DataMaker
             "sn=TeamSceneName; value=Team",
             "sn=RandomRepTimesCostGold; value=10",
             "sn=RandomRepActCost; value=10",
+            "sn=RandomRepActRecover; value=60",
+            "sn=RandomRepActBuyValue; value=50",
             "sn=TimeDragonScene; value=TimeDragon",
             "sn=GoblinScene; value=Goblin",
             "sn=DaylotteryScene; value=DayLottery",
@@ -261,8 +267,8 @@ static class DataMaker
             "sn=15; nName=港口^Harbor; type=2; mapSn=15; npc=3",
             "sn=2; nName=秘境营地^Dungeon Camp; type=11; mapSn=16; randomRep=1; npc=21|22|23|24");
         T("Quest", "sn:i type:i finishType:i icon:i nName:L desc:s levelLimit:i order:i npc:i followUp:i customId:i[] task:i[] reward:s[] isQuestFinish:b isToCamp:b",
-            "sn=1; type=1; finishType=2; icon=1; nName=长老的嘱托^The Elder's Errand; desc=与长老交谈; levelLimit=1; order=1; npc=1; followUp=2; customId=1; task=1; reward=1;100|4;150; isQuestFinish=1; isToCamp=1",
-            "sn=2; type=1; finishType=1; icon=1; nName=初入森林^Into the Forest; desc=击败森林里的哥布林; levelLimit=1; order=2; npc=1; customId=1; task=1; reward=1;100|101;1; isQuestFinish=1; isToCamp=1");
+            "sn=1; type=1; finishType=2; icon=1; nName=长老的嘱托^The Elder's Errand; desc=与长老交谈; levelLimit=1; order=1; npc=1; followUp=2; customId=1; task=1; reward=1;100|4;150|2;20; isQuestFinish=1; isToCamp=1",
+            "sn=2; type=1; finishType=1; icon=1; nName=初入森林^Into the Forest; desc=击败森林里的哥布林; levelLimit=1; order=2; npc=1; customId=1; task=1; reward=1;100|101;1|2;30; isQuestFinish=1; isToCamp=1");
         T("QuestChapter", "sn:i name:L desc:L res:s point:i[]",
             "sn=1; name=第一章^Chapter 1; desc=旅程开始^The journey begins; res=ui_chapter_001; point=1",
             "sn=2; name=第二章^Chapter 2; desc=勇士之路^The warrior's road; res=ui_chapter_002; point=1");
@@ -508,7 +514,9 @@ static class DataMaker
             "sn=18050; title=提示^Notice; data=开启^Open; btnType=0; maxWidth=600",
             "sn=18052; title=提示^Notice; data=周末结束后开启^Opens after the weekend; btnType=0; maxWidth=600",
             "sn=15509; title=提示^Notice; data={0}招募队友,点击加入^Recruiting for {0}, tap to join; btnType=0; maxWidth=600",
-            "sn=31010; title=提示^Notice; data=更多^More; btnType=0; maxWidth=600");
+            "sn=31010; title=提示^Notice; data=更多^More; btnType=0; maxWidth=600",
+            // #23
+            "sn=41; title=提示^Notice; data=今日购买次数已用完^No purchases left today; btnType=0; maxWidth=600");
         T("TierConfig", "sn:i levelUpSn:i publicSceneSn:i acessName:s equipChipNumMax:i lvSn:i lvDesc:L questComplete:b questDesc:L npcSn:i weaponAll:i[]",
             "sn=0; levelUpSn=1; publicSceneSn=1; acessName=新手|Novice; equipChipNumMax=10; lvSn=2; lvDesc=2级^Level 2; questComplete=0; questDesc=升到2级^Reach level 2; npcSn=1; weaponAll=1",
             "sn=1; levelUpSn=1; publicSceneSn=1; acessName=见习|Apprentice; equipChipNumMax=10; lvSn=2; lvDesc=2级^Level 2; questComplete=0; questDesc=完成主线^Finish the main quest; npcSn=1; weaponAll=1",
