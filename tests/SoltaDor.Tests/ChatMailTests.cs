@@ -131,7 +131,7 @@ namespace SoltaDor.Tests
         }
 
             /// <summary>From the town through the chat window's friend button to the mail window.</summary>
-        static void OpenMailWindow()
+        internal static void OpenMailWindow()
         {
             Game g = Game.Instance;
             OpenChat();

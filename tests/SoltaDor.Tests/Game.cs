@@ -112,18 +112,18 @@ namespace SoltaDor.Tests
         }
 
         /// <summary>
-        /// From any state into the town: logs in with the test account, creates the test role
-        /// when the account has none, enters the game and waits for the town HUD.</summary>
-        public void EnterTown()
+        /// From any state into the town: logs in with the test account (or that one), creates the
+        /// role when the account has none, enters the game and waits for the town HUD.</summary>
+        public void EnterTown(string account = TestAccount, string role = TestRole)
         {
             if (Visible("MainTown/Head/Name")) return;
             ToLoginWindow();
-            Type("Login/Local/Account", TestAccount);
+            Type("Login/Local/Account", account);
             Click("Login/Local/BtnLogin");
             Until(() => Visible("RoleList/Root/Info/BtnLogin") || Visible("RoleList/Root/Create/BtnCreate"), "the role list");
             if (Visible("RoleList/Root/Create/BtnCreate"))
             {
-                Type("RoleList/Root/Create/Name", TestRole);
+                Type("RoleList/Root/Create/Name", role);
                 Click("RoleList/Root/Create/BtnCreate");
             }
             else

@@ -123,8 +123,8 @@ namespace SoltaDor.Tests
             OpenFunction(EMod.ModHumanProp);
             G.Until(() => G.Visible("PlayerAttr"), "the attribute panel");
             Assert.Equal(Game.TestRole, Text("PlayerAttr/txtName"));
-            // HpMax: the level's 1000 and the first horse's 100 (DataMaker rows).
-            Assert.Equal("1100", Text("PlayerAttr/lstAttrs/Item0/labValue"));
+            // HpMax: the level's 1000, the first horse's 100 and 100 a lit point of cloak 1 (DataMaker rows).
+            Assert.Equal((1100 + 100 * MedalModel.Instance.GetUnLockPointCount()).ToString(), Text("PlayerAttr/lstAttrs/Item0/labValue"));
             G.Click("PlayerAttr/m_closeBtn");
             G.Until(() => !G.Visible("PlayerAttr"), "the attribute panel to close");
         }
@@ -194,9 +194,13 @@ namespace SoltaDor.Tests
             G.Until(() => G.Visible("EquipDetail/background/equipTips/btnSelect"), "the fodder's details");
             G.Click("EquipDetail/background/equipTips/btnSelect");
             G.Until(() => G.Visible("EquipStrengthen/addEquipItem"), "the fodder in place");
+            int atk = PlayerModel.Instance.humanInfo.prop.Atk, combat = PlayerModel.Instance.humanInfo.combat;
             G.Click("EquipStrengthen/btnOK");
             G.Until(() => !G.Visible("EquipStrengthen"), "the strengthen to end");
             Assert.Equal("+1", Text("EquipMain/bodyItems/0/labLevel"));
+            // Level 1 of ConfEquipIntensify adds 10 attack; at level 1 each attack is one combat.
+            G.Until(() => PlayerModel.Instance.humanInfo.prop.Atk == atk + 10, "the headline attack");
+            Assert.Equal((combat + 10).ToString(), Text("MainTown/Head/FightVal"));
             Assert.NotEqual(before, Text("EquipMain/labBagNum"));
         }
     
@@ -204,7 +208,8 @@ namespace SoltaDor.Tests
         [Fact]
         public void StarUpThenAdvanceRaiseTheWeaponForCoin()
         {
-            GiveMoney(EMoney.Coin, 200);
+            TakeWelcomeGift();
+            long coin = PlayerModel.Instance.humanInfo.money.Coin;
             OpenFunction(EMod.ModWeapon);
             G.Until(() => G.Visible("Weapon/btnStarUp"), "the weapon panel");
             int atk = int.Parse(Text("Weapon/lstAttrs/Item0/txtVal"));
@@ -221,7 +226,7 @@ namespace SoltaDor.Tests
             G.Click("WeaponStarUp/btnLvUp");
             G.Until(() => WeaponsModel.Instance.GetWeapon(1).advanceLv == 2, "the next advance level");
             Assert.Equal(0, WeaponsModel.Instance.GetWeapon(1).starLv);
-            Assert.Equal(0, PlayerModel.Instance.humanInfo.money.Coin);
+            Assert.Equal(coin - 200, PlayerModel.Instance.humanInfo.money.Coin);
             CloseResult("WeapontLvUp");
             G.Until(() => G.Visible("WeaponStarUp/goStarUp"), "the new level's star view");
         }
@@ -236,6 +241,7 @@ namespace SoltaDor.Tests
         public void SagecraftRollFillsASocketAndOpensTheNextLevel()
         {
             GiveMoney(EMoney.Coin, 20);
+            long coin = PlayerModel.Instance.humanInfo.money.Coin;
             OpenFunction(EMod.ModWeapon);
             G.Until(() => G.Visible("Weapon/btnSagecraft"), "the weapon panel");
             G.Click("Weapon/btnSagecraft");
@@ -259,7 +265,7 @@ namespace SoltaDor.Tests
             Assert.InRange(int.Parse(rolled), 1, 10);
             G.Click("WeaponSagecraft/Body/goRight/btnRight");
             G.Until(() => Text("WeaponSagecraft/AllHoleItems/0/txtVal") == "+" + rolled, "the kept value");
-            Assert.Equal(0, PlayerModel.Instance.humanInfo.money.Coin);
+            Assert.Equal(coin - 20, PlayerModel.Instance.humanInfo.money.Coin);
             G.Until(() => G.Visible("WeaponSagecraft/Body/btnGoNext"), "the way to level 2");
             G.Click("WeaponSagecraft/Body/btnGoNext");
             G.Until(() => G.Visible("WeapontSagecraftLvUp/txtLv"), "the level-up popup");
@@ -292,7 +298,8 @@ namespace SoltaDor.Tests
         [Fact]
         public void MedalPointLightsForTheSectionCost()
         {
-            GiveMoney(EMoney.Coin, 100, EMoney.Gold, 10);
+            TakeWelcomeGift();
+            long coin = PlayerModel.Instance.humanInfo.money.Coin, gold = PlayerModel.Instance.humanInfo.money.Gold;
             OpenFunction(EMod.KMedal);
             G.Until(() => G.Visible("MedalMain/m_medalList/Item0"), "the medal panel's sections");
             G.Click("MedalMain/m_medalList/Item0");
@@ -300,8 +307,8 @@ namespace SoltaDor.Tests
             int lit = MedalModel.Instance.GetUnLockPointCount();
             G.Click("MedalPoint/m_openPointBtn");
             G.Until(() => MedalModel.Instance.GetUnLockPointCount() == lit + 1, "a lit point");
-            Assert.Equal(0, PlayerModel.Instance.humanInfo.money.Coin);
-            Assert.Equal(0, PlayerModel.Instance.humanInfo.money.Gold);
+            Assert.Equal(coin - 100, PlayerModel.Instance.humanInfo.money.Coin);
+            Assert.Equal(gold - 10, PlayerModel.Instance.humanInfo.money.Gold);
         }
     
 
@@ -310,6 +317,7 @@ namespace SoltaDor.Tests
         public void MoveSwapsRandomPropsForCoin()
         {
             GiveMoney(EMoney.Coin, 200);
+            long coin = PlayerModel.Instance.humanInfo.money.Coin;
             OpenFunction(EMod.ModEquip);
             G.Until(() => G.Visible("EquipMain/bagGrid/Cell/btnItem"), "the equipment bag");
             G.Click("EquipMain/bagGrid/Cell/btnItem");
@@ -321,7 +329,7 @@ namespace SoltaDor.Tests
             G.Until(() => G.Visible("EquipTransProb/btnComfirm"), "the move to end");
             Assert.Equal(right, Text("EquipTransProb/lstLeftProps/Item/labValue"));
             Assert.Equal(left, Text("EquipTransProb/lstRightProps/Item/labValue"));
-            Assert.Equal(0, PlayerModel.Instance.humanInfo.money.Coin);
+            Assert.Equal(coin - 200, PlayerModel.Instance.humanInfo.money.Coin);
             G.Click("EquipTransProb/btnComfirm");
             G.Until(() => !G.Visible("EquipTransProb"), "the move panel to close");
         }
@@ -330,6 +338,7 @@ namespace SoltaDor.Tests
         public void RerollTakesABagPiecesProp()
         {
             GiveMoney(EMoney.Coin, 100);
+            long coin = PlayerModel.Instance.humanInfo.money.Coin;
             OpenFunction(EMod.ModEquip);
             G.Until(() => G.Visible("EquipMain/bagGrid/Cell/btnItem"), "the equipment bag");
             int bag = EquipModel.Instance.bagEquips.Count;
@@ -340,7 +349,7 @@ namespace SoltaDor.Tests
             G.Click("EquipChangeProb/btnRefine");
             G.Until(() => G.Visible("ChangeProbResult/newEquipProp"), "the reroll's result");
             Assert.Equal(bag - 1, EquipModel.Instance.bagEquips.Count);
-            Assert.Equal(0, PlayerModel.Instance.humanInfo.money.Coin);
+            Assert.Equal(coin - 100, PlayerModel.Instance.humanInfo.money.Coin);
             // The preselected row is the first blank one, so the worn piece gains a prop.
             List<DPropValue> props = EquipModel.Instance.bodyEquips[0].dEquip.plusPropList;
             Assert.Equal(props[props.Count - 1].value.ToString(), Text("ChangeProbResult/newEquipProp/labValue"));
@@ -382,6 +391,146 @@ namespace SoltaDor.Tests
             G.Click("ChangeProbResult/layRev/btnRev");
             G.Until(() => FirstProps() == before, "the old prop back");
             CloseGearPanels();
+        }
+
+        /// <summary>
+        /// Takes the gift of the welcome mail (the first Mail row) through the chat's mail window,
+        /// when it is still there.
+        /// </summary>
+        internal static void TakeWelcomeGift()
+        {
+            CloseGearPanels();
+            ChatMailTests.OpenMailWindow();
+            G.Click("MailFriend/m_btns1");
+            int row = -1;
+            G.Until(() => (row = MailFriendModel.Instance.Mails.FindIndex(m => m.mailSn == 1)) >= 0, "the welcome mail");
+            if (MailFriendModel.Instance.Mails[row].produces.Count > 0 && !MailFriendModel.Instance.Mails[row].pickup)
+            {
+                long coin = CommonUtils.GetMoney(EMoney.Coin);
+                G.Until(() => G.Visible("MailFriend/m_mailList/Item" + row), "the welcome mail's row");
+                G.Click("MailFriend/m_mailList/Item" + row);
+                G.Until(() => G.Visible("MailFriend/m_mailMain/m_button"), "the gift's button");
+                G.Click("MailFriend/m_mailMain/m_button");
+                G.Until(() => CommonUtils.GetMoney(EMoney.Coin) > coin && G.Visible("MailFriend/m_mailMain/m_hasGet"), "the gift taken");
+            }
+            G.Click("MailFriend/m_closeBtn");
+            G.Until(() => !G.Visible("MailFriend"), "the mail window to close");
+        }
+
+        /// <summary>Plays as a new role of a new account, then goes back to the login window.</summary>
+        static void AsNewRole(System.Action play)
+        {
+            CloseGearPanels();
+            G.ToLoginWindow();
+            string name = "N" + System.Guid.NewGuid().ToString("N").Substring(0, 6);
+            G.EnterTown(name, name);
+            try
+            {
+                play();
+            }
+            finally
+            {
+                CloseGearPanels();
+                G.ToLoginWindow();
+            }
+        }
+
+        [Fact]
+        public void ANewRoleHasFullStaminaAndTakesTheWelcomeGift()
+        {
+            AsNewRole(() =>
+            {
+                Assert.Equal(0, CommonUtils.GetMoney(EMoney.Coin));
+                Assert.Equal(ConfLevelUp.Get(1).lvActMax, CommonUtils.GetMoney(EMoney.Act));
+                TakeWelcomeGift();
+                G.Until(() => CommonUtils.GetMoney(EMoney.Coin) == 300 && CommonUtils.GetMoney(EMoney.Gold) == 100, "the gift's coin and gold");
+            });
+        }
+
+        [Fact]
+        public void ANewRoleIsRefusedTheMoveForWantOfCoin()
+        {
+            AsNewRole(() =>
+            {
+                OpenFunction(EMod.ModEquip);
+                G.Until(() => G.Visible("EquipMain/bagGrid/Cell/btnItem"), "the equipment bag");
+                G.Click("EquipMain/bagGrid/Cell/btnItem");
+                G.Until(() => G.Visible("EquipDetail/background/equipTips1/btnTrans"), "the bag piece's details");
+                G.Click("EquipDetail/background/equipTips1/btnTrans");
+                G.Until(() => G.Visible("EquipTransProb/btnTrans"), "the move panel");
+                G.Click("EquipTransProb/btnTrans");
+                G.Until(() => Text("Tips/Tip/Text") == SysMsgManager.GetMsg(5001), "the want-of-coin tip");
+                Assert.False(G.Visible("EquipTransProb/btnComfirm"));
+            });
+        }
+
+        /// <summary>A piece's attack: its basic and random props.</summary>
+        static int PieceAtk(DItem item)
+        {
+            int atk = 0;
+            foreach (DPropValue v in item.dEquip.basicProp) if (v.type == EProp.Atk) atk += v.value;
+            foreach (DPropValue v in item.dEquip.plusPropList) if (v.type == EProp.Atk) atk += v.value;
+            return atk;
+        }
+
+        [Fact]
+        public void ABagPieceIsWornAndTheStatsFollow()
+        {
+            AsNewRole(() =>
+            {
+                OpenFunction(EMod.ModEquip);
+                G.Until(() => G.Visible("EquipMain/bagGrid/Cell/btnItem"), "the equipment bag");
+                DItem worn = EquipModel.Instance.bodyEquips[0], piece = EquipModel.Instance.bagEquips[0];
+                int atk = PlayerModel.Instance.humanInfo.prop.Atk;
+                G.Click("EquipMain/bagGrid/Cell/btnItem");
+                G.Until(() => G.Visible("EquipDetail/background/equipTips1/btnEquip"), "the bag piece's details");
+                G.Click("EquipDetail/background/equipTips1/btnEquip");
+                G.Until(() => EquipModel.Instance.bodyEquips[0].itemId == piece.itemId, "the piece worn");
+                Assert.Contains(EquipModel.Instance.bagEquips, e => e.itemId == worn.itemId);
+                G.Until(() => PlayerModel.Instance.humanInfo.prop.Atk == atk - PieceAtk(worn) + PieceAtk(piece), "the new piece's attack");
+                Assert.Equal(PlayerModel.Instance.humanInfo.combat.ToString(), Text("MainTown/Head/FightVal"));
+            });
+        }
+
+        [Fact]
+        public void ALockedPieceIsKeptAndAnUnlockedOneBrokenDown()
+        {
+            AsNewRole(() =>
+            {
+                OpenFunction(EMod.ModEquip);
+                G.Until(() => G.Visible("EquipMain/bagGrid/Cell/btnItem"), "the equipment bag");
+                DItem piece = EquipModel.Instance.bagEquips[0];
+                int bag = EquipModel.Instance.bagEquips.Count;
+                G.Click("EquipMain/bagGrid/Cell/btnItem");
+                G.Until(() => G.Visible("EquipDetail/background/equipTips1/btnLock"), "the bag piece's details");
+                G.Click("EquipDetail/background/equipTips1/btnLock");
+                G.Until(() => EquipModel.Instance.bagEquips[0].dEquip.isLock, "the piece locked");
+                // A locked piece offers no breaking down.
+                G.Click("EquipMain/bagGrid/Cell/btnItem");
+                G.Until(() => G.Visible("EquipDetail/background/equipTips1/btnLock"), "the locked piece's details");
+                Assert.False(G.Visible("EquipDetail/background/equipTips1/btnResolve"));
+                G.Click("EquipDetail/background/equipTips1/btnLock");
+                G.Until(() => !EquipModel.Instance.bagEquips[0].dEquip.isLock, "the piece unlocked");
+                G.Click("EquipMain/bagGrid/Cell/btnItem");
+                G.Until(() => G.Visible("EquipDetail/background/equipTips1/btnResolve"), "the unlocked piece's details");
+                G.Click("EquipDetail/background/equipTips1/btnResolve");
+                // It pays its sale price (DataMaker: 10 coin).
+                G.Until(() => EquipModel.Instance.bagEquips.Count == bag - 1 && CommonUtils.GetMoney(EMoney.Coin) == ConfItem.Get(piece.itemSn).salePrice, "the piece broken down for its price");
+                Assert.DoesNotContain(EquipModel.Instance.bagEquips, e => e.itemId == piece.itemId);
+            });
+        }
+
+        [Fact]
+        public void ALockedDeploySlotShowsItsUnlockText()
+        {
+            OpenFunction(EMod.ModHumanProp);
+            G.Until(() => G.Visible("PlayerAttr/tglSetup"), "the attribute panel");
+            G.Toggle("PlayerAttr/tglSetup");
+            G.Click("PlayerAttr/btnSkill2");
+            G.Until(() => Text("Tips/Tip/Text") == ConfFunction.Get((int)EMod.ModCloakSkillDeploy, 2).unlockDesc, "the skill slot's unlock text");
+            G.Click("PlayerAttr/btnHorse12");
+            G.Until(() => Text("Tips/Tip/Text") == ConfFunction.Get((int)EMod.ModAssistDeploy, 1).unlockDesc, "the assist slot's unlock text");
+            G.Click("PlayerAttr/m_closeBtn");
         }
 
         /// <summary>The first random prop of each worn piece.</summary>

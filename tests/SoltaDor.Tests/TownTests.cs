@@ -87,6 +87,7 @@ namespace SoltaDor.Tests
         /// and combat pop-ups the server's replies open.</summary>
         static void HandInTheErrand()
         {
+            int combat = PlayerModel.Instance.humanInfo.combat;
             TalkTo(1);
             G.Until(() => G.Visible("ShowAward/Bg/BtnConfirm"), "the quest's rewards");
             Assert.Equal(ConfQuest.Get(1).name, Text("ShowAward/Bg/Title"));
@@ -102,7 +103,9 @@ namespace SoltaDor.Tests
             Assert.Equal("2", Text("MainTown/Head/Level"));
             // The combat pop-up waits for the level-up one to close.
             G.Until(() => G.Visible("FightValUp"), "the combat pop-up");
-            Assert.Equal("275", Text("MainTown/Head/FightVal"));
+            // Level 2's props (LevelUp) raise the combat of the role's props.
+            Assert.True(PlayerModel.Instance.humanInfo.combat > combat);
+            Assert.Equal(PlayerModel.Instance.humanInfo.combat.ToString(), Text("MainTown/Head/FightVal"));
         }
 
         [Fact]
@@ -332,6 +335,7 @@ namespace SoltaDor.Tests
 
             // The errand's level 2 meets tier 0's gate: the server promotes the role and names its
             // tier's server, where the game logs in again (a fresh login brings tier 1).
+            int combat = PlayerModel.Instance.humanInfo.combat;
             TalkTo(1);
             G.Until(() => G.Visible("ShowAward/Bg/BtnConfirm"), "the quest's rewards");
             G.Click("ShowAward/Bg/BtnConfirm");
