@@ -144,8 +144,8 @@ static class DataMaker
         T("Icon", "sn:i icon:s",
             "sn=1; icon=icon_head_001");
         T("Item", "sn:i name:L desc:L type:i value:s[] element:i quality:i horseEquipPart:i equipPart:i order:i lvNeed:i canUse:b overlapNum:i saleType:i salePrice:i icon:s modelAsset:s devourExp:i buffList:i[] achieving:i[] (basicPropType:s basicPropValue:i)x3",
-            "sn=1; name=金币^Gold; desc=通用货币^Common currency; type=1; quality=1; overlapNum=999999; icon=icon_item_gold; modelAsset=Drop_Gold",
-            "sn=2; name=钻石^Diamond; desc=珍贵货币^Precious currency; type=1; quality=4; overlapNum=999999; icon=icon_item_diamond",
+            "sn=1; name=金币^Gold; desc=通用货币^Common currency; type=1; quality=1; overlapNum=999999; icon=icon_item_gold; modelAsset=Drop_Gold; achieving=1",
+            "sn=2; name=钻石^Diamond; desc=珍贵货币^Precious currency; type=1; quality=4; overlapNum=999999; icon=icon_item_diamond; achieving=1",
             "sn=3; name=体力^Stamina; desc=挑战消耗^Spent on challenges; type=1; quality=1; overlapNum=999999; icon=icon_item_act",
             "sn=4; name=经验^Experience; desc=角色经验^Character experience; type=1; quality=1; overlapNum=999999; icon=icon_item_exp",
             "sn=6; name=武器经验^Weapon Experience; desc=武器经验^Weapon experience; type=1; quality=1; overlapNum=999999; icon=icon_item_wexp",
@@ -299,7 +299,9 @@ static class DataMaker
             "sn=4; name=限时秘境^Timed Realm; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; monsterlv=1; eliteLv=1; bossLv=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=0; weaponPveExp=0; desc=限时击败守卫^Defeat the guard in time; playingDesc=时间到即失败^Lost when time runs out; modeType=1; res=ui_rep_004; winConditions1=7; winParams1=1",
             "sn=5; name=坚守秘境^Enduring Realm; type=1; idleMapSn=1; canResurrect=1; healthCount=3; mapSn=2; zoneGroupLimit=1; needFight=1; playerPosition=0;0;0|0;0;100; exp=0; weaponPveExp=0; desc=坚持到时限^Last until the time limit; playingDesc=倒下可复活^A fall can be revived; modeType=1; res=ui_rep_005; winConditions1=6; winParams1=4500");
         T("ResourceGet", "sn:i index:i max:i ifRecommend:b priority:i name:L icon:s type:i panel:i typelink:s[]",
-            "sn=1; index=1; max=1; priority=1; name=主线任务^Main Quest; icon=icon_get_001; type=1; panel=1");
+            "sn=1; index=1; max=1; priority=1; name=主线任务^Main Quest; icon=icon_get_001; type=1; panel=1",
+            "sn=1; index=2; max=1; priority=1; name=主线任务^Main Quest; icon=icon_get_001; type=1; panel=1",
+            "sn=1; index=3; max=1; priority=1; name=主线任务（等级不足）^Main Quest (level too low); icon=icon_get_001; type=1; panel=1");
         T("RoleName", "sn:i xing:L ming:L xingFemale:L mingFemale:L",
             "sn=1; xing=李^Li; ming=逍遥^Xiaoyao; xingFemale=赵^Zhao; mingFemale=灵儿^Ling'er",
             "sn=2; xing=王^Wang; ming=天^Tian; xingFemale=林^Lin; mingFemale=月如^Yueru");

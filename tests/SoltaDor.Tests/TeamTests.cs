@@ -284,7 +284,7 @@ namespace SoltaDor.Tests
         {
             // Gold for a second run (RandomRepTimesCostGold 10), no stamina yet.
             if (PlayerModel.Instance == null || PlayerModel.Instance.humanInfo == null || PlayerModel.Instance.humanInfo.money.Gold < 100) SetMoney(100, 0);
-            SetMoney(-1, 0, false);
+            SetMoney(-1, 0);
             ToCamp();
             TalkTo(22);
             G.Until(() => G.Visible("Dialog/Box/BtnCancel"), "team or solo");
@@ -317,10 +317,10 @@ namespace SoltaDor.Tests
             G.Click("Dialog/Box/BtnCancel");
             G.Until(() => G.Visible("CreateTeam/Single/BtnStart"), "the solo window");
             G.Click("CreateTeam/Single/BtnStart");
-            // The client holds no stamina figure and asks (15021); the server has enough.
-            Confirm();
+            // Enough stamina: the run starts at once and costs the rep's 10 (RandomRep 1).
             G.Until(() => G.Visible("Gameplay/BtnExit"), "the random dungeon");
             Assert.True(SceneModule.Instance.IsInRepMap);
+            G.Until(() => CommonUtils.GetMoney(EMoney.Act) == 90, "the run's stamina spent");
             G.Click("Gameplay/BtnExit");
             G.Until(() => G.Visible("GamePause/BtnLeave"), "the pause window");
             G.Click("GamePause/BtnLeave");
@@ -351,9 +351,9 @@ namespace SoltaDor.Tests
         [Fact]
         public void AReadyTeamStartsTheCountdownAndAMemberCallsItOff()
         {
-            // Gold for the multiplier; the client is told of no stamina, so the leader is asked (15010).
+            // Gold for the multiplier; no stamina, so the leader is asked (15010).
             if (PlayerModel.Instance == null || PlayerModel.Instance.humanInfo == null || PlayerModel.Instance.humanInfo.money.Gold < 100) SetMoney(100, 0);
-            SetMoney(-1, 0, false);
+            SetMoney(-1, 0);
             OpenTeamList();
             G.Click("TeamList/BtnCreate");
             G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
@@ -462,7 +462,7 @@ namespace SoltaDor.Tests
         public void ATeamWalksTheRandomDungeonsRoomsTogether()
         {
             if (PlayerModel.Instance == null || PlayerModel.Instance.humanInfo == null || PlayerModel.Instance.humanInfo.money.Gold < 100) SetMoney(100, 0);
-            SetMoney(-1, 100, false);
+            SetMoney(-1, 100);
             OpenTeamList();
             G.Click("TeamList/BtnCreate");
             G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
@@ -474,8 +474,8 @@ namespace SoltaDor.Tests
             G.Until(() => Text("MyTeam/Players/P1/Has/Name") == "foxScout", "the second member");
             peer.Send(new CSTeamMemberStatusChange { status = EMemberStatus.EMemberStatus_Ready });
             G.Until(() => G.Visible("MyTeam/Players/P1/Has/Ready"), "the member's ready mark");
+            // Enough stamina: no question before the countdown.
             G.Click("MyTeam/BtnReady");
-            Confirm();
 
             // The other player's client: its data, then the team's fight room.
             SCRandomRepCountdown countdown = peer.Wait<SCRandomRepCountdown>();
@@ -525,6 +525,37 @@ namespace SoltaDor.Tests
             G.Click("GamePause/BtnLeave");
             G.Until(() => !SceneModule.Instance.IsInRepMap && !G.Visible("Wait") && G.Visible("MainTown/Head/Name"), "out of the run");
             LeaveCamp();
+        }
+
+        /// <summary>The town's daily row of that name, or null.</summary>
+        static string DailyRow(string name)
+        {
+            for (int i = 0; G.Visible("MainTown/Daily/List/Item" + i); i++)
+            {
+                if (Text("MainTown/Daily/List/Item" + i + "/Name") == name) return "MainTown/Daily/List/Item" + i;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void StaminaIsBoughtForGoldFromTheDailyRow()
+        {
+            // From 1 to 4 stamina the daily row of the random dungeon offers the purchase
+            // (RandomRepActBuyCostGold: 50 gold the first of the day, RandomRepActBuyValue 50).
+            SetMoney(60, 3);
+            string row = null;
+            G.Until(() => (row = DailyRow(ConfDailymatter.Get(4).name)) != null, "the daily row to buy stamina");
+            G.Click(row);
+            G.Until(() => G.Visible("DialogBuy/Box/BtnConfirm"), "the purchase dialog");
+            Assert.Equal("50", Text("DialogBuy/Box/Gold"));
+            G.Click("DialogBuy/Box/BtnConfirm");
+            G.Until(() => CommonUtils.GetMoney(EMoney.Act) == 53 && CommonUtils.GetMoney(EMoney.Gold) == 10, "the stamina bought");
+            // The dialog comes back with the next price; 10 gold is too little for it.
+            G.Until(() => G.Visible("DialogBuy/Box/BtnConfirm") && Text("DialogBuy/Box/Gold") == "100", "the next price");
+            G.Click("DialogBuy/Box/BtnConfirm");
+            G.Until(() => Tip() == SysMsgManager.GetMsg(5002), "the want-of-gold tip");
+            Assert.Equal(53, CommonUtils.GetMoney(EMoney.Act));
+            if (G.Visible("DialogBuy/Box/BtnCancel")) G.Click("DialogBuy/Box/BtnCancel");
         }
     }
 }
