@@ -1,18 +1,14 @@
 // Stand-in game server: stamina (EMoney.Act), regained over time and bought with gold.
 using System;
-using System.Threading;
 using msg;
 
 namespace GameServer
 {
     public partial class Game
     {
-        private Timer m_actTimer;
-
         void AddActHandlers()
         {
             m_handlers.Add(MsgDef.CSDailyActBuy, On<CSDailyActBuy>(OnCSDailyActBuy));
-            m_actTimer = new Timer(_ => { lock (m_players.Lock) RegainAct(); }, null, 1000, 1000);
         }
 
         /// <summary>A LevelUp row's value for the role's level (lvActMax, lvActAdd).</summary>
@@ -23,30 +19,23 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Every RandomRepActRecover seconds an online role below its level's lvActMax regains
-        /// lvActAdd (up to lvActMax), and is told.
+        /// Brings the role's stamina up to date whenever its money is read (so each money the
+        /// client is sent holds it): below its level's lvActMax it regains lvActAdd every
+        /// RandomRepActRecover seconds, counted from its last other change, up to lvActMax.
         /// </summary>
-        void RegainAct()
+        void RegainAct(Role role)
         {
-            string recover;
-            int seconds;
-            if (!m_tables.Params.TryGetValue("RandomRepActRecover", out recover) || !int.TryParse(recover, out seconds) || seconds <= 0) return;
+            int seconds = ParamInt("RandomRepActRecover");
+            long max = LevelValue(role, "lvActMax"), act = role.Money[(int)EMoney.Act];
             DateTime now = DateTime.UtcNow;
-            foreach (Session session in m_sessions)
+            if (seconds <= 0) return;
+            if (act != role.ActSeen || act >= max) role.ActRegainAt = now.AddSeconds(seconds);
+            while (act < max && now >= role.ActRegainAt)
             {
-                Role role = session.Role;
-                if (role == null || !role.Online) continue;
-                long max = LevelValue(role, "lvActMax");
-                if (role.Money[(int)EMoney.Act] >= max)
-                {
-                    role.ActRegainAt = now.AddSeconds(seconds);
-                    continue;
-                }
-                if (now < role.ActRegainAt) continue;
-                role.ActRegainAt = now.AddSeconds(seconds);
-                role.Money[(int)EMoney.Act] = Math.Min(max, role.Money[(int)EMoney.Act] + LevelValue(role, "lvActAdd"));
-                try { session.Send(new SCMoneyInfoChange { money = Human(role).money }); } catch (Exception) { }
+                act = Math.Min(max, act + LevelValue(role, "lvActAdd"));
+                role.ActRegainAt = role.ActRegainAt.AddSeconds(seconds);
             }
+            role.Money[(int)EMoney.Act] = role.ActSeen = act;
         }
 
         /// <summary>

@@ -62,6 +62,7 @@ namespace GameServer
             human.money.Coin = role.Money[(int)EMoney.Coin];
             human.money.Gold = role.Money[(int)EMoney.Gold];
             human.money.Exp = role.Money[(int)EMoney.Exp];
+            RegainAct(role);
             human.money.Act = role.Money[(int)EMoney.Act];
             if (role.ActBuyDay == DateTime.UtcNow.AddHours(-ParamInt("dailyHourReset")).ToString("yyyyMMdd")) human.dDailyCostBuy.dailyActBuyNum = role.ActBuyNum;
             foreach (int[] mod in role.Mods) human.modUnlockSnList.Add(new DModInfo { sn = mod[0], order = mod[1] });

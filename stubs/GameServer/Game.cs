@@ -53,7 +53,6 @@ namespace GameServer
         public void Dispose()
         {
             m_listener.Stop();
-            if (m_actTimer != null) m_actTimer.Dispose();
             lock (m_players.Lock)
             {
                 foreach (Session session in m_sessions) session.Tcp.Close();

@@ -16,8 +16,10 @@ namespace GameServer
         // EMoney index -> amount (Coin 1, Gold 2, Act 3, Exp 4, ...).
         public long[] Money = new long[21];
         public int Combat;
-        // Stamina: when it is next regained, and the day (yyyyMMdd after the daily reset) and count of its purchases.
+        // Stamina: when it is next regained and its amount then, and the day (yyyyMMdd after the
+        // daily reset) and count of its purchases.
         public System.DateTime ActRegainAt;
+        public long ActSeen;
         public string ActBuyDay;
         public int ActBuyNum;
         // Unlocked functions as (sn, order) pairs of the Function table.
