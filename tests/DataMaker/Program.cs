@@ -91,6 +91,10 @@ static class DataMaker
             "sn=8; order=1; name=坐骑进阶^Horse Gear; belongSn=4; desc=坐骑进阶^Horse Gear; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
             "sn=9; order=1; name=坐骑强化^Horse Gear Level; belongSn=4; desc=坐骑强化^Horse Gear Level; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
             "sn=16; order=1; name=出征战技^Deploy Skills; belongSn=12; desc=出征战技^Deploy skills; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
+            "sn=16; order=2; name=出征战技^Deploy Skills; belongSn=12; desc=第二战技栏^Second skill slot; unlockDesc=5级开启^Opens at level 5; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=5",
+            "sn=16; order=3; name=出征战技^Deploy Skills; belongSn=12; desc=第三战技栏^Third skill slot; unlockDesc=8级开启^Opens at level 8; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=8",
+            "sn=14; order=1; name=助战坐骑^Assist Mount; belongSn=12; desc=第一助战位^First assist slot; unlockDesc=4级开启^Opens at level 4; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=4",
+            "sn=14; order=2; name=助战坐骑^Assist Mount; belongSn=12; desc=第二助战位^Second assist slot; unlockDesc=6级开启^Opens at level 6; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=6",
             "sn=13; order=1; name=出征配置^Deploy; belongSn=12; desc=出征配置^Deploy; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
             "sn=17; order=1; name=装备强化^Strengthen; belongSn=1; desc=装备强化^Strengthen; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
             "sn=18; order=1; name=装备洗炼^Reroll; belongSn=1; desc=装备洗炼^Reroll; unlockDesc=1级开启^Opens at level 1; icon=icon_fun_sub; type=0; eStage=1; value=1; openType1=1; openValue1=1",
@@ -148,7 +152,7 @@ static class DataMaker
             "sn=1; icon=icon_head_001");
         T("Item", "sn:i name:L desc:L type:i value:s[] element:i quality:i horseEquipPart:i equipPart:i order:i lvNeed:i canUse:b overlapNum:i saleType:i salePrice:i icon:s modelAsset:s devourExp:i buffList:i[] achieving:i[] (basicPropType:s basicPropValue:i)x3",
             "sn=1; name=金币^Gold; desc=通用货币^Common currency; type=1; quality=1; overlapNum=999999; icon=icon_item_gold; modelAsset=Drop_Gold; achieving=1|6",
-            "sn=2; name=钻石^Diamond; desc=珍贵货币^Precious currency; type=1; quality=4; overlapNum=999999; icon=icon_item_diamond",
+            "sn=2; name=钻石^Diamond; desc=珍贵货币^Precious currency; type=1; quality=4; overlapNum=999999; icon=icon_item_diamond; achieving=1",
             "sn=3; name=体力^Stamina; desc=挑战消耗^Spent on challenges; type=1; quality=1; overlapNum=999999; icon=icon_item_act",
             "sn=4; name=经验^Experience; desc=角色经验^Character experience; type=1; quality=1; overlapNum=999999; icon=icon_item_exp",
             "sn=6; name=武器经验^Weapon Experience; desc=武器经验^Weapon experience; type=1; quality=1; overlapNum=999999; icon=icon_item_wexp",
@@ -207,6 +211,8 @@ static class DataMaker
             "sn=TeamSceneName; value=Team",
             "sn=RandomRepTimesCostGold; value=10",
             "sn=RandomRepActCost; value=10",
+            "sn=RandomRepActRecover; value=60",
+            "sn=RandomRepActBuyValue; value=50",
             "sn=TimeDragonScene; value=TimeDragon",
             "sn=GoblinScene; value=Goblin",
             "sn=DaylotteryScene; value=DayLottery",
@@ -268,8 +274,8 @@ static class DataMaker
             "sn=15; nName=港口^Harbor; type=2; mapSn=15; npc=3",
             "sn=2; nName=秘境营地^Dungeon Camp; type=11; mapSn=16; randomRep=1; npc=21|22|23|24");
         T("Quest", "sn:i type:i finishType:i icon:i nName:L desc:s levelLimit:i order:i npc:i followUp:i customId:i[] task:i[] reward:s[] isQuestFinish:b isToCamp:b",
-            "sn=1; type=1; finishType=2; icon=1; nName=长老的嘱托^The Elder's Errand; desc=与长老交谈; levelLimit=1; order=1; npc=1; followUp=2; customId=1; task=1; reward=1;100|4;150; isQuestFinish=1; isToCamp=1",
-            "sn=2; type=1; finishType=1; icon=1; nName=初入森林^Into the Forest; desc=击败森林里的哥布林; levelLimit=1; order=2; npc=1; customId=1; task=1; reward=1;100|101;1; isQuestFinish=1; isToCamp=1");
+            "sn=1; type=1; finishType=2; icon=1; nName=长老的嘱托^The Elder's Errand; desc=与长老交谈; levelLimit=1; order=1; npc=1; followUp=2; customId=1; task=1; reward=1;100|4;150|2;20; isQuestFinish=1; isToCamp=1",
+            "sn=2; type=1; finishType=1; icon=1; nName=初入森林^Into the Forest; desc=击败森林里的哥布林; levelLimit=1; order=2; npc=1; customId=1; task=1; reward=1;100|101;1|2;30; isQuestFinish=1; isToCamp=1");
         T("QuestChapter", "sn:i name:L desc:L res:s point:i[]",
             "sn=1; name=第一章^Chapter 1; desc=旅程开始^The journey begins; res=ui_chapter_001; point=1",
             "sn=2; name=第二章^Chapter 2; desc=勇士之路^The warrior's road; res=ui_chapter_002; point=1",
@@ -1417,5 +1423,14 @@ Google登录=Google登入
 新手之路=新手之路
 本次挑战已结算=本次挑戰已結算
 自动分解{0}件装备=自動分解{0}件裝備
+4级开启=4級開啟
+5级开启=5級開啟
+6级开启=6級開啟
+8级开启=8級開啟
+助战坐骑=助戰坐騎
+第一助战位=第一助戰位
+第三战技栏=第三戰技欄
+第二助战位=第二助戰位
+第二战技栏=第二戰技欄
 ";
 }

@@ -96,6 +96,7 @@ namespace SoltaDor.Tests
         /// and combat pop-ups the server's replies open.</summary>
         static void HandInTheErrand()
         {
+            int combat = PlayerModel.Instance.humanInfo.combat;
             TalkTo(1);
             G.Until(() => G.Visible("ShowAward/Bg/BtnConfirm"), "the quest's rewards");
             Assert.Equal(ConfQuest.Get(1).name, Text("ShowAward/Bg/Title"));
@@ -106,7 +107,7 @@ namespace SoltaDor.Tests
             // Level 2 meets a novice's gate: the server promotes it and the game logs in on the
             // tier's server (a role past tier 0 gets the finished quest's and level-up pop-ups).
             G.Until(() => PlayerModel.Instance.humanInfo.tierId >= 1 && !G.Visible("Wait")
-                && Text("MainTown/Head/Level") == "2" && Text("MainTown/Head/FightVal") == "275", "the level-up");
+                && Text("MainTown/Head/Level") == "2" && Text("MainTown/Head/FightVal") == PlayerModel.Instance.humanInfo.combat.ToString(), "the level-up");
             // The bar reads the experience against level 2's 200, once it has filled.
             float part = PlayerModel.Instance.humanInfo.money.Exp / (float)ConfLevelUp.Get(2).expUpgrade;
             G.Until(() => G.Visible("MainTown/Head/Exp") && Math.Abs(Host.Find("MainTown/Head/Exp").GetComponent<Slider>().value - part) < 0.0001f, "the experience bar");
