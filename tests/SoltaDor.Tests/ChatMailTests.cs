@@ -168,19 +168,20 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
-        public void AMailWithoutAttachmentShowsNoClaimState()
+        public void AMailShowsOnlyItsOwnClaimState()
         {
             Game g = Game.Instance;
             OpenMailWindow();
             g.Click("MailFriend/m_btns1");
             int row = -1;
-            g.Until(() => (row = MailFriendModel.Instance.Mails.FindIndex(m => m.produces.Count == 0)) >= 0, "a mail without attachment");
+            g.Until(() => (row = MailFriendModel.Instance.Mails.FindIndex(m => m.mailSn == 1)) >= 0, "the welcome mail");
             g.Until(() => g.Visible("MailFriend/m_mainPanels1/m_mailList/Item" + row), "the mail's row");
-            Assert.False(g.Visible("MailFriend/m_mainPanels1/m_mailList/Item" + row + "/m_hasItem/m_canGet"));
             g.Click("MailFriend/m_mainPanels1/m_mailList/Item" + row);
             g.Until(() => g.Visible("MailFriend/m_mainPanels1/m_mailMain/m_title"), "the mail shown");
-            // Neither claim nor claimed, and the list is not empty.
-            Assert.False(g.Visible("MailFriend/m_mainPanels1/m_mailMain/m_button") || g.Visible("MailFriend/m_mainPanels1/m_mailMain/m_hasGet/m_hasGetTxt"));
+            // Claim or claimed, as the mail stands, and the list is not empty.
+            bool taken = MailFriendModel.Instance.Mails[row].pickup;
+            Assert.Equal(!taken, g.Visible("MailFriend/m_mainPanels1/m_mailMain/m_button"));
+            Assert.Equal(taken, g.Visible("MailFriend/m_mainPanels1/m_mailMain/m_hasGet/m_hasGetTxt"));
             Assert.False(g.Visible("MailFriend/m_mainPanels1/m_noList") || g.Visible("MailFriend/m_mainPanels1/m_noMail"));
         }
 

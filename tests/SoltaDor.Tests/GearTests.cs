@@ -437,11 +437,11 @@ namespace SoltaDor.Tests
             if (MailFriendModel.Instance.Mails[row].produces.Count > 0 && !MailFriendModel.Instance.Mails[row].pickup)
             {
                 long coin = CommonUtils.GetMoney(EMoney.Coin);
-                G.Until(() => G.Visible("MailFriend/m_mailList/Item" + row), "the welcome mail's row");
-                G.Click("MailFriend/m_mailList/Item" + row);
-                G.Until(() => G.Visible("MailFriend/m_mailMain/m_button"), "the gift's button");
-                G.Click("MailFriend/m_mailMain/m_button");
-                G.Until(() => CommonUtils.GetMoney(EMoney.Coin) > coin && G.Visible("MailFriend/m_mailMain/m_hasGet"), "the gift taken");
+                G.Until(() => G.Visible("MailFriend/m_mainPanels1/m_mailList/Item" + row), "the welcome mail's row");
+                G.Click("MailFriend/m_mainPanels1/m_mailList/Item" + row);
+                G.Until(() => G.Visible("MailFriend/m_mainPanels1/m_mailMain/m_button"), "the gift's button");
+                G.Click("MailFriend/m_mainPanels1/m_mailMain/m_button");
+                G.Until(() => CommonUtils.GetMoney(EMoney.Coin) > coin && G.Visible("MailFriend/m_mainPanels1/m_mailMain/m_hasGet"), "the gift taken");
             }
             G.Click("MailFriend/m_closeBtn");
             G.Until(() => !G.Visible("MailFriend"), "the mail window to close");

@@ -606,7 +606,7 @@ namespace SoltaDor.Tests
         }
 
         /// <summary>The town's daily row of that name, or null.</summary>
-        static string DailyRow(string name)
+        internal static string DailyRow(string name)
         {
             for (int i = 0; G.Visible("MainTown/Widgets/Daily/List/Item" + i); i++)
             {

@@ -329,11 +329,11 @@ namespace SoltaDor.Tests
             NPCTownEntity elder = Town.GetNpc(1);
             Assert.True(Vector3.Distance(Town.Player.Position, elder.NpcPosition) > ConfNpc.Get(1).interactiveRange);
             Assert.False(G.Visible("MainTown/Widgets/Interaction"));
-            Assert.Equal(ConfDailymatter.Get(1).name, Text("MainTown/Widgets/Daily/List/Item0/Name"));
-            Assert.Contains(ConfQuest.Get(1).name, Text("MainTown/Widgets/Daily/List/Item0/Content1"));
+            string row = TeamTests.DailyRow(ConfDailymatter.Get(1).name);
+            Assert.Contains(ConfQuest.Get(1).name, Text(row + "/Content1"));
 
             // The row walks the role to the Elder, whose button shows and hands the errand in.
-            G.Click("MainTown/Widgets/Daily/List/Item0");
+            G.Click(row);
             G.Until(() => G.Visible("ShowAward/Bg/BtnConfirm"), "the errand's rewards");
             Assert.True(G.Visible("MainTown/Widgets/Interaction"));
             Assert.True(Vector3.Distance(Town.Player.Position, elder.NpcPosition) <= ConfNpc.Get(1).interactiveRange);
@@ -343,7 +343,7 @@ namespace SoltaDor.Tests
             Assert.Equal("2", Text("MainTown/Head/Level"));
             G.Until(() => Text("MainTown/Head/Exp/Text") == "25.00%", "the experience bar");
             Assert.Equal(100, PlayerModel.Instance.humanInfo.money.Coin);
-            G.Until(() => Text("MainTown/Widgets/Daily/List/Item0/Content1") != null && Text("MainTown/Widgets/Daily/List/Item0/Content1").Contains(ConfQuest.Get(2).name), "the next quest in the row");
+            G.Until(() => (row = TeamTests.DailyRow(ConfDailymatter.Get(1).name)) != null && Text(row + "/Content1").Contains(ConfQuest.Get(2).name), "the next quest in the row");
             G.ToLoginWindow();
         }
 
