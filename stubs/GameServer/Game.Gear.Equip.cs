@@ -28,12 +28,9 @@ namespace GameServer
         void OnCSEquipPutOn(Session session, CSEquipPutOn req)
         {
             Role role = session.Role;
-            if (role == null) return;
-            EnsureGear(role);
-            DItem item;
-            role.Equips.TryGetValue(req.itemId ?? "", out item);
-            Row conf = item != null ? Tables.Find(m_tables.Items, "sn", item.itemSn) : null;
-            if (conf == null || item.dEquip.container != EContainer.Bag || conf.I("lvNeed") > role.Level) return;
+            Row conf;
+            DItem item = BagPiece(role, req.itemId, out conf);
+            if (item == null || conf.I("lvNeed") > role.Level) return;
             SCEquipUpdate update = new SCEquipUpdate();
             update.updateList.Add(Update(item, EOption.Del));
             foreach (DItem worn in role.Equips.Values)
@@ -56,12 +53,9 @@ namespace GameServer
         void OnCSEquipDecompose(Session session, CSEquipDecompose req)
         {
             Role role = session.Role;
-            if (role == null) return;
-            EnsureGear(role);
-            DItem item;
-            role.Equips.TryGetValue(req.itemId ?? "", out item);
-            Row conf = item != null ? Tables.Find(m_tables.Items, "sn", item.itemSn) : null;
-            if (conf == null || item.dEquip.container != EContainer.Bag || item.dEquip.isLock
+            Row conf;
+            DItem item = BagPiece(role, req.itemId, out conf);
+            if (item == null || item.dEquip.isLock
                 || Tables.Find(m_tables.EquipDecompose, "equipLevel", conf.I("lvNeed"), "quality", conf.I("quality")) == null) return;
             role.Equips.Remove(item.itemId);
             SCEquipUpdate update = new SCEquipUpdate();
@@ -70,6 +64,20 @@ namespace GameServer
             List<DProduce> pay = new List<DProduce>();
             if (conf.I("salePrice") > 0) pay.Add(new DProduce { sn = conf.I("saleType"), num = conf.I("salePrice") });
             GiveProduces(session, pay);
+        }
+
+        /// <summary>
+        /// The role's piece of that id lying in the bag, with its item row; null if none.
+        /// </summary>
+        DItem BagPiece(Role role, string itemId, out Row conf)
+        {
+            conf = null;
+            if (role == null) return null;
+            EnsureGear(role);
+            DItem item;
+            role.Equips.TryGetValue(itemId ?? "", out item);
+            conf = item != null ? Tables.Find(m_tables.Items, "sn", item.itemSn) : null;
+            return conf != null && item.dEquip.container == EContainer.Bag ? item : null;
         }
 
         /// <summary>
