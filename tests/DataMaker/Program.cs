@@ -213,6 +213,8 @@ static class DataMaker
             "sn=RandomRepActCost; value=10",
             "sn=RandomRepActRecover; value=60",
             "sn=RandomRepActBuyValue; value=50",
+            "sn=initAncientEnergy; value=100",
+            "sn=perCostAncientEnergy; value=100",
             "sn=TimeDragonScene; value=TimeDragon",
             "sn=GoblinScene; value=Goblin",
             "sn=DaylotteryScene; value=DayLottery",
