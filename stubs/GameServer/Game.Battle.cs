@@ -103,6 +103,8 @@ namespace GameServer
             role.InstEnded = false;
             role.InstRevives = 0;
             role.InstDrops = null;
+            // A challenge left from its pause window ends as CSChallengeRepLeave ends it.
+            if (role.ChallRepSn != 0) role.ChallRepSn = 0;
             // As a switch: the client's echo CSStageSwitch for a public scene gets no second reply.
             role.SwitchPending = true;
             session.Send(new SCStageSwitch { stageSn = role.StageSn });

@@ -45,7 +45,7 @@ static class DataMaker
             "sn=1; index=2; limit=3; name=银宝箱^Silver Chest; desc=挑战奖励^Challenge reward; star=6; rewards=1;200; res=icon_box002; model=6001",
             "sn=1; index=3; limit=3; name=金宝箱^Gold Chest; desc=挑战奖励^Challenge reward; star=9; rewards=1;300; res=icon_box003; model=6001");
         T("ChallengeRep", "sn:i minLevel:i maxLevel:i challengeRepBoxSn:i mapSn:i[] (repLevel:i firstReward:s[])x5",
-            "sn=1; minLevel=1; maxLevel=99; challengeRepBoxSn=1; mapSn=3|4|5; repLevel1=1; firstReward1=1;100; repLevel2=1; firstReward2=1;200; repLevel3=1; firstReward3=1;300");
+            "sn=1; minLevel=1; maxLevel=99; challengeRepBoxSn=1; mapSn=3|5|4; repLevel1=1; firstReward1=1;100; repLevel2=1; firstReward2=1;200; repLevel3=1; firstReward3=1;300");
         T("ChatEmoji", "sn:i emoCode:s emoRes:s",
             "sn=1; emoCode=#1; emoRes=emoji_001",
             "sn=2; emoCode=#2; emoRes=emoji_002");
@@ -726,13 +726,13 @@ static class DataMaker
             "sn=25032; title=提示^Notice; data=第二位^2nd; btnType=0; maxWidth=600",
             "sn=25033; title=提示^Notice; data=第三位^3rd; btnType=0; maxWidth=600",
             "sn=26000; title=提示^Notice; data=首次通关^First Clear; btnType=0; maxWidth=600",
-            "sn=26001; title=提示^Notice; data=挑战完成^Challenge Complete; btnType=0; maxWidth=600",
+            "sn=26001; title=提示^Notice; data=挑战结束^Challenge Over; btnType=0; maxWidth=600",
             "sn=26002; title=提示^Notice; data=击杀数^Kills; btnType=0; maxWidth=600",
             "sn=26003; title=提示^Notice; data=剩余生命^HP left; btnType=0; maxWidth=600",
             "sn=26004; title=提示^Notice; data=受击次数^Hits taken; btnType=0; maxWidth=600",
             "sn=26005; title=提示^Notice; data=用时^Time; btnType=0; maxWidth=600",
-            "sn=26006; title=提示^Notice; data=距结束^Ends in; btnType=0; maxWidth=600",
-            "sn=26007; title=提示^Notice; data=距开始^Starts in; btnType=0; maxWidth=600",
+            "sn=26006; title=提示^Notice; data=距开始^Starts in; btnType=0; maxWidth=600",
+            "sn=26007; title=提示^Notice; data=距结束^Ends in; btnType=0; maxWidth=600",
             "sn=26008; title=提示^Notice; data=我的排名：{0}^My rank: {0}; btnType=0; maxWidth=600",
             "sn=26010; title=提示^Notice; data=通关^Clear; btnType=0; maxWidth=600",
             "sn=26011; title=提示^Notice; data=需要星数：^Stars needed: ; btnType=0; maxWidth=600",
@@ -1130,10 +1130,10 @@ Google登录=Google登入
 挑战中=挑戰中
 挑战副本=挑戰副本
 挑战奖励=挑戰獎勵
-挑战完成=挑戰完成
 挑战消耗=挑戰消耗
 挑战秘境=挑戰秘境
 挑战秘境限时开放，通关越快星数越多，星数可开启宝箱。=挑戰秘境限時開放，通關越快星數越多，星數可開啟寶箱。
+挑战结束=挑戰結束
 排行榜=排行榜
 推荐=推薦
 提升传奇等级=提升傳奇等級
