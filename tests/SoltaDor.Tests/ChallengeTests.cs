@@ -76,18 +76,24 @@ namespace SoltaDor.Tests
             return role;
         }
 
+        static string Text(string path)
+        {
+            return Host.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+        }
+
         [Fact]
         public void ChallengeIsLostWhenTheClockRunsOut()
         {
             Game g = Game.Instance;
             try
             {
-                // Stars on the first map open the second; rep 4's guard never comes, so its
+                // Stars on the second map open the last; rep 4's guard never comes, so its
                 // 3 s clock runs out.
-                server::GameServer.Role role = StartMap(new[] { 3, 0, 0 }, 1);
-                g.Until(() => g.Visible("ChallOver/m_closeBtn"), "the lost result");
+                server::GameServer.Role role = StartMap(new[] { 3, 3, 0 }, 2);
+                g.Until(() => g.Visible("ChallOver/m_attackInfo/m_actTxt"), "the lost result");
                 Assert.Equal(0, ChallengeModel.Instance.ChallOverData.star);
-                Assert.Equal(0, role.ChallModes[1][1]);
+                Assert.Equal("挑战结束", Text("ChallOver/m_title"));
+                Assert.Equal(0, role.ChallModes[1][2]);
             }
             finally
             {
@@ -102,9 +108,9 @@ namespace SoltaDor.Tests
             Game g = Game.Instance;
             try
             {
-                // Rep 5 (third map, open once the second has stars): its 3 s clock fells the
+                // Rep 5 (second map, open once the first has stars): its 3 s clock fells the
                 // player; the stage is won at 4.5 s.
-                server::GameServer.Role role = StartMap(new[] { 3, 1, 0 }, 2);
+                server::GameServer.Role role = StartMap(new[] { 3, 0, 0 }, 1);
                 g.Until(() => g.Visible("ReLive/BtnRelive"), "the revive window", 300);
                 PlayerObject player = (PlayerObject)StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID);
                 Assert.True(player.IsDead);
@@ -116,7 +122,7 @@ namespace SoltaDor.Tests
                 g.Until(() => g.Visible("ChallOver/m_closeBtn"), "the challenge result");
                 Assert.False(player.IsDead);
                 Assert.Equal(3, ChallengeModel.Instance.ChallOverData.star);
-                Assert.Equal(3, role.ChallModes[1][2]);
+                Assert.Equal(3, role.ChallModes[1][1]);
             }
             finally
             {
@@ -161,12 +167,27 @@ namespace SoltaDor.Tests
                 Assert.True(PlayerModel.Instance.HasFun(msg.EMod.ModChallengeRep));
                 Town.TalkTo(12);
                 g.Until(() => g.Visible("ChallMap/m_mapItem0/m_button"), "the challenge map");
+                g.Until(() => Text("ChallMap/m_openTxt").StartsWith("距结束"), "the round's end countdown");
                 g.Click("ChallMap/m_mapItem0/m_button");
                 g.Until(() => g.Visible("ChallStart/m_chall"), "the challenge start");
+                // The first-clear reward: 100 coin.
+                Assert.Equal("100", Text("ChallStart/m_awards0/Num"));
                 g.Click("ChallStart/m_chall");
                 // Rep 3 holds no monster here, so it is won at once: three stars by the clock.
                 g.Until(() => g.Visible("ChallOver/m_closeBtn"), "the challenge result");
                 Assert.Equal(3, ChallengeModel.Instance.ChallOverData.star);
+                if (g.Visible("ChallOver/m_allitem/m_awards0"))
+                    g.Click("ChallOver/m_closeBtn");
+                g.Until(() => g.Visible("ChallOver/m_attackInfo/m_actTxt"), "the stars and time");
+                Assert.Equal("用时", Text("ChallOver/m_attackInfo/m_actStr"));
+                g.Click("ChallOver/m_closeBtn");
+                // Pause, Leave: the server's challenge ends with the instance.
+                g.Click("Gameplay/BtnExit");
+                g.Until(() => g.Visible("GamePause/BtnLeave"), "the pause window");
+                g.Click("GamePause/BtnLeave");
+                g.Until(() => g.Visible("MainTown/Head/Name"), "the town");
+                lock (g.Server.Players.Lock)
+                    Assert.Equal(0, g.Server.Players.AllRoles().First(r => r.Name == Challenger).ChallRepSn);
             }
             finally
             {
