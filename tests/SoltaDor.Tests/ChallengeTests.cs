@@ -81,6 +81,12 @@ namespace SoltaDor.Tests
             return Host.Find(path).GetComponent<UnityEngine.UI.Text>().text;
         }
 
+        /// <summary>The result's stars that fly in lit (StarAni.PlayAni whitens them).</summary>
+        static int LitStars()
+        {
+            return Enumerable.Range(0, 3).Count(i => Host.Find("ChallOver/m_stars/Star" + i + "/Image").GetComponent<UnityEngine.UI.Image>().color == UnityEngine.Color.white);
+        }
+
         [Fact]
         public void ChallengeIsLostWhenTheClockRunsOut()
         {
@@ -93,6 +99,7 @@ namespace SoltaDor.Tests
                 g.Until(() => g.Visible("ChallOver/m_attackInfo/m_actTxt"), "the lost result");
                 Assert.Equal(0, ChallengeModel.Instance.ChallOverData.star);
                 Assert.Equal("挑战结束", Text("ChallOver/m_title"));
+                Assert.Equal(0, LitStars());
                 Assert.Equal(0, role.ChallModes[1][2]);
             }
             finally
@@ -180,6 +187,7 @@ namespace SoltaDor.Tests
                     g.Click("ChallOver/m_closeBtn");
                 g.Until(() => g.Visible("ChallOver/m_attackInfo/m_actTxt"), "the stars and time");
                 Assert.Equal("用时", Text("ChallOver/m_attackInfo/m_actStr"));
+                Assert.Equal(3, LitStars());
                 g.Click("ChallOver/m_closeBtn");
                 // Pause, Leave: the server's challenge ends with the instance.
                 g.Click("Gameplay/BtnExit");
