@@ -41,11 +41,17 @@ namespace SoltaDor
 		}
 
 		/// <summary>
-		/// Leaves the instance for the town (CSInstLeave); the town HUD is not open in a fight.
+		/// Leaves the instance for the town (CSInstLeave); the town HUD is not open in a fight. A
+		/// random rep run left so is over on this client too, as at its result (RepPresent), so the
+		/// next run's info starts a new one.
 		/// </summary>
 		public void OnLeaveClick()
 		{
 			ClosePanel();
+			if (BattleLogicModule.Instance.FightType == msg.EFight.FightRandomRep)
+			{
+				RepModule.Instance.ClearRandomRep();
+			}
 			TaskModule.Instance.LoadToMainTown();
 		}
 	}

@@ -134,6 +134,25 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The run the room was for is over: its frames stop, and a new run of the same key gets a
+        /// new room that waits for every login again.
+        /// </summary>
+        public void CloseRoom(string roomKey)
+        {
+            lock (m_lock)
+            {
+                Room room;
+                if (!m_rooms.TryGetValue(roomKey, out room)) return;
+                m_rooms.Remove(roomKey);
+                foreach (int human in room.Clients.Keys)
+                {
+                    Room now;
+                    if (m_roomOf.TryGetValue(human, out now) && now == room) m_roomOf.Remove(human);
+                }
+            }
+        }
+
         /// <summary>A client's loading progress, shown to the others on their loading screens.</summary>
         private void OnLoading(int human, CSFightLoading loading)
         {

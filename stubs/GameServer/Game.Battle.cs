@@ -103,6 +103,11 @@ namespace GameServer
             role.InstEnded = false;
             role.InstRevives = 0;
             role.InstDrops = null;
+            // A random rep run left through the pause ends for the role.
+            if (role.Run != null)
+            {
+                LeaveRun(role);
+            }
             // As a switch: the client's echo CSStageSwitch for a public scene gets no second reply.
             role.SwitchPending = true;
             session.Send(new SCStageSwitch { stageSn = role.StageSn });

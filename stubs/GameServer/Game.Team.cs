@@ -33,6 +33,8 @@ namespace GameServer
         private readonly List<Team> m_teams = new List<Team>();
         private long m_nextTeamId = 1;
         private int m_nextRoomKey = 1;
+        // Players searching for a single battlefield, waiting to be matched.
+        private readonly List<Role> m_singleSearching = new List<Role>();
 
         partial void AddTeamHandlers()
         {
@@ -363,6 +365,7 @@ namespace GameServer
                 foreach (Role member in team.Members)
                 {
                     if (member.Money[EMONEY_ACT] < (long)team.TtlTimes * rep.Cosumption) return EC_ACT_SHORT;
+                    if (member.Money[EMONEY_GOLD] < (long)member.TeamTimes * m_tables.RandomRepTimesCostGold) return EC_GOLD_SHORT;
                 }
             }
             return 0;
@@ -391,6 +394,8 @@ namespace GameServer
 
         /// <summary>
         /// A member whose client is in the fight room enters the team's run; the first one rolls it.
+        /// Entering pays the member's stamina and its multiplier's gold (RandomRepTimesCostGold a
+        /// step, the cost the multiplier window shows); a member already in the run pays nothing again.
         /// </summary>
         private void OnCSRandomRepEnter(Session session, CSRandomRepEnter req)
         {
@@ -406,9 +411,13 @@ namespace GameServer
                 return;
             }
             if (team.Rooms == null) team.Rooms = RollRooms(rep);
-            role.Run = team.Rooms;
-            role.RunRoom = 0;
-            role.Money[EMONEY_ACT] -= (1 + role.TeamTimes) * rep.Cosumption;
+            if (role.Run != team.Rooms)
+            {
+                role.Run = team.Rooms;
+                role.RunRoom = 0;
+                role.Money[EMONEY_ACT] -= (1 + role.TeamTimes) * rep.Cosumption;
+                role.Money[EMONEY_GOLD] -= (long)role.TeamTimes * m_tables.RandomRepTimesCostGold;
+            }
             session.Send(new SCMoneyInfoChange { money = Human(role).money });
             session.Send(reply);
             session.Send(RandomRepInfo(rep.Sn, team.Rooms));
@@ -422,13 +431,16 @@ namespace GameServer
             if (role == null) return;
             RandomRepRow rep = RandomRepOf(req.repActSn);
             SCRandomRepSingleEnter reply = new SCRandomRepSingleEnter();
-            reply.resultCode = rep == null ? EC_TEAM_NOT_FOUND : role.Team != null ? EC_ALREADY_IN_TEAM : role.Money[EMONEY_ACT] < (long)req.times * rep.Cosumption ? EC_ACT_SHORT : 0;
+            // A solo player's first run costs no gold, each further one RandomRepTimesCostGold.
+            long gold = (long)Math.Max(0, req.times - 1) * m_tables.RandomRepTimesCostGold;
+            reply.resultCode = rep == null ? EC_TEAM_NOT_FOUND : role.Team != null ? EC_ALREADY_IN_TEAM : role.Money[EMONEY_ACT] < (long)req.times * rep.Cosumption ? EC_ACT_SHORT : role.Money[EMONEY_GOLD] < gold ? EC_GOLD_SHORT : 0;
             if (reply.resultCode != 0)
             {
                 session.Send(reply);
                 return;
             }
             role.Money[EMONEY_ACT] -= (long)req.times * rep.Cosumption;
+            role.Money[EMONEY_GOLD] -= gold;
             session.Send(new SCMoneyInfoChange { money = Human(role).money });
             role.Run = RollRooms(rep);
             role.RunRoom = 0;
@@ -519,8 +531,23 @@ namespace GameServer
             session.Send(new SCRandomRepEnd());
         }
 
+        /// <summary>
+        /// The role leaves its run for the camp (the pause's leave, CSInstLeave); the team stays
+        /// and stands again once every member's run is over.
+        /// </summary>
+        public void LeaveRun(Role role)
+        {
+            role.Run = null;
+            if (role.Team != null && role.Team.Members.TrueForAll(m => m.Run == null)) EndRun(role.Team);
+        }
+
+        /// <summary>
+        /// The team's run is over: it stands again, and its fight room stops, so the next run's
+        /// clients meet in a new room of the same key.
+        /// </summary>
         private void EndRun(Team team)
         {
+            Fight.CloseRoom("PVE_" + team.RoomKey);
             team.Rooms = null;
             team.Status = ETeamStatus.ETeamStatus_Stand;
             foreach (Role member in team.Members) member.TeamStatus = EMemberStatus.EMemberStatus_Stand;
@@ -593,6 +620,10 @@ namespace GameServer
             foreach (Role member in other.Members) member.StageSn = 0;
         }
 
+        /// <summary>
+        /// The single battlefield: a player searches (or calls the search off) and waits until
+        /// another player searches too; both are matched into one room.
+        /// </summary>
         private void OnCSEnterSingleBattlefield(Session session, CSEnterSingleBattlefield req)
         {
             Role role = session.Role;
@@ -601,11 +632,25 @@ namespace GameServer
             reply.isStart = req.isStart;
             reply.resultCode = role.Team != null ? EC_ALREADY_IN_TEAM : 0;
             session.Send(reply);
+            m_singleSearching.Remove(role);
             if (reply.resultCode != 0 || !req.isStart) return;
-            // The single battlefield's room holds everyone matched, the player included.
+            // A searcher who left the game no longer waits.
+            Role other = m_singleSearching.Find(r => m_sessions.Exists(s => s.Role == r));
+            m_singleSearching.Clear();
+            if (other == null)
+            {
+                m_singleSearching.Add(role);
+                return;
+            }
+            // The single battlefield's room holds everyone matched, the player included; each
+            // hears the same room and seed.
             List<DMemberInfo> members = new List<DMemberInfo>();
-            members.Add(MemberInfo(role, true));
-            session.Send(Matched(0, members));
+            members.Add(MemberInfo(other, true));
+            members.Add(MemberInfo(role, false));
+            SCMatchedInfo matched = Matched(0, members);
+            SendTo(other, matched);
+            session.Send(matched);
+            other.StageSn = 0;
             role.StageSn = 0;
         }
 

@@ -39,7 +39,7 @@ static class DataMaker
             "sn=7; color=#40FF40; type=0");
         T("Battlefield", "sn:i name:s mapSn:i type:i value:i[] reliveBuff:i[] reliveTime:i times:i sceneItems:s[]",
             "sn=1; name=战场; mapSn=3; type=1; value=5; reliveTime=5; times=5000",
-            "sn=4002; name=单人战场; mapSn=3; type=2; value=60000|10000; reliveTime=5; times=5000");
+            "sn=4002; name=单人战场; mapSn=3; type=2; value=60000|10000; reliveTime=5; times=180000");
         T("ChallengeRepBox", "sn:i index:i limit:i name:L desc:L star:i rewards:s[] res:s model:i",
             "sn=1; index=1; limit=3; name=铜宝箱^Bronze Chest; desc=挑战奖励^Challenge reward; star=3; rewards=1;100; res=icon_box001; model=6001",
             "sn=1; index=2; limit=3; name=银宝箱^Silver Chest; desc=挑战奖励^Challenge reward; star=6; rewards=1;200; res=icon_box002; model=6001",
@@ -286,7 +286,7 @@ static class DataMaker
         T("QuestPoint", "sn:i name:L mapName:L icon:s position:i startId:i endId:i reward:s[] blockDesc:L unblockDesc:L",
             "sn=1; name=幽暗森林^Dark Forest; mapName=森林^Forest; icon=icon_point_001; position=1; startId=1; endId=2; reward=1;100; blockDesc=未解锁^Locked; unblockDesc=已解锁^Unlocked");
         T("RandomRep", "sn:i tier:i name:L desc:L scenceSn:i roomNumbers:i healthCount:i cosumption:i modeId:i modeMonsterType:i[] reward:s[] dropItem:s[] dropItemNum:i[] maxMultiple:i mapSn:i[] npcSn:i[] element:i monsterPropCorrect1:s[] monsterPropCorrect2:s[] monsterPropCorrect3:s[] monsterPropCorrect4:s[]",
-            "sn=1; tier=1; name=随机地下城^Random Dungeon; desc=随机房间^Random rooms; scenceSn=2; roomNumbers=3; healthCount=3; cosumption=10; modeId=1; reward=1;100; maxMultiple=3; mapSn=2; element=1");
+            "sn=1; tier=1; name=随机地下城^Random Dungeon; desc=随机房间^Random rooms; scenceSn=2; roomNumbers=1; healthCount=3; cosumption=10; modeId=1; reward=1;100; maxMultiple=3; mapSn=2; element=1");
         T("RandomRepDrop", "sn:i times:i",
             "sn=1; times=1");
         T("RandomRepModeExact", "sn:i type:i startRoom:i exactPro:i minExact:i maxExact:i repSn:i[]",
