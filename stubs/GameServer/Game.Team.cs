@@ -338,6 +338,9 @@ namespace GameServer
             {
                 team.Status = ETeamStatus.ETeamStatus_Fighting;
                 foreach (Role member in team.Members) member.TeamUpdated = member == team.Leader;
+                // The last run's fight room (named by the team's key) stops: the members meet in a
+                // new one that waits for all of them.
+                Fight.CloseRoom("PVE_" + team.RoomKey);
                 reply.connIP = Fight.IP;
                 reply.connPort = Fight.Port;
             }
@@ -541,13 +544,8 @@ namespace GameServer
             if (role.Team != null && role.Team.Members.TrueForAll(m => m.Run == null)) EndRun(role.Team);
         }
 
-        /// <summary>
-        /// The team's run is over: it stands again, and its fight room stops, so the next run's
-        /// clients meet in a new room of the same key.
-        /// </summary>
         private void EndRun(Team team)
         {
-            Fight.CloseRoom("PVE_" + team.RoomKey);
             team.Rooms = null;
             team.Status = ETeamStatus.ETeamStatus_Stand;
             foreach (Role member in team.Members) member.TeamStatus = EMemberStatus.EMemberStatus_Stand;

@@ -329,21 +329,28 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
-        public void TheSoloBattlefieldTileFindsOpponentsAndFights()
+        public void TheSoloBattlefieldMatchesSearchersAndAFallGivesThePlace()
         {
-            // The tile shows in the public scenes (Function 23).
+            // Another player already searches; the tile (Function 23, in the public scenes) matches both.
+            Peer rival = new Peer("lynxLone");
+            rival.Send(new CSEnterSingleBattlefield { isStart = true });
+            Assert.Equal(0, rival.Wait<SCEnterSingleBattlefield>().resultCode);
             ToCamp();
             GearTests.OpenFunction(EMod.KSingleBarrier);
-            // The tap's frames may see the search end already.
-            G.Until(() => Text("TeamCountDown/Name") == "寻找对手中..." || G.Visible("SingleBattlefieldScore/Num"), "the search");
-            G.Until(() => G.Visible("SingleBattlefieldScore/Num"), "the battlefield");
-            // The one fighter left standing.
-            Assert.Equal("1", Text("SingleBattlefieldScore/Num"));
-            // Time runs out (Battlefield 4002: 5 s of the fight server's frames) with no kill: a defeat.
-            G.Until(() => G.Visible("SingleBattlefieldResult/BtnClose"), "the result", 30000);
-            Assert.True(G.Visible("SingleBattlefieldResult/Defeat"));
+            SCMatchedInfo matched = rival.Wait<SCMatchedInfo>();
+            Assert.Equal(2, matched.memberInfo.Count);
+            rival.EnterFight(matched.connIP, matched.connPort, "PVP_" + matched.roomKey, matched.memberInfo.ConvertAll(m => m.fightHuman.id));
+            rival.SendUdp(new CSFightStart());
+            PlayerObject foe = null;
+            G.Until(() => Text("SingleBattlefieldScore/Num") == "2" && StageObject.Instance.Status == StageStatus.Running
+                && (foe = StageObject.Instance.PlayerObjectList.Find(p => p.humanInfo.id == rival.Id)) != null, "the battlefield with the rival", 6000);
+            // The player fells the rival (stands in for the blows) well within the time (Battlefield 4002: 3 min).
+            UnitObject me = StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID) as UnitObject;
+            UnitPropertyProxy.ReduceHp(foe, me, foe.Prop.m_hpCur + foe.Prop.m_shield);
+            G.Until(() => G.Visible("SingleBattlefieldResult/BtnClose"), "the result");
+            Assert.False(G.Visible("SingleBattlefieldResult/Defeat"));
             G.Click("SingleBattlefieldResult/BtnClose");
-            Assert.Equal("你获得第0名", Text("SingleBattlefieldResult/Result/Text"));
+            Assert.Equal("你获得第1名", Text("SingleBattlefieldResult/Result/Text"));
             G.Click("SingleBattlefieldResult/BtnClose");
             G.Until(InCamp, "the way back to the camp");
             LeaveCamp();
@@ -460,9 +467,10 @@ namespace SoltaDor.Tests
         }
 
         /// <summary>
-        /// The player leads a new team of the camp with a raw-client member; both enter the random
-        /// dungeon through the countdown and stand in its first room, cleared.</summary>
-        static Peer EnterTeamRun(string team, string member)
+        /// The player leads a new team of the camp with a raw-client member, at its own multiplier
+        /// times; both enter the random dungeon through the countdown and stand in its one room,
+        /// cleared.</summary>
+        static Peer EnterTeamRun(string team, string member, int times = 0)
         {
             if (PlayerModel.Instance == null || PlayerModel.Instance.humanInfo == null || PlayerModel.Instance.humanInfo.money.Gold < 100) SetMoney(100, 0);
             SetMoney(-1, 100);
@@ -477,6 +485,21 @@ namespace SoltaDor.Tests
             G.Until(() => Text("MyTeam/Players/P1/Has/Name") == member, "the second member");
             peer.Send(new CSTeamMemberStatusChange { status = EMemberStatus.EMemberStatus_Ready });
             G.Until(() => G.Visible("MyTeam/Players/P1/Has/Ready"), "the member's ready mark");
+            for (int i = 0; i < times; i++)
+            {
+                G.Click("MyTeam/Players/P" + TeamModel.Instance.MyID + "/Has/BtnDouble");
+                G.Until(() => G.Visible("ChangeDouble/BtnConfirm"), "the multiplier");
+                G.Click("ChangeDouble/BtnAdd");
+                G.Click("ChangeDouble/BtnConfirm");
+                G.Until(() => TeamModel.Instance.MyTeamInfo.ttlTimes == i + 2, "the team's multiplier");
+            }
+            StartTeamRun(peer, member);
+            return peer;
+        }
+
+        /// <summary>The leader starts the team's run; the member's client follows it into the room.</summary>
+        static void StartTeamRun(Peer peer, string member)
+        {
             // Enough stamina: no question before the countdown.
             G.Click("MyTeam/BtnReady");
 
@@ -496,69 +519,52 @@ namespace SoltaDor.Tests
             G.Until(() => StageObject.Instance.Status == StageStatus.Victory && RepModule.Instance.isRandomRepOver(0), "the first room cleared");
             peer.Send(new CSRandomRepEnter());
             peer.Wait<SCRandomRepInfo>();
-            return peer;
         }
 
         [Fact]
-        public void ATeamWalksTheRandomDungeonsRoomsTogether()
+        public void ATeamLeavesARunThroughThePauseAndTheNextRunLoads()
         {
             Peer peer = EnterTeamRun("Foxes", "foxScout");
-            // Rooms stand in a row (RandomRep 1: 3 rooms); one not beside the team's is refused,
-            // the one beside it is walked to and its stage starts anew in the fight room.
-            peer.Send(new CSRandomRepChangeRoom { roomIdx = 2 });
-            peer.Send(new CSRandomRepChangeRoom { roomIdx = 1 });
-            Assert.Equal(1, peer.Wait<SCRandomRepChangeRoom>().roomIdx);
-            peer.SendUdp(new CSFightStart());
-            G.Until(() => InRoom(1), "the second room");
-            Assert.Equal(0, RepModule.Instance.LastRandomRepIdx);
-
-            peer.Send(new CSRandomRepChangeRoom { roomIdx = 0 });
-            peer.Wait<SCRandomRepChangeRoom>();
-            peer.SendUdp(new CSFightStart());
-            G.Until(() => InRoom(0), "the first room again");
-            Assert.Equal(1, RepModule.Instance.LastRandomRepIdx);
-            // Back in a cleared room, the map of the run's rooms shows.
-            G.Until(() => G.Visible("TeamFightRooms"), "the rooms map");
-
-            // The fight link drops: with no ping replies the player is asked to reconnect, the
-            // room is loaded again and the fight server replays its frames from the start.
-            G.Until(() => BattleFrameModule.Instance.CurFrame > 10, "frames of the room");
-            ConnectAPI.DisconnectUdp();
-            G.Until(() => G.Visible("Dialog/Box/BtnOk"), "the lost link dialog");
-            Assert.Equal(SysMsgManager.GetMsg(15048), Text("Dialog/Box/Message"));
-            G.Click("Dialog/Box/BtnOk");
-            G.Until(() => ConnectAPI.udpClientActive() && InRoom(0) && BattleFrameModule.Instance.CurFrame > 10, "the fight again", 6000);
-            Assert.False(G.Visible("Dialog"));
-
+            // Both leave the run (the member's client as the pause does); the team stands again.
+            long act = ServerMoney(EMoney.Act);
             G.Click("Gameplay/BtnExit");
             G.Until(() => G.Visible("GamePause/BtnLeave"), "the pause window");
             G.Click("GamePause/BtnLeave");
-            G.Until(() => !SceneModule.Instance.IsInRepMap && !G.Visible("Wait") && G.Visible("MainTown/Head/Name"), "out of the run");
+            G.Until(() => InCamp() && !SceneModule.Instance.IsInRepMap, "out of the run");
+            Assert.Null(RepModule.Instance.randomRepInfo);
+            peer.Send(new CSInstLeave());
+            peer.Wait<SCStageSwitch>();
+            GearTests.OpenFunction(EMod.KTeam);
+            G.Until(() => G.Visible("MyTeam/BtnReady"), "the team window");
+            peer.Send(new CSTeamMemberStatusChange { status = EMemberStatus.EMemberStatus_Ready });
+            G.Until(() => G.Visible("MyTeam/Players/P1/Has/Ready"), "the member's ready mark");
+
+            // The next run gets a new fight room of the team's key, loads and costs its stamina once.
+            StartTeamRun(peer, "foxScout");
+            G.Until(() => G.Visible("RepOver/BtnEnsure"), "the second run's result");
+            Assert.Equal(act - 10, ServerMoney(EMoney.Act));
+            G.Until(() => Host.Find("RepOver/BtnEnsure").GetComponent<Button>().enabled, "the result's OK", 300);
+            G.Click("RepOver/BtnEnsure");
+            G.Until(() => InCamp() && !SceneModule.Instance.IsInRepMap, "the camp");
             LeaveCamp();
         }
-    
 
         [Fact]
         public void ATeamClearsTheRandomDungeonAndIsPaidItsReward()
         {
-            Peer peer = EnterTeamRun("Bears", "bearScout");
-            long coin = PlayerModel.Instance.humanInfo.money.Coin;
-            // No portal stands in the empty scene: the teammate's client asks for the next room.
-            for (int i = 1; i < 3; i++)
-            {
-                int room = i;
-                G.Until(() => StageObject.Instance.Status == StageStatus.Victory && RepModule.Instance.isRandomRepOver(room - 1), "room " + (room - 1) + " cleared");
-                peer.Send(new CSRandomRepChangeRoom { roomIdx = room });
-                peer.Wait<SCRandomRepChangeRoom>();
-                peer.SendUdp(new CSFightStart());
-                G.Until(() => InRoom(room), "room " + room);
-            }
-            // The last room cleared: the result lists the reward (RandomRep 1: 100 coins a run, 1倍),
-            // which the server has paid, and lets the player close it.
-            G.Until(() => Text("RepOver/AutoDecompose/Shell") == "+100", "the result's reward");
+            // The leader's multiplier 1: a run for two (RandomRep 1: one room, 100 coins a run),
+            // and RandomRepTimesCostGold 10 paid on entering it.
+            SetMoney(100, 100);
+            long coin = CommonUtils.GetMoney(EMoney.Coin);
+            Peer peer = EnterTeamRun("Bears", "bearScout", 1);
+            G.Until(() => CommonUtils.GetMoney(EMoney.Gold) == 90, "the multiplier's gold");
+            Assert.Equal(90, ServerMoney(EMoney.Gold));
+            // The room cleared ends the run: the result lists the reward, which the server has
+            // paid, and lets the player close it.
+            G.Until(() => Text("RepOver/AutoDecompose/Shell") == "+200", "the result's reward");
             G.Until(() => Host.Find("RepOver/BtnEnsure").GetComponent<Button>().enabled, "the result's OK", 300);
-            Assert.Equal(coin + 100, PlayerModel.Instance.humanInfo.money.Coin);
-            Assert.Equal(coin + 100, ServerMoney(EMoney.Coin));
+            Assert.Equal(coin + 200, PlayerModel.Instance.humanInfo.money.Coin);
+            Assert.Equal(coin + 200, ServerMoney(EMoney.Coin));
             G.Click("RepOver/BtnEnsure");
             G.Until(() => InCamp() && !SceneModule.Instance.IsInRepMap, "the camp");
             // The team stands again, its run over.
