@@ -105,6 +105,11 @@ namespace GameServer
             role.InstDrops = null;
             // A challenge left from its pause window ends as CSChallengeRepLeave ends it.
             if (role.ChallRepSn != 0) role.ChallRepSn = 0;
+            // A random rep run left through the pause ends for the role.
+            if (role.Run != null)
+            {
+                LeaveRun(role);
+            }
             // As a switch: the client's echo CSStageSwitch for a public scene gets no second reply.
             role.SwitchPending = true;
             session.Send(new SCStageSwitch { stageSn = role.StageSn });
