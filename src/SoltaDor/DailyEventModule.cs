@@ -401,6 +401,7 @@ namespace SoltaDor
                         case FindroadType.None:
                             return;
                         case FindroadType.Daily:
+                            DailyEventModel.Instance.SetTotalDailyItem();   //新场景的列表(主界面晚一帧才加载)
                             // If several entries share the sn, the last one wins. If none match, a
                             // newly built DailyData is passed on instead.
                             for (int i = 0; i < DailyEventModel.Instance.DailyDataList.Count; i++)
