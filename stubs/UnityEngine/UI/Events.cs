@@ -14,8 +14,9 @@ namespace UnityEngine.Events
     {
         [NonSerialized] private List<Delegate> m_listeners;
         // Listeners set in a view (Unity's persistent calls): a public method by name, on a component
-        // of the target object, without parameters or with one bool, int, float or string parameter
-        // given by "argument"; they run before those added by code.
+        // of the target object or else on the object itself (GameObject.SetActive), without parameters
+        // or with one bool, int, float or string parameter given by "argument"; they run before those
+        // added by code.
         [SerializeField] private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
         private List<Delegate> Listeners
@@ -46,7 +47,9 @@ namespace UnityEngine.Events
             foreach (PersistentCall call in m_PersistentCalls)
             {
                 if (call.target == null) continue;
-                foreach (Component c in call.target.GetComponents<Component>())
+                var owners = new List<object>(call.target.GetComponents<Component>());
+                owners.Add(call.target);
+                foreach (object c in owners)
                 {
                     System.Reflection.MethodInfo m = null;
                     foreach (System.Reflection.MethodInfo mi in c.GetType().GetMethods())
