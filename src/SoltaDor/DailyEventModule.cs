@@ -311,6 +311,7 @@ namespace SoltaDor
                 MainTownModule.Instance.GotoMainTown();
                 return;
             }
+            DailyEventModel.Instance.LoadNpcSn = 0;   //已到达,之后的加载不再寻路
             Messenger<bool>.Broadcast(EventTypeEnum.OpenNpcDialog.Bind(), !trans);
         }
 
