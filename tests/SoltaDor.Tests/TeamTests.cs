@@ -127,7 +127,7 @@ namespace SoltaDor.Tests
         /// <summary>
         /// Sets the test role's gold and stamina on the server (-1 keeps it); with relog a new
         /// login, so the client holds them as after a reward.</summary>
-        static void SetMoney(long gold, long act, bool relog = true)
+        internal static void SetMoney(long gold, long act, bool relog = true)
         {
             if (relog) ToTownWithoutTeam();
             var players = G.Server.Players;

@@ -364,6 +364,25 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
+        public void TheRandomDungeonRowEndsAtTheCampsCaptain()
+        {
+            TeamTests.SetMoney(-1, 100);
+            ToMainTown();
+            G.Until(() => !G.Visible("LevelUp") && !G.Visible("TaskOver") && !G.Visible("ShowAward"), "the pop-ups to close");
+            string row = null;
+            G.Until(() => (row = TeamTests.DailyRow(ConfDailymatter.Get(3).name)) != null, "the random dungeon's row");
+            // The town's guide (21) takes the role to the camp, where the row walks on to the Captain (23), not to the camp's way back (21).
+            G.Click(row);
+            G.Until(() => G.Visible("TeamList/BtnCreate"), "the Captain's team list");
+            Assert.Equal(ConfRandomRep.Get(1).scenceSn, PublicSceneModule.Instance.CurScene.sn);
+            Assert.True(Vector3.Distance(Scene.Player.Position, Scene.GetNpc(23).NpcPosition) < ConfNpc.Get(23).interactiveRange);
+            Host.Frames(120);
+            Assert.True(SceneModule.Instance.IsInPublicScene && !SceneModule.Instance.isInLoading, "the walk ends in the camp");
+            G.Click("TeamList/BtnClose");
+            ToMainTown();
+        }
+
+        [Fact]
         public void EachHudFunctionButtonOpensItsWindow()
         {
             ToMainTown();
