@@ -311,6 +311,7 @@ namespace SoltaDor
                 MainTownModule.Instance.GotoMainTown();
                 return;
             }
+            DailyEventModel.Instance.LoadNpcSn = 0;   //已到达,之后的加载不再寻路
             Messenger<bool>.Broadcast(EventTypeEnum.OpenNpcDialog.Bind(), !trans);
         }
 
@@ -401,6 +402,7 @@ namespace SoltaDor
                         case FindroadType.None:
                             return;
                         case FindroadType.Daily:
+                            DailyEventModel.Instance.SetTotalDailyItem();   //新场景的列表(主界面晚一帧才加载)
                             // If several entries share the sn, the last one wins. If none match, a
                             // newly built DailyData is passed on instead.
                             for (int i = 0; i < DailyEventModel.Instance.DailyDataList.Count; i++)
