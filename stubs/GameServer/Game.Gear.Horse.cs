@@ -120,6 +120,7 @@ namespace GameServer
             ChangeHorseItem(session, role, req.itemSn, -1);
             SendHorse(session, horse);
             session.Send(ret);
+            SendProps(session);
         }
 
         /// <summary>
@@ -155,6 +156,23 @@ namespace GameServer
             }
             SendHorse(session, horse);
             session.Send(new SCHorseEquipAddLv { horseSn = horse.horseSn, equip = equip });
+            SendProps(session);
+        }
+
+        /// <summary>
+        /// A worn piece's props: its item's basic props raised by its level's addition (in
+        /// 1/10000), cut to whole numbers as the horse-gear windows show them.
+        /// </summary>
+        void AddHorseEquipProps(List<DPropValue> list, DHorseEquip equip)
+        {
+            Row item = Tables.Find(m_tables.Items, "sn", equip.itemSn);
+            Row lv = Tables.Find(m_tables.HorseEquipLevelUp, "sn", equip.level);
+            float rate = 1f * ((lv != null ? lv.I("addition") : 0) + 10000) / 10000;
+            for (int n = 1; n <= 3 && item != null; n++)
+            {
+                EProp type;
+                if (TryProp(item.S("basicPropType" + n), out type)) SumProp(list, type, (int)(item.I("basicPropValue" + n) * rate));
+            }
         }
 
         void ChangeHorseItem(Session session, Role role, int sn, int delta)

@@ -140,7 +140,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Keeps the rolled value (isNew) or the old one; the level's exp is counted again.
+        /// Keeps the rolled value (isNew) or the old one; the level's exp is counted again, and a
+        /// changed value reaches the weapon's props and the role's stats.
         /// </summary>
         void OnCSWeaponSagecraftProp(Session session, CSWeaponSagecraftProp req)
         {
@@ -148,6 +149,11 @@ namespace GameServer
             if (role == null) return;
             DWeaponHole hole = FindHole(role, req.type, req.level, req.hole);
             if (hole == null || hole.valueNew == 0) return;
+            EnsureGear(role);
+            DWeapon weapon = null;
+            bool kept = req.isNew && hole.valueNew != hole.prop.value && role.Weapons.TryGetValue(req.type, out weapon);
+            // A kept value joins the weapon's props in place of the socket's old one.
+            if (kept) SumProp(weapon.allProp, hole.prop.type, hole.valueNew - hole.prop.value);
             if (req.isNew) hole.prop.value = hole.valueNew;
             hole.valueNew = 0;
             DWeaponSagecraft level = Sagecrafts(role, req.type).Find(x => x.level == req.level);
@@ -156,11 +162,38 @@ namespace GameServer
             SCGetWeaponSagecraft changed = new SCGetWeaponSagecraft { type = req.type };
             changed.info.Add(level);
             session.Send(changed);
+            if (kept) SendWeapon(session, weapon);
+        }
+
+        /// <summary>
+        /// The weapon's new props, then the role's summed props and combat.
+        /// </summary>
+        void SendWeapon(Session session, DWeapon weapon)
+        {
+            SCGetWeapon changed = new SCGetWeapon();
+            changed.weapon.Add(weapon);
+            session.Send(changed);
+            SendProps(session);
+        }
+
+        /// <summary>
+        /// A sagecraft level's props (ConfWeaponSagecraft propType/propValue), taken from the
+        /// weapon's (sign -1) or given to it (sign 1): the level's values stand in for the last
+        /// level's, as the level-up popup counts them.
+        /// </summary>
+        void AddSagecraftLevelProps(DWeapon weapon, int level, int sign)
+        {
+            Row conf = Tables.Find(m_tables.WeaponSagecraft, "sn", weapon.type, "level", level);
+            for (int n = 1; n <= 3 && conf != null; n++)
+            {
+                EProp type;
+                if (TryProp(conf.S("propType" + n), out type)) SumProp(weapon.allProp, type, sign * conf.I("propValue" + n));
+            }
         }
 
         /// <summary>
         /// The next level opens once the last one holds its ConfWeaponSagecraft exp; the weapon
-        /// takes the new level, then all levels follow.
+        /// takes the new level and its props, then all levels follow.
         /// </summary>
         void OnCSWeaponSagecraftAddLv(Session session, CSWeaponSagecraftAddLv req)
         {
@@ -176,12 +209,12 @@ namespace GameServer
                 && list[list.Count - 1].sagecraftExp >= conf.I("exp") && role.Weapons.TryGetValue(req.type, out weapon))
             {
                 list.Add(NewSagecraft(req.type, req.level + 1));
+                AddSagecraftLevelProps(weapon, weapon.sagecraftLv, -1);
                 weapon.sagecraftLv = req.level + 1;
+                AddSagecraftLevelProps(weapon, weapon.sagecraftLv, 1);
                 ret.level = weapon.sagecraftLv;
                 ret.result = true;
-                SCGetWeapon w = new SCGetWeapon();
-                w.weapon.Add(weapon);
-                session.Send(w);
+                SendWeapon(session, weapon);
             }
             session.Send(ret);
             if (ret.result)

@@ -126,6 +126,7 @@ namespace GameServer
                 if (role.Weapons.ContainsKey(w.I("attributeType"))) continue;
                 DWeapon weapon = new DWeapon { sn = w.I("sn"), type = w.I("attributeType"), quality = w.I("quality"), advanceLv = 1, sagecraftLv = 1 };
                 for (int n = 1; n <= 3; n++) AddPropValue(weapon.allProp, w.S("propType" + n), w.I("propValue" + n));
+                AddSagecraftLevelProps(weapon, weapon.sagecraftLv, 1);
                 role.Weapons[weapon.type] = weapon;
             }
             role.Cloak = CloakAt(role.CloakSn > 0 ? role.CloakSn : 1, 1);
@@ -136,7 +137,7 @@ namespace GameServer
             }
         }
 
-        void NewEquip(Role role, Row item, EContainer container)
+        DItem NewEquip(Role role, Row item, EContainer container)
         {
             DItem d = new DItem { itemId = (role.NextItemId++).ToString(), itemSn = item.I("sn"), num = 1 };
             d.dEquip = new DEquip { container = container };
@@ -150,6 +151,7 @@ namespace GameServer
                 d.dEquip.suitLv = suit.I("suitLevel");
             }
             role.Equips[d.itemId] = d;
+            return d;
         }
 
         static DItem HorseItem(int sn, int num)
@@ -158,8 +160,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Level, worn equipment (basic, random and strengthen props), weapons, active horses and
-        /// lit cloak points, each as its own list.
+        /// Level, worn equipment (basic, random and strengthen props), weapons, active horses with
+        /// their worn gear, and lit cloak points (all of the earlier sections), each as its own list.
         /// </summary>
         SCHumanPropChange HumanProps(Role role)
         {
@@ -192,6 +194,18 @@ namespace GameServer
                 {
                     EProp type;
                     if (TryProp(conf.S("subPropType" + n), out type)) SumProp(ret.horseProp, type, conf.I("subPropValue" + n));
+                }
+                foreach (DHorseEquip equip in horse.equip) AddHorseEquipProps(ret.horseProp, equip);
+            }
+            // The sections before the current one, of this cloak and the earlier ones, stay lit
+            // (the medal window shows them so, and a new cloak's props come on top: CloakGet's "+").
+            foreach (Row sec in m_tables.CloakSection)
+            {
+                int sn = sec.I("sn"), section = sec.I("section");
+                if (sn > role.Cloak.sn || (sn == role.Cloak.sn && section >= role.Cloak.section)) continue;
+                foreach (DCloakPoint point in CloakAt(sn, section).dCloakPoint)
+                {
+                    if (point.dPropValue != null) SumProp(ret.cloakProp, point.dPropValue.type, point.dPropValue.value);
                 }
             }
             foreach (DCloakPoint point in role.Cloak.dCloakPoint)
@@ -321,6 +335,7 @@ namespace GameServer
             role.Cloak = CloakAt(role.CloakSn, 1);
             session.Send(new SCCloakTransform { cloakInfo = role.Cloak });
             GiveCloakHorses(session, role);
+            SendProps(session);
         }
 
         /// <summary>

@@ -47,21 +47,34 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Money items (sn = EMoney index) go to the role's money, which the client is told; other
-        /// items have no bag on this server yet.
+        /// Money items (sn = EMoney index) go to the role's money, equipment (Item type 2) as new
+        /// pieces to the bag and horse gear (type 6) to the held horse items; the client is told.
         /// </summary>
         private void GiveProduces(Session session, List<DProduce> produces)
         {
             bool money = false;
+            SCEquipUpdate pieces = new SCEquipUpdate();
             foreach (DProduce p in produces)
             {
+                Row item = Tables.Find(m_tables.Items, "sn", p.sn);
                 if (p.sn > 0 && p.sn < session.Role.Money.Length)
                 {
                     session.Role.Money[p.sn] += p.num;
                     money = true;
                 }
+                else if (item != null && item.I("type") == 2)
+                {
+                    EnsureGear(session.Role);
+                    for (int i = 0; i < p.num; i++) pieces.updateList.Add(Update(NewEquip(session.Role, item, EContainer.Bag), EOption.Add));
+                }
+                else if (item != null && item.I("type") == 6 && p.num > 0)
+                {
+                    EnsureGear(session.Role);
+                    ChangeHorseItem(session, session.Role, p.sn, (int)p.num);
+                }
             }
             if (money) session.Send(new SCMoneyInfoChange { money = Human(session.Role).money });
+            if (pieces.updateList.Count > 0) session.Send(pieces);
         }
 
         /// <summary>

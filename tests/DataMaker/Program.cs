@@ -163,7 +163,8 @@ static class DataMaker
             "sn=2; level=2; expUpgrade=200; lvHpMax=1100; lvAtk=110; lvDef=55; lvActMax=100; lvActAdd=1; combatHpMax=110; combatAtk=110; combatDef=55",
             "sn=3; level=3; expUpgrade=400; lvHpMax=1200; lvAtk=120; lvDef=60; lvActMax=100; lvActAdd=1; combatHpMax=120; combatAtk=120; combatDef=60");
         T("Mail", "sn:i title:L text:L res:s",
-            "sn=1; title=系统邮件^System Mail; text=欢迎来到游戏！^Welcome to the game!; res=icon_mail_001");
+            "sn=1; title=系统邮件^System Mail; text=欢迎来到游戏！^Welcome to the game!; res=icon_mail_001",
+            "sn=2; title=每日转盘^Daily Draw; text=驯龙师的转盘每天免费一次。^The Dragon Tamer's draw is free once a day.; res=icon_mail_001");
         T("Map", "sn:i name:L type:i asset:s multiScene:b music:s fightingMusic:s bossMusic:s musicVolume:f posID:i transferId:i",
             "sn=1; name=主城^Main Town; type=1; asset=MainTown; music=bgm_town; musicVolume=1; posID=1",
             "sn=2; name=幽暗森林^Dark Forest; type=2; asset=Rep_001; music=bgm_rep; fightingMusic=bgm_fight; bossMusic=bgm_boss; musicVolume=1; posID=2",
@@ -1410,6 +1411,7 @@ Google登录=Google登入
 马鞍=馬鞍
 马鞍|马镫|缰绳|马铠=馬鞍|馬鐙|韁繩|馬鎧
 驯龙师=馴龍師
+驯龙师的转盘每天免费一次。=馴龍師的轉盤每天免費一次。
 骑乘=騎乘
 骑乘中=騎乘中
 骑士披风=騎士披風
