@@ -11,7 +11,8 @@ namespace SoltaDor
         public const int HorsePreClick = (int)HorseEvents.HorsePreClick;
         public const int HorseNextClick = (int)HorseEvents.HorseNextClick;
         public const int CloseHorseInfo = (int)HorseEvents.CloseHorseInfo;
-        public const int WeaponChange = (int)WeaponsEvent.OnWeaponsChange;
+        // One weapon's new state, with its type: the code the windows of a weapon type listen on.
+        public const int WeaponChange = (int)WeaponsEvent.OnWeaponsUpdate;
         public const int WeaponList = (int)WeaponsEvent.OnWeaponsChange;
         // Refreshes the star-up window of that weapon type.
         public const int ShowWeaponResult = (int)WeaponsEvent.OnWeaponsUpdate;
