@@ -39,6 +39,8 @@ namespace GameServer
                 {
                     DMail mail = NewMail("系统", "", "");
                     mail.mailSn = (int)row["sn"];
+                    // A ms older each, so the list (newest first) keeps the table's order.
+                    mail.acceptTimestamp -= role.Mails.Count;
                     for (int i = 0; role.Mails.Count == 0 && i < WELCOME_GIFT.Length; i += 2) mail.produces.Add(new DProduce { sn = WELCOME_GIFT[i], num = WELCOME_GIFT[i + 1] });
                     role.Mails.Add(mail);
                 }

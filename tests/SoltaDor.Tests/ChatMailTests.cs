@@ -186,6 +186,22 @@ namespace SoltaDor.Tests
         }
 
         [Fact]
+        public void AMailWithoutAttachmentIsReadWithNothingToTake()
+        {
+            Game g = Game.Instance;
+            OpenMailWindow();
+            g.Click("MailFriend/m_btns1");
+            int row = -1;
+            // The second Mail row comes without attachment (the stand-in's welcome gift is the first's).
+            g.Until(() => (row = MailFriendModel.Instance.Mails.FindIndex(m => m.mailSn == 2)) >= 0, "the second mail");
+            g.Until(() => g.Visible("MailFriend/m_mainPanels1/m_mailList/Item" + row), "the mail's row");
+            g.Click("MailFriend/m_mainPanels1/m_mailList/Item" + row);
+            g.Until(() => Host.Find("MailFriend/m_mainPanels1/m_mailMain/m_title").GetComponent<UnityEngine.UI.Text>().text == ConfMail.Get(2).title, "the mail shown");
+            g.Until(() => MailFriendModel.Instance.Mails[row].read, "the mail read");
+            Assert.False(g.Visible("MailFriend/m_mainPanels1/m_mailMain/m_button") || g.Visible("MailFriend/m_mainPanels1/m_mailMain/m_hasGet"));
+        }
+
+        [Fact]
         public void GmLineComesBackInTheConversation()
         {
             Game g = Game.Instance;

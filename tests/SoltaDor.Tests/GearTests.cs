@@ -267,6 +267,13 @@ namespace SoltaDor.Tests
             G.Until(() => { Host.Click(panel + "/m_closeBtn"); return !G.Visible(panel); }, panel + " to close");
         }
 
+        /// <summary>The combat an attack point gives at the role's level (LevelUp combatAtk / lvAtk).</summary>
+        internal static int CombatPerAtk()
+        {
+            ConfLevelUp level = ConfLevelUp.Get(PlayerModel.Instance.humanInfo.level);
+            return level.combatAtk / level.lvAtk;
+        }
+
         [Fact]
         public void SagecraftRollFillsASocketAndOpensTheNextLevel()
         {
@@ -288,13 +295,18 @@ namespace SoltaDor.Tests
             G.Click("WeaponSagecraft/Body/goRight/btnLeft");
             G.Until(() => G.Visible("WeaponSagecraft/Body/goRight/btnSagecraft"), "the roll dropped");
             Assert.Equal("+0", Text("WeaponSagecraft/AllHoleItems/0/txtVal"));
-            // A roll kept fills the socket (ConfWeaponHole cap 10) and gives exp.
+            // A roll kept fills the socket (ConfWeaponHole cap 10) and gives exp; its attack joins
+            // the weapon's and the role's at once.
+            int atk = int.Parse(Text("Weapon/lstAttrs/Item0/txtVal")), combat = PlayerModel.Instance.humanInfo.combat;
             G.Click("WeaponSagecraft/Body/goRight/btnSagecraft");
             G.Until(() => G.Visible("WeaponSagecraft/Body/goRight/btnRight"), "the rolled value");
             string rolled = Text("WeaponSagecraft/Body/goRight/txtRightVal1");
             Assert.InRange(int.Parse(rolled), 1, 10);
             G.Click("WeaponSagecraft/Body/goRight/btnRight");
             G.Until(() => Text("WeaponSagecraft/AllHoleItems/0/txtVal") == "+" + rolled, "the kept value");
+            atk += int.Parse(rolled);
+            combat += int.Parse(rolled) * CombatPerAtk();
+            G.Until(() => Text("Weapon/lstAttrs/Item0/txtVal") == atk.ToString() && PlayerModel.Instance.humanInfo.combat == combat, "the socket's attack in the stats");
             Assert.Equal(coin - 20, PlayerModel.Instance.humanInfo.money.Coin);
             G.Until(() => G.Visible("WeaponSagecraft/Body/btnGoNext"), "the way to level 2");
             G.Click("WeaponSagecraft/Body/btnGoNext");
@@ -303,6 +315,7 @@ namespace SoltaDor.Tests
             // ConfWeaponSagecraft: attack 10 at level 1, 25 at level 2.
             Assert.Contains("+15", Text("WeapontSagecraftLvUp/lstAllAttr/Item0/txtVal"));
             Assert.Equal(2, WeaponsModel.Instance.GetWeapon(1).sagecraftLv);
+            G.Until(() => Text("Weapon/lstAttrs/Item0/txtVal") == (atk + 15).ToString() && PlayerModel.Instance.humanInfo.combat == combat + 15 * CombatPerAtk(), "the level's attack in the stats");
             G.Click("WeapontSagecraftLvUp/m_closeBtn");
             G.Until(() => !G.Visible("WeapontSagecraftLvUp") && G.Visible("WeaponSagecraft/lstAllAdv/Item1/txtLv") && !G.Visible("WeaponSagecraft/lstAllAdv/Item1/imgLock"), "level 2 open");
             CloseGearPanels();

@@ -135,9 +135,12 @@ namespace SoltaDor.Tests
                 Assert.Equal(1, HorseModel.Instance.GetHorseSkillLv(1));
                 G.Click("HorseInfo/goEquips/lstEquips1/Item0");
                 G.Until(() => G.Visible("SelectHorseEquips/lstAllEquips/Item0"), "the saddles to choose from");
+                int hp = PlayerModel.Instance.humanInfo.prop.HpMax;
                 G.Click("SelectHorseEquips/btnConfirm");
                 G.Until(() => !G.Visible("SelectHorseEquips"), "the choice to close");
                 G.Until(() => HorseModel.Instance.GetHorse(1).equip.Count == 1, "the saddle worn");
+                // The saddle's HpMax 50 (DataMaker) reaches the role's stats.
+                G.Until(() => PlayerModel.Instance.humanInfo.prop.HpMax == hp + 50, "the saddle's HpMax in the stats");
                 G.Until(() => G.Visible("HorseInfo/m_closeBtn"), "the horse's info again");
                 // Score: grade 2 of a quality-2 piece and the full set's 10 reach grade level 2.
                 Assert.Equal(12, HorseModel.Instance.GetHorseScore(1));
@@ -155,8 +158,12 @@ namespace SoltaDor.Tests
             // Two spares of devourExp 60: 120 of the 100 to level 1.
             G.Click("HorseEquipUpgrade/lstEquips/Item0/btnMax");
             Assert.Equal("120/100", GearTests.Text("HorseEquipUpgrade/txtExp"));
+            int hpMax = PlayerModel.Instance.humanInfo.prop.HpMax;
             G.Click("HorseEquipUpgrade/btnUpgrade");
             G.Until(() => GearTests.Text("HorseEquipUpgrade/txtLv") == "+1", "level 1");
+            // Level 1 adds 10% (addition 1000): HpMax 50 to 55, in the window and the stats.
+            Assert.Equal("55", GearTests.Text("HorseEquipUpgrade/lstCurAttrs/Item0/labValue"));
+            G.Until(() => PlayerModel.Instance.humanInfo.prop.HpMax == hpMax + 5, "the level's HpMax in the stats");
             Assert.Equal("20/200", GearTests.Text("HorseEquipUpgrade/txtExp"));
             Assert.Equal(1, HorseModel.Instance.GetHorse(1).equip[0].level);
             Assert.Empty(HorseModel.Instance.GetAllEquips());
@@ -190,11 +197,15 @@ namespace SoltaDor.Tests
             // Horse 3 (DataMaker) comes with cloak 2: not held before, shown once the new cloak's
             // popup closes.
             Assert.Null(HorseModel.Instance.GetHorse(3));
+            int hp = PlayerModel.Instance.humanInfo.prop.HpMax, def = PlayerModel.Instance.humanInfo.prop.Def;
             G.Click("MedalMain/m_Upgrand");
             G.Until(() => G.Visible("CloakGet/m_closeBtn"), "the new cloak");
             Assert.Equal(2, MedalModel.Instance.CloakInfo.sn);
             Assert.Equal(ConfCloakTransform.Get(2).name, GearTests.Text("CloakGet/m_cloakName"));
             G.Until(() => HorseModel.Instance.GetHorse(3) != null, "the cloak's horse");
+            // At once: the horse's Def 20 joins the stats, and cloak 1's lit points still count.
+            G.Until(() => PlayerModel.Instance.humanInfo.prop.Def == def + 20, "the new horse's Def in the stats");
+            Assert.Equal(hp, PlayerModel.Instance.humanInfo.prop.HpMax);
             G.Click("CloakGet/m_closeBtn");
             G.Until(() => !G.Visible("CloakGet"), "the new cloak to close");
             G.Until(() => G.Visible("HorseGet/m_allUi/m_closeBtn"), "the new horse shown");

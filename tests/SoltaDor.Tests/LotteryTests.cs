@@ -83,6 +83,25 @@ namespace SoltaDor.Tests
             g.Until(() => Town.Role().DailyRecord.Count == 0 && LotteryModel.Instance.DropCount == 0, "the pick-up");
         }
         [Fact]
+        public void DrawnGearIsPickedIntoTheBags()
+        {
+            Game g = Game.Instance;
+            Town.Enter();
+            // Orbs of a 铁剑 and a saddle (DataMaker items 101 and 201) wait from a draw.
+            var role = Town.Role();
+            lock (g.Server.Players.Lock)
+            {
+                role.DailyRecord.Clear();
+                role.DailyRecord.AddRange(new[] { 101, 201 });
+            }
+            Func<int> saddles = () => HorseModel.Instance.GetAllEquips().Where(i => i.itemSn == 201).Sum(i => i.num);
+            int pieces = EquipModel.Instance.bagEquips.Count(e => e.itemSn == 101), held = saddles();
+            Town.TalkTo(GlobalParamConfig.lotteryNpcSn[0]);
+            g.Until(() => g.Visible("DayLottery/BtnPick") && LotteryModel.Instance.HasInfo(), "the daily lottery");
+            g.Click("DayLottery/BtnPick");
+            g.Until(() => EquipModel.Instance.bagEquips.Count(e => e.itemSn == 101) == pieces + 1 && saddles() == held + 1, "the sword and the saddle in the bags");
+        }
+        [Fact]
         public void HoldingTheDrawButtonDrawsAgain()
         {
             Game g = Game.Instance;
