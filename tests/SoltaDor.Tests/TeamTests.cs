@@ -410,12 +410,13 @@ namespace SoltaDor.Tests
                 && RepModule.Instance.randomRepInfo != null && RepModule.Instance.randomRepIdx == idx;
         }
 
-        [Fact]
-        public void TheGeneralsTeamFightsOnTheBattlefield()
+        /// <summary>
+        /// The player's new team is matched on the battlefield (RepAct 2) with a rival team
+        /// already waiting; both are in the fight room, the fight running.</summary>
+        static PlayerObject EnterBattlefield(string team, string rivalTeam, string rivalName, out Peer rival)
         {
-            // Another team already waits on the battlefield (RepAct 2) to be matched.
-            Peer rival = new Peer("tigerLeader");
-            rival.Create("Tigers", "", 2);
+            rival = new Peer(rivalName);
+            rival.Create(rivalTeam, "", 2);
             rival.Send(new CSEnterBattlefield { isStart = true });
             Assert.Equal(0, rival.Wait<SCEnterBattlefield>().resultCode);
             ToCamp();
@@ -423,9 +424,9 @@ namespace SoltaDor.Tests
             G.Until(() => G.Visible("TeamList/BtnCreate"), "the battlefield's team list");
             G.Click("TeamList/BtnCreate");
             G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
-            G.Type("CreateTeam/Team/Name", "Wolves");
+            G.Type("CreateTeam/Team/Name", team);
             G.Click("CreateTeam/Team/BtnCreate");
-            G.Until(() => Text("MyTeam/Info/Name") == "Wolves", "the team window");
+            G.Until(() => Text("MyTeam/Info/Name") == team, "the team window");
             // The battlefield costs no stamina; both teams are matched into one fight room.
             G.Click("MyTeam/BtnReady");
             SCMatchedInfo matched = rival.Wait<SCMatchedInfo>();
@@ -433,9 +434,18 @@ namespace SoltaDor.Tests
             rival.EnterFight(matched.connIP, matched.connPort, "PVP_" + matched.roomKey, new System.Collections.Generic.List<long> { rival.Id, PlayerModel.Instance.humanInfo.id });
             rival.SendUdp(new CSFightStart());
             PlayerObject foe = null;
+            long rivalId = rival.Id;
             G.Until(() => G.Visible("BattlefieldScore/Score") && StageObject.Instance.Status == StageStatus.Running
-                && (foe = StageObject.Instance.PlayerObjectList.Find(p => p.humanInfo.id == rival.Id)) != null, "the battlefield with the rival", 6000);
+                && (foe = StageObject.Instance.PlayerObjectList.Find(p => p.humanInfo.id == rivalId)) != null, "the battlefield with the rival", 6000);
             Assert.Equal(EFight.FightBattlefield, BattleLogicModule.Instance.FightType);
+            return foe;
+        }
+
+        [Fact]
+        public void TheGeneralsTeamFightsOnTheBattlefield()
+        {
+            Peer rival;
+            PlayerObject foe = EnterBattlefield("Wolves", "Tigers", "tigerLeader", out rival);
             Assert.Equal("0", Text("BattlefieldScore/Score"));
             // The player downs the rival (stands in for the blows): a death is worth 2 to the other side.
             UnitObject me = StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID) as UnitObject;
@@ -449,6 +459,29 @@ namespace SoltaDor.Tests
             Assert.Equal(Game.TestRole, Text("BattlefieldResult/My/List/Item0/Name"));
             Assert.Equal("2", Text("BattlefieldResult/My/Score"));
             Assert.Equal("0", Text("BattlefieldResult/Enemy/Score"));
+            G.Click("BattlefieldResult/BtnClose");
+            G.Until(() => !SceneModule.Instance.IsInRepMap && !G.Visible("Wait") && G.Visible("MainTown/Head/Name"), "out of the battlefield");
+            LeaveCamp();
+        }
+
+        [Fact]
+        public void ALostFightLinkIsMadeAgainAndTheFightGoesOn()
+        {
+            Peer rival;
+            EnterBattlefield("Ravens", "Crows", "crowLeader", out rival);
+            // The fight link drops: with no ping replies the player is asked to reconnect, the
+            // room is loaded again and the fight server replays its frames.
+            G.Until(() => BattleFrameModule.Instance.CurFrame > 10, "frames of the fight");
+            ConnectAPI.DisconnectUdp();
+            G.Until(() => G.Visible("Dialog/Box/BtnOk"), "the lost link dialog");
+            Assert.Equal(SysMsgManager.GetMsg(15048), Text("Dialog/Box/Message"));
+            G.Click("Dialog/Box/BtnOk");
+            G.Until(() => ConnectAPI.udpClientActive() && StageObject.Instance.Status == StageStatus.Running
+                && BattleFrameModule.Instance.CurFrame > 10, "the fight again", 6000);
+            int frame = BattleFrameModule.Instance.CurFrame;
+            G.Until(() => BattleFrameModule.Instance.CurFrame > frame, "the fight's next frames");
+            Assert.False(G.Visible("Dialog"));
+            G.Until(() => G.Visible("BattlefieldResult/BtnClose"), "the result", 30000);
             G.Click("BattlefieldResult/BtnClose");
             G.Until(() => !SceneModule.Instance.IsInRepMap && !G.Visible("Wait") && G.Visible("MainTown/Head/Name"), "out of the battlefield");
             LeaveCamp();
