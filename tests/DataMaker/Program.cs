@@ -115,9 +115,9 @@ static class DataMaker
         T("Henchman", "henchmanSn:i delayTime:i (henchmansubTriggerType:i henchmansubTriggerParam:i[] henchmansubHenchmanList:s[])x6",
             "henchmanSn=1; delayTime=1000");
         T("Horse", "sn:i name:L desc:L desc1:L icon:s moveAct:s battleStartAct:s order:i next:i type:i age:i elementType:i position:s[] activeModelSn:i modelSn:i uiModelSn:i unlockHorseSn:i unlockScoreLv:i unlockExp:i addExp:i critNum:i[] costCoin:i horseSkill:i passiveSkill:i unlockCloakSn:i unlockCloakSection:i equipQualityLimit:i equipLevelLimit:i pointLimit:i (subPropType:s subPropValue:i)x3",
-            "sn=1; name=战马^Warhorse; desc=普通的战马^A common warhorse; desc1=速度快^Fast; icon=icon_horse_001; order=1; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockExp=100; addExp=10; costCoin=100; horseSkill=1; equipQualityLimit=3; equipLevelLimit=2; pointLimit=1; subPropType1=HpMax; subPropValue1=100",
-            "sn=2; name=赤兔^Red Hare; desc=千里马^A famous steed; desc1=耐力强^Tough; icon=icon_horse_002; order=2; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockHorseSn=1; unlockScoreLv=1; unlockExp=100; addExp=50; costCoin=10; horseSkill=1; equipQualityLimit=3; equipLevelLimit=2; pointLimit=1; subPropType1=Atk; subPropValue1=30",
-            "sn=3; name=的卢^Dilu; desc=披风带来的马^Brought by the cloak; desc1=跳跃强^Leaps far; icon=icon_horse_003; order=3; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockCloakSn=2; unlockCloakSection=1; horseSkill=1; equipQualityLimit=3; equipLevelLimit=2; pointLimit=1; subPropType1=Def; subPropValue1=20",
+            "sn=1; name=战马^Warhorse; desc=普通的战马^A common warhorse; desc1=速度快^Fast; icon=icon_horse_001; order=1; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockExp=100; addExp=10; costCoin=100; horseSkill=1; passiveSkill=1004; equipQualityLimit=3; equipLevelLimit=2; pointLimit=1; subPropType1=HpMax; subPropValue1=100",
+            "sn=2; name=赤兔^Red Hare; desc=千里马^A famous steed; desc1=耐力强^Tough; icon=icon_horse_002; order=2; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockHorseSn=1; unlockScoreLv=1; unlockExp=100; addExp=50; costCoin=10; horseSkill=1; passiveSkill=1004; equipQualityLimit=3; equipLevelLimit=2; pointLimit=1; subPropType1=Atk; subPropValue1=30",
+            "sn=3; name=的卢^Dilu; desc=披风带来的马^Brought by the cloak; desc1=跳跃强^Leaps far; icon=icon_horse_003; order=3; type=1; elementType=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001; unlockCloakSn=2; unlockCloakSection=1; horseSkill=1; passiveSkill=1004; equipQualityLimit=3; equipLevelLimit=2; pointLimit=1; subPropType1=Def; subPropValue1=20",
             "sn=998; name=步行^On foot; type=1; activeModelSn=4001; modelSn=4001; uiModelSn=4001");
         T("HorseAnimation", "sn:i weaponSn:i stand:s runForward:s attackStand:s attackRun:s runBack:s runLeft:s runRight:s die:s hit:s skills:s[] revive:s victory:s",
             "sn=1; weaponSn=1; stand=horse_stand; runForward=horse_run; attackStand=horse_atk_stand; attackRun=horse_atk_run; die=horse_die; hit=horse_hit");
@@ -143,7 +143,10 @@ static class DataMaker
         T("HorseSkill", "sn:i level:i atkProb:i atkFix:i worldAtkProb:i talentSn:i needScoreLevel:i desc:L",
             "sn=1; level=1; atkProb=100; atkFix=10; talentSn=1; desc=冲锋^Charge",
             "sn=1; level=2; atkProb=100; atkFix=20; talentSn=1; needScoreLevel=2; desc=猛冲^Rush",
-            "sn=1; level=3; atkProb=100; atkFix=30; talentSn=1; needScoreLevel=3; desc=狂奔^Stampede");
+            "sn=1; level=3; atkProb=100; atkFix=30; talentSn=1; needScoreLevel=3; desc=狂奔^Stampede",
+            "sn=1004; level=1; atkProb=100; desc=怒吼^Roar",
+            "sn=1004; level=2; atkProb=100; needScoreLevel=2; desc=战吼^War Cry",
+            "sn=1004; level=3; atkProb=100; needScoreLevel=3; desc=震天吼^Thundering Roar");
         T("HorseSkillAct", "sn:i skillSn:i actName:s",
             "sn=1; skillSn=1; actName=HorseCharge");
         T("HorseWeekendLottery", "sn:i minLevel:i maxLevel:i costItemSn:i costItemNum:i costGoldNum:i horseBoxItemSn:i[]",
@@ -759,7 +762,7 @@ static class DataMaker
             "sn=2; advLv=1; advCost=1;100; starLimit=1; weaponBasicSn01=2; skill01=1001; skillPower01=1001");
         T("WeaponBasic", "sn:i quality:i name:L icon:s desc:L unlockExp:i addExp:i critNum:i[] costCoin:i openType:i openValue:i[] openDesc:s type:i attributeType:i assetSn:i assetBattleSn:i WeaponSkillTriggerPct:i[] WeaponSkillChainTime:s[] WeaponSkillResetTime:i energyGet:i showBindPoint:s[] hideBindPoint:s[] showWeaponTime:i hideWeaponTime:i changeWeaponTime:i ancientSkill:i[] critPct:i useNumLimit:i showHitNum:i showElementType:i tier:i levelLimit:i advanceLvLimit:i nextWeaponSn:i costWeaponLevel:i costWeaponAdvanceLv:i costItemSn:i costItemNum:i shiftSkill:i changeSkill:i passiveSkill:i WeaponAttackSpeedInfo:i powerSkill:i (propType:s propValue:i)x3 (nomalSkill:i)x5 (weaponSkill:i)x3 (genreSn:i genreName:s genreIcon:s genreDesc:s talentIcon:s talentInfoText:s genreSkill:i[])x2",
             "sn=1; quality=1; name=铁剑^Iron Sword; icon=icon_weapon_001; desc=新手的剑^A beginner's sword; unlockExp=0; critNum=1; costCoin=0; openType=1; openValue=1; openDesc=初始武器; type=1; attributeType=1; assetSn=5001; assetBattleSn=5001; WeaponSkillTriggerPct=10000; energyGet=10; showWeaponTime=300; hideWeaponTime=300; changeWeaponTime=500; critPct=1000; tier=1; levelLimit=99; shiftSkill=1003; advanceLvLimit=5; propType1=Atk; propValue1=10; nomalSkill1=1001; weaponSkill1=1001; genreSn1=1; genreName1=剑术; genreIcon1=icon_genre_001; genreDesc1=基础剑术; genreSkill1=1001",
-            "sn=2; quality=1; name=短弓^Short Bow; icon=icon_weapon_002; desc=远程武器^A ranged weapon; type=2; attributeType=2; assetSn=5001; assetBattleSn=5001",
+            "sn=2; quality=1; name=短弓^Short Bow; icon=icon_weapon_002; desc=远程武器^A ranged weapon; openType=1; openValue=1; type=2; attributeType=2; assetSn=5001; assetBattleSn=5001",
             "sn=999; quality=1; name=城镇^Town; icon=icon_weapon_001; desc=城镇中的姿态^Stance in town; type=1; attributeType=1; assetSn=5001; assetBattleSn=5001");
         T("WeaponHole", "sn:i level:i hole:i propType:s propValue:i",
             "sn=1; level=1; hole=1; propType=Atk; propValue=10",
@@ -769,19 +772,27 @@ static class DataMaker
             "sn=1; level=2; hole=1; propType=Atk; propValue=20",
             "sn=1; level=2; hole=2; propType=HpMax; propValue=200",
             "sn=1; level=2; hole=3; propType=Def; propValue=20",
-            "sn=1; level=2; hole=4; propType=Atk; propValue=20");
+            "sn=1; level=2; hole=4; propType=Atk; propValue=20",
+            "sn=2; level=1; hole=1; propType=Atk; propValue=10",
+            "sn=2; level=1; hole=2; propType=HpMax; propValue=100",
+            "sn=2; level=1; hole=3; propType=Def; propValue=10",
+            "sn=2; level=1; hole=4; propType=Atk; propValue=10");
         T("WeaponLevelUp", "sn:i level:i atkProb:i atkFix:i worldAtkProb:i atkPowerInfo:i talent:i desc:L grde:i atkPowerFix:i",
             "sn=1; level=0; atkProb=100; desc=0级^Level 0; grde=1",
             "sn=1; level=1; atkProb=100; atkFix=10; desc=1级^Level 1; grde=1",
-            "sn=1; level=2; atkProb=110; atkFix=12; desc=2级^Level 2; grde=1");
+            "sn=1; level=2; atkProb=110; atkFix=12; desc=2级^Level 2; grde=1",
+            "sn=2; level=0; atkProb=100; desc=0级^Level 0; grde=1",
+            "sn=2; level=1; atkProb=100; atkFix=10; desc=1级^Level 1; grde=1");
         T("WeaponProp", "sn:i num:i",
             "sn=1; num=1");
         T("WeaponSagecraft", "sn:i level:i name:L icon:s exp:i propSn:i costItemSn:i costItemNum:i (propType:s propValue:i)x3",
             "sn=1; level=1; name=初级^Basic; icon=icon_sage_001; exp=1; propSn=1; costItemSn=1; costItemNum=10; propType1=Atk; propValue1=10",
-            "sn=1; level=2; name=中级^Middle; icon=icon_sage_002; exp=100; propSn=1; costItemSn=1; costItemNum=10; propType1=Atk; propValue1=25");
+            "sn=1; level=2; name=中级^Middle; icon=icon_sage_002; exp=100; propSn=1; costItemSn=1; costItemNum=10; propType1=Atk; propValue1=25",
+            "sn=2; level=1; name=初级^Basic; icon=icon_sage_001; exp=1; propSn=1; costItemSn=1; costItemNum=10; propType1=Atk; propValue1=10");
         T("WeaponStar", "sn:i advLv:i star:i costItemSn:i costItemNum:i weaponLevel:i (propType:s propValue:i)x3",
             "sn=1; advLv=1; star=1; costItemSn=1; costItemNum=100; weaponLevel=1; propType1=Atk; propValue1=10",
-            "sn=1; advLv=2; star=1; costItemSn=1; costItemNum=100; weaponLevel=2; propType1=Atk; propValue1=20");
+            "sn=1; advLv=2; star=1; costItemSn=1; costItemNum=100; weaponLevel=2; propType1=Atk; propValue1=20",
+            "sn=2; advLv=1; star=1; costItemSn=1; costItemNum=100; weaponLevel=1; propType1=Atk; propValue1=10");
         T("WeaponTalent", "sn:i type:i name:L desc:L icon:s (effectType:i effectParams:s[])x2",
             "sn=1; type=1; name=锋利^Sharp; desc=攻击提高^More attack; icon=icon_talent_001; effectType1=1; effectParams1=atk;10");
         if (s_zhTWMissing.Count > 0)
@@ -1434,5 +1445,7 @@ Google登录=Google登入
 第三战技栏=第三戰技欄
 第二助战位=第二助戰位
 第二战技栏=第二戰技欄
+怒吼=怒吼
+震天吼=震天吼
 ";
 }

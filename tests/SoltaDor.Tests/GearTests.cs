@@ -212,23 +212,27 @@ namespace SoltaDor.Tests
             long coin = PlayerModel.Instance.humanInfo.money.Coin;
             OpenFunction(EMod.ModWeapon);
             G.Until(() => G.Visible("Weapon/btnStarUp"), "the weapon panel");
+            // Weapons are listed by type, highest first: the sword (type 1) is in the second slot.
+            G.Click("Weapon/btnWeapon2");
+            Assert.Equal(ConfWeaponBasic.Get(1).desc, Text("Weapon/txtDesc"));
             int atk = int.Parse(Text("Weapon/lstAttrs/Item0/txtVal"));
             G.Click("Weapon/btnStarUp");
-            G.Until(() => G.Visible("WeaponStarUp/btnUp"), "the star-up panel");
-            G.Click("WeaponStarUp/btnUp");
+            G.Until(() => G.Visible("WeaponStarUp/goStarUp/btnUp"), "the star-up panel");
+            Assert.False(G.Visible("WeaponStarUp/goLvUp"));
+            G.Click("WeaponStarUp/goStarUp/btnUp");
             G.Until(() => G.Visible("WeapontLvUp/txtWeaponName"), "the result popup");
             Assert.Equal(1, WeaponsModel.Instance.GetWeapon(1).starLv);
             Assert.Equal(ConfWeaponBasic.Get(1).name, Text("WeapontLvUp/txtWeaponName"));
             CloseResult("WeapontLvUp");
             G.Until(() => Text("Weapon/lstAttrs/Item0/txtVal") == (atk + 10).ToString(), "the star's attack on the weapon panel");
             // At the level's star limit the same button advances, for the level's advCost.
-            G.Until(() => G.Visible("WeaponStarUp/goLvUp"), "the advance view");
-            G.Click("WeaponStarUp/btnLvUp");
+            G.Until(() => G.Visible("WeaponStarUp/goLvUp/btnLvUp") && !G.Visible("WeaponStarUp/goStarUp"), "the advance view");
+            G.Click("WeaponStarUp/goLvUp/btnLvUp");
             G.Until(() => WeaponsModel.Instance.GetWeapon(1).advanceLv == 2, "the next advance level");
             Assert.Equal(0, WeaponsModel.Instance.GetWeapon(1).starLv);
             Assert.Equal(coin - 200, PlayerModel.Instance.humanInfo.money.Coin);
             CloseResult("WeapontLvUp");
-            G.Until(() => G.Visible("WeaponStarUp/goStarUp"), "the new level's star view");
+            G.Until(() => G.Visible("WeaponStarUp/goStarUp") && !G.Visible("WeaponStarUp/goLvUp/txtLvUpCost"), "the new level's star view");
         }
 
         [Fact]
@@ -237,8 +241,8 @@ namespace SoltaDor.Tests
             OpenFunction(EMod.ModWeapon);
             G.Until(() => G.Visible("Weapon/btnStarUp"), "the weapon panel");
             G.Click("Weapon/btnStarUp");
-            G.Until(() => G.Visible("WeaponStarUp/m_getTip"), "the star-up panel");
-            G.Click("WeaponStarUp/m_getTip");
+            G.Until(() => G.Visible("WeaponStarUp/goStarUp/m_getTip"), "the star-up panel");
+            G.Click("WeaponStarUp/goStarUp/m_getTip");
             G.Until(() => G.Visible("ResourceGet/Ways/Item0"), "the ways to get coin");
             // Coin (item 1) is got by gear (ResourceGet 6, by the bag's best piece) before the main quest.
             Assert.Contains(Text("ResourceGet/Ways/Item0/Text"), new[] { ConfResourceGet.Get(6, 1).name, ConfResourceGet.Get(6, 2).name, ConfResourceGet.Get(6, 3).name });
@@ -251,8 +255,8 @@ namespace SoltaDor.Tests
         public void MedalSkillButtonDescribesTheNextCloaksSkill()
         {
             OpenFunction(EMod.KMedal);
-            G.Until(() => G.Visible("MedalMain/m_newSkillBtn"), "the medal panel");
-            G.Click("MedalMain/m_newSkillBtn");
+            G.Until(() => G.Visible("MedalMain/m_unLockmedal/m_newSkill/m_newSkillBtn"), "the medal panel");
+            G.Click("MedalMain/m_unLockmedal/m_newSkill/m_newSkillBtn");
             G.Until(() => G.Visible("CommonDesc/m_closeBtn"), "the skill's description");
             ConfSkill skill = ConfSkill.Get(1004);
             Assert.Equal(skill.name, Text("CommonDesc/m_title"));
@@ -274,6 +278,7 @@ namespace SoltaDor.Tests
             long coin = PlayerModel.Instance.humanInfo.money.Coin;
             OpenFunction(EMod.ModWeapon);
             G.Until(() => G.Visible("Weapon/btnSagecraft"), "the weapon panel");
+            G.Click("Weapon/btnWeapon2");
             G.Click("Weapon/btnSagecraft");
             G.Until(() => G.Visible("WeaponSagecraft/lstAllAdv/Item0"), "the sagecraft levels");
             // Level 1 open with empty sockets, level 2 locked; no exp yet, so no way on.
@@ -322,6 +327,11 @@ namespace SoltaDor.Tests
             G.Click("WeaponTree/lstWeaponType1/Item0/btnItem");
             G.Until(() => G.Visible("WeaponSkillTips/txtSkillName"), "the skill tips");
             Assert.Equal(ConfSkill.Get(1001).name, Text("WeaponSkillTips/txtSkillName"));
+            // The bow is held too (the second slot), so its row takes a tap.
+            G.Click("WeaponSkillTips/m_closeBtn");
+            G.Until(() => !G.Visible("WeaponSkillTips"), "the tips to close");
+            G.Click("WeaponTree/lstWeaponType2/Item0/btnItem");
+            G.Until(() => G.Visible("WeaponSkillTips/txtSkillName"), "the bow's skill tips");
             CloseGearPanels();
         }
 

@@ -122,6 +122,7 @@ namespace SoltaDor.Tests
             Assert.Equal(ConfHorseSkill.Get(1, lv).desc, GearTests.Text("HorseSkillDesc/txtSkillDesc"));
             // Below the top grade level the next level's skill shows too.
             Assert.Equal(ConfHorseSkill.Get(1, lv + 1).desc, GearTests.Text("HorseSkillDesc/txtNextSkillDesc"));
+            Assert.Equal(ConfHorseSkill.Get(ConfHorse.Get(1).passiveSkill, lv).desc, GearTests.Text("HorseSkillDesc/txtPassiveSkillDesc"));
             CloseHorsePanels();
         }
 
@@ -194,6 +195,8 @@ namespace SoltaDor.Tests
             G.Until(() => G.Visible("CloakGet/m_closeBtn"), "the new cloak");
             Assert.Equal(2, MedalModel.Instance.CloakInfo.sn);
             Assert.Equal(ConfCloakTransform.Get(2).name, GearTests.Text("CloakGet/m_cloakName"));
+            // The last cloak names no next one.
+            Assert.False(G.Visible("MedalMain/m_unLockmedal"));
             G.Until(() => HorseModel.Instance.GetHorse(3) != null, "the cloak's horse");
             G.Click("CloakGet/m_closeBtn");
             G.Until(() => !G.Visible("CloakGet"), "the new cloak to close");
