@@ -173,6 +173,7 @@ namespace SoltaDor.Tests
             GearTests.OpenFunction(EMod.KMedal);
             G.Until(() => G.Visible("MedalMain/m_medalList/Item0"), "the medal panel's sections");
             Assert.Equal(1, MedalModel.Instance.CloakInfo.sn);
+            Assert.Equal(ConfCloakTransform.Get(2).name, GearTests.Text("MedalMain/m_unLockmedal/m_newMedalName"));
             G.Click("MedalMain/m_medalList/Item0");
             G.Until(() => G.Visible("MedalPoint/m_openPointBtn"), "the section's points");
             int total = MedalModel.Instance.CloakInfo.dCloakPoint.Count;
@@ -195,11 +196,11 @@ namespace SoltaDor.Tests
             G.Until(() => G.Visible("CloakGet/m_closeBtn"), "the new cloak");
             Assert.Equal(2, MedalModel.Instance.CloakInfo.sn);
             Assert.Equal(ConfCloakTransform.Get(2).name, GearTests.Text("CloakGet/m_cloakName"));
-            // The last cloak names no next one.
-            Assert.False(G.Visible("MedalMain/m_unLockmedal"));
             G.Until(() => HorseModel.Instance.GetHorse(3) != null, "the cloak's horse");
             G.Click("CloakGet/m_closeBtn");
             G.Until(() => !G.Visible("CloakGet"), "the new cloak to close");
+            // The last cloak names no next one.
+            G.Until(() => !G.Visible("MedalMain/m_unLockmedal/m_newMedalName"), "no next cloak");
             G.Until(() => G.Visible("HorseGet/m_allUi/m_closeBtn"), "the new horse shown");
             Assert.Equal(ConfHorse.Get(3).name, GearTests.Text("HorseGet/m_allUi/m_horseName"));
             Assert.True(G.Visible("HorseGet/m_allUi/m_gotoSee"));

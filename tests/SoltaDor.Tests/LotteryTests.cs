@@ -173,6 +173,7 @@ namespace SoltaDor.Tests
                 server::GameServer.Role role = Town.Role();
                 int index = role.NextPrizeIndex++;
                 role.WeekendPrizes.Add(new server::msg.DWeekendPrize { grade = 5, index = index, isNew = true });
+                role.WeekendPrizes.Add(new server::msg.DWeekendPrize { grade = 8, index = role.NextPrizeIndex++ });
                 PlayOn(DayOfWeek.Wednesday);
                 long coin = CommonUtils.GetMoney(EMoney.Coin);
                 Town.TalkTo(GlobalParamConfig.lotteryNpcSn[1]);
@@ -193,6 +194,10 @@ namespace SoltaDor.Tests
                 Assert.EndsWith(" x50", Label("GetAwards/list/Item0/m_mainObj/m_text").text);
                 g.Click("GetAwards/m_closeBtn");
                 g.Until(() => !g.Visible("GetAwards"), "the awards closed");
+                // The grid shows a grade for each box still held (the grade 8 one), none for the emptied slot.
+                int held = LotteryModel.Instance.WeekData.Count(p => p != null && p.grade > 0);
+                Assert.True(held > 0);
+                g.Until(() => Enumerable.Range(0, LotteryModel.Instance.WeekData.Count).Count(i => g.Visible("WeekLottery/Main/m_chests/Item" + i + "/obj1/m_quatilyTxt")) == held, "one grade a held box");
             }
             finally
             {
