@@ -122,6 +122,7 @@ namespace SoltaDor.Tests
             Assert.Equal(ConfHorseSkill.Get(1, lv).desc, GearTests.Text("HorseSkillDesc/txtSkillDesc"));
             // Below the top grade level the next level's skill shows too.
             Assert.Equal(ConfHorseSkill.Get(1, lv + 1).desc, GearTests.Text("HorseSkillDesc/txtNextSkillDesc"));
+            Assert.Equal(ConfHorseSkill.Get(ConfHorse.Get(1).passiveSkill, lv).desc, GearTests.Text("HorseSkillDesc/txtPassiveSkillDesc"));
             CloseHorsePanels();
         }
 
@@ -179,6 +180,7 @@ namespace SoltaDor.Tests
             GearTests.OpenFunction(EMod.KMedal);
             G.Until(() => G.Visible("MedalMain/m_medalList/Item0"), "the medal panel's sections");
             Assert.Equal(1, MedalModel.Instance.CloakInfo.sn);
+            Assert.Equal(ConfCloakTransform.Get(2).name, GearTests.Text("MedalMain/m_unLockmedal/m_newMedalName"));
             G.Click("MedalMain/m_medalList/Item0");
             G.Until(() => G.Visible("MedalPoint/m_openPointBtn"), "the section's points");
             int total = MedalModel.Instance.CloakInfo.dCloakPoint.Count;
@@ -208,6 +210,8 @@ namespace SoltaDor.Tests
             Assert.Equal(hp, PlayerModel.Instance.humanInfo.prop.HpMax);
             G.Click("CloakGet/m_closeBtn");
             G.Until(() => !G.Visible("CloakGet"), "the new cloak to close");
+            // The last cloak names no next one.
+            G.Until(() => !G.Visible("MedalMain/m_unLockmedal/m_newMedalName"), "no next cloak");
             G.Until(() => G.Visible("HorseGet/m_allUi/m_closeBtn"), "the new horse shown");
             Assert.Equal(ConfHorse.Get(3).name, GearTests.Text("HorseGet/m_allUi/m_horseName"));
             Assert.True(G.Visible("HorseGet/m_allUi/m_gotoSee"));
