@@ -140,6 +140,19 @@ namespace SoltaDor.Tests
             g.Until(() => g.Visible("MailFriend/m_btns1"), "the mail window");
         }
 
+        /// <summary>From the town to the mail list, where the first mail that matches is tapped; its row.</summary>
+        static int OpenMail(Predicate<DMail> match, string what)
+        {
+            Game g = Game.Instance;
+            OpenMailWindow();
+            g.Click("MailFriend/m_btns1");
+            int row = -1;
+            g.Until(() => (row = MailFriendModel.Instance.Mails.FindIndex(match)) >= 0, what);
+            g.Until(() => g.Visible("MailFriend/m_mainPanels1/m_mailList/Item" + row), "the mail's row");
+            g.Click("MailFriend/m_mainPanels1/m_mailList/Item" + row);
+            return row;
+        }
+
         [Fact]
         public void MailIsReadAndItsGoldTaken()
         {
@@ -152,12 +165,7 @@ namespace SoltaDor.Tests
             lock (players.Lock) Town.Role().Mails.Add(gift);
             long gold = CommonUtils.GetMoney(EMoney.Gold);
 
-            OpenMailWindow();
-            g.Click("MailFriend/m_btns1");
-            int row = -1;
-            g.Until(() => (row = MailFriendModel.Instance.Mails.FindIndex(m => m.id == gift.id)) >= 0, "the mail in the list");
-            g.Until(() => g.Visible("MailFriend/m_mainPanels1/m_mailList/Item" + row), "the mail's row");
-            g.Click("MailFriend/m_mainPanels1/m_mailList/Item" + row);
+            int row = OpenMail(m => m.id == gift.id, "the mail in the list");
             g.Until(() => Host.Find("MailFriend/m_mainPanels1/m_mailMain/m_title").GetComponent<UnityEngine.UI.Text>().text == "Gift", "the mail shown");
             g.Until(() => gift.read, "the mail read on the server");
 
@@ -171,12 +179,7 @@ namespace SoltaDor.Tests
         public void AMailShowsOnlyItsOwnClaimState()
         {
             Game g = Game.Instance;
-            OpenMailWindow();
-            g.Click("MailFriend/m_btns1");
-            int row = -1;
-            g.Until(() => (row = MailFriendModel.Instance.Mails.FindIndex(m => m.mailSn == 1)) >= 0, "the welcome mail");
-            g.Until(() => g.Visible("MailFriend/m_mainPanels1/m_mailList/Item" + row), "the mail's row");
-            g.Click("MailFriend/m_mainPanels1/m_mailList/Item" + row);
+            int row = OpenMail(m => m.mailSn == 1, "the welcome mail");
             g.Until(() => g.Visible("MailFriend/m_mainPanels1/m_mailMain/m_title"), "the mail shown");
             // Claim or claimed, as the mail stands, and the list is not empty.
             bool taken = MailFriendModel.Instance.Mails[row].pickup;
@@ -189,13 +192,8 @@ namespace SoltaDor.Tests
         public void AMailWithoutAttachmentIsReadWithNothingToTake()
         {
             Game g = Game.Instance;
-            OpenMailWindow();
-            g.Click("MailFriend/m_btns1");
-            int row = -1;
             // The second Mail row comes without attachment (the stand-in's welcome gift is the first's).
-            g.Until(() => (row = MailFriendModel.Instance.Mails.FindIndex(m => m.mailSn == 2)) >= 0, "the second mail");
-            g.Until(() => g.Visible("MailFriend/m_mainPanels1/m_mailList/Item" + row), "the mail's row");
-            g.Click("MailFriend/m_mainPanels1/m_mailList/Item" + row);
+            int row = OpenMail(m => m.mailSn == 2, "the second mail");
             g.Until(() => Host.Find("MailFriend/m_mainPanels1/m_mailMain/m_title").GetComponent<UnityEngine.UI.Text>().text == ConfMail.Get(2).title, "the mail shown");
             g.Until(() => MailFriendModel.Instance.Mails[row].read, "the mail read");
             Assert.False(g.Visible("MailFriend/m_mainPanels1/m_mailMain/m_button") || g.Visible("MailFriend/m_mainPanels1/m_mailMain/m_hasGet"));
