@@ -34,18 +34,24 @@ public class AwardBoxItem:UIListItem
         // Stays at zero scale until PlayAni grows it.
         m_mainObj.localScale = Vector3.zero;
         var item = ConfItem.Get(date.sn);
-        m_text.text = item.name + " x" + date.num;
-        m_text.color = QualityConst.GetColor(item.quality);
+        if (item != null)
+        {
+            m_text.text = item.name + " x" + date.num;
+            m_text.color = QualityConst.GetColor(item.quality);
+        }
         bool isDragon = item != null && item.type == 6;
         if (isDragon)                                             
         {   
             ImageLoader.LoadSprite("icon_dragon_bg00" + item.quality, Bg);
         }
-        else
+        else if (item != null)
         {
             ImageLoader.LoadSprite("icon_bg_quality00" + item.quality, Bg);
         }
-        ImageLoader.LoadSprite(item.icon, img);
+        if (item != null)
+        {
+            ImageLoader.LoadSprite(item.icon, img);
+        }
         //文本隐藏，点击查看
         m_countObj.SetActive(false);
         m_count.text = date.num.ToString();
