@@ -142,7 +142,18 @@ public partial class ChatData : MonoBehaviour
                 var str000 = string.Format(SysMsgManager.GetMsg(msgid), randName);
                 _str = str000;
                 _chatImage.GetComponent<Button>().onClick.RemoveAllListeners();
-                _chatImage.GetComponent<Button>().onClick.AddListener(JoinRecruit);
+                int senceId = publicSenceid;
+                long joinTeamId = teamID;
+                int actInst = EActInst;
+                bool ownPost = hasplay;
+                _chatImage.GetComponent<Button>().onClick.AddListener(() =>
+                {
+                    publicSenceid = senceId;
+                    teamID = joinTeamId;
+                    EActInst = actInst;
+                    hasplay = ownPost;
+                    JoinRecruit();
+                });
             }
             else
             {
@@ -250,8 +261,8 @@ public partial class ChatData : MonoBehaviour
             if (hasAmi)
             {
                 dt = _chatClone.GetComponent<DOTweenAnimation>();
-                // SetPos works from the shared _chatClone and _pos fields. That is only consistent
-                // because animation runs just for single-message batches.
+                // SetPos copies the shared _chatClone, _pos, _imagSize, hasplay and dt fields
+                // before it waits.
                 StartCoroutine(SetPos());
             }
             else
@@ -268,32 +279,36 @@ public partial class ChatData : MonoBehaviour
     IEnumerator SetPos()
     {
         RectTransform _mianRect = _chatClone.GetComponent<RectTransform>();
+        var pos = _pos;
+        var imagSize = _imagSize;
+        bool own = hasplay;
+        DOTweenAnimation anim = dt;
 
         yield return new WaitForSeconds(0.3f);
 
         // StopCoroutine by name has no effect on a coroutine started from an IEnumerator, so
         // execution continues past this check.
-        if (!_chatClone.gameObject.activeInHierarchy)
+        if (!_mianRect.gameObject.activeInHierarchy)
         {
             StopCoroutine("SetPos");
         }
 
-        if (hasplay)
+        if (own)
         {
-            _mianRect.sizeDelta = new Vector2(_imagSize.x, _imagSize.y);
+            _mianRect.sizeDelta = new Vector2(imagSize.x, imagSize.y);
             _mianRect.pivot = new Vector2(0.5f, 0.5f);
             // With a centre pivot, the position is moved by half the size so the bubble's top-left
             // stays at _pos. For example, a 300×120 bubble at (0, -200) goes to (-150, -260).
-            _mianRect.anchoredPosition = new Vector2(_pos.x - _imagSize.x / 2, _pos.y - _imagSize.y / 2);
+            _mianRect.anchoredPosition = new Vector2(pos.x - imagSize.x / 2, pos.y - imagSize.y / 2);
         }
         else
         {
-            _mianRect.sizeDelta = new Vector2(_imagSize.x, _mianRect.sizeDelta.y);
+            _mianRect.sizeDelta = new Vector2(imagSize.x, _mianRect.sizeDelta.y);
             _mianRect.pivot = new Vector2(0.5f, 0);
             // The extra -20 matches the 20 gap added between stacked bubbles.
-            _mianRect.anchoredPosition = new Vector2(_pos.x + _imagSize.x / 2, _pos.y - _imagSize.y / 2 - 20);
+            _mianRect.anchoredPosition = new Vector2(pos.x + imagSize.x / 2, pos.y - imagSize.y / 2 - 20);
         }
-        dt.DOPlay();
+        anim.DOPlay();
         Invoke("SetTxtInfo", 0.01f);
     }
 
