@@ -27,6 +27,11 @@ public class ChatInfo : MonoBehaviour {
         hasplay = data.id == PlayerModel.Instance.humanInfo.id ? true : false;
         chat = data;
         m_mainRext = this.gameObject.GetComponent<RectTransform>();
+        Button bgBtn = bgImg.GetComponent<Button>();
+        if (bgBtn != null)
+        {
+            bgBtn.onClick.RemoveAllListeners();
+        }
         SetString();
         SetTxt();
         m_name.text = !hasplay ? chat.name : SysMsgManager.GetMsg(179);
@@ -90,7 +95,8 @@ public class ChatInfo : MonoBehaviour {
                     string[] strs = chat.content.Split(':');
                     if (strs.Length == 2)
                     {
-                        endValue = ConfChatShortcut.Get(int.Parse(strs[0]), int.Parse(strs[1])).fastReply;
+                        var teamShortcut = ConfChatShortcut.Get(int.Parse(strs[0]), int.Parse(strs[1]));
+                        endValue = teamShortcut != null ? teamShortcut.fastReply : chat.content;
                     }
                     else
                     {
