@@ -41,6 +41,7 @@ public class LotteryItem : UIListItem
     }
     public void OnButtonClick()
     {
+        if (data == null) return;
         // Opens the box description with this slot's data, then marks the box read by its index.
         PanelManager.Instance.Open<BoxDescPanel>(data);
         //读取数据
