@@ -267,6 +267,8 @@ public class MailMain : MonoBehaviour
         for (int i = 0; i < items.Count; i++)
         {
             ConfItem confItem = ConfItem.Get(items[i].sn);
+            if (confItem == null)
+                return items;
             switch (confItem.type)
             {
                 //type=0为货币
