@@ -241,9 +241,9 @@ namespace SoltaDor
             {
                 var cfgMoveAI = AllMoveAI[i];
                 // A distance bound of 0 or less disables that side of the check.
-                if (cfgMoveAI.distanceMin > 0 && dis > cfgMoveAI.distanceMin)
+                if (cfgMoveAI.distanceMin > 0 && dis < cfgMoveAI.distanceMin)
                     continue;
-                if (cfgMoveAI.distanceMax > 0 && dis < cfgMoveAI.distanceMax)
+                if (cfgMoveAI.distanceMax > 0 && dis > cfgMoveAI.distanceMax)
                     continue;
 
                 if (!CheckCanUseMoveAi(cfgMoveAI))
