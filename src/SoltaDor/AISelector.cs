@@ -32,7 +32,7 @@ namespace SoltaDor
 		{
             // A child still running from the last tick is resumed, not re-rolled. Once it
             // finishes, a new pick is made in the same tick.
-            if(status == Status.Running)
+            if(status == Status.Running && preIdx >= 0)
             {
 				status = outConnections[preIdx].Execute(agent, blackboard);
 				if(status == Status.Running)
@@ -50,6 +50,7 @@ namespace SoltaDor
             // While canSkillAI is set, no child runs and the node stays Running.
             if (ownner.canSkillAI)
             {
+                preIdx = -1;
                 return Status.Running;
             }
 
