@@ -192,12 +192,13 @@ namespace SoltaDor
             {
                 return;
             }
-            // Real time ignores Time.timeScale. Example: shown at 100s, the condition holds from
-            // 120s onward, on every later frame while the overlay stays up.
+            // Real time ignores Time.timeScale. Example: shown at 100s, the condition holds at
+            // 120s, and the window then restarts while the overlay stays up.
             if (!(Time.realtimeSinceStartup - m_starTime > 20))
             {
                 return;
             }
+            m_starTime = Time.realtimeSinceStartup;
             PopupManager.ShowDialog(203, () =>
             {
                 if (SceneModule.Instance != null)
