@@ -50,6 +50,7 @@ namespace SoltaDor
             if (m_redirectTime >= REDIRECT_INTERVAL)
             {
                 OnFinish();
+                return;
             }
 
             // 逃跑方向刷新计时
