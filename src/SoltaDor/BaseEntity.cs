@@ -216,6 +216,9 @@ namespace SoltaDor
             {
                 GameObjectLoader.Destroy(m_gameObject, m_objectCategory);
                 m_gameObject = null;
+                m_transform = null;
+                m_animation = null;
+                m_headTrans = null;
             }
         }
         #endregion
