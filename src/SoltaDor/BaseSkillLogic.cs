@@ -46,7 +46,7 @@ namespace SoltaDor
         protected int GetIntParam(int index)
         {
             // A missing trailing parameter reads as zero, so tables may omit optional values.
-            if (index >= m_paramList.Count)
+            if (index >= m_paramList.Count || String.IsNullOrEmpty(m_paramList[index]))
             {
                 return 0;
             }
