@@ -24,6 +24,8 @@ namespace SoltaDor
 
 		public override void DeInit()
 		{
+			Messenger.RemoveListener(2803, new MessengerCallback(this.FreshItems));
+			Messenger<RectTransform>.RemoveListener(2805, new MessengerCallback<RectTransform>(this.CenterOnItem));
 			base.DeInit();
 		}
 
@@ -58,7 +60,7 @@ namespace SoltaDor
 
 		public void OnEndDrag(Vector2 v2)
 		{
-			if (DailyEventModel.Instance.DailyDataList.Count <= 4)
+			if (ChallengeModel.Instance.ChallBoxDatas.Count() <= 4)
 			{
 				return;
 			}
