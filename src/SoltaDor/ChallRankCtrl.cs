@@ -86,9 +86,9 @@ namespace SoltaDor
             }
             // Ranks 1 to 3 use their own sprite, so rank 2 loads "ui_horse_Rank002". Every other
             // rank shares "ui_horse_Rank004".
-            if (RankModel.instance.myRank <= 3 && RankModel.instance.myRank > 0)
+            if (ChallengeModel.Instance.MyRank <= 3 && ChallengeModel.Instance.MyRank > 0)
             {
-                ImageLoader.LoadSprite("ui_horse_Rank00" + RankModel.instance.myRank, m_panel.m_myRankImg);
+                ImageLoader.LoadSprite("ui_horse_Rank00" + ChallengeModel.Instance.MyRank, m_panel.m_myRankImg);
             }
             else
             {
