@@ -337,8 +337,8 @@ namespace SoltaDor
             {
                 int j = 0;
                 // This counts j repeats back from stTime until the step lands at or before server
-                // time. If intervalTimeSec is 0 and serverTime < stTime, the loop never ends.
-                while (serverTime < stTime - j * noticeConf.intervalTimeSec * 1000)
+                // time. If intervalTimeSec is 0, no repeats are counted and j stays 0.
+                while (noticeConf.intervalTimeSec > 0 && serverTime < stTime - j * noticeConf.intervalTimeSec * 1000)
                 {
                     j++;
                 }
@@ -357,7 +357,7 @@ namespace SoltaDor
             {
                 
                 int j = 0;
-                while (serverTime < stTime - j * noticeConf.intervalTimeSec * 1000)
+                while (noticeConf.intervalTimeSec > 0 && serverTime < stTime - j * noticeConf.intervalTimeSec * 1000)
                 {
                     j++;
                 }
