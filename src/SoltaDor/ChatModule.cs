@@ -199,11 +199,13 @@ namespace SoltaDor
         /// </summary>
         private void TrueToTeam(int PbSenceID, long TeamId, int EActInst)
         {
-            // Unlike JoinTeam, no ReadJoin is recorded here. StartJoinTeam is called straight
-            // after the scene change request.
-            if (PublicSceneModule.Instance.CurScene.sn != PbSenceID)
+            // As in JoinTeam, from the main town or another scene only the scene change is
+            // requested, and the join is recorded in ReadJoin with HasRead set.
+            if (SceneModule.Instance.IsInMainTownMap || PublicSceneModule.Instance.CurScene.sn != PbSenceID)
             {
                 PublicSceneModule.Instance.GotoScene(PbSenceID);
+                TeamModel.Instance.ReadJoin = new ReadyJoin() { EActInst = EActInst, HasRead = true, TeamID = TeamId };
+                return;
             }
             TeamModule.Instance.StartJoinTeam(TeamId, EActInst);
         }
