@@ -12,11 +12,11 @@ namespace SoltaDor
             {
                 msg.DFrame data = frame.playerDatas[i];
                 PlayerObject player = stage.GetWorldObject(data.battleID) as PlayerObject;
-                // An unresolved battleID ends the whole frame, so the actions of this player and
-                // all later players are dropped.
+                // An unresolved battleID skips only this player's actions; later players are
+                // still processed.
                 if (player == null)
                 {
-                    return;
+                    continue;
                 }
 
                 // Actions are applied in the order they appear in the frame.
