@@ -49,7 +49,7 @@ namespace SoltaDor
                 if (cfg.confCloakTransformsub1[i] == null)
                 {
                     go.gameObject.SetActive(false);
-                    return;
+                    continue;
                 }
 
                 go.gameObject.SetActive(true);
