@@ -396,7 +396,7 @@ namespace SoltaDor
 
             // Covers a hold released before this orb landed, when OnMainUp skipped sending because
             // HasLoad was still set.
-            if (!m_isPress && PressCount > 1)
+            if (!m_isPress && PressCount > 0)
             {
                 PressCount = 0;
                 LotteryModule.Instance.SendLotteryCount();
