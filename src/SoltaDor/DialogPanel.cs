@@ -27,7 +27,7 @@ namespace SoltaDor
             base.OnInit();
             var ctrl = m_ctrl as DialogCtrl;
             if (m_closeBtn != null)
-                m_closeBtn.onClick.AddListener(ctrl.ClosePanel);
+                m_closeBtn.onClick.AddListener(ctrl.OnCloseClick);
             // OK and confirm both route to OnConfirmClick; they differ only in which one is
             // visible.
             if (m_okBtn != null)
