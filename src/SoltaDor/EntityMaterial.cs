@@ -9,6 +9,7 @@ namespace SoltaDor
     {
         private BaseEntity m_entity;
         private int m_curShaderId;
+        private int m_nextShaderId;
         /// <summary>
         /// Original shaders and material instances are recorded per renderer the first time it is
         /// seen. Every override is undone from these records, so each renderer is registered only
@@ -154,10 +155,10 @@ namespace SoltaDor
             // The returned id is the handle for RemoveShader and the Set calls. A null
             // targetRenderers means every tracked renderer, including ones added later. The set is
             // stored by reference, not copied.
-            m_curShaderId++;
+            m_nextShaderId++;
             var shaderInfo = new ShaderInfo()
             {
-                m_shaderId = m_curShaderId,
+                m_shaderId = m_nextShaderId,
                 m_shader = shader,
                 m_targetRenderers = targetRenderers,
             };
