@@ -107,8 +107,12 @@ namespace SoltaDor
             // From here on, cfg is the next level's row, so the cost text below describes the
             // upgrade. For an item at +3 it reads row 4.
             cfg = ConfEquipIntensify.Get(m_item.dEquip.intensifyLv + 1);
-            int newLv = EquipModel.GetIntensifyVal(cfg, m_cfgItem.equipPart);
-            lvStr = newLv.ToString();
+            lvStr = string.Empty;
+            if (cfg != null)
+            {
+                int newLv = EquipModel.GetIntensifyVal(cfg, m_cfgItem.equipPart);
+                lvStr = newLv.ToString();
+            }
             m_panel.RightEquip.Init(
                 m_item.dEquip.basicProp[0],
                 m_cfgItem.equipPart,
@@ -126,6 +130,11 @@ namespace SoltaDor
             m_panel.labRightName.text = m_cfgItem.name;
             m_panel.labRightName.text += "  +" + (m_item.dEquip.intensifyLv + 1);
             m_panel.labRightName.color = QualityConst.GetColor(m_cfgItem.quality);
+
+            if (cfg == null)
+            {
+                return;
+            }
 
             var lvConfCfg = ConfLevelUp.Get(cfg.costEquipLevel);
 
