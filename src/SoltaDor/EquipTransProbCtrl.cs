@@ -65,15 +65,15 @@ namespace SoltaDor
             if (leftCfg != null)
             {
                 m_panel.labLeftName.text = leftCfg.name;
+                m_panel.labLeftName.color = QualityConst.GetColor(leftCfg.quality);
             }
-            m_panel.labLeftName.color = QualityConst.GetColor(leftCfg.quality);
 
             var rightCfg = ConfItem.Get(rightItem.itemSn);
             if (rightCfg != null)
             {
                 m_panel.labRightName.text = rightCfg.name;
+                m_panel.labRightName.color = QualityConst.GetColor(rightCfg.quality);
             }
-            m_panel.labRightName.color = QualityConst.GetColor(rightCfg.quality);
 
             m_panel.labLeftLv.text = "+"+ leftItem.dEquip.intensifyLv;
             m_panel.labRightLv.text = "+"+ rightItem.dEquip.intensifyLv;
@@ -122,8 +122,14 @@ namespace SoltaDor
 
             m_panel.rightEquip.Init(ConfItem.Get(rightItem.itemSn), null);
 
-            m_panel.leftProb.Init(leftItem.dEquip.basicProp[0], leftCfg.equipPart, leftCfg.lvNeed, string.Empty, leftCfg.quality);
-            m_panel.rightProb.Init(rightItem.dEquip.basicProp[0], rightCfg.equipPart, rightCfg.lvNeed, string.Empty, rightCfg.quality);
+            if (leftCfg != null)
+            {
+                m_panel.leftProb.Init(leftItem.dEquip.basicProp[0], leftCfg.equipPart, leftCfg.lvNeed, string.Empty, leftCfg.quality);
+            }
+            if (rightCfg != null)
+            {
+                m_panel.rightProb.Init(rightItem.dEquip.basicProp[0], rightCfg.equipPart, rightCfg.lvNeed, string.Empty, rightCfg.quality);
+            }
 
 
             // The prop lists are kept in fields so that the success path can swap them between the
@@ -146,8 +152,8 @@ namespace SoltaDor
 
             // The cost uses the higher lvNeed of the two items. Requirements of 30 and 45 price
             // the swap at level 45.
-            int minLevel = leftCfg.lvNeed;
-            if (minLevel < rightCfg.lvNeed)
+            int minLevel = leftCfg != null ? leftCfg.lvNeed : 0;
+            if (rightCfg != null && minLevel < rightCfg.lvNeed)
             {
                 minLevel = rightCfg.lvNeed;
             }
