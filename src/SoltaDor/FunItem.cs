@@ -35,6 +35,7 @@ namespace SoltaDor
         public void ShowRed(bool isShow, int num = 0)
         {
             m_imgNoticeBG.gameObject.SetActive(isShow);
+            m_labNotice.gameObject.SetActive(isShow);
             // A count shows only when it is positive. Zero or a negative count clears the label
             // while the badge follows isShow.
             if (num > 0)
