@@ -13,6 +13,7 @@ namespace SoltaDor
 
         object m_data;
         object m_finish;
+        List<ApplicationMgr.ScheduledCallback> m_scheduled = new List<ApplicationMgr.ScheduledCallback>();
 
         public override void Init()
         {
@@ -30,14 +31,9 @@ namespace SoltaDor
         public override void OnPanelShow(object data)
         {
             base.OnPanelShow(data);
-            ApplicationMgr.Get().CancelScheduledCallback(new ApplicationMgr.ScheduledCallback(m_data =>
-            {
-                SetGroup(null, 0, 0);
-            }));
-            ApplicationMgr.Get().CancelScheduledCallback(new ApplicationMgr.ScheduledCallback(m_finish =>
-            {
-                CloseThePanel();
-            }));
+            foreach (ApplicationMgr.ScheduledCallback callback in m_scheduled)
+                ApplicationMgr.Get().CancelScheduledCallback(callback);
+            m_scheduled.Clear();
 
 
 
@@ -73,10 +69,10 @@ namespace SoltaDor
                             {
                                 // Fade-ins are staggered: with a spacing of 0.2, rows 0, 1 and 2
                                 // start at 0, 0.2 and 0.4 seconds.
-                                ApplicationMgr.Get().ScheduleCallback(m_panel.itemSpacingTime * i, false, new ApplicationMgr.ScheduledCallback(m_data =>
+                                ApplicationMgr.Get().ScheduleCallback(m_panel.itemSpacingTime * i, false, Track(new ApplicationMgr.ScheduledCallback(m_data =>
                                 {
                                     SetGroup(group, 1, m_panel.itemShowTime);
-                                }));
+                                })));
                             }
 
                             {
@@ -84,10 +80,10 @@ namespace SoltaDor
                                 // fade first. With 3 items, ShowDelayTime 0.5 and HideTime 0.2,
                                 // rows 0, 1 and 2 hide at 2.0, 1.8 and 1.6 seconds.
                                 float delayTime = lstItemdatas.Length * 0.5f + m_panel.ShowDelayTime + i * -m_panel.HideTime;
-                                ApplicationMgr.Get().ScheduleCallback(delayTime, false, new ApplicationMgr.ScheduledCallback(m_data =>
+                                ApplicationMgr.Get().ScheduleCallback(delayTime, false, Track(new ApplicationMgr.ScheduledCallback(m_data =>
                                 {
                                     SetGroup(group, 0, m_panel.HideTime);
-                                }));
+                                })));
                             }
                         }
                     }
@@ -98,13 +94,19 @@ namespace SoltaDor
                     {
                         // The panel closes 1 second after half a second per item; 3 items close at
                         // 2.5 seconds.
-                        ApplicationMgr.Get().ScheduleCallback(lstItemdatas.Length * 0.5f + 1f, false, new ApplicationMgr.ScheduledCallback(m_finish =>
+                        ApplicationMgr.Get().ScheduleCallback(lstItemdatas.Length * 0.5f + 1f, false, Track(new ApplicationMgr.ScheduledCallback(m_finish =>
                         {
                             CloseThePanel();
-                        }));
+                        })));
                     }
                 }
             }
+        }
+
+        ApplicationMgr.ScheduledCallback Track(ApplicationMgr.ScheduledCallback callback)
+        {
+            m_scheduled.Add(callback);
+            return callback;
         }
 
         void SetGroup(CanvasGroup group, float value, float time)
