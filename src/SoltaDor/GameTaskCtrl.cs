@@ -272,6 +272,7 @@ namespace SoltaDor {
                 return;
             }
                      
+            SetAwardBtn(AwardsBtnType.HasGet);
             // The player's current point is not yet reached, so it cannot be claimed.
             if (m_pTaskModel.Point == pointId) {
                 SetAwardBtn(AwardsBtnType.UnAvailable);
@@ -362,7 +363,7 @@ namespace SoltaDor {
                         ShowAwards();
                         SetAwardBtn(AwardsBtnType.HasGet);
                         HideTaskRedpoint();
-                        m_pTaskModel.TaskData[m_pTaskModel.m_chapterid].canpoint.Clear();
+                        m_pTaskModel.TaskData[i].canpoint.Clear();
                         return;
                     }
                     // If the only point dropped from the claimable list is the selected one, that
@@ -374,8 +375,8 @@ namespace SoltaDor {
                         ShowAwards();
                         HideTaskRedpoint();
                         SetAwardBtn(AwardsBtnType.HasGet);                        
-                        m_pTaskModel.TaskData[m_pTaskModel.m_chapterid].canpoint.Clear();
-                        m_pTaskModel.TaskData[m_pTaskModel.m_chapterid].canpoint.AddRange(m_taskModule.Returnaward.canpoint);
+                        m_pTaskModel.TaskData[i].canpoint.Clear();
+                        m_pTaskModel.TaskData[i].canpoint.AddRange(m_taskModule.Returnaward.canpoint);
                         return;
                     }
                 }
