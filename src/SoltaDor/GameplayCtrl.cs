@@ -819,6 +819,8 @@ namespace SoltaDor {
 			// Only random dungeons bring back drops and exp from rooms cleared earlier; other
 			// modes start from zero.
 			if (BattleLogicModule.Instance.FightType != msg.EFight.FightRandomRep) return;
+			m_addExp = 0;
+			m_curExp = PlayerModel.Instance.humanInfo.money.Exp;
 			var randomRepInfo = RepModule.Instance.randomRepInfo;
 
 			var repInfo = RepModule.Instance.randomRepInfo;
