@@ -292,6 +292,21 @@ namespace SoltaDor
                 btnExit.onClick.RemoveListener(ctrl.OnExitClick);
             }
 
+            if (m_bagBtn != null)
+            {
+                m_bagBtn.onClick.RemoveListener(ctrl.OnBagClick);
+            }
+
+            if (m_dropTween != null)
+            {
+                m_dropTween.onComplete.RemoveListener(ctrl.OnAddDropAnimFinish);
+            }
+
+            if (m_interactionBtn != null)
+            {
+                m_interactionBtn.onClick.RemoveListener(ctrl.OnInteractionClick);
+            }
+
 
             //伙伴
             if (petSkillButton)
