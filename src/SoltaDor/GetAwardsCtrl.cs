@@ -41,6 +41,7 @@ namespace SoltaDor
                 return;
             }
             int boxIndex = 0;
+            newbox = null;
             // SetInfo resets the reveal counter before the items are filled, so delays start again
             // from 0.25s.
             SetInfo(datas);
