@@ -86,6 +86,7 @@ namespace SoltaDor
                 go.transform.rotation = renderer.transform.rotation;
 
                 Mesh mesh = new Mesh();
+                GameObject.Destroy(mesh, duration);
                 if (renderer is SkinnedMeshRenderer)
                 {
                     (renderer as SkinnedMeshRenderer).BakeMesh(mesh);
@@ -111,6 +112,7 @@ namespace SoltaDor
 
                 // One material per ghost, so each ghost fades and tints on its own.
                 Material material = new Material(s_material);
+                GameObject.Destroy(material, duration);
                 if (renderer.sharedMaterial != null)
                 {
                     material.mainTexture = renderer.sharedMaterial.mainTexture;
