@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UniCore;
 
 namespace SoltaDor
@@ -465,8 +466,8 @@ namespace SoltaDor
         }
 
         /// <summary>
-        /// float.TryParse here follows the current culture's decimal separator, so "0.7" parses
-        /// only where '.' is that separator. Otherwise the default is used.
+        /// float.TryParse here uses the invariant culture, so "0.7" parses with '.' as the
+        /// decimal separator on every system. Otherwise the default is used.
         /// </summary>
         public static float GetFloatParam(string key, float defaultValue = 0)
         {
@@ -474,7 +475,7 @@ namespace SoltaDor
             if (param != null)
             {
                 float result;
-                if (float.TryParse(param.value, out result))
+                if (float.TryParse(param.value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result))
                 {
                     return result;
                 }
@@ -488,7 +489,7 @@ namespace SoltaDor
             if (param != null)
             {
                 double result;
-                if (double.TryParse(param.value, out result))
+                if (double.TryParse(param.value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result))
                 {
                     return result;
                 }
