@@ -109,6 +109,8 @@ namespace SoltaDor
 			for (int i = 0; i < m_horseList.Count; ++i)
 			{
 				ShowEntity tmp = m_horseList[i];
+				if (tmp == null)
+					continue;
 				var interaction = tmp.gameObject.GetComponent<HorseInteraction>();
 				// Reloads only on the change from inactive to active, so repeated notices for an
 				// already active horse do nothing.
@@ -242,7 +244,8 @@ namespace SoltaDor
 
 			for (int i = 0; i < m_horseList.Count; ++i)
 			{
-				m_horseList[i].Update(Time.deltaTime);
+				if (m_horseList[i] != null)
+					m_horseList[i].Update(Time.deltaTime);
 			}
 		}
 
@@ -303,6 +306,8 @@ namespace SoltaDor
 				m_horseList.Add(null);
 				msg.DHorse horse = dHorses[i];
 				ConfHorse horseConfig = ConfHorse.Get(horse.horseSn);
+				if (horseConfig == null)
+					continue;
 				ConfModel modelConfig = null;
 				// Locked horses load the plain model and active ones the UI model;
 				// OnHorseInfoChange swaps in the UI model once a horse becomes active.
@@ -422,7 +427,8 @@ namespace SoltaDor
 					ShowEntity horse = m_horseList[i];
 
 					// 统一重置驰马位置
-					horse.ResetPosition();
+					if (horse != null)
+						horse.ResetPosition();
 
 					Transform horseTrans = m_horseSceneInfo.transform.GetChild(i);
 					float project = GetTrackProjection(horseTrans.transform.position);
@@ -544,7 +550,7 @@ namespace SoltaDor
 			for (int i = 0; i < m_horseList.Count; ++i)
 			{
 				ShowEntity tmp = m_horseList[i];
-				if (tmp.gameObject == null)
+				if (tmp == null || tmp.gameObject == null)
 				{
 					continue;
 				}
@@ -816,7 +822,7 @@ namespace SoltaDor
 
 			Transform transform = m_horseList[m_curLookAtPositionIndex].transform;
 			Transform child = m_horseSceneInfo.transform.GetChild(m_curLookAtPositionIndex);
-			transform.DORotate(child.forward, 0.5f);
+			transform.DORotate(child.eulerAngles, 0.5f);
 		}
 
 		public override void OnUISceneShow(bool visible)
@@ -825,7 +831,8 @@ namespace SoltaDor
 
 			for (int i = 0; i < m_horseList.Count; ++i)
 			{
-				m_horseList[i].Visible = visible;
+				if (m_horseList[i] != null)
+					m_horseList[i].Visible = visible;
 			}
 
 			SetAllHorseItemActive(visible);
