@@ -91,7 +91,8 @@ namespace SoltaDor
         }
 
         /// <summary>
-        /// Reached only through the buttons, so horse and item are set. At the level cap this stops
+        /// Reached only through the buttons, so horse is set. Without an equipped item there is
+        /// nothing to upgrade and this returns. At the level cap this stops
         /// with a tip and the panel stays open.
         /// </summary>
         public void OnUpgradeClick()
@@ -99,6 +100,11 @@ namespace SoltaDor
             if (GuideManager.Instance.isInGuide)
             {
                 GuideManager.Instance.PlayNext((int)GuideType.HORSE, 9);
+            }
+
+            if (m_Data.item == null)
+            {
+                return;
             }
 
             var horse = ConfHorse.Get(m_Data.horse.horseSn);
