@@ -95,6 +95,9 @@ namespace SoltaDor
             m_Data.item = rsp.equip;
 
             ShowInfo();
+
+            // Rebinding cleared every row, so the total is just the new current exp.
+            m_selectedExp = m_Data.item.exp;
         }
 
         /// <summary>
