@@ -353,7 +353,7 @@ namespace SoltaDor
                 m_panel.txtEquip.text = curCount + "/" + m_cfgHorse.pointLimit;
                 m_panel.proEquip.fillAmount = (curCount * 1.0f) / m_cfgHorse.pointLimit;
 
-                m_panel.lstEquips2.gameObject.SetActive(m_horse.equip.Count > 10);
+                m_panel.lstEquips2.gameObject.SetActive(m_cfgHorse.pointLimit > 10);
 
                 List<HorseEquipItemData> itemList1 = new List<HorseEquipItemData>();
                 List<HorseEquipItemData> itemList2 = new List<HorseEquipItemData>();
