@@ -76,14 +76,16 @@ namespace SoltaDor
 
             var info = m_infoList[index];
             var t = info.transform;
+            bool wasActive = t.gameObject.activeSelf;
             t.gameObject.SetActive(true);
             // Moving the item to the last sibling draws the newest number on top of older ones.
             t.SetAsLastSibling();
             info.Show(type, color, content);
 
-            // The count goes up even when the slot was already showing, so reusing a live index
-            // counts it twice.
-            m_activeCount++;
+            // The count goes up only when the slot was hidden, so reusing a live index
+            // counts it once.
+            if (!wasActive)
+                m_activeCount++;
         }
 
         public void RemoveHurtInfo(Transform t)
