@@ -354,7 +354,7 @@ namespace SoltaDor
                 // Steps back one interval at a time to the latest slot not after server time.
                 // Example: settingTime S, interval 60 s, server S-130000 gives i = 3 and slot
                 // S-180000. That is 50 s away, so nothing is queued.
-                while (serverTime < settingTime - i * info.intervalTimeSec * 1000)
+                while (info.intervalTimeSec > 0 && serverTime < settingTime - i * info.intervalTimeSec * 1000)
                 {
                     i++;
                 }
@@ -368,7 +368,7 @@ namespace SoltaDor
             } else
             {
                 int j = 0;
-                while (serverTime < settingTime - j * info.intervalTimeSec * 1000)
+                while (info.intervalTimeSec > 0 && serverTime < settingTime - j * info.intervalTimeSec * 1000)
                 {
                     j++;
                 }
