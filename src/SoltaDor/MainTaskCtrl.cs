@@ -112,7 +112,7 @@ namespace SoltaDor
                 if (PlayerModel.Instance.humanInfo.level >= ConfQuest.Get(PlayerTaskModel.Instance.taskNow).levelLimit)
                     return;
                 m_panel.m_goahead.gameObject.SetActive(false);
-                m_panel.m_branthAlarm.text = string.Format(SysMsgManager.GetMsg(17003), ConfQuest.Get(PlayerTaskModel.Instance.taskNow).levelLimit);
+                m_panel.m_alarm.text = string.Format(SysMsgManager.GetMsg(17003), ConfQuest.Get(PlayerTaskModel.Instance.taskNow).levelLimit);
             }
         }
 
