@@ -426,6 +426,9 @@ namespace SoltaDor {
                     // Looks up the strengthen config for the level after each worn piece's current
                     // level.
                     var intensifyLvNext = ConfEquipIntensify.Get(bodyEquip2.dEquip.intensifyLv + 1);
+                    if (intensifyLvNext == null) {
+                        continue;
+                    }
 
                     if (bagEquipCfg.quality >= intensifyLvNext.costQuality ||
                         bagEquip.dEquip.intensifyLv >= intensifyLvNext.costEquipLevel) {
