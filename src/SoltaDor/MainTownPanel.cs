@@ -232,6 +232,14 @@ namespace SoltaDor
             {
                 m_interactionBtn.onClick.RemoveListener(NpcInter);
             }
+            if (m_backMainTownBtn != null)
+            {
+                m_backMainTownBtn.onClick.RemoveListener(ctrl.OnBackMainTownClick);
+            }
+            if (m_gotoNextRepBtn != null)
+            {
+                m_gotoNextRepBtn.onClick.RemoveListener(ctrl.OnGotoNextRepClick);
+            }
             if (m_challboxBtn!= null)
             {
                 m_challboxBtn.onClick.RemoveListener(ctrl.OpenChallBox);
