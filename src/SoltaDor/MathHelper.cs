@@ -146,8 +146,8 @@ namespace SoltaDor
             }
 
             var dividend = System.Math.Pow(10, digits);
-            // The int cast truncates toward zero: 1.239 with 2 digits becomes 123 / 100 = 1.23.
-            return (int)(value * dividend) / dividend;
+            // With 1.239 and 2 digits, this gives floor(123.9) / 100 = 1.23.
+            return System.Math.Floor(value * dividend) / dividend;
         }
 
         /// <summary>
