@@ -229,7 +229,7 @@ namespace SoltaDor
             {
                 height = 1.0f;
             }
-            var hashCode = string.Format("TRUNC_RECT_{0}_{1}_{2}", width, height, sprite.name);
+            var hashCode = string.Format("TRUNC_RECT_{0}_{1}_{2}_{3}_{4}", width, height, sprite.name, pivot.x, pivot.y);
             Mesh mesh;
             if(m_meshCache.TryGetValue(hashCode,out mesh))
             {
