@@ -274,9 +274,9 @@ namespace SoltaDor
             MnVector3 deltaPos = m_startPos - curPos;
             MnDouble dist = deltaPos.magnitude;
 
-            // This also ends the action on the first tick, while the unit has not yet left its
-            // start point.
-            if(dist <= 0)
+            // After the first tick, a unit still at its start point has not moved and the action
+            // ends.
+            if(dist <= 0 && StageObject.Instance.CurTime > m_startTime)
             {
                 EndAction(true);
                 return;
@@ -326,9 +326,12 @@ namespace SoltaDor
                 return lstMainAIGroup[0];
             }
 
-            // NextInt(total + 1) can return total itself, which matches no group and makes this
-            // return null.
-            int randomValue = Singleton<StageRandom>.Instance.NextInt(totalWeight + 1);
+            if(totalWeight <= 0)
+            {
+                return null;
+            }
+            // NextInt(total) stays below total, so the draw falls within one group's weight.
+            int randomValue = Singleton<StageRandom>.Instance.NextInt(totalWeight);
             int tmpValue = 0;
             for(int i = 0; i < lstMainAIGroup.Count; ++i)
             {
@@ -356,8 +359,8 @@ namespace SoltaDor
 
             MnVector3 curPos = agent.m_unitObj.transform.Position;
             // A moving pattern that stays on the same spot for three throttled ticks is treated as
-            // stuck and ends; the idle type is exempt.
-            if(m_cfgMove.type != 0 && curPos == m_prePos)
+            // stuck and ends; the idle and hold-distance types are exempt.
+            if(m_cfgMove.type != 0 && m_cfgMove.type != 2 && curPos == m_prePos)
             {
                 m_standCount++;
                 if(m_standCount >= 3)
