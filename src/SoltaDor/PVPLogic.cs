@@ -163,24 +163,33 @@ namespace SoltaDor
             //阵营8v8
             if (BattleLogicModule.Instance.FightType == EFight.FightBattlefield)
             {
-                if (player.TeamBundleId == Protocol.BUNDLEID_BATTLEFIELD_ONE)
+                if (PlayerData != null && player.TeamBundleId == Protocol.BUNDLEID_BATTLEFIELD_ONE)
                 {
                     m_MyScore += PlayerData.data;
                 }
-                else
+                else if (PlayerData != null)
                 {
                     m_EnemyScore += PlayerData.data;
                 }
                 // The killer's value rises by one per kill up to the cap in value[0]. With a cap
                 // of 5, a killer at 2 reaches 5 after three kills.
-                if (killerPlayerData.data < m_cfgBattle.value[0])
+                if (killerPlayerData != null && killerPlayerData.data < m_cfgBattle.value[0])
                 {
                     killerPlayerData.data++;
                 }
-                PlayerData.data = 2;
+                if (PlayerData != null)
+                {
+                    PlayerData.data = 2;
+                }
                 Messenger<int, int>.Broadcast(Protocol.E_MESSENGER_PVP_COUNT, m_MyScore, m_EnemyScore);
-                Messenger<PVPPlayerData>.Broadcast(Protocol.E_MESSENGER_BATTLEFIELD_KILL, PlayerData);
-                Messenger<PVPPlayerData>.Broadcast(Protocol.E_MESSENGER_BATTLEFIELD_KILL, killerPlayerData);
+                if (PlayerData != null)
+                {
+                    Messenger<PVPPlayerData>.Broadcast(Protocol.E_MESSENGER_BATTLEFIELD_KILL, PlayerData);
+                }
+                if (killerPlayerData != null)
+                {
+                    Messenger<PVPPlayerData>.Broadcast(Protocol.E_MESSENGER_BATTLEFIELD_KILL, killerPlayerData);
+                }
                 return;
             }
         }
