@@ -195,8 +195,11 @@ namespace SoltaDor
                     m_diePos = player.transform.Position;
                 }
                 BattleLogicModule.Instance.InitPlayerPositionAndForward(player, curIdx);
-                // Read after the move, so it holds the spawn point of the player just moved.
-                m_relivePos = player.transform.Position;
+                // Read after the move, so it holds the local player's spawn point, where its camera glides.
+                if (battleID == PlayerModel.Instance.BattleID)
+                {
+                    m_relivePos = player.transform.Position;
+                }
             }
             
         }
