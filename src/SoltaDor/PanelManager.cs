@@ -256,13 +256,17 @@ namespace SoltaDor
         {
             RemoveWaitingShowPanel(type);
             m_waitingOpenPanels.Remove(type);
+            bool wasOrderHead = m_openInOrderPanels.Count > 0 && m_openInOrderPanels[0].Key == type;
+            m_openInOrderPanels.RemoveAll(x => x.Key == type);
+            if (wasOrderHead && m_openInOrderPanels.Count > 0)
+            {
+                Open(m_openInOrderPanels[0].Key, m_openInOrderPanels[0].Value);
+            }
             BasePanel panel = FindOpenedPanel(type);
             if (panel == null)
             {
                 return;
             }
-
-            m_openInOrderPanels.RemoveAll(x => x.Key == type);
 
             panel.Close();
         }
@@ -333,6 +337,7 @@ namespace SoltaDor
         public void OnPanelHide(BasePanel panel)
         {
             m_openedPanelDict.Remove(panel.GetType());
+            m_hidedPanelDict.Remove(panel.GetType());
             RemoveHistoryPanel(panel);
         }
 
@@ -344,6 +349,10 @@ namespace SoltaDor
         public void Clear(bool destroy = false, bool clearPersistent = false)
         {
             m_historyPanels.Clear();
+            foreach (Type waitingType in m_waitingOpenPanels.Keys)
+            {
+                RemoveWaitingShowPanel(waitingType);
+            }
             m_waitingOpenPanels.Clear();
             m_openInOrderPanels.Clear();
 
@@ -368,6 +377,7 @@ namespace SoltaDor
                     {
                         GameObject.Destroy(panel.gameObject);
                         m_loadedPanelDict.Remove(pair.Key);
+                        m_hidedPanelDict.Remove(pair.Key);
                         m_persistentPanels.Remove(pair.Key);
                     }
                 }
@@ -687,6 +697,10 @@ namespace SoltaDor
         public void ReturnToLobby()
         {
             ClearHistoryPanels();
+            foreach (Type waitingType in m_waitingOpenPanels.Keys)
+            {
+                RemoveWaitingShowPanel(waitingType);
+            }
             m_waitingOpenPanels.Clear();
             m_openInOrderPanels.Clear();
             List<BasePanel> panels = new List<BasePanel>();
