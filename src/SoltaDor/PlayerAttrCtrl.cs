@@ -459,7 +459,7 @@ namespace SoltaDor
                 // An assist horse requires a main horse on the same weapon. If one is missing, tip
                 // 25007 is shown and nothing is sent, but assist lists already compacted for this
                 // weapon and earlier ones stay compacted.
-                if (newAssist.Count>0 && config.horse.horseSn==0)
+                if (newAssist.Count>0 && (config.horse == null || config.horse.horseSn==0))
                 {
                     PopupManager.ShowTips(25007);
                     return;
