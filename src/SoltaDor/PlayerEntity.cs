@@ -146,6 +146,10 @@ namespace SoltaDor
             }
             if (BattleLogicModule.Instance.FightType == msg.EFight.FightRandomRep && TeamModel.Instance.hasTeam && ID != PlayerModel.Instance.BattleID)
             {
+                if (m_PlayerInfo != null)
+                {
+                    CanvasStageHelper.Instance.DestroyPlayerInfo(m_PlayerInfo);
+                }
                 m_PlayerInfo = CanvasStageHelper.Instance.AddPlayerInfo(this);
             }
 
@@ -584,6 +588,7 @@ namespace SoltaDor
 
                 PlayerObject.HorseInfo horse;
                 horseDict.TryGetValue(weapon.sn, out horse);
+                var horseSn = horse != null ? horse.m_cfgHorse.sn : 0;
                 var basic = ConfWeaponBasic.Get(weapon.sn);
                 var subWeapon = ConfWeaponAdvance.Get(basic.attributeType, weapon.advLv);
                 if (subWeapon != null)
@@ -600,7 +605,7 @@ namespace SoltaDor
                             var skillCfg = ConfSkill.Get(skillSn);
                             if (skillCfg != null)
                             {
-                                PreloadSkill(skillSn, horse.m_cfgHorse.sn);
+                                PreloadSkill(skillSn, horseSn);
                                 skillSn = skillCfg.nextSkillSn;
                             }
                             else
@@ -612,14 +617,14 @@ namespace SoltaDor
                         skillSn = advSub.skillPower;
                         if (skillSn != 0)
                         {
-                            PreloadSkill(skillSn, horse.m_cfgHorse.sn);
+                            PreloadSkill(skillSn, horseSn);
                         }
                     }
                 }
                 var weaponCfg = ConfWeaponBasic.Get(weapon.sn);
                 if (weaponCfg != null)
                 {
-                    PreloadSkill(weaponCfg.shiftSkill, horse.m_cfgHorse.sn);
+                    PreloadSkill(weaponCfg.shiftSkill, horseSn);
                 }
             }
 
@@ -926,6 +931,10 @@ namespace SoltaDor
         /// </summary>
         protected void LoadHorse()
         {
+            foreach (var pair in m_horseDict)
+            {
+                pair.Value.DeInit();
+            }
             m_horseDict.Clear();
 
             var worldObj = m_worldObj as PlayerObject;
@@ -934,6 +943,12 @@ namespace SoltaDor
                 var horse = new PlayerHorse();
                 horse.Init(pair.Value.m_cfgHorse, OnHorseLoaded, pair.Key, false, this);
                 m_horseDict[pair.Key] = horse;
+            }
+
+            m_horse = null;
+            if (m_curWeapon != null)
+            {
+                m_horseDict.TryGetValue(m_curWeapon.Cfg.sn, out m_horse);
             }
         }
 
@@ -1024,7 +1039,10 @@ namespace SoltaDor
                 }
             }
             m_horse = selectedHorse;
-            Mount();
+            if ((m_worldObj as UnitObject).State.HasState(UnitStateKey.Ride))
+            {
+                Mount();
+            }
         }
 
         /// <summary>
@@ -1033,7 +1051,10 @@ namespace SoltaDor
         /// </summary>
         public void Dismount()
         {
-            m_horse.Visible = false;
+            if (m_horse != null)
+            {
+                m_horse.Visible = false;
+            }
             transform.SetParent(m_oldParentTrans, false);
             transform.position = m_worldObj.transform.Position / 100;
             transform.forward = m_worldObj.transform.Forward;
@@ -1234,8 +1255,8 @@ namespace SoltaDor
             var unitObj = (m_worldObj as UnitObject);
             var speedPct = 1 + (unitObj.Prop.GetProp("MoveSpeedPct") / 10000f);
 
-            // Unlike the other ride branches, this one does not check m_horse for null.
-            if (unitObj.State.HasState(UnitStateKey.Ride))
+            // Like the other ride branches, this one checks m_horse for null.
+            if (unitObj.State.HasState(UnitStateKey.Ride) && m_horse != null)
             {
                 if (m_isAttackState)
                 {
