@@ -80,11 +80,14 @@ namespace SoltaDor
 
 			if (m_weapon != null) {
 				m_weapon.DeInit();
+				m_weapon = null;
 			}
 
 			if (m_horse != null) {
 				m_horse.DeInit();
+				m_horse = null;
 			}
+			m_isRiding = false;
 
 			if (m_animClip != null) {
 				AnimationLoader.Destroy(m_animClip);
@@ -200,6 +203,9 @@ namespace SoltaDor
 				return;
 			}
 			if (m_horse != null) {
+				if (m_isRiding) {
+					Dismount();
+				}
 				m_horse.DeInit();
 			}
 
