@@ -92,6 +92,7 @@ namespace SoltaDor
     
     // 装饰物
     private List<GameObject> m_adorningList = new List<GameObject>();
+    private int m_adorningVersion;
     public void AddAdorning(int modelSn, string bindPoint)
     {
         var cfgModel = ConfModel.Get(modelSn);
@@ -110,10 +111,16 @@ namespace SoltaDor
 
         var assetBundle = AssetLoaderEx.GetBundleName(assetName, BundleType.Character);
         
-        // Unlike PlayerSkin, this callback has no init check. An ornament that finishes loading
-        // after ClearAdorning is still added to the list.
+        // An ornament that finishes loading after ClearAdorning is destroyed instead of being
+        // added to the list.
+        var version = m_adorningVersion;
         GameObjectLoader.LoadAsync(assetBundle, assetName, (go) =>
         {
+            if (version != m_adorningVersion)
+            {
+                GameObjectLoader.Destroy(go, GameObjectLoader.ObjectCategory.Skin);
+                return;
+            }
             var trans = go.transform;
             Transform parentTrans;
             if (!m_bones.TryGetValue(bindPoint, out parentTrans))
@@ -143,6 +150,7 @@ namespace SoltaDor
         }
         
         m_adorningList.Clear();
+        m_adorningVersion++;
     }
     
     private void OnAddSkin(GameObject skinGo)
