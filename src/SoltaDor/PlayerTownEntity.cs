@@ -135,7 +135,15 @@ namespace SoltaDor
 
         private void OnHorseRideChange()
         {
-            this.Dismount();
+            if (this.m_weapon == null)
+            {
+                return;
+            }
+
+            if (this.m_isRiding && this.m_horse != null)
+            {
+                this.Dismount();
+            }
             this.LoadHorse(HorseModel.Instance.curHorse);
         }
 
