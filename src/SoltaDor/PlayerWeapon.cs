@@ -14,7 +14,7 @@ namespace SoltaDor
     private int m_weaponSn;
     private ConfWeaponBasic m_cfg;
     public ConfWeaponBasic Cfg { get { return m_cfg; } }
-    private Transform[] m_models;
+    private Transform[] m_models = new Transform[0];
     private AnimationClip[] m_anims;
     private AnimationClip[] m_godhoodAnims;
     // 武器显示和隐藏需要的动画
