@@ -182,6 +182,7 @@ namespace SoltaDor
             for (int i = 0; i < cs.id.Count; i++)
             {
                 long id = cs.id[i];
+                this.m_cachedHuman.RemoveAll(h => h.id == id);
                 if (id != PlayerModel.Instance.humanInfo.id)
                 {
                     PlayerTownEntity other = null;
