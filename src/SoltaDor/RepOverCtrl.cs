@@ -123,16 +123,14 @@ namespace SoltaDor
 		{
 			// Rewards appear only if the instance has ended once m_delaytime has elapsed.
 			// Otherwise m_didit is cleared and nothing is listed.
+			m_didit = true;
 			ApplicationMgr.Get().ScheduleCallback(m_panel.m_delaytime, true, (date) => { this.SetSuqingPos(RepModel.Instance.IsInstEnd); });
 		}
 		public override void Update()
 		{
-			if (RepModel.Instance.IsInstEnd)
-			{
-				m_didit = true;
-			}
 			if (!m_didit && RepModel.Instance.IsInstEnd)
 			{
+				m_didit = true;
 				ApplicationMgr.Get().ScheduleCallback(0, true, (date) => { this.SetSuqingPos(RepModel.Instance.IsInstEnd); });
 			}
 
