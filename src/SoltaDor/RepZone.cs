@@ -202,6 +202,10 @@ namespace SoltaDor
                     if ((int)type.Key < m_randomRepPortals.Length)
                     {
                         var portal = m_randomRepPortals[(int)type.Key];
+                        if (portal == null)
+                        {
+                            continue;
+                        }
                         portal.Show(type.Value == RandomRepPortal.PortalType.Open);
 
                         // In the first random room, the portal at the player's birth position
@@ -314,7 +318,10 @@ namespace SoltaDor
                         {
                             // All portals are hidden during the fight; on clear, only the Open
                             // ones reappear.
-                            item.Show(false);
+                            if (item != null)
+                            {
+                                item.Show(false);
+                            }
                         }
                     }
                 }
@@ -342,7 +349,7 @@ namespace SoltaDor
                         var typeList = SceneModule.Instance.GetRandomRepPortalTypes(null);
                         foreach (var type in typeList)
                         {
-                            if ((int)type.Key < m_randomRepPortals.Length)
+                            if ((int)type.Key < m_randomRepPortals.Length && m_randomRepPortals[(int)type.Key] != null)
                             {
                                 m_randomRepPortals[(int)type.Key].Show(type.Value == RandomRepPortal.PortalType.Open);
                             }
