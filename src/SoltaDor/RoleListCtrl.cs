@@ -135,6 +135,7 @@ namespace SoltaDor
             else
             {
                 m_isCreated = false;
+                m_panel.m_btnBack.gameObject.SetActive(true);
                 m_panel.m_layCreateRole.SetActive(false);
                 m_panel.m_layRoleInfo.SetActive(true);
                 m_panel.m_layRoleList.SetActive(false);
