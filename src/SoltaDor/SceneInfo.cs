@@ -58,6 +58,9 @@ namespace SoltaDor {
 
 		static void InitScene(SceneInfo info, bool forceRootActive) {
 			foreach(Scene scene in info.m_scenes) {
+				if (!scene.IsValid() || !scene.isLoaded) {
+					continue;
+				}
 				// 获取场景下所有根节点对象
 				GameObject[] goList = scene.GetRootGameObjects();
 				foreach(GameObject go in goList) {
@@ -77,7 +80,7 @@ namespace SoltaDor {
 						info.m_shadowSetting = go.GetComponentInChildren<ShadowSetting>(true);
 					}
 					// 查找场景光照，并记录
-					Light[] lights = go.GetComponentsInChildren<Light>();
+					Light[] lights = go.GetComponentsInChildren<Light>(true);
 					foreach(Light l in lights) {
 						info.m_lightShadows.Add(new KeyValuePair<Light , LightShadows>(l, l.shadows));
 					}
