@@ -1035,7 +1035,7 @@ namespace SoltaDor
                 }
 
                 int random = 0;
-                if (portalRandoms != null)
+                if (portalRandoms != null && portalRandoms.Count > 0)
                 {
                     // Only Close sides qualify, so the player never spawns where a neighbour door
                     // is. With sides LeftUp and RightDown closed and a seed of 5, 5 % 2 = 1 picks
@@ -1106,6 +1106,7 @@ namespace SoltaDor
         private void InitAdditiveScenesInfo()
         {
             MapInfos.MapInfo mapInfo = Singleton<MapInfos>.Instance.GetMapInfo(m_cfgMap.asset);
+            m_repZoneInfoList.Clear();
 
             Dictionary<string, MapInfos.SceneInfo> assetNames = new Dictionary<string, MapInfos.SceneInfo>();
             foreach(MapInfos.SceneInfo si in mapInfo.additiveScenes)
