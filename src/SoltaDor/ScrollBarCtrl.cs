@@ -81,7 +81,11 @@ namespace SoltaDor
             m_panel.m_text.text = string.Empty;
             // The running scroll tween is killed without completing, so BeginShow from the old
             // notice does not fire.
-            DOTween.Kill(movetw, false);
+            if (null != movetw)
+            {
+                movetw.Kill(false);
+            }
+            ApplicationMgr.Get().CancelScheduledCallback(OnWaitTxtEnd, null);
             ScrollBarModel.Instance.NowBarData = sb;
             ScrollBarModel.Instance.IsPlayingOne = true;
             Goto();
@@ -156,7 +160,12 @@ namespace SoltaDor
             // With fewer than two queued notices the text stays for the notice's own rollingTime;
             // otherwise ShortTime (1 second) so a backlog drains faster.
             float time = ScrollBarModel.Instance.Notices.Count < 2 ? ScrollBarModel.Instance.NowBarData.rollingTime : ShortTime;
-            ApplicationMgr.Get().ScheduleCallback(time, true, (data) => { FadeTxt(); });
+            ApplicationMgr.Get().ScheduleCallback(time, true, OnWaitTxtEnd, null);
+        }
+
+        private void OnWaitTxtEnd(object data)
+        {
+            FadeTxt();
         }
         /// <summary>
         /// 文本消失
