@@ -84,7 +84,8 @@ namespace SoltaDor
             ScrollBarModel.Instance.IsStopTwo=true;
             m_panel.m_text.text = string.Empty;
             // Killing without completing stops the old scroll's OnComplete from calling BeginShow.
-            DOTween.Kill(movetw, false);
+            if (movetw != null) movetw.Kill(false);
+            ApplicationMgr.Get().CancelScheduledCallback(OnWaitTimeEnd, null);
             ScrollBarModel.Instance.NowBarDataTwo = sb;
             ScrollBarModel.Instance.IsPlayingTwo = true;
             Goto();
@@ -156,7 +157,12 @@ namespace SoltaDor
             // With fewer than two queued notices the text stays for rollingTime; with more it
             // stays ShortTime (1.5 seconds).
             float time = ScrollBarModel.Instance.NoticesTwo.Count < 2 ? ScrollBarModel.Instance.NowBarDataTwo.rollingTime : ShortTime;
-            ApplicationMgr.Get().ScheduleCallback(time, true, (data) => { FadeTxt(); });
+            ApplicationMgr.Get().ScheduleCallback(time, true, OnWaitTimeEnd, null);
+        }
+
+        private void OnWaitTimeEnd(object data)
+        {
+            FadeTxt();
         }
         /// <summary>
         /// 文本消失
