@@ -21,8 +21,8 @@ namespace SoltaDor
 
         int m_spriteIndex = -1;
         /// <summary>
-        /// m_showFoot is never set back to true, so once this object has shown an enemy style it
-        /// keeps hiding the foot on later reuse.
+        /// m_showFoot is set back to true on each InitMark and cleared only for enemy styles,
+        /// which hide the foot.
         /// </summary>
         bool m_showFoot = true;
 
@@ -61,6 +61,7 @@ namespace SoltaDor
             base.InitMark(markType,  styleType, markParams);
 
             int markIndex = 0;
+            m_showFoot = true;
 
             switch (m_styleType)
             {
