@@ -67,7 +67,13 @@ namespace SoltaDor
                     {
                         // Talent hits are added after the configured hits, so they always come
                         // last in the list.
-                        var skillHit = new UnitSkillHit(skill, value as ConfSkillHit);
+                        var talentHit = value as ConfSkillHit;
+                        if (talentHit != null && talentHit.pretriggerTime != 0)
+                        {
+                            m_delaySkillHits.Add(talentHit);
+                            continue;
+                        }
+                        var skillHit = new UnitSkillHit(skill, talentHit);
                         m_skillHits.Add(skillHit);
                     }
                 }
