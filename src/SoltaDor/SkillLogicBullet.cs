@@ -58,14 +58,14 @@ namespace SoltaDor
                 // A full circle starts at 0 and leaves a gap after the last bullet, so no two
                 // overlap: 4 bullets give 0, 90, 180 and 270 degrees.
                 begin = 0;
-                interval = 360 / m_count * Global.DegreeToRad;
+                interval = (MnDouble)(360.0 / m_count * Global.DegreeToRad);
             }
             else
             {
                 // A partial arc places bullets on both edges with count-1 gaps: 90 degrees and 3
                 // bullets give -45, 0 and 45.
                 begin = (MnDouble)(-m_angle * 0.5 * Global.DegreeToRad);
-                interval = (MnDouble)(m_angle / (m_count - 1) * Global.DegreeToRad);
+                interval = (MnDouble)((double)m_angle / (m_count - 1) * Global.DegreeToRad);
             }
 
             for (int i = 0; i < m_count; i ++ )
