@@ -92,12 +92,12 @@ namespace SoltaDor
             if (absAngle >= 360)
             {
                 begin = 0;
-                interval = 360 / count * Global.DegreeToRad;
+                interval = (MnDouble)(360.0 / count * Global.DegreeToRad);
             }
             else
             {
                 begin = (MnDouble)(-absAngle * 0.5 * Global.DegreeToRad);
-                interval = (MnDouble)(absAngle / (count - 1) * Global.DegreeToRad);
+                interval = (MnDouble)(absAngle * 1.0 / (count - 1) * Global.DegreeToRad);
             }
             for (int i = 0; i < count; i++)
             {
