@@ -56,10 +56,16 @@ namespace SoltaDor
         {
             base.OnStop(interrupt);
 
+            if (object.ReferenceEquals(m_cameraGo, null))
+            {
+                return;
+            }
+
             if (m_cameraGo != null)
             {
                 GameObject.Destroy(m_cameraGo);
             }
+            m_cameraGo = null;
 
             var mainCamera = Camera.main;
             if (mainCamera != null)
