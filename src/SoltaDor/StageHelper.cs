@@ -486,7 +486,7 @@ namespace SoltaDor
                 if (monsterType > nearestType) {
                     nearestType = monsterType;
                     nearestObject = monsterObject;
-                    nearestDis = range;
+                    nearestDis = (worldObj.transform.Position - monsterObject.transform.Position).magnitude - monsterObject.Radius;
                 } else if (monsterType == nearestType) {
                     var diff = worldObj.transform.Position - monsterObject.transform.Position;
                     var dis = diff.magnitude - monsterObject.Radius;
