@@ -457,10 +457,10 @@ namespace SoltaDor
                 m_allMonsterSpasticityCount--;
             }
 
-            // The counter counts nested requests. Only a change that leaves the count at 0 or 1
-            // reaches the loop, and stuns are only cleared there (when state is false). Adding a
-            // stun here never touches the monsters.
-            if (m_allMonsterSpasticityCount > 1)
+            // The counter counts nested requests. Only a request that raises the count to 1, or a
+            // release that lowers it to 0, reaches the loop, and stuns are only cleared there
+            // (when state is false). Adding a stun here never touches the monsters.
+            if (state ? m_allMonsterSpasticityCount > 1 : m_allMonsterSpasticityCount > 0)
             {
                 //鍙湁绗竴涓皟鐢ㄨ€呮墠鑳芥帶鍒剁姸鎬?
                 return;
