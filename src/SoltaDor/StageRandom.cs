@@ -84,8 +84,8 @@ namespace SoltaDor
 
         public int Range(int min, int max)
         {
-            // Rounded to zero digits before the cast; returns min when min >= max.
-            return (int)(double)Range((MnDouble)min, (MnDouble)max, 0);
+            // Floored after the cast, so the result is in [min, max); returns min when min >= max.
+            return (int)Math.Floor((double)Range((MnDouble)min, (MnDouble)max, 4));
         }
 
         public MnDouble Range(MnDouble min, MnDouble max, int digits = 4)
