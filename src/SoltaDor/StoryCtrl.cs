@@ -121,7 +121,10 @@ namespace SoltaDor
         {
             base.OnPanelHide();
             // The sn must be broadcast before m_confStory is cleared on the next line.
-            Messenger<int>.Broadcast(EMessengerType.OnStoryPlayOver, m_confStory.sn);
+            if (m_confStory != null)
+            {
+                Messenger<int>.Broadcast(EMessengerType.OnStoryPlayOver, m_confStory.sn);
+            }
             m_confStory = null;
             m_preConfStory = null;
             Messenger.Broadcast(EMessengerType.OnClosePlotPanel);
