@@ -179,7 +179,7 @@ namespace SoltaDor
 				if (num3 >= 5)
 				{
 					Text labDesc = m_panel.labDesc5;
-					labDesc.text = labDesc.text + list2[4].SuitPropDesc2 + string.Format(SysMsgManager.GetMsg(10532), list2[4].suitLevel);
+					labDesc.text = list2[4].SuitPropDesc2 + string.Format(SysMsgManager.GetMsg(10532), list2[4].suitLevel);
 					m_panel.labDesc5.color = ColorConst.text;
 				}
 				else
