@@ -750,6 +750,11 @@ namespace SoltaDor
 				// Each entry holds the item id at index 0. The value at index 1 goes to the first
 				// Text under the slot.
 				var item = ConfItem.Get(int.Parse(str[i][0]));
+				if (item == null)
+				{
+					objs[i].gameObject.SetActive(false);
+					continue;
+				}
 
                 var qualityIcon = objs[i].transform.Find("Bg/quality").GetComponent<Image>();
                 var Icon = objs[i].transform.Find("Bg/quality/Item").GetComponent<Image>();
