@@ -39,6 +39,11 @@ namespace SoltaDor
 			PopupManager.ShowWait(true, string.Empty);
 			if (ConnectAPI.udpClientActive())
 				TeamModule.Instance.EnterRep();
+			else
+			{
+				PopupManager.ShowWait(false, string.Empty);
+				PopupManager.ShowTips(15024);
+			}
 		}
 
 		public override void OnPanelShow(object data)
