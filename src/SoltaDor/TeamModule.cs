@@ -357,6 +357,7 @@ namespace SoltaDor
             // This is cleared before connecting so OnSCFightAllLogin handles the reply for the new
             // connection.
             isAllLoginedFightServer = false; //要有等待标志，
+            isEnterRepAnimationComplete = false;
             // Removing before adding keeps the handler subscribed once. OnConnected then removes
             // itself, so it runs once per connection.
             ConnectAPI.OnUdpConnect -= OnConnected;
@@ -983,9 +984,9 @@ namespace SoltaDor
             // A page is about 756.7 units of scroll. A position of 1600 rounds to page 2.
             float item_high = 756.7f; //根据目前UI定的+10，可以在代码层也减去间隔
             int newpage = (int)Math.Round(pagenow / item_high);
-            // Requests are made only when the page changes and the current page is above 1. The
+            // Requests are made only when the page changes and the new page is above 1. The
             // new page and both of its neighbours are then fetched.
-            if ((TeamModel.Instance.NowPage != newpage) && TeamModel.Instance.NowPage > 1)
+            if ((TeamModel.Instance.NowPage != newpage) && newpage > 1)
             {
                 // A non-blank search string means the pages come from the search results instead
                 // of the plain team list.
