@@ -404,6 +404,8 @@ namespace SoltaDor
                                 MnVector3 forward = m_tarUnitObj.transform.Position - m_originPos;
                                 forward.y = 0;
                                 transform.SetForward(forward, false);
+                                m_moveForward = forward.normalized;
+                                m_moveRight = MnVector3.Cross(m_moveForward, new MnVector3(0, 1, 0));
                                 m_flyTime = 0;
                                 // A successful bounce does not use a pierce charge.
                                 continue;
