@@ -109,12 +109,14 @@ namespace SoltaDor
             {
                 // This component may have been destroyed while the load was pending. Unity's
                 // overloaded == reports that as null.
-                if (gameObject == null)
+                if (this == null)
                 {
                     return;
                 }
 
+                string pendingName = m_modelName;
                 Clear();
+                m_modelName = pendingName;
                 m_modelGO = go;
                 // Puts every child of the model on the UI layer with the rest of the interface.
                 GameTool.SetLayerInChildrens(m_modelGO, LayerMask.NameToLayer("UI"));
@@ -182,7 +184,7 @@ namespace SoltaDor
             string bundleName = AssetLoaderEx.GetBundleName(m_modelName, BundleType.Character);
             GameObjectLoader.LoadAsync(bundleName, m_modelName + "_ui", (GameObject psr) =>
             {
-                if (gameObject == null)
+                if (this == null)
                 {
                     return;
                 }
@@ -229,6 +231,7 @@ namespace SoltaDor
         public void Clear()
         {
             m_modelSn = 0;
+            m_modelName = null;
 
             if (m_modelGO != null)
             {
