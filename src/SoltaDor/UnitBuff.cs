@@ -27,7 +27,10 @@ namespace SoltaDor
             MultiNum += addNum;
             if (m_cfgBuff.isPropAdd)
             {
-                AddBuffProp(addNum);
+                if (m_triggered)
+                {
+                    AddBuffProp(addNum);
+                }
 
                 // 护盾
                 foreach (var pair in m_specialPropList)
@@ -50,7 +53,10 @@ namespace SoltaDor
             MultiNum -= decNum;
             if (m_cfgBuff.isPropAdd)
             {
-                RemoveBuffProp(decNum);
+                if (m_triggered)
+                {
+                    RemoveBuffProp(decNum);
+                }
             }
         }
 
@@ -238,7 +244,10 @@ namespace SoltaDor
                 case "SkillCrit":
                 case "SkillCritHurtPct":
                 case "SkillHurtPct":
-                    ProcessSkillProp(name, value, true);
+                    if (!m_triggered)
+                    {
+                        ProcessSkillProp(name, value, true);
+                    }
                     break;
                 case "Confusion":
                     m_unitObj.State.SetState(UnitStateKey.Confusion);
@@ -406,7 +415,10 @@ namespace SoltaDor
             // This must mirror the stat multiplier used on the first trigger so that the amounts
             // added and removed cancel out.
             var multiNum = m_cfgBuff.isPropAdd ? m_multiNum : 1;
-            RemoveBuffProp(multiNum);
+            if (m_triggered)
+            {
+                RemoveBuffProp(multiNum);
+            }
         }
 
         void RemoveSpecialEffect(string name, string value)
