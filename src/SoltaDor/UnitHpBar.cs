@@ -99,7 +99,10 @@ namespace SoltaDor
                 txtName.gameObject.SetActive(false);
                 imgOpponents.gameObject.SetActive(false);
                 proHp1.gameObject.SetActive(true);
-                proHp3.gameObject.SetActive(false);
+                if (proHp3 != null)
+                {
+                    proHp3.gameObject.SetActive(false);
+                }
             }
             if (goBattleInfo != null)
             {
