@@ -26,8 +26,8 @@ namespace SoltaDor
                 return false;
             }
             m_moveDir = dir;
-            m_moveByDir = true;
             this.Move(position, faceTarget);
+            m_moveByDir = true;
             return true;
         }
 
@@ -38,6 +38,7 @@ namespace SoltaDor
             if (m_isMoving && m_targetPos == tarPos)
                 return m_isMoving;
 
+            m_moveByDir = false;
             m_targetPos = tarPos;
             // Height is ignored for targets and comparisons; SetPosition restores the height from
             // the stage.
@@ -198,7 +199,7 @@ namespace SoltaDor
 
         public void RestoreForward(bool restartAnim = false)
         {
-            if (m_faceTarget)
+            if (m_faceTarget && !m_unitObj.State.HasState(UnitStateKey.MoveAttack))
             {
                 m_unitObj.transform.SetFaceTarget(m_nextNavPos, true);
                 this.OnMoveDirChange(m_faceTarget, restartAnim);
