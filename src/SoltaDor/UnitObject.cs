@@ -401,7 +401,7 @@ namespace SoltaDor
             // normal damage path instead, and the unit is marked dead only by a call made at 0 hp.
             if (m_property.m_hpCur > 0)
             {
-                UnitPropertyProxy.ReduceHp(this, null, m_property.m_hpCur + m_property.m_shield, AmountType.Undefined);
+                UnitPropertyProxy.ReduceHp(this, killer, m_property.m_hpCur + m_property.m_shield, AmountType.Undefined);
                 return;
             }
 
