@@ -194,7 +194,7 @@ namespace SoltaDor
             msg.DWeaponHole selectedHole = this.GetSelectedHole();
             // Switching away from a hole with a pending roll is refused: the warning shows and the
             // previous hole's toggle is turned back on, leaving m_curHole unchanged.
-            if (((this.m_curHole != null) && (selectedHole.holeType != this.m_curHole.holeType)) && (this.m_curHole.valueNew > 0))
+            if (((this.m_curHole != null) && (selectedHole != null) && (selectedHole.holeType != this.m_curHole.holeType)) && (this.m_curHole.valueNew > 0))
             {
                 PopupManager.ShowTips(0x3ebf);
                 for (int i = 0; i < this.m_panel.AllHoleItems.Length; i++)
