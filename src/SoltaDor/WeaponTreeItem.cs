@@ -39,6 +39,7 @@ namespace SoltaDor
             // Marks the node when it is the weapon currently held for this type.
             goSelected.SetActive(weapon.sn == weaponSn);
 
+            btnItem.onClick.RemoveListener(OnItemClick);
             btnItem.onClick.AddListener(OnItemClick);
             // Weapons later than the held one are tinted blue; the rest are white, with a yellow
             // line (253, 228, 123 out of 255).
