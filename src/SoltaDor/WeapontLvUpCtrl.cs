@@ -33,12 +33,17 @@ namespace SoltaDor
             ConfWeaponAdvance adv = ConfWeaponAdvance.Get(rsp.type, rsp.adv);
             ConfWeaponBasic weaponInfo = null;
             ConfWeaponAdvance.ConfWeaponAdvancesub weaponAdv = null;
-            // Keeps the last entry of confWeaponAdvancesub; the weapon info and skills shown come
-            // from it.
+            // Picks the entry of confWeaponAdvancesub for the player's weapon, or the last entry if
+            // none matches; the weapon info and skills shown come from it.
+            msg.DWeapon ownWeapon = WeaponsModel.Instance.GetWeapon(rsp.type);
             for (int i = 0; i < adv.confWeaponAdvancesub.Length; i++)
             {
                 weaponAdv = adv.confWeaponAdvancesub[i];
                 weaponInfo = ConfWeaponBasic.Get(weaponAdv.weaponBasicSn);
+                if (ownWeapon != null && weaponAdv.weaponBasicSn == ownWeapon.sn)
+                {
+                    break;
+                }
             }
             ImageLoader.LoadSprite(weaponInfo.icon, m_panel.imgIcon);
             // The old count is drawn first. For example, a new star 4 draws 3 stars, and the
