@@ -305,8 +305,13 @@ namespace SoltaDor
         void FreshRankInfo()
         {
             var data = LotteryModel.Instance.MyWeekInfo;
-            // This assumes MyWeekInfo is not null. The panel also asks the server for the full
-            // rank list each time it is opened.
+            // Without MyWeekInfo only the rank list is requested. The panel also asks the server
+            // for the full rank list each time it is opened.
+            if (data == null)
+            {
+                LotteryModule.Instance.RequestWeekRank();
+                return;
+            }
             m_panel.m_rankTxt.text = data.rank > 0 ? data.rank.ToString() : SysMsgManager.GetMsg(181);
             m_panel.m_name.text = PlayerModel.Instance.humanInfo.name;
             m_panel.m_MyBboom.text = data.bBoom.ToString();
