@@ -35,8 +35,7 @@ public class SysItem : UIListItem
 
         GetComponent<HorizontalLayoutGroup>().padding.top = !hastime ? 5 : 40;
 
-        m_mainText.text = string.Concat(item.msg, " time = ",
-                                ChatModel.Instance.GetDateTime(TimeModule.Instance.ServerTime).ToString("HH:mm:ss"));
+        m_mainText.text = item.msg;
 
 
         // Records this message as the latest system chat entry.
