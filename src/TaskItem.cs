@@ -100,6 +100,8 @@ public class TaskItem : UIListItem
         m_lasttext.text = m_confChap.desc;
         m_id = m_confChap.sn;
         m_line.SetActive(true);
+        m_button.enabled = true;
+        GetComponent<Image>().enabled = true;
 
         // For the current chapter above 3, the parent is shifted 145 units per chapter past the
         // third, so chapter 5 puts it at y 290.
