@@ -60,6 +60,12 @@ public class TestUI : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        TouchInput.OnSwipeStart -= OnSwipeStart;
+        TouchInput.OnSwipe -= OnSwipe;
+    }
+
     private void Update()
     {
         float curTime = Time.realtimeSinceStartup;
@@ -133,7 +139,7 @@ public class TestUI : MonoBehaviour
         {
             // On touch devices the finger id must be passed, otherwise the check only looks at the
             // mouse pointer and never sees UI under a finger.
-            m_blockUI = EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId);
+            m_blockUI = EventSystem.current.IsPointerOverGameObject(fingerIndex);
         }
         else
         {
