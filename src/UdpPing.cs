@@ -15,6 +15,7 @@ public class UdpPing
     {
         public string host;
         public int rtt;
+        public int recvTick;
     }
 
 
@@ -24,6 +25,7 @@ public class UdpPing
         public int port;
         public int count;
         public int totalRtt;
+        public int sendTick;
         public System.Action<PingState> callback;
         public List<int> rtts = new List<int>();
         public object objData;
@@ -49,7 +51,7 @@ public class UdpPing
 
     public UdpPing()
     {
-        m_udpClient = new UdpClient();
+        m_udpClient = new UdpClient(0);
         m_udpClient.Client.SendTimeout = 500;
         m_udpClient.Client.ReceiveTimeout = 500;
         try
@@ -101,6 +103,7 @@ public class UdpPing
             if (!m_pingList.TryGetValue(rr.host, out ps))
                 continue;
 
+            rr.rtt = rr.recvTick - ps.sendTick;
             ps.totalRtt += rr.rtt;
             ps.rtts.Add(rr.rtt);
             // Several replies from one host in one Update still cause only one send or callback.
@@ -141,6 +144,9 @@ public class UdpPing
 
     void SendTo(string host, int port)
     {
+        PingState ps = null;
+        if (m_pingList.TryGetValue(host, out ps))
+            ps.sendTick = Environment.TickCount;
         try
         {
             byte[] data = GetPingPackage();
@@ -164,12 +170,17 @@ public class UdpPing
 
             PingResult pr = new PingResult();
             pr.host = sender.Address.ToString();
-            pr.rtt = 0;
+            pr.recvTick = Environment.TickCount;
 
             m_recvQueue.Push(pr);
+        }
+        catch (System.Exception e) { UnityEngine.Debug.LogError("UDP Ping Receive Error:" + e.Message); }
 
-            // ReceiveAgain
-            m_udpClient.BeginReceive(new AsyncCallback(ReceiveCallback), this);
+        // ReceiveAgain
+        try
+        {
+            if (m_udpClient != null)
+                m_udpClient.BeginReceive(new AsyncCallback(ReceiveCallback), this);
         }
         catch (System.Exception e) { UnityEngine.Debug.LogError("UDP Ping Receive Error:" + e.Message); }
     }
