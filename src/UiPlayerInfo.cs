@@ -293,8 +293,8 @@ public class UiPlayerInfo : MonoBehaviour
     }
     private long getHumanId()
     {
-        // When m_ID is above the member count, the human id is 0.
-        if (m_ID <= SoltaDor.TeamModel.Instance.MyMenberInfo.Count)
+        // When m_ID is at or above the member count, the human id is 0.
+        if (m_ID < SoltaDor.TeamModel.Instance.MyMenberInfo.Count)
         {
             return SoltaDor.TeamModel.Instance.MyMenberInfo[m_ID].fightHuman.id;
         }
