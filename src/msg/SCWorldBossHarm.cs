@@ -138,6 +138,7 @@ namespace msg
 			if(target.harmSelfSpecified) _harmSelf = target.harmSelf;
 			if(target.coinAwardSpecified) _coinAward = target.coinAward;
 			if(target.bossHpCurSpecified) _bossHpCur = target.bossHpCur;
+			if(target.dWBKillInfo != null) _dWBKillInfo = target.dWBKillInfo;
 		}
 	}
 }
