@@ -117,7 +117,8 @@ public partial class ChatData : MonoBehaviour
                 string[] _strs = dChats[i].content.Split(':');
                 if (_strs.Length == 2)
                 {
-                    _str = ConfChatShortcut.Get(int.Parse(_strs[0]), int.Parse(_strs[1])).fastReply;
+                    var shortcut = ConfChatShortcut.Get(int.Parse(_strs[0]), int.Parse(_strs[1]));
+                    _str = shortcut != null ? shortcut.fastReply : _str;
                 }
             }
             else if (hasRecruit)
