@@ -273,7 +273,7 @@ namespace SoltaDor
           ConfEquipIntensify itemById2 = ConfEquipIntensify.Get(dItem.dEquip.intensifyLv + 1);
           // A piece can feed a worn piece in the same slot when it meets the quality and required
           // level the next upgrade level asks for.
-          if (itemById.equipPart == itemById1.equipPart && itemById.quality >= itemById2.costQuality && itemById.lvNeed >= itemById2.costEquipLevel)
+          if (itemById.equipPart == itemById1.equipPart && itemById2 != null && itemById.quality >= itemById2.costQuality && itemById.lvNeed >= itemById2.costEquipLevel)
           {
             str = EquipConst.EquipTipsStrengthen;
             break;
