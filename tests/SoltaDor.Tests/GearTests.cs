@@ -591,5 +591,37 @@ namespace SoltaDor.Tests
         {
             return string.Join(",", EquipModel.Instance.bodyEquips.ConvertAll(e => e.itemId + ":" + (e.dEquip.plusPropList.Count > 0 ? e.dEquip.plusPropList[0].type + "=" + e.dEquip.plusPropList[0].value : "")));
         }
+
+        [Fact]
+        public void WornPiecesAtTheTopStrengthenLevelLeaveTheTownAndTheBagWhole()
+        {
+            AsNewRole(() =>
+            {
+                // The worn pieces strengthened to the last ConfEquipIntensify level, which has no next
+                // row, and the spares in the bag no better than them (no random props).
+                int top = 0;
+                while (ConfEquipIntensify.Get(top + 1) != null) top++;
+                lock (G.Server.Players.Lock)
+                {
+                    var role = G.Server.Players.GetRole((int)PlayerModel.Instance.humanInfo.id);
+                    foreach (var e in role.Equips.Values)
+                    {
+                        if (e.dEquip.container == 0) e.dEquip.intensifyLv = top;
+                        else e.dEquip.plusPropList.Clear();
+                    }
+                }
+                string account = PlayerModel.Instance.AccountCode, name = PlayerModel.Instance.humanInfo.name;
+                G.ToLoginWindow();
+                G.EnterTown(account, name);
+                Assert.All(EquipModel.Instance.bodyEquips, e => Assert.Equal(top, e.dEquip.intensifyLv));
+                // The HUD's show goes on past the bag's red dot to the daily rows.
+                G.Until(() => G.Visible("MainTown/Widgets/Daily/List/Item0"), "the town's daily rows");
+                OpenFunction(EMod.ModEquip);
+                G.Until(() => G.Visible("EquipMain/bagGrid/Cell/btnItem"), "the equipment bag");
+                // The worn pieces' tips compare with the next level too: the window fills on to the bag.
+                Assert.Equal("+" + top, Text("EquipMain/bodyItems/0/labLevel"));
+                Assert.Equal(EquipModel.Instance.bagEquips.Count + "/" + GlobalParamConfig.maxItemEquipBagNum1, Text("EquipMain/labBagNum"));
+            });
+        }
     }
 }
