@@ -181,5 +181,21 @@ namespace SoltaDor.Tests
             g.Click("RoleList/Root/Info/BtnLogin");
             g.Until(() => g.Visible("MainTown/Head/Name") && ConnectAPI.Active(), "the town");
         }
+
+        [Fact]
+        public void CreateRole_AfterAnAccountWithoutRoles_BackReturnsToTheRoleView()
+        {
+            Game g = Game.Instance;
+            g.EnterTown();
+            // An account without roles opens creation straight away, with no role view to go back to.
+            LogIn(g, "roleless");
+            Assert.True(g.Visible("RoleList/Root/Create/BtnCreate"));
+            // An account with a role: creation opened from its role view goes back to it.
+            LogIn(g, Game.TestAccount);
+            g.Click("RoleList/Root/Info/BtnCreateRole");
+            g.Until(() => g.Visible("RoleList/Root/Create/BtnCreate"), "role creation");
+            g.Click("RoleList/Root/Create/BtnBack");
+            g.Until(() => g.Visible("RoleList/Root/Info/BtnLogin"), "the role view");
+        }
     }
 }
