@@ -121,6 +121,7 @@ namespace SoltaDor
             {
                 this.m_animation.RemoveAnimationStart(OnAnimationStart);
             }
+            m_seatTrans = null;
             base.OnUnloadedAsset(isDeInit);
         }
 
