@@ -235,5 +235,22 @@ namespace SoltaDor.Tests
                 .First(t => t.gameObject.activeSelf && t.Find("labName").GetComponent<Text>().text == Game.TestRole);
             Assert.Equal(Host.Find("GameRank/m_myRank").GetComponent<Text>().text, row.Find("labRank").GetComponent<Text>().text);
         }
+        [Fact]
+        public void HoldReleasedWhileItsOneOrbFliesIsPaid()
+        {
+            Game g = Game.Instance;
+            Town.GiveGold(100);
+            Town.TalkTo(GlobalParamConfig.lotteryNpcSn[0]);
+            g.Until(() => g.Visible("DayLottery/BtnGet") && LotteryModel.Instance.HasInfo(), "the daily lottery");
+            int before = Town.Role().DailyRecord.Count;
+            // Held just past the 0.1 s hold delay: one orb is drawn and still flies at the release.
+            Assert.Null(Host.Drag("DayLottery/BtnGet", 0, 0, 3));
+            g.Until(() => LotteryModel.Instance.DropCount == before + 1, "the one orb landed");
+            g.Until(() => Town.Role().DailyRecord.Count == before + 1, "the held draw on the server");
+            g.Until(() => CommonUtils.GetMoney(EMoney.Gold) == 90, "the gold shown");
+            Assert.Equal(before + 1, LotteryModel.Instance.DropCount);
+            g.Click("DayLottery/BtnPick");
+            g.Until(() => Town.Role().DailyRecord.Count == 0 && LotteryModel.Instance.DropCount == 0, "the pick-up");
+        }
     }
 }
