@@ -674,5 +674,30 @@ namespace SoltaDor.Tests
             Assert.Equal(53, CommonUtils.GetMoney(EMoney.Act));
             if (G.Visible("DialogBuy/Box/BtnCancel")) G.Click("DialogBuy/Box/BtnCancel");
         }
+
+        [Fact]
+        public void AMemberUpdateFinishedWithTheFightLinkDownTipsInsteadOfWaiting()
+        {
+            SetMoney(-1, 100);
+            OpenTeamList();
+            G.Click("TeamList/BtnCreate");
+            G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
+            G.Type("CreateTeam/Team/Name", "Hares");
+            G.Click("CreateTeam/Team/BtnCreate");
+            G.Until(() => Text("MyTeam/Info/Name") == "Hares", "the team window");
+            Peer peer = new Peer("hareScout");
+            peer.Send(new CSTeamApplyJoin { teamID = TeamModel.Instance.MyTeamInfo.teamID, repActSn = 3 });
+            G.Until(() => Text("MyTeam/Players/P1/Has/Name") == "hareScout", "the second member");
+            peer.Send(new CSTeamMemberStatusChange { status = EMemberStatus.EMemberStatus_Ready });
+            G.Until(() => G.Visible("MyTeam/Players/P1/Has/Ready"), "the member's ready mark");
+            G.Click("MyTeam/BtnReady");
+            G.Until(() => Text("TeamCountDown/Num") == "9", "the countdown");
+            // The fight link drops in the countdown, before the member's data comes.
+            ConnectAPI.DisconnectUdp();
+            peer.Send(new CSTeamMemberUpdateData());
+            G.Until(() => !G.Visible("TeamCountDown") && !G.Visible("Wait") && Tip() == SysMsgManager.GetMsg(15024), "the fight server tip");
+            Assert.False(SceneModule.Instance.IsInRepMap);
+            LeaveCamp();
+        }
     }
 }
