@@ -623,5 +623,40 @@ namespace SoltaDor.Tests
                 Assert.Equal(EquipModel.Instance.bagEquips.Count + "/" + GlobalParamConfig.maxItemEquipBagNum1, Text("EquipMain/labBagNum"));
             });
         }
+
+        [Fact]
+        public void StrengtheningAWornPieceToTheTopLevelEndsWithTheLevelAndTheCombatGainShown()
+        {
+            AsNewRole(() =>
+            {
+                // The worn pieces one below the last ConfEquipIntensify level, so this strengthen reaches it.
+                int top = 0;
+                while (ConfEquipIntensify.Get(top + 1) != null) top++;
+                lock (G.Server.Players.Lock)
+                {
+                    var role = G.Server.Players.GetRole((int)PlayerModel.Instance.humanInfo.id);
+                    foreach (var e in role.Equips.Values) if (e.dEquip.container == 0) e.dEquip.intensifyLv = top - 1;
+                }
+                string account = PlayerModel.Instance.AccountCode, name = PlayerModel.Instance.humanInfo.name;
+                G.ToLoginWindow();
+                G.EnterTown(account, name);
+                OpenFunction(EMod.ModEquip);
+                G.Until(() => G.Visible("EquipMain/bodyItems/0/btnItem"), "the equipment panel");
+                G.Click("EquipMain/bodyItems/0/btnItem");
+                G.Until(() => G.Visible("EquipDetail/background/equipTips/btnIntensify"), "the piece's details");
+                G.Click("EquipDetail/background/equipTips/btnIntensify");
+                G.Until(() => G.Visible("EquipStrengthen/btnAdd"), "the strengthen panel");
+                G.Click("EquipStrengthen/btnAdd");
+                G.Until(() => G.Visible("SelectEquip/pageLayer/scorllRect/Content/Slot/btnItem"), "the fodder list");
+                G.Click("SelectEquip/pageLayer/scorllRect/Content/Slot/btnItem");
+                G.Until(() => G.Visible("EquipDetail/background/equipTips/btnSelect"), "the fodder's details");
+                G.Click("EquipDetail/background/equipTips/btnSelect");
+                G.Until(() => G.Visible("EquipStrengthen/addEquipItem"), "the fodder in place");
+                G.Click("EquipStrengthen/btnOK");
+                G.Until(() => !G.Visible("EquipStrengthen"), "the strengthen to end");
+                Assert.Equal("+" + top, Text("EquipMain/bodyItems/0/labLevel"));
+                G.Until(() => G.Visible("FightValUp"), "the combat gain shown");
+            });
+        }
     }
 }
