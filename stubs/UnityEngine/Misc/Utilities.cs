@@ -68,5 +68,5 @@ namespace UnityEngine
 namespace UnityEngine.Networking { internal static class NamespacePlaceholder { } }   // `using` only (HttpManager, SceneModule, RoleListCtrl)
 namespace UnityEngine.Playables { internal static class NamespacePlaceholder { } }    // `using` only (PlayerHorse)
 namespace UnityEngine.PlayerLoop { internal static class NamespacePlaceholder { } }   // `using` only (HorseCtrl)
-namespace UnityEngine.Audio { internal static class NamespacePlaceholder { } }        // `using` only (XLua/DelegateBridge.3)
+namespace UnityEngine.Audio { internal static class NamespacePlaceholder { } }        // `using` only (XLua/DelegateBridge.Imp243-280)
 namespace UnityEngine.Animations { internal static class NamespacePlaceholder { } }   // `using` only (HorseCtrl)
