@@ -285,7 +285,7 @@ static class DataMaker
         T("QuestChapter", "sn:i name:L desc:L res:s point:i[]",
             "sn=1; name=第一章^Chapter 1; desc=旅程开始^The journey begins; res=ui_chapter_001; point=1",
             "sn=2; name=第二章^Chapter 2; desc=勇士之路^The warrior's road; res=ui_chapter_002; point=1",
-            // #22 the novice tier (0) reads its chapter too; last, so a point's chapter stays the first one
+            // the novice tier (0) reads its chapter too; last, so a point's chapter stays the first one
             "sn=0; name=序章^Prologue; desc=新手之路^The novice's road; res=ui_chapter_000; point=1");
         T("QuestPoint", "sn:i name:L mapName:L icon:s position:i startId:i endId:i reward:s[] blockDesc:L unblockDesc:L",
             "sn=1; name=幽暗森林^Dark Forest; mapName=森林^Forest; icon=icon_point_001; position=1; startId=1; endId=2; reward=1;100; blockDesc=未解锁^Locked; unblockDesc=已解锁^Unlocked");
@@ -750,7 +750,6 @@ static class DataMaker
             "sn=31007; title=提示^Notice; data=交付任务^hand in the quest; btnType=0; maxWidth=600",
             "sn=31008; title=提示^Notice; data=奖励丰厚^Rich rewards; btnType=0; maxWidth=600",
             "sn=31009; title=提示^Notice; data=未完成^Not done; btnType=0; maxWidth=600",
-            // #24
             "sn=15510; title=提示^Notice; data=你不在队伍中^You are not in a team; btnType=0; maxWidth=600",
             "sn=15511; title=提示^Notice; data=本次挑战已结算^This run is already settled; btnType=0; maxWidth=600");
         T("TierConfig", "sn:i levelUpSn:i publicSceneSn:i acessName:s equipChipNumMax:i lvSn:i lvDesc:L questComplete:b questDesc:L npcSn:i weaponAll:i[]",

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application, Screen and SystemInfo of a desktop player (paths per the project's brief).
+// Stand-in for UnityEngine.Application, Screen and SystemInfo of a desktop player.
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
