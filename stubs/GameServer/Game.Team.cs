@@ -25,8 +25,6 @@ namespace GameServer
         private const int EC_ACT_SHORT = 5003;
         // Teams a list page holds.
         private const int TEAM_PAGE_SIZE = 6;
-        private const int EMONEY_GOLD = 2;
-        private const int EMONEY_ACT = 3;
 
         // The fight server's UDP part; Server starts it.
         public Fight Fight;
@@ -306,7 +304,7 @@ namespace GameServer
             RandomRepRow rep = team == null ? null : RandomRepOf(team.RepActSn);
             if (team == null) reply.resultCode = EC_NOT_IN_TEAM;
             else if (req.times < 0 || rep != null && team.TtlTimes - role.TeamTimes + req.times > rep.MaxMultiple + 1) reply.resultCode = EC_TIMES_MAX;
-            else if ((long)req.times * m_tables.RandomRepTimesCostGold > role.Money[EMONEY_GOLD]) reply.resultCode = EC_GOLD_SHORT;
+            else if ((long)req.times * m_tables.RandomRepTimesCostGold > role.Money[(int)EMoney.Gold]) reply.resultCode = EC_GOLD_SHORT;
             if (reply.resultCode != 0)
             {
                 session.Send(reply);
@@ -367,8 +365,8 @@ namespace GameServer
             {
                 foreach (Role member in team.Members)
                 {
-                    if (member.Money[EMONEY_ACT] < (long)team.TtlTimes * rep.Cosumption) return EC_ACT_SHORT;
-                    if (member.Money[EMONEY_GOLD] < (long)member.TeamTimes * m_tables.RandomRepTimesCostGold) return EC_GOLD_SHORT;
+                    if (member.Money[(int)EMoney.Act] < (long)team.TtlTimes * rep.Cosumption) return EC_ACT_SHORT;
+                    if (member.Money[(int)EMoney.Gold] < (long)member.TeamTimes * m_tables.RandomRepTimesCostGold) return EC_GOLD_SHORT;
                 }
             }
             return 0;
@@ -418,8 +416,8 @@ namespace GameServer
             {
                 role.Run = team.Rooms;
                 role.RunRoom = 0;
-                role.Money[EMONEY_ACT] -= (1 + role.TeamTimes) * rep.Cosumption;
-                role.Money[EMONEY_GOLD] -= (long)role.TeamTimes * m_tables.RandomRepTimesCostGold;
+                role.Money[(int)EMoney.Act] -= (1 + role.TeamTimes) * rep.Cosumption;
+                role.Money[(int)EMoney.Gold] -= (long)role.TeamTimes * m_tables.RandomRepTimesCostGold;
             }
             session.Send(new SCMoneyInfoChange { money = Human(role).money });
             session.Send(reply);
@@ -436,14 +434,14 @@ namespace GameServer
             SCRandomRepSingleEnter reply = new SCRandomRepSingleEnter();
             // A solo player's first run costs no gold, each further one RandomRepTimesCostGold.
             long gold = (long)Math.Max(0, req.times - 1) * m_tables.RandomRepTimesCostGold;
-            reply.resultCode = rep == null ? EC_TEAM_NOT_FOUND : role.Team != null ? EC_ALREADY_IN_TEAM : role.Money[EMONEY_ACT] < (long)req.times * rep.Cosumption ? EC_ACT_SHORT : role.Money[EMONEY_GOLD] < gold ? EC_GOLD_SHORT : 0;
+            reply.resultCode = rep == null ? EC_TEAM_NOT_FOUND : role.Team != null ? EC_ALREADY_IN_TEAM : role.Money[(int)EMoney.Act] < (long)req.times * rep.Cosumption ? EC_ACT_SHORT : role.Money[(int)EMoney.Gold] < gold ? EC_GOLD_SHORT : 0;
             if (reply.resultCode != 0)
             {
                 session.Send(reply);
                 return;
             }
-            role.Money[EMONEY_ACT] -= (long)req.times * rep.Cosumption;
-            role.Money[EMONEY_GOLD] -= gold;
+            role.Money[(int)EMoney.Act] -= (long)req.times * rep.Cosumption;
+            role.Money[(int)EMoney.Gold] -= gold;
             session.Send(new SCMoneyInfoChange { money = Human(role).money });
             role.Run = RollRooms(rep);
             role.RunRoom = 0;
