@@ -72,7 +72,7 @@ namespace GameServer
                 else if (item != null && item.I("type") == 6 && p.num > 0)
                 {
                     EnsureGear(session.Role);
-                    ChangeHorseItem(session, session.Role, p.sn, (int)p.num);
+                    ChangeHorseItem(session, session.Role, p.sn, p.num);
                 }
             }
             if (money) session.Send(new SCMoneyInfoChange { money = Human(session.Role).money });

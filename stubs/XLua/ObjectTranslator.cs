@@ -210,7 +210,7 @@ namespace XLua
                     return s.ToBoolean(index);
                 case LuaType.String:
                     string str = s.ToString(index, false);
-                    return type == typeof(byte[]) ? System.Text.Encoding.UTF8.GetBytes(str) : (object)str;
+                    return type == typeof(byte[]) ? System.Text.Encoding.UTF8.GetBytes(str) : str;
                 case LuaType.Number:
                     return Number(s, index, type);
                 case LuaType.UserData:
@@ -272,7 +272,7 @@ namespace XLua
             if (type.IsArray)
             {
                 Type et = type.GetElementType();
-                int n = (int)s.RawLen(index);
+                int n = s.RawLen(index);
                 Array arr = Array.CreateInstance(et, n);
                 for (int i = 0; i < n; i++)
                 {
@@ -286,7 +286,7 @@ namespace XLua
             {
                 Type et = type.GetGenericArguments()[0];
                 var list = (IList)Activator.CreateInstance(type);
-                int n = (int)s.RawLen(index);
+                int n = s.RawLen(index);
                 for (int i = 0; i < n; i++)
                 {
                     s.RawGetInteger(index, i + 1);
