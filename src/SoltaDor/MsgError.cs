@@ -8,7 +8,7 @@ namespace SoltaDor
     {
         EventPlayMusic = (int)GameSet.MusicSet,
         EventPlaySound = (int)GameSet.AudioSet,
-        // The logout of the settings window: the same reload that WaitCtrl and AssetManagerPanel broadcast.
+        // The logout of the settings window: the same reload that WaitCtrl broadcasts.
         EventClearScene = Modules.EGameModule.SceneReLoad,
     }
 }
