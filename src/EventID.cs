@@ -3,11 +3,11 @@
 /// </summary>
 public enum EventID
 {
-    ShowPlayerInfo = (int)SoltaDor.MyTeam.WatchPlayerInfo,
-    TeamGiveLeader = (int)SoltaDor.MyTeam.GiveLeader,
-    InviteBro = (int)SoltaDor.MyTeam.BroInvite,
-    InviteFriend = (int)SoltaDor.MyTeam.FriendInvite,
-    WorldTeamMsg = (int)SoltaDor.MyTeam.WorldInvite,
+    ShowPlayerInfo = SoltaDor.MyTeam.WatchPlayerInfo,
+    TeamGiveLeader = SoltaDor.MyTeam.GiveLeader,
+    InviteBro = SoltaDor.MyTeam.BroInvite,
+    InviteFriend = SoltaDor.MyTeam.FriendInvite,
+    WorldTeamMsg = SoltaDor.MyTeam.WorldInvite,
     // Closes the other slots' menus (MyTeamCtrl listens to this code).
-    HideHeadMenu = (int)SoltaDor.MyTeam.ShowCloseInfoPanel,
+    HideHeadMenu = SoltaDor.MyTeam.ShowCloseInfoPanel,
 }

@@ -45,6 +45,6 @@ public class LotteryItem : UIListItem
         // Opens the box description with this slot's data, then marks the box read by its index.
         PanelManager.Instance.Open<BoxDescPanel>(data);
         //读取数据
-        LotteryModule.Instance.ReadPoint((int)data.index);
+        LotteryModule.Instance.ReadPoint(data.index);
     }
 }

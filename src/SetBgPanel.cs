@@ -8,7 +8,7 @@ public class SetBgPanel : MonoBehaviour
     private float m_bili;
     void Start()
     {
-        m_bili = 1080f / ((float)Screen.height /(float) Screen.width);
+        m_bili = 1080f / (Screen.height / (float) Screen.width);
         m_rect = gameObject.GetComponent<RectTransform>();
         m_rect.anchorMax = new Vector2(0.5f, 1f);
         m_rect.anchorMin = new Vector2(0.5f, 1f);

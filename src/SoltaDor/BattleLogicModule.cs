@@ -282,7 +282,7 @@ namespace SoltaDor
                     if (needBattle)
                     {
                         // The solo player always uses battle id 1.
-                        long playerID = (long)(1);
+                        long playerID = 1;
                         PlayerModel.Instance.BattleID = playerID;
                         msg.DFightHuman humnaFight = TransToFightHuman(humanInfo);
                         InitFightHumanPrefs(humnaFight, fightSn);

@@ -136,7 +136,7 @@ namespace SoltaDor
         public void OpenRank()
         {
             // The rank panel is opened with the argument 0.
-            Singleton<PanelManager>.Instance.Open<ChallRankPanel>((int)0);
+            Singleton<PanelManager>.Instance.Open<ChallRankPanel>(0);
         }
         /// <summary>
         /// 打开积星领奖箱子

@@ -42,7 +42,7 @@ namespace SoltaDor
 
             // The tolerance of 0.001 lets an equality check match a percent computed in floating
             // point.
-            return OperationTools.Compare(percent, (float)health.value, checkType, FLOATING_POINT);
+            return OperationTools.Compare(percent, health.value, checkType, FLOATING_POINT);
         }
     }
 }

@@ -106,7 +106,7 @@ namespace SoltaDor
 
             MnVector3 curPos = player.transform.Position;
             // param[0] and param[1] are the X and Z of the direction; Y is always 0.
-            MnVector3 dir = new MnVector3((int)action.param[0], 0, (int)action.param[1]);
+            MnVector3 dir = new MnVector3(action.param[0], 0, action.param[1]);
             // Confusion reverses the input, so (3, 4) becomes (-3, -4).
             if (player.State.HasState(UnitStateKey.Confusion))
             {
@@ -167,14 +167,14 @@ namespace SoltaDor
             }
             // Only DragPos moves the target point. The other types aim from the player's own
             // position and only change the facing.
-            switch ((SkillOperateType)skill.GetSkillData().OperateType)
+            switch (skill.GetSkillData().OperateType)
             {
                 case SkillOperateType.NearestTarget:
                 case SkillOperateType.DragDir:
                     // An all-zero direction keeps the player's current facing.
                     if (action.param[1] != 0 || action.param[2] != 0)
                     {
-                        targetForward = new MnVector3((int)action.param[1], 0, (int)action.param[2]);
+                        targetForward = new MnVector3(action.param[1], 0, action.param[2]);
                     }
                     break;
                 case SkillOperateType.DragPos:
@@ -183,7 +183,7 @@ namespace SoltaDor
                         // The raw direction is used as the offset without normalizing. (300, 400)
                         // puts the target 300 along X and 400 along Z from the player. Only the
                         // all-zero case falls back to the normalized facing.
-                        targetForward = new MnVector3((int)action.param[1], 0, (int)action.param[2]);
+                        targetForward = new MnVector3(action.param[1], 0, action.param[2]);
                     }
                     else
                     {
@@ -195,7 +195,7 @@ namespace SoltaDor
                 case SkillOperateType.MoveDir:
                     if (action.param[1] != 0 || action.param[2] != 0)
                     {
-                        targetForward = new MnVector3((int)action.param[1], 0, (int)action.param[2]);
+                        targetForward = new MnVector3(action.param[1], 0, action.param[2]);
                     }
                     break;
             }

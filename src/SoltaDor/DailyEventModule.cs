@@ -283,7 +283,7 @@ namespace SoltaDor
                     {
                         var player = PublicSceneModule.Instance.Player;
                         if (player != null)
-                            player.StartPathFinding((int)NpcsnID, cb, dis);
+                            player.StartPathFinding(NpcsnID, cb, dis);
                     }
                     GameLog.LandaVel.Debug("寻路到NPC " + NpcsnID);
                 }

@@ -503,7 +503,7 @@ namespace SoltaDor
             FromCount = LotteryModel.Instance.FromTypeToCount(section);
             // Floor of the division; with costNum still zero this becomes an infinite or undefined
             // value rather than throwing.
-            CountMax = (long)System.Math.Floor((double)FromCount / (double)costNum);
+            CountMax = (long)System.Math.Floor(FromCount / (double)costNum);
         }
         internal void OnMainDown(GameObject go, PointerEventData eventData)
         {

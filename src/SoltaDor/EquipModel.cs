@@ -51,8 +51,8 @@ namespace SoltaDor
     {
       get
       {
-        List<DItem> list = Enumerable.ToList<DItem>((IEnumerable<DItem>) this.m_mapBagEquips.Values);
-        list.Sort((Comparison<DItem>) ((a, b) =>
+        List<DItem> list = Enumerable.ToList<DItem>(m_mapBagEquips.Values);
+        list.Sort((a, b) =>
         {
           ConfItem itemById1 = ConfItem.Get(a.itemSn);
           ConfItem itemById2 = ConfItem.Get(b.itemSn);
@@ -90,7 +90,7 @@ namespace SoltaDor
             return this.m_equipPartSort[itemById1.equipPart - 1] - this.m_equipPartSort[itemById2.equipPart - 1];
           }
           return itemById2.quality - itemById1.quality;
-        }));
+        });
         return list;
       }
     }
@@ -128,20 +128,20 @@ namespace SoltaDor
     {
       get
       {
-        return Enumerable.ToList<DItem>((IEnumerable<DItem>) this.m_mapBodyEquips.Values);
+        return Enumerable.ToList<DItem>(m_mapBodyEquips.Values);
       }
     }
 
     public DItem GetBagEquip(string itemId)
     {
-      DItem ditem = (DItem) null;
+      DItem ditem = null;
       this.m_mapBagEquips.TryGetValue(itemId, out ditem);
       return ditem;
     }
 
     public DItem GetBodyEquip(int equipPart)
     {
-      DItem ditem = (DItem) null;
+      DItem ditem = null;
       this.m_mapBodyEquips.TryGetValue(equipPart, out ditem);
       return ditem;
     }
@@ -157,7 +157,7 @@ namespace SoltaDor
         if (itemId == bodyEquips[index].itemId)
           return bodyEquips[index];
       }
-      return (DItem) null;
+      return null;
     }
 
     public override void Reset()
@@ -217,7 +217,7 @@ namespace SoltaDor
       DItem bodyEquip = this.GetBodyEquip(itemById.equipPart);
       if (bodyEquip == null)
         str = EquipConst.EquipTipsEquipage;
-      else if ((int) bodyEquip.dEquip.basicProp[0].value < (int) item.dEquip.basicProp[0].value)
+      else if (bodyEquip.dEquip.basicProp[0].value < item.dEquip.basicProp[0].value)
       {
         // The new piece has the higher first basic stat, yet a worn piece with more upgrade levels
         // or more extra stats gets the transfer tip.
@@ -245,7 +245,7 @@ namespace SoltaDor
             str = EquipConst.EquipTipsEquipage;
         }
       }
-      else if ((int) bodyEquip.dEquip.basicProp[0].value == (int) item.dEquip.basicProp[0].value)
+      else if (bodyEquip.dEquip.basicProp[0].value == item.dEquip.basicProp[0].value)
       {
         if (bodyEquip.dEquip.intensifyLv < item.dEquip.intensifyLv)
           str = EquipConst.EquipTipsEquipage;
@@ -303,11 +303,11 @@ namespace SoltaDor
       for (int index = 0; index < array.Count; ++index)
       {
         ConfEquipRefine confEquipRefine = array[index];
-        if ((int) confEquipRefine.sn == lv && (int) level <= (int) confEquipRefine.maxLevel && (int) level >= (int) confEquipRefine.minLevel)
+        if (confEquipRefine.sn == lv && level <= confEquipRefine.maxLevel && level >= confEquipRefine.minLevel)
           return confEquipRefine;
       }
-      GameLog.ElviVo.Error("找不到装备洗炼表 sn:{0} lv :{1}", (object) lv, (object) level);
-      return (ConfEquipRefine) null;
+      GameLog.ElviVo.Error("找不到装备洗炼表 sn:{0} lv :{1}", lv, level);
+      return null;
     }
 
     /// <summary>
@@ -318,20 +318,20 @@ namespace SoltaDor
     public static int GetDegree(DItem item)
     {
       ConfItem itemById = ConfItem.Get(item.itemSn);
-      ConfEquipRefine cfgRefine = EquipModel.GetCfgRefine((int) itemById.lvNeed);
+      ConfEquipRefine cfgRefine = EquipModel.GetCfgRefine(itemById.lvNeed);
       float num = 0.0f;
       if (cfgRefine != null)
       {
         switch (item.dEquip.basicProp[0].type)
         {
           case EProp.HpMax:
-            num = (float) cfgRefine.hpDegree;
+            num = cfgRefine.hpDegree;
             break;
           case EProp.Atk:
-            num = (float) cfgRefine.atkDegree;
+            num = cfgRefine.atkDegree;
             break;
           default:
-            num = (float) cfgRefine.defDegree;
+            num = cfgRefine.defDegree;
             break;
         }
       }
@@ -339,7 +339,7 @@ namespace SoltaDor
       int a1 = item.dEquip.basicProp[0].value + item.dEquip.intensifyLv;
       for (int index = 0; index < item.dEquip.plusPropList.Count; ++index)
         a1 += item.dEquip.plusPropList[index].value;
-      return Mathf.CeilToInt((float) a1 * num1);
+      return Mathf.CeilToInt(a1 * num1);
     }
 
     public static int GetIntensifyVal(ConfEquipIntensify conf, int equipPart)
@@ -347,7 +347,7 @@ namespace SoltaDor
       if (conf == null)
         return 0;
       // equipPart is 1-based, so it is shifted to index the per-slot list.
-      return (int) conf.confEquipIntensifysub[equipPart - 1].intensifyValue;
+      return conf.confEquipIntensifysub[equipPart - 1].intensifyValue;
     }
 
     public bool HasQualityEquipInBag(int Quality)

@@ -6,11 +6,11 @@ namespace SoltaDor
     /// </summary>
     public enum EventTypeEnum
     {
-        HIDE_LOADINGPANEL = (int)SceneEvent.WillHideLoading,
+        HIDE_LOADINGPANEL = SceneEvent.WillHideLoading,
         // Opens the dialog of the NPC the player walked to (MainTownCtrl.OnInteractionClick).
-        OpenNpcDialog = (int)MainTownEvent.Interaction,
-        PauseGetEquip = (int)EquipEvent.PauseShowEquip,
-        SCEquipUpdate = (int)EquipEvent.StartShowEquip,
+        OpenNpcDialog = MainTownEvent.Interaction,
+        PauseGetEquip = EquipEvent.PauseShowEquip,
+        SCEquipUpdate = EquipEvent.StartShowEquip,
         NpcOutSideFind = 55101,
         GetPlayerUpLv = 55102,
         JumpScence = 55103,

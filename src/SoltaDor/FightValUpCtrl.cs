@@ -238,7 +238,7 @@ namespace SoltaDor
 			}
 			RectTransform rectTransform = m_panel.numJumping.gameObject.GetComponent<RectTransform>();
 			// The two-argument Vector3 keeps y and sets z to 0.
-			rectTransform.localPosition = new Vector3(-103f + (float)(((float)length - 1f) * 12.875f), rectTransform.localPosition.y);
+			rectTransform.localPosition = new Vector3(-103f + (float)((length - 1f) * 12.875f), rectTransform.localPosition.y);
 		}
 	}
 }

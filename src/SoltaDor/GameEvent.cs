@@ -6,10 +6,10 @@ namespace SoltaDor
     /// </summary>
     public enum GameEvent
     {
-        UNIT_MOVE_START = (int)BattleLogicEvent.UnitMoveStart,
-        UNIT_MOVING = (int)BattleLogicEvent.UnitMove,
-        UNIT_MOVE_STOP = (int)BattleLogicEvent.UnitMoveStop,
-        UNIT_MOVE_DIR_CHANGE = (int)BattleLogicEvent.UnitMoveDirChange,
+        UNIT_MOVE_START = BattleLogicEvent.UnitMoveStart,
+        UNIT_MOVING = BattleLogicEvent.UnitMove,
+        UNIT_MOVE_STOP = BattleLogicEvent.UnitMoveStop,
+        UNIT_MOVE_DIR_CHANGE = BattleLogicEvent.UnitMoveDirChange,
         SHOW_RANK_END = 54801,
     }
 }

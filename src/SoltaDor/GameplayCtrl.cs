@@ -744,7 +744,7 @@ namespace SoltaDor {
 			if (player != null) {
 				var curDuration = player.GodhoodDuration;
 				// Non-positive durations show 0; for example 2500 of 5000 gives 0.5.
-				var progress = curDuration <= 0 ? 0.0f : (float)curDuration / (float)GlobalParamConfig.godSkillDuration;
+				var progress = curDuration <= 0 ? 0.0f : curDuration / (float)GlobalParamConfig.godSkillDuration;
 				if (m_panel.m_godhoodDurationSlider != null) {
 					m_panel.m_godhoodDurationSlider.value = progress;
 				}
@@ -932,14 +932,14 @@ namespace SoltaDor {
 		private void OnRideHpChange(long id, int hpCur, int hpMax, int hpChange) {
 			if (id != PlayerModel.Instance.BattleID) return;
 			// Ride HP uses the godhood slider as its bar; hpMax 0 gives NaN or infinity.
-			m_panel.m_godhoodDurationSlider.value = (float)hpCur / (float)hpMax;
+			m_panel.m_godhoodDurationSlider.value = hpCur / (float)hpMax;
 		}
 
 		// 技能
 		private void SetAncientEnergy(int value) {
 			m_panel.ancientSkillButton.SetEnergy(value, true);
 			// maxAncientEnergy must be nonzero; for example 30 of 100 gives 0.3.
-			m_panel.m_ancientEnergySlider.value = (float)value / (float)GlobalParamConfig.maxAncientEnergy;
+			m_panel.m_ancientEnergySlider.value = value / (float)GlobalParamConfig.maxAncientEnergy;
 			if (m_panel.m_ancientEnergyLb != null) {
 				m_panel.m_ancientEnergyLb.text = string.Format("{0}/{1}", value, GlobalParamConfig.maxAncientEnergy);
 			}
@@ -977,7 +977,7 @@ namespace SoltaDor {
 			var player = StageObject.Instance.GetWorldObject(PlayerModel.Instance.BattleID) as PlayerObject;
 			if (player != null) {
 				// Clamped at 0 so an overrun duration never gives a negative slider value.
-				var progress = Mathf.Max((float)player.ShapeshiftDuration / (float)GlobalParamConfig.shapeshiftDuration, 0.0f);
+				var progress = Mathf.Max(player.ShapeshiftDuration / (float)GlobalParamConfig.shapeshiftDuration, 0.0f);
 				m_panel.shapeshiftDurationSlider.value = progress;
 			}
 		}

@@ -102,7 +102,7 @@ namespace SoltaDor
                 PopupManager.ShowTips("没有宝箱可以开启");
                 return;
             }
-            LotteryModule.Instance.RequestOpenBox((int)newbox.index);
+            LotteryModule.Instance.RequestOpenBox(newbox.index);
         }
         void showBtn()
         {

@@ -59,7 +59,7 @@ namespace SoltaDor
 
             if (m_energyImg)
             {
-                m_energyImg.fillAmount = cost <= 0 ? 1f : (float)(m_power % cost) / (float)cost;
+                m_energyImg.fillAmount = cost <= 0 ? 1f : m_power % cost / (float)cost;
             }
 
             // A cost of zero or less counts as 99 charges, so every icon shows and the gauge stays

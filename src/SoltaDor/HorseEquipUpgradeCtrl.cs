@@ -76,7 +76,7 @@ namespace SoltaDor
             var rsp = data as msg.SCHorseEquipAddLv;
             // Replies for another horse or slot are ignored. m_Data is null if the panel was never
             // shown.
-            if(m_Data ==null || m_Data.horse.horseSn != rsp.horseSn || m_Data.point != (int)rsp.equip.pos)
+            if(m_Data ==null || m_Data.horse.horseSn != rsp.horseSn || m_Data.point != rsp.equip.pos)
             {
                 return;
             }

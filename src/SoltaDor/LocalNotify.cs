@@ -6,11 +6,11 @@ namespace SoltaDor
     /// </summary>
     public enum LocalNotify
     {
-        GMMail_OpenMail = (int)MailFriend.FreshMainInfo,
-        GMMail_ReadItem = (int)MailFriend.FreshMainBtn,
-        GMMail_Refresh = (int)MailFriend.FreshMailList,
-        GMMail_SetPoint = (int)MailFriend.FreshRedPoint,
-        GMMail_RecFriendChat = (int)MailFriend.FriendTalk,
+        GMMail_OpenMail = MailFriend.FreshMainInfo,
+        GMMail_ReadItem = MailFriend.FreshMainBtn,
+        GMMail_Refresh = MailFriend.FreshMailList,
+        GMMail_SetPoint = MailFriend.FreshRedPoint,
+        GMMail_RecFriendChat = MailFriend.FriendTalk,
         GMMAIL_CLOSED = 55201,
     }
 }

@@ -5,7 +5,7 @@ namespace SoltaDor
     /// </summary>
     public enum MM
     {
-        SelectHorseSelect = (int)PlayerEvent.HorseSelectClick,
-        SelectSkillSelect = (int)PlayerEvent.CloakSkillSelectClick,
+        SelectHorseSelect = PlayerEvent.HorseSelectClick,
+        SelectSkillSelect = PlayerEvent.CloakSkillSelectClick,
     }
 }

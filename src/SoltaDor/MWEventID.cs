@@ -5,8 +5,8 @@ namespace SoltaDor
     /// </summary>
     public enum MWEventID
     {
-        BulletLeaveStage = (int)BattleLogicEvent.BulletBomb,
-        DotStart = (int)BattleLogicEvent.UnitCreateSkillHit,
-        UnitPickUpItem = (int)BattleLogicEvent.PickUpItem,
+        BulletLeaveStage = BattleLogicEvent.BulletBomb,
+        DotStart = BattleLogicEvent.UnitCreateSkillHit,
+        UnitPickUpItem = BattleLogicEvent.PickUpItem,
     }
 }

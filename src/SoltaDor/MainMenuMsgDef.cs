@@ -6,9 +6,9 @@ namespace SoltaDor
     /// </summary>
     public enum MainMenuMsgDef
     {
-        EquipAddItemToStrg = (int)EquipEvent.EquipAddToStrengthen,
-        EquipRefreshBody = (int)EquipEvent.EquipBodyUpdate,
-        NotifyShowEquip = (int)EquipEvent.ShowEquip,
+        EquipAddItemToStrg = EquipEvent.EquipAddToStrengthen,
+        EquipRefreshBody = EquipEvent.EquipBodyUpdate,
+        NotifyShowEquip = EquipEvent.ShowEquip,
         EquipStrengthenSuccess = 54701,
         EquipTransStart = 54702,
         EquipTransEnd = 54703,

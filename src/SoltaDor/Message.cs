@@ -8,10 +8,10 @@ namespace SoltaDor
         /// </summary>
         public enum ID
         {
-            UI_GAME_STATE_WILL_HIDE_LOADING = (int)SceneEvent.WillHideLoading,
-            ID_MAINPLAYER_TRANSFORM_CHANGED = (int)SceneEvent.MainPlayerTransformChange,
-            CHANGE_HORSE_RIDE = (int)HorseEvents.HorseRideChange,
-            HUMAN_CHANGE_CLOAK = (int)Medal.CloakTrans,
+            UI_GAME_STATE_WILL_HIDE_LOADING = SceneEvent.WillHideLoading,
+            ID_MAINPLAYER_TRANSFORM_CHANGED = SceneEvent.MainPlayerTransformChange,
+            CHANGE_HORSE_RIDE = HorseEvents.HorseRideChange,
+            HUMAN_CHANGE_CLOAK = Medal.CloakTrans,
         }
     }
 }

@@ -6,12 +6,12 @@ namespace SoltaDor
     /// </summary>
     public enum MessengerEnum
     {
-        GIVE_LEADER = (int)MyTeam.GiveLeader,
-        BRO_INVITE = (int)MyTeam.BroInvite,
-        FRIEND_INVITE = (int)MyTeam.FriendInvite,
-        World_Invite = (int)MyTeam.WorldInvite,
-        REFRESH_TEAMINFO = (int)MyTeam.ReFreshMyTeam,
-        Game_Pause_Message = (int)GameCenterEvent.GamePause,
+        GIVE_LEADER = MyTeam.GiveLeader,
+        BRO_INVITE = MyTeam.BroInvite,
+        FRIEND_INVITE = MyTeam.FriendInvite,
+        World_Invite = MyTeam.WorldInvite,
+        REFRESH_TEAMINFO = MyTeam.ReFreshMyTeam,
+        Game_Pause_Message = GameCenterEvent.GamePause,
         TEAM_INTER_LOBBY = 54601,
         CLOSE_TIPSPANEL = 54602,
         ADD_FRIEND = 54603,

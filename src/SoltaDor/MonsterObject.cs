@@ -243,7 +243,7 @@ namespace SoltaDor
 		{
 			// With no prop row for this type and level, the monster starts with no props, and no
 			// MoveSpeed, combat-verify or match correction is added.
-			ConfMonsterProp cfgProp = ConfMonsterProp.Get((int)m_cfgMonster.type, (int)m_level);
+			ConfMonsterProp cfgProp = ConfMonsterProp.Get(m_cfgMonster.type, m_level);
 			if (cfgProp == null)
 			{
 				names = new string[0];

@@ -6,8 +6,8 @@ namespace SoltaDor
     /// </summary>
     public enum MsgError
     {
-        EventPlayMusic = (int)GameSet.MusicSet,
-        EventPlaySound = (int)GameSet.AudioSet,
+        EventPlayMusic = GameSet.MusicSet,
+        EventPlaySound = GameSet.AudioSet,
         // The logout of the settings window: the same reload that WaitCtrl broadcasts.
         EventClearScene = Modules.EGameModule.SceneReLoad,
     }

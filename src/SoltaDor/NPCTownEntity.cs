@@ -140,7 +140,7 @@ namespace SoltaDor
                         // A spot with no matching rotation entry keeps the identity facing.
                         if (i < this.m_cfgNPC.rotation.Length)
                         {
-                            identity = Quaternion.Euler(0f, (float) this.m_cfgNPC.rotation[i], 0f);
+                            identity = Quaternion.Euler(0f, this.m_cfgNPC.rotation[i], 0f);
                         }
                         break;
                     }

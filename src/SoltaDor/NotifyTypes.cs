@@ -5,14 +5,14 @@ namespace SoltaDor
     /// </summary>
     public enum NotifyTypes
     {
-        OnBattleHpChange = (int)BattleLogicEvent.UnitHpChange,
-        OnBattleEnergyChange = (int)BattleLogicEvent.UnitEnergyChange,
-        OnBattleAncientEnergyChange = (int)BattleLogicEvent.UnitAncientEnergyChange,
-        OnBattleShiftEnergyChange = (int)BattleLogicEvent.UnitShiftEnergyChange,
-        OnBattleGodEnergyChange = (int)BattleLogicEvent.UnitGodEnergyChange,
-        OnBattleShapeshiftEnergyChange = (int)BattleLogicEvent.UnitShapeshiftEnergyChange,
-        OnBattleHorseDuntEnergyChange = (int)BattleLogicEvent.UnitHorseDuntEnergyChange,
-        OnBattleShieldChange = (int)BattleLogicEvent.UnitShieldChange,
-        OnBattleHpChangeInfo = (int)BattleLogicEvent.UnitAmountInfo,
+        OnBattleHpChange = BattleLogicEvent.UnitHpChange,
+        OnBattleEnergyChange = BattleLogicEvent.UnitEnergyChange,
+        OnBattleAncientEnergyChange = BattleLogicEvent.UnitAncientEnergyChange,
+        OnBattleShiftEnergyChange = BattleLogicEvent.UnitShiftEnergyChange,
+        OnBattleGodEnergyChange = BattleLogicEvent.UnitGodEnergyChange,
+        OnBattleShapeshiftEnergyChange = BattleLogicEvent.UnitShapeshiftEnergyChange,
+        OnBattleHorseDuntEnergyChange = BattleLogicEvent.UnitHorseDuntEnergyChange,
+        OnBattleShieldChange = BattleLogicEvent.UnitShieldChange,
+        OnBattleHpChangeInfo = BattleLogicEvent.UnitAmountInfo,
     }
 }

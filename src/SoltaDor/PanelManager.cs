@@ -772,7 +772,7 @@ namespace SoltaDor
         {
             PlayerPrefs.SetString("lan", value);
             Localization.SetLocale((UniCore.Locale)Enum.Parse(typeof(UniCore.Locale), value));
-            ((MonoBehaviour)ApplicationMgr.Get()).StartCoroutine(ReloadText());
+            ApplicationMgr.Get().StartCoroutine(ReloadText());
             foreach (KeyValuePair<Type, BasePanel> item in m_openedPanelDict)
             {
                 item.Value.Open(null);

@@ -816,7 +816,7 @@ namespace SoltaDor
             var unitObj = m_worldObj as UnitObject;
             // The MoveSpeed prop is scaled by 1/100: a value of 350 moves 3.5 units per second
             // along the facing.
-            float speed = (float)unitObj.Prop.GetProp("MoveSpeed") / 100f;
+            float speed = unitObj.Prop.GetProp("MoveSpeed") / 100f;
             if (unitObj.State.HasState(UnitStateKey.Ride) && m_horse != null)
             {
                 m_horse.Position = m_horse.Position + m_horse.Forward.normalized * deltaTime * speed;

@@ -145,11 +145,11 @@ namespace SoltaDor
                 {
                     if (m_cfgPlayer == null)
                     {
-                        m_cfgPlayer = ConfPlayer.Get((int)humanInfo.playerSn);
+                        m_cfgPlayer = ConfPlayer.Get(humanInfo.playerSn);
                     }
                     else if (m_cfgPlayer.sn != humanInfo.playerSn)
                     {
-                        m_cfgPlayer = ConfPlayer.Get((int)humanInfo.playerSn);
+                        m_cfgPlayer = ConfPlayer.Get(humanInfo.playerSn);
                     }
                 }
                 return m_cfgPlayer;
@@ -707,7 +707,7 @@ namespace SoltaDor
         {
             // playerType is used as an index into the per-type daily limit strings, which must
             // parse as integers.
-            int intI = (int)Instance.humanInfo.playerType;
+            int intI = Instance.humanInfo.playerType;
             string strCoin = GlobalParamConfig.RandomRepActDayBuyMax[intI];
             int intMand = int.Parse(strCoin);
             return intMand;

@@ -808,7 +808,7 @@ namespace SoltaDor
                             {
                                 // Cooldown is scaled by a percentage. Example: total 60000 at 50
                                 // gives 30000. Integer math truncates.
-                                skill.CoolTime = (int)(skill.CoolTimeTotal * GlobalParamConfig.repDefendModeGodhoodCoolTimePct / 100);
+                                skill.CoolTime = skill.CoolTimeTotal * GlobalParamConfig.repDefendModeGodhoodCoolTimePct / 100;
                             }
                         }
                         break;

@@ -302,7 +302,7 @@ namespace SoltaDor
                 horseSn = this.m_humanInfo.horseSn <= 0 ? 998 : this.m_humanInfo.horseSn;
                 // Server coordinates are in hundredths, so they are divided by 100 after the
                 // height correction to get world units.
-                MnVector3 humanPos = StageHelper.CorrectPositionHeight(new Vector3((float)m_humanInfo.pos.x, 0, (float)m_humanInfo.pos.y)) / 100;
+                MnVector3 humanPos = StageHelper.CorrectPositionHeight(new Vector3(m_humanInfo.pos.x, 0, m_humanInfo.pos.y)) / 100;
                 //如果获得的位置在NavMesh中, 根据正确的位置修改
                 UnityEngine.AI.NavMeshHit hmeshHit;
                 // The server position is snapped to the nearest NavMesh point within 10 units;
@@ -323,7 +323,7 @@ namespace SoltaDor
                 }
                 // Facing comes from the server direction even when the position fell back to a
                 // slot or spawn point.
-                this.transform.forward = new Vector3((float)m_humanInfo.dir.x, 0, (float)m_humanInfo.dir.y);
+                this.transform.forward = new Vector3(m_humanInfo.dir.x, 0, m_humanInfo.dir.y);
             }
             else if (this.m_nPosId > 0)
             {

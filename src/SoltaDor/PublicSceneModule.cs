@@ -206,7 +206,7 @@ namespace SoltaDor
             {
                 // Reference comparison, so the entity held in m_Player is not updated by this
                 // loop.
-                if ((object)kv.Value != (object)m_Player)
+                if (kv.Value != m_Player)
                 {
                     kv.Value.Update(Time.deltaTime);
                 }

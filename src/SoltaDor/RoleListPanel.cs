@@ -90,35 +90,35 @@ namespace SoltaDor
 			// gives null, binding the first present button throws.
 			RoleListCtrl roleListCtrl = m_ctrl as RoleListCtrl;
 			// Each button is optional. A missing one is skipped, so its handler is never bound.
-			if ((UnityEngine.Object)(object)m_btnCreate != (UnityEngine.Object)null)
+			if (m_btnCreate != null)
 			{
 				((UnityEvent)(object)m_btnCreate.onClick).AddListener(new UnityAction(roleListCtrl.OnCreateClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnCreateRole != (UnityEngine.Object)null)
+			if (m_btnCreateRole != null)
 			{
 				((UnityEvent)(object)m_btnCreateRole.onClick).AddListener(new UnityAction(roleListCtrl.OnCreateRoleClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnLogin != (UnityEngine.Object)null)
+			if (m_btnLogin != null)
 			{
 				((UnityEvent)(object)m_btnLogin.onClick).AddListener(new UnityAction(roleListCtrl.OnEnterClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnRoleList != (UnityEngine.Object)null)
+			if (m_btnRoleList != null)
 			{
 				((UnityEvent)(object)m_btnRoleList.onClick).AddListener(new UnityAction(roleListCtrl.onRoleListClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnReturn != (UnityEngine.Object)null)
+			if (m_btnReturn != null)
 			{
 				((UnityEvent)(object)m_btnReturn.onClick).AddListener(new UnityAction(roleListCtrl.onReturnClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnRandomName != (UnityEngine.Object)null)
+			if (m_btnRandomName != null)
 			{
 				((UnityEvent)(object)m_btnRandomName.onClick).AddListener(new UnityAction(roleListCtrl.OnRandomClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnBack != (UnityEngine.Object)null)
+			if (m_btnBack != null)
 			{
 				((UnityEvent)(object)m_btnBack.onClick).AddListener(new UnityAction(roleListCtrl.OnBackClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnNotice != (UnityEngine.Object)null)
+			if (m_btnNotice != null)
 			{
 				((UnityEvent)(object)m_btnNotice.onClick).AddListener(new UnityAction(roleListCtrl.OpenNoitce));
 			}
@@ -131,35 +131,35 @@ namespace SoltaDor
 			RoleListCtrl roleListCtrl = m_ctrl as RoleListCtrl;
 			// UnityEvent.RemoveListener matches by target and method, so a new delegate here
 			// removes the one added in OnInit. The null checks mirror OnInit.
-			if ((UnityEngine.Object)(object)m_btnCreate != (UnityEngine.Object)null)
+			if (m_btnCreate != null)
 			{
 				((UnityEvent)(object)m_btnCreate.onClick).RemoveListener(new UnityAction(roleListCtrl.OnCreateClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnCreateRole != (UnityEngine.Object)null)
+			if (m_btnCreateRole != null)
 			{
 				((UnityEvent)(object)m_btnCreateRole.onClick).RemoveListener(new UnityAction(roleListCtrl.OnCreateRoleClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnLogin != (UnityEngine.Object)null)
+			if (m_btnLogin != null)
 			{
 				((UnityEvent)(object)m_btnLogin.onClick).RemoveListener(new UnityAction(roleListCtrl.OnEnterClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnRoleList != (UnityEngine.Object)null)
+			if (m_btnRoleList != null)
 			{
 				((UnityEvent)(object)m_btnRoleList.onClick).RemoveListener(new UnityAction(roleListCtrl.onRoleListClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnReturn != (UnityEngine.Object)null)
+			if (m_btnReturn != null)
 			{
 				((UnityEvent)(object)m_btnReturn.onClick).RemoveListener(new UnityAction(roleListCtrl.onReturnClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnRandomName != (UnityEngine.Object)null)
+			if (m_btnRandomName != null)
 			{
 				((UnityEvent)(object)m_btnRandomName.onClick).RemoveListener(new UnityAction(roleListCtrl.OnRandomClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnBack != (UnityEngine.Object)null)
+			if (m_btnBack != null)
 			{
 				((UnityEvent)(object)m_btnBack.onClick).RemoveListener(new UnityAction(roleListCtrl.OnBackClick));
 			}
-			if ((UnityEngine.Object)(object)m_btnNotice != (UnityEngine.Object)null)
+			if (m_btnNotice != null)
 			{
 				((UnityEvent)(object)m_btnNotice.onClick).RemoveListener(new UnityAction(roleListCtrl.OpenNoitce));
 			}

@@ -86,7 +86,7 @@ namespace SoltaDor
 			SetupButton();
 			// The 0.1 floor keeps the fill division in SetCountDown away from zero when a skill
 			// has no total cooldown. This must run before SetCountDown.
-			m_maxCoolTime = Math.Max(0.1f, (float)m_skill.CoolTimeTotal);
+			m_maxCoolTime = Math.Max(0.1f, m_skill.CoolTimeTotal);
             SetCountDown(m_skill.CoolTime);
         }
 		public UnitSkill GetSkill()

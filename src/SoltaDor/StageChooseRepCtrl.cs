@@ -17,7 +17,7 @@ namespace  SoltaDor
 			base.Init();
 			m_timeScale = 0f;
 			m_panel = base.Panel as StageChooseRepPanel;
-			if (!((UnityEngine.Object)m_panel == (UnityEngine.Object)null))
+			if (!(m_panel == null))
 			{
 				m_panel.m_uiList.InitTemplete<StageChooseRepItem>(null);
 			}

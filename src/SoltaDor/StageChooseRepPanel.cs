@@ -22,12 +22,12 @@ namespace SoltaDor
 		{
 			base.OnInit();
 			StageChooseRepCtrl stageChooseRepCtrl = m_ctrl as StageChooseRepCtrl;
-			if ((UnityEngine.Object)(object)m_closeBtn != (UnityEngine.Object)null)
+			if (m_closeBtn != null)
 			{
 				((UnityEvent)(object)m_closeBtn.onClick).AddListener(new UnityAction(stageChooseRepCtrl.ClosePanel));
 			}
 			// Every edit of the search box re-filters the list through OnSearchChange.
-			if ((UnityEngine.Object)(object)m_searchInput != (UnityEngine.Object)null)
+			if (m_searchInput != null)
 			{
 				((UnityEvent<string>)(object)m_searchInput.onValueChanged).AddListener(new UnityAction<string>(stageChooseRepCtrl.OnSearchChange));
 			}
@@ -39,7 +39,7 @@ namespace SoltaDor
 			StageChooseRepCtrl stageChooseRepCtrl = m_ctrl as StageChooseRepCtrl;
 			// A new delegate with the same target and method removes the close listener added in
 			// OnInit.
-			if ((UnityEngine.Object)(object)m_closeBtn != (UnityEngine.Object)null)
+			if (m_closeBtn != null)
 			{
 				((UnityEvent)(object)m_closeBtn.onClick).RemoveListener(new UnityAction(stageChooseRepCtrl.ClosePanel));
 			}

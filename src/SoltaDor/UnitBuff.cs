@@ -68,7 +68,7 @@ namespace SoltaDor
                 // Assigning the same count sends no event. The broadcast happens before the field
                 // changes so that listeners get both the old and the new value.
                 if (m_multiNum == value) return;
-                Messenger<long, UnitBuff, int, int>.Broadcast((int) MessengerEvent.Unit_BuffMultiNumChange, m_unitObj.ID, this, m_multiNum, value);
+                Messenger<long, UnitBuff, int, int>.Broadcast(MessengerEvent.Unit_BuffMultiNumChange, m_unitObj.ID, this, m_multiNum, value);
                 m_multiNum = value;
             }
         }

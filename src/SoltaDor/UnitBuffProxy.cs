@@ -45,7 +45,7 @@ namespace SoltaDor {
                 return __Hotfix0_AddBuff.__Gen_Delegate_Imp416(unitObj, buffSn);
             }
 
-            return UnitBuffProxy.AddBuff(unitObj, unitObj, (UnitSkill) null, (UnitSkillHit) null, 0, buffSn);
+            return UnitBuffProxy.AddBuff(unitObj, unitObj, null, null, 0, buffSn);
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace SoltaDor {
                 return __Hotfix1_AddBuff.__Gen_Delegate_Imp417(unitObj, unitCaster, buffSn);
             }
 
-            return UnitBuffProxy.AddBuff(unitObj, unitCaster, (UnitSkill) null, (UnitSkillHit) null, 0, buffSn);
+            return UnitBuffProxy.AddBuff(unitObj, unitCaster, null, null, 0, buffSn);
         }
 
         /// <summary>

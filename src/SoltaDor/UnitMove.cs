@@ -142,7 +142,7 @@ namespace SoltaDor
             toTarget.Normalize();
 
             //到达路点
-            var distFrame = (MnDouble)System.Math.Min((double)distToTarget, (double)(m_unitObj.MoveSpeed * deltaTime / 1000));
+            var distFrame = (MnDouble)System.Math.Min((double)distToTarget, m_unitObj.MoveSpeed * deltaTime / 1000);
             var arrivedpoint = distFrame >= distToTarget;
 
             var newPosition = StageHelper.GetUnitCanMovePosition(m_unitObj, toTarget, distFrame, m_colliderList);

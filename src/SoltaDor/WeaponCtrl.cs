@@ -38,18 +38,18 @@ namespace SoltaDor
             m_panel = this.Panel as WeaponPanel;
             // Each listener here is removed in DeInit. Keep the two lists paired, or handlers
             // accumulate and fire after teardown.
-            Messenger<int>.AddListener((int)EMessengerType.OnWeaponsUpdate, OnWeaponsUpdate);
-            Messenger.AddListener((int)EMessengerType.OnGoldChanged, OnMoneyChange);
-            Messenger.AddListener((int)EMessengerType.OnDiamondChanged, OnMoneyChange);
+            Messenger<int>.AddListener(EMessengerType.OnWeaponsUpdate, OnWeaponsUpdate);
+            Messenger.AddListener(EMessengerType.OnGoldChanged, OnMoneyChange);
+            Messenger.AddListener(EMessengerType.OnDiamondChanged, OnMoneyChange);
             m_curIdx = 0;
         }
 
         public override void DeInit()
         {
             base.DeInit();
-            Messenger<int>.RemoveListener((int)EMessengerType.OnWeaponsUpdate, OnWeaponsUpdate);
-            Messenger.RemoveListener((int)EMessengerType.OnGoldChanged, OnMoneyChange);
-            Messenger.RemoveListener((int)EMessengerType.OnDiamondChanged, OnMoneyChange);
+            Messenger<int>.RemoveListener(EMessengerType.OnWeaponsUpdate, OnWeaponsUpdate);
+            Messenger.RemoveListener(EMessengerType.OnGoldChanged, OnMoneyChange);
+            Messenger.RemoveListener(EMessengerType.OnDiamondChanged, OnMoneyChange);
         }
 
         void OnMoneyChange()

@@ -23,24 +23,24 @@ namespace SoltaDor
             this.m_panel.Layer = PanelLayer.SubWindow;
             // Every registration here has a matching removal in DeInit; add and remove them in
             // pairs.
-            MsgHandler.Reg((ushort) 0x964, new MessengerCallback<object>(this.OnSCGetWeaponSagecraft));
-            MsgHandler.Reg((ushort) 0x96c, new MessengerCallback<object>(this.OnSCWeaponSagecraftAddLv));
+            MsgHandler.Reg(0x964, new MessengerCallback<object>(this.OnSCGetWeaponSagecraft));
+            MsgHandler.Reg(0x96c, new MessengerCallback<object>(this.OnSCWeaponSagecraftAddLv));
             Messenger<msg.DWeaponSagecraft>.AddListener(0x837, new MessengerCallback<msg.DWeaponSagecraft>(this.OnWeaponsSagecraftItemSelected));
             Messenger<int>.AddListener(0x836, new MessengerCallback<int>(this.OnWeaponsUpdate));
             Messenger.AddListener(0x83a, new MessengerCallback(this.OnSagecraftHoleSelected));
-            MsgHandler.Reg((ushort) 0x968, new MessengerCallback<object>(this.OnSCWeaponSagecraft));
+            MsgHandler.Reg(0x968, new MessengerCallback<object>(this.OnSCWeaponSagecraft));
             Messenger.AddListener(0x5e1, new MessengerCallback(this.OnModRedChange));
         }
 
         public override void DeInit()
         {
             base.DeInit();
-            MsgHandler.UnReg((ushort) 0x964, new MessengerCallback<object>(this.OnSCGetWeaponSagecraft));
-            MsgHandler.UnReg((ushort) 0x96c, new MessengerCallback<object>(this.OnSCWeaponSagecraftAddLv));
+            MsgHandler.UnReg(0x964, new MessengerCallback<object>(this.OnSCGetWeaponSagecraft));
+            MsgHandler.UnReg(0x96c, new MessengerCallback<object>(this.OnSCWeaponSagecraftAddLv));
             Messenger<msg.DWeaponSagecraft>.RemoveListener(0x837, new MessengerCallback<msg.DWeaponSagecraft>(this.OnWeaponsSagecraftItemSelected));
             Messenger<int>.RemoveListener(0x836, new MessengerCallback<int>(this.OnWeaponsUpdate));
             Messenger.RemoveListener(0x83a, new MessengerCallback(this.OnSagecraftHoleSelected));
-            MsgHandler.UnReg((ushort) 0x968, new MessengerCallback<object>(this.OnSCWeaponSagecraft));
+            MsgHandler.UnReg(0x968, new MessengerCallback<object>(this.OnSCWeaponSagecraft));
             Messenger.RemoveListener(0x5e1, new MessengerCallback(this.OnModRedChange));
         }
 
@@ -130,8 +130,8 @@ namespace SoltaDor
             ConfWeaponHole hole2 = ConfWeaponHole.Get(this.m_dWeapon.type, this.m_SelectedSagecraft.level, hole.holeType);
             // Bars fill as a fraction of this hole's configured cap for the selected level; a
             // propValue of 0 in config would give an infinite or NaN fill.
-            this.m_panel.imgLeftPro.fillAmount = (1f * hole.prop.value) / ((float) hole2.propValue);
-            this.m_panel.imgRightPro.fillAmount = (1f * hole.valueNew) / ((float) hole2.propValue);
+            this.m_panel.imgLeftPro.fillAmount = (1f * hole.prop.value) / hole2.propValue;
+            this.m_panel.imgRightPro.fillAmount = (1f * hole.valueNew) / hole2.propValue;
             int index = 1;
             // Quality frame index is 1-based: the first threshold not below (percent of cap + 1)
             // wins. With thresholds 30, 60, 90, a value of 45 out of 100 gives 46 and picks frame
@@ -290,7 +290,7 @@ namespace SoltaDor
                 this.m_panel.txtExp.text = this.m_SelectedSagecraft.sagecraftExp + "/" + max;
                 // A max of 0 gives an infinite or NaN fill; the placeholder level carries
                 // sagecraftExp -1.
-                this.m_panel.imgPro.fillAmount = (1f * this.m_SelectedSagecraft.sagecraftExp) / ((float) max);
+                this.m_panel.imgPro.fillAmount = (1f * this.m_SelectedSagecraft.sagecraftExp) / max;
                 ConfWeaponSagecraft sagecraft2 = ConfWeaponSagecraft.Get(this.m_dWeapon.type, this.m_SelectedSagecraft.level + 1);
                 // Next tier exists only when config has level + 1; otherwise the max-level message
                 // shows.

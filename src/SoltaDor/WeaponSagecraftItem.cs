@@ -79,13 +79,13 @@ namespace SoltaDor
             // The guide advances on every value change, including the switch-off a toggle gets
             // when another toggle in its group is picked.
             if (GuideManager.Instance.isInGuide)
-                GuideManager.Instance.PlayNext((int)(GuideEvent.ClickWeaponSagecraftHole), (int)3);
+                GuideManager.Instance.PlayNext((int)(GuideEvent.ClickWeaponSagecraftHole), 3);
 
             // Only the newly selected slot broadcasts. The event has no payload, so listeners must
             // find the selected slot themselves.
             if (val)
             {//发送圣饰孔点击事件
-                Messenger.Broadcast((int)MessengerEvent.WEAPON_SAGECRAFT_HOLE);
+                Messenger.Broadcast(MessengerEvent.WEAPON_SAGECRAFT_HOLE);
             }
         }
 
@@ -115,7 +115,7 @@ namespace SoltaDor
                 imgIcon.color = Color.white;
             }
             //获取服务器表格数据
-            ConfWeaponHole confith = ConfWeaponHole.Get(m_dWeapon.type, m_Sagecraft.level, (int)m_holeData.holeType);
+            ConfWeaponHole confith = ConfWeaponHole.Get(m_dWeapon.type, m_Sagecraft.level, m_holeData.holeType);
             //转换为品质数字
             int itemQuality = 1;
             // Quality is the 1-based index of the first threshold the fill percent does not
@@ -125,7 +125,7 @@ namespace SoltaDor
             {
                 // Integer math truncates, so 59 of 60 gives 98. The percent does not depend on i,
                 // so every pass compares the same number.
-                int percent = (int)(m_holeData.prop.value * 100 / confith.propValue);
+                int percent = m_holeData.prop.value * 100 / confith.propValue;
                 if (percent <= GlobalParamConfig.SagecraftQuality[i])
                 {
                     itemQuality = i + 1;
@@ -273,7 +273,7 @@ namespace SoltaDor
         {
             if (val)
             {//发送圣饰的数据
-                Messenger<msg.DWeaponSagecraft>.Broadcast((int)MessengerEvent.WEAPON_SAGECRAFT_ITEM, m_Sagecraftdata.msgData);
+                Messenger<msg.DWeaponSagecraft>.Broadcast(MessengerEvent.WEAPON_SAGECRAFT_ITEM, m_Sagecraftdata.msgData);
             }
         }
 

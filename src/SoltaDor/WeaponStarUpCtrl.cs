@@ -78,11 +78,11 @@ namespace SoltaDor
             if (rsp.result)
             {
                 //这里检查一下是否升阶
-                ConfWeaponAdvance adv = ConfWeaponAdvance.Get(rsp.type, rsp.adv) as ConfWeaponAdvance;
+                ConfWeaponAdvance adv = ConfWeaponAdvance.Get(rsp.type, rsp.adv);
                 if (rsp.star == adv.starLimit)
                 {
                     //这里检查一下是否升阶
-                    ConfWeaponAdvance tAdv = ConfWeaponAdvance.Get(rsp.type, rsp.adv + 1) as ConfWeaponAdvance;
+                    ConfWeaponAdvance tAdv = ConfWeaponAdvance.Get(rsp.type, rsp.adv + 1);
                     if (tAdv == null)
                     {
                         ClosePanel();

@@ -360,7 +360,7 @@ namespace SoltaDor
                     for (int j = 0; j < dWeaponSagecraft.hole.Count; j++)
                     {
                         msg.DWeaponHole dWeaponHole = dWeaponSagecraft.hole[j];
-                        ConfWeaponHole confWeaponHole = ConfWeaponHole.Get(type, dWeaponSagecraft.level, (int)dWeaponHole.holeType);
+                        ConfWeaponHole confWeaponHole = ConfWeaponHole.Get(type, dWeaponSagecraft.level, dWeaponHole.holeType);
                         if (dWeaponHole.prop.value < confWeaponHole.propValue)
                         {
                             return false;
