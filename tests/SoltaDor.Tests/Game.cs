@@ -123,6 +123,8 @@ namespace SoltaDor.Tests
             Until(() => Visible("RoleList/Root/Info/BtnLogin") || Visible("RoleList/Root/Create/BtnCreate"), "the role list");
             if (Visible("RoleList/Root/Create/BtnCreate"))
             {
+                // Creation sends the server picked from the list, which comes a few frames later.
+                Until(() => Host.Find("RoleList/Root/Create/Server").GetComponent<UnityEngine.UI.Dropdown>().options.Count > 0, "the server list");
                 Type("RoleList/Root/Create/Name", role);
                 Click("RoleList/Root/Create/BtnCreate");
             }
