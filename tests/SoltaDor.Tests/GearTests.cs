@@ -175,8 +175,8 @@ namespace SoltaDor.Tests
             G.Click("PlayerAttr/m_closeBtn");
         }
 
-        [Fact]
-        public void StrengthenFeedsABagPieceToAWornPiece()
+        /// <summary>Opens the strengthen panel of the first worn piece from the equipment window.</summary>
+        static void OpenStrengthenOfTheFirstWornPiece()
         {
             OpenFunction(EMod.ModEquip);
             G.Until(() => G.Visible("EquipMain/bodyItems/0/btnItem"), "the equipment panel");
@@ -184,16 +184,28 @@ namespace SoltaDor.Tests
             G.Until(() => G.Visible("EquipDetail/background/equipTips/btnIntensify"), "the piece's details");
             G.Click("EquipDetail/background/equipTips/btnIntensify");
             G.Until(() => G.Visible("EquipStrengthen/btnAdd"), "the strengthen panel");
-            string before = Text("EquipMain/labBagNum");
-            // Without fodder the panel's own tip (10508) and no request.
-            G.Click("EquipStrengthen/btnOK");
-            G.Until(() => Text("Tips/Tip/Text") == "请先放入强化材料", "the no-fodder tip");
+        }
+
+        /// <summary>Picks the first bag piece of the list as the strengthen's fodder.</summary>
+        static void PutFodderIn()
+        {
             G.Click("EquipStrengthen/btnAdd");
             G.Until(() => G.Visible("SelectEquip/pageLayer/scorllRect/Content/Slot/btnItem"), "the fodder list");
             G.Click("SelectEquip/pageLayer/scorllRect/Content/Slot/btnItem");
             G.Until(() => G.Visible("EquipDetail/background/equipTips/btnSelect"), "the fodder's details");
             G.Click("EquipDetail/background/equipTips/btnSelect");
             G.Until(() => G.Visible("EquipStrengthen/addEquipItem"), "the fodder in place");
+        }
+
+        [Fact]
+        public void StrengthenFeedsABagPieceToAWornPiece()
+        {
+            OpenStrengthenOfTheFirstWornPiece();
+            string before = Text("EquipMain/labBagNum");
+            // Without fodder the panel's own tip (10508) and no request.
+            G.Click("EquipStrengthen/btnOK");
+            G.Until(() => Text("Tips/Tip/Text") == "请先放入强化材料", "the no-fodder tip");
+            PutFodderIn();
             int atk = PlayerModel.Instance.humanInfo.prop.Atk, combat = PlayerModel.Instance.humanInfo.combat;
             G.Click("EquipStrengthen/btnOK");
             G.Until(() => !G.Visible("EquipStrengthen"), "the strengthen to end");
@@ -592,27 +604,41 @@ namespace SoltaDor.Tests
             return string.Join(",", EquipModel.Instance.bodyEquips.ConvertAll(e => e.itemId + ":" + (e.dEquip.plusPropList.Count > 0 ? e.dEquip.plusPropList[0].type + "=" + e.dEquip.plusPropList[0].value : "")));
         }
 
+        /// <summary>The last ConfEquipIntensify level, which has no next row.</summary>
+        static int TopStrengthenLevel()
+        {
+            int top = 0;
+            while (ConfEquipIntensify.Get(top + 1) != null) top++;
+            return top;
+        }
+
+        /// <summary>Sets the worn pieces' strengthen level on the server (with plainBag, the bag
+        /// pieces lose their random props), then logs the role in again.</summary>
+        static void ReenterWithWornPiecesAt(int level, bool plainBag)
+        {
+            lock (G.Server.Players.Lock)
+            {
+                var role = G.Server.Players.GetRole((int)PlayerModel.Instance.humanInfo.id);
+                foreach (var e in role.Equips.Values)
+                {
+                    if (e.dEquip.container == 0) e.dEquip.intensifyLv = level;
+                    else if (plainBag) e.dEquip.plusPropList.Clear();
+                }
+            }
+            string account = PlayerModel.Instance.AccountCode, name = PlayerModel.Instance.humanInfo.name;
+            G.ToLoginWindow();
+            G.EnterTown(account, name);
+        }
+
         [Fact]
         public void WornPiecesAtTheTopStrengthenLevelLeaveTheTownAndTheBagWhole()
         {
             AsNewRole(() =>
             {
-                // The worn pieces strengthened to the last ConfEquipIntensify level, which has no next
-                // row, and the spares in the bag no better than them (no random props).
-                int top = 0;
-                while (ConfEquipIntensify.Get(top + 1) != null) top++;
-                lock (G.Server.Players.Lock)
-                {
-                    var role = G.Server.Players.GetRole((int)PlayerModel.Instance.humanInfo.id);
-                    foreach (var e in role.Equips.Values)
-                    {
-                        if (e.dEquip.container == 0) e.dEquip.intensifyLv = top;
-                        else e.dEquip.plusPropList.Clear();
-                    }
-                }
-                string account = PlayerModel.Instance.AccountCode, name = PlayerModel.Instance.humanInfo.name;
-                G.ToLoginWindow();
-                G.EnterTown(account, name);
+                // The worn pieces strengthened to the last level, and the spares in the bag no better
+                // than them (no random props).
+                int top = TopStrengthenLevel();
+                ReenterWithWornPiecesAt(top, true);
                 Assert.All(EquipModel.Instance.bodyEquips, e => Assert.Equal(top, e.dEquip.intensifyLv));
                 // The HUD's show goes on past the bag's red dot to the daily rows.
                 G.Until(() => G.Visible("MainTown/Widgets/Daily/List/Item0"), "the town's daily rows");
@@ -629,29 +655,11 @@ namespace SoltaDor.Tests
         {
             AsNewRole(() =>
             {
-                // The worn pieces one below the last ConfEquipIntensify level, so this strengthen reaches it.
-                int top = 0;
-                while (ConfEquipIntensify.Get(top + 1) != null) top++;
-                lock (G.Server.Players.Lock)
-                {
-                    var role = G.Server.Players.GetRole((int)PlayerModel.Instance.humanInfo.id);
-                    foreach (var e in role.Equips.Values) if (e.dEquip.container == 0) e.dEquip.intensifyLv = top - 1;
-                }
-                string account = PlayerModel.Instance.AccountCode, name = PlayerModel.Instance.humanInfo.name;
-                G.ToLoginWindow();
-                G.EnterTown(account, name);
-                OpenFunction(EMod.ModEquip);
-                G.Until(() => G.Visible("EquipMain/bodyItems/0/btnItem"), "the equipment panel");
-                G.Click("EquipMain/bodyItems/0/btnItem");
-                G.Until(() => G.Visible("EquipDetail/background/equipTips/btnIntensify"), "the piece's details");
-                G.Click("EquipDetail/background/equipTips/btnIntensify");
-                G.Until(() => G.Visible("EquipStrengthen/btnAdd"), "the strengthen panel");
-                G.Click("EquipStrengthen/btnAdd");
-                G.Until(() => G.Visible("SelectEquip/pageLayer/scorllRect/Content/Slot/btnItem"), "the fodder list");
-                G.Click("SelectEquip/pageLayer/scorllRect/Content/Slot/btnItem");
-                G.Until(() => G.Visible("EquipDetail/background/equipTips/btnSelect"), "the fodder's details");
-                G.Click("EquipDetail/background/equipTips/btnSelect");
-                G.Until(() => G.Visible("EquipStrengthen/addEquipItem"), "the fodder in place");
+                // The worn pieces one below the last level, so this strengthen reaches it.
+                int top = TopStrengthenLevel();
+                ReenterWithWornPiecesAt(top - 1, false);
+                OpenStrengthenOfTheFirstWornPiece();
+                PutFodderIn();
                 G.Click("EquipStrengthen/btnOK");
                 G.Until(() => !G.Visible("EquipStrengthen"), "the strengthen to end");
                 Assert.Equal("+" + top, Text("EquipMain/bodyItems/0/labLevel"));
