@@ -499,14 +499,10 @@ namespace SoltaDor.Tests
             return null;
         }
 
-        /// <summary>
-        /// The player leads a new team of the camp with a raw-client member, at its own multiplier
-        /// times; both enter the random dungeon through the countdown and stand in its one room,
-        /// cleared.</summary>
-        static Peer EnterTeamRun(string team, string member, int times = 0)
+        /// <summary>The player creates a team in the camp and a raw-client member joins it and gets
+        /// ready.</summary>
+        static Peer LeadATeamWithAReadyMember(string team, string member)
         {
-            if (PlayerModel.Instance == null || PlayerModel.Instance.humanInfo == null || PlayerModel.Instance.humanInfo.money.Gold < 100) SetMoney(100, 0);
-            SetMoney(-1, 100);
             OpenTeamList();
             G.Click("TeamList/BtnCreate");
             G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
@@ -518,6 +514,18 @@ namespace SoltaDor.Tests
             G.Until(() => Text("MyTeam/Players/P1/Has/Name") == member, "the second member");
             peer.Send(new CSTeamMemberStatusChange { status = EMemberStatus.EMemberStatus_Ready });
             G.Until(() => G.Visible("MyTeam/Players/P1/Has/Ready"), "the member's ready mark");
+            return peer;
+        }
+
+        /// <summary>
+        /// The player leads a new team of the camp with a raw-client member, at its own multiplier
+        /// times; both enter the random dungeon through the countdown and stand in its one room,
+        /// cleared.</summary>
+        static Peer EnterTeamRun(string team, string member, int times = 0)
+        {
+            if (PlayerModel.Instance == null || PlayerModel.Instance.humanInfo == null || PlayerModel.Instance.humanInfo.money.Gold < 100) SetMoney(100, 0);
+            SetMoney(-1, 100);
+            Peer peer = LeadATeamWithAReadyMember(team, member);
             for (int i = 0; i < times; i++)
             {
                 G.Click("MyTeam/Players/P" + TeamModel.Instance.MyID + "/Has/BtnDouble");
@@ -679,17 +687,7 @@ namespace SoltaDor.Tests
         public void AMemberUpdateFinishedWithTheFightLinkDownTipsInsteadOfWaiting()
         {
             SetMoney(-1, 100);
-            OpenTeamList();
-            G.Click("TeamList/BtnCreate");
-            G.Until(() => G.Visible("CreateTeam/Team/BtnCreate"), "the create window");
-            G.Type("CreateTeam/Team/Name", "Hares");
-            G.Click("CreateTeam/Team/BtnCreate");
-            G.Until(() => Text("MyTeam/Info/Name") == "Hares", "the team window");
-            Peer peer = new Peer("hareScout");
-            peer.Send(new CSTeamApplyJoin { teamID = TeamModel.Instance.MyTeamInfo.teamID, repActSn = 3 });
-            G.Until(() => Text("MyTeam/Players/P1/Has/Name") == "hareScout", "the second member");
-            peer.Send(new CSTeamMemberStatusChange { status = EMemberStatus.EMemberStatus_Ready });
-            G.Until(() => G.Visible("MyTeam/Players/P1/Has/Ready"), "the member's ready mark");
+            Peer peer = LeadATeamWithAReadyMember("Hares", "hareScout");
             G.Click("MyTeam/BtnReady");
             G.Until(() => Text("TeamCountDown/Num") == "9", "the countdown");
             // The fight link drops in the countdown, before the member's data comes.
