@@ -88,8 +88,11 @@ namespace SoltaDor
 
         static void ProcessPlayerLeave(PlayerObject player)
         {
-            // A Leave action from any player ends the battle on this client.
-            Messenger.Broadcast(EventName.BattleFinished);
+            // Only the local player's own Leave action ends the battle on this client.
+            if (player.ID == PlayerModel.Instance.BattleID)
+            {
+                Messenger.Broadcast(EventName.BattleFinished);
+            }
         }
 
         static void ProcessPlayerRelive(PlayerObject player)
