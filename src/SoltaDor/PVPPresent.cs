@@ -89,6 +89,10 @@ namespace SoltaDor
 
         private void OnStageStatusChange(StageStatus status)
         {
+            if (status != StageStatus.Victory && status != StageStatus.Defeat)
+            {
+                return;
+            }
             if(BattleLogicModule.Instance.FightType == EFight.FightBattlefield)
             {
                 ShowBattlefieldResult();
