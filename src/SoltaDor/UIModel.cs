@@ -163,6 +163,7 @@ namespace SoltaDor
 
     /// <summary>
     /// 加载模型
+    /// The model is obj once callback runs; it is returned only when the load ends within this call.
     /// </summary>
     public GameObject LoadItem(string modelname, Transform parent, System.Action callback = null, float angle = 45.0f)
         {
@@ -190,6 +191,7 @@ namespace SoltaDor
                 }
 
                 go = psr;
+                m_modelGO = go;
                 GameTool.SetLayerInChildrens(m_modelGO, LayerMask.NameToLayer("UI"));
 
                 Transform t = m_modelGO.transform;
