@@ -123,8 +123,9 @@ namespace SoltaDor {
 
 		public T GetComponent<T>() where T : Component {
 			foreach (KeyValuePair<GameObject, bool> kvp in m_rootGoList) {
-				// Returns the first match by root order; a destroyed root would fail here, unlike
-				// in Show.
+				// Returns the first match by root order; a destroyed root is skipped, as in Show.
+				if (kvp.Key == null)
+					continue;
 				T comp = kvp.Key.GetComponentInChildren<T>(true);
 				if (comp != null)
 					return comp;
@@ -134,6 +135,8 @@ namespace SoltaDor {
 
 		public T[] GetComponents<T>() where T : Component {
 			foreach (KeyValuePair<GameObject, bool> kvp in m_rootGoList) {
+				if (kvp.Key == null)
+					continue;
 				T[] comps = kvp.Key.GetComponentsInChildren<T>(true);
 				if (comps.Length > 0)
 					return comps;
