@@ -16,10 +16,11 @@ namespace SoltaDor
         List<AISkillData> m_allSkillAIs = new List<AISkillData>();
         List<AIMoveData> m_allMoveAIs = new List<AIMoveData>();
         /// <summary>
-        /// Each cooldown map stores the CurTime of last use, keyed by sn; a missing key or a stored
-        /// 0 counts as never used.
+        /// Each cooldown map stores the CurTime of last use, keyed by sn (skill groups by the group
+        /// itself, as every skill AI numbers its groups from 1); a missing key or a stored 0 counts
+        /// as never used.
         /// </summary>
-        Dictionary<int, long> m_mapGroupsCD = new Dictionary<int, long>();
+        Dictionary<AISkillGroupData, long> m_mapGroupsCD = new Dictionary<AISkillGroupData, long>();
         Dictionary<int, long> m_mapSkillAICD = new Dictionary<int, long>();
         Dictionary<int, long> m_mapMoveAICD = new Dictionary<int, long>();
         Dictionary<int, long> m_mapMoveAIGroupCD = new Dictionary<int, long>();
@@ -62,9 +63,9 @@ namespace SoltaDor
             m_mapMoveAIGroupCD.Clear();
         }
 
-        public void UseGroup(int groupSn)
+        public void UseGroup(AISkillGroupData group)
         {
-            m_mapGroupsCD[groupSn] = StageObject.Instance.CurTime;
+            m_mapGroupsCD[group] = StageObject.Instance.CurTime;
         }
 
         public bool CheckCanUseGroup(AISkillGroupData cfgSkillGroup)
@@ -76,7 +77,7 @@ namespace SoltaDor
                 return true;
 
             long lastUseTime = 0;
-            m_mapGroupsCD.TryGetValue(cfgSkillGroup.sn, out lastUseTime);
+            m_mapGroupsCD.TryGetValue(cfgSkillGroup, out lastUseTime);
             if (lastUseTime == 0)
                 return true;
 

@@ -78,7 +78,7 @@ namespace SoltaDor
             // Cooldowns are stamped only after a group is settled, so a failed pick starts no
             // cooldown.
             agent.UseSkillAi(cfg.sn);
-            agent.UseGroup(cfgSkillGroup.sn);
+            agent.UseGroup(cfgSkillGroup);
             GameLog.AI.Info("执行技能AI:{0}!!", cfg.sn);
             return true;
         }
