@@ -71,7 +71,7 @@ namespace SoltaDor
             }
             if (Source == 2)
             {
-                CenterURL = "http://us.sample-host.example:8090/";
+                CenterURL = "https://us.sample-host.example:8090/";
             }
             // The stand-in center service: $SOLTADOR_CENTER_URL, else CenterURL in StreamingAssets/settings.json.
             CenterURL = Environment.GetEnvironmentVariable("SOLTADOR_CENTER_URL") ?? System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.streamingAssetsPath, "settings.json"))).RootElement.GetProperty("CenterURL").GetString();
