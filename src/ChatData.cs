@@ -401,6 +401,7 @@ public partial class ChatData : MonoBehaviour
                     return;
                 }
                 SetInfo(_PreMyChatWorld, _WorldContent, maxCount);
+                _WorldViewHight = -_WorldContent.sizeDelta.y;
                 break;
             case EChannel.ChannelTeam:
                 if (_PreMyChatTeam.childCount <= maxCount)
@@ -408,6 +409,7 @@ public partial class ChatData : MonoBehaviour
                     return;
                 }
                 SetInfo(_PreMyChatTeam, _TeamContent, maxCount);
+                _TeamViewHight = -_TeamContent.sizeDelta.y;
                 break;
             case EChannel.ChannelRecruit:
                 if (_PreMyChatRecruit.childCount <= maxCount)
@@ -415,6 +417,7 @@ public partial class ChatData : MonoBehaviour
                     return;
                 }
                 SetInfo(_PreMyChatRecruit, _RecruitContent, maxCount);
+                _RecruitViewHight = -_RecruitContent.sizeDelta.y;
                 break;
             case EChannel.ChannelSystem:
                 if (_PreMyChatSys.childCount <= maxCount)
@@ -422,13 +425,15 @@ public partial class ChatData : MonoBehaviour
                     return;
                 }
                 SetInfo(_PreMyChatSys, _SysContent, maxCount);
+                _SysViewHight = -_SysContent.sizeDelta.y;
                 break;
         }
     }
 
     /// <summary>
     /// Destroys the first childCount - maxCount children, the oldest since they were added in
-    /// order. It then shrinks the content by each removed bubble height plus its 20 gap.
+    /// order. It then shrinks the content by each removed bubble height plus its 20 gap and moves
+    /// the kept bubbles up by as much; ReduceInfo sets the channel's stack height to match.
     /// </summary>
     void SetInfo(RectTransform rect, RectTransform contentRect, int maxCount)
     {
@@ -443,9 +448,11 @@ public partial class ChatData : MonoBehaviour
 
         }
         contentRect.sizeDelta = new Vector2(contentRect.sizeDelta.x, contentRect.sizeDelta.y - destroyy);
-        // destroyy is zeroed before the move, so the parent's position never actually changes.
-        destroyy = 0;
-        rect.localPosition = new Vector3(rect.localPosition.x, rect.localPosition.y - destroyy);
+        for (int i = destroyNum; i < rect.childCount; i++)
+        {
+            RectTransform kept = rect.GetChild(i) as RectTransform;
+            kept.anchoredPosition = new Vector2(kept.anchoredPosition.x, kept.anchoredPosition.y + destroyy);
+        }
 
     }
 }
